@@ -1,0 +1,144 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using EnvDTE;
+
+internal sealed class CellContextMenu : ContextMenuStrip
+{
+	private void OnCopyClick(object sender, EventArgs e)
+	{
+		Clipboard.SetText(GetSelectedText());
+	}
+
+	private void OnOpenInNewWindowClick(object sender, EventArgs e)
+	{
+		string text = GetSelectedText();
+		Window window = DteHost.WindowService.OpenNewWindow();
+		// A null window means nothing opened, so the text is dropped.
+		bool flag = window != null;
+		if (flag)
+		{
+			ReplaceDocumentText(text, window.Document);
+		}
+	}
+
+	private void OnInsertAtStartClick(object sender, EventArgs e)
+	{
+		TextDocument textDocument = Combo.GetSecond(DteHost.Dte.ActiveDocument);
+		bool flag = textDocument != null;
+		if (flag)
+		{
+			string text = GetSelectedText();
+			// The newline goes after the text so the existing first line stays on its own line; at
+			// the end it goes before the text instead.
+			textDocument.StartPoint.CreateEditPoint().Insert(text + Environment.NewLine);
+		}
+	}
+
+	private void OnInsertAtEndClick(object sender, EventArgs e)
+	{
+		TextDocument textDocument = Combo.GetSecond(DteHost.Dte.ActiveDocument);
+		bool flag = textDocument != null;
+		if (flag)
+		{
+			string text = GetSelectedText();
+			textDocument.EndPoint.CreateEditPoint().Insert(Environment.NewLine + text);
+		}
+	}
+
+	private void OnInsertAtCursorClick(object sender, EventArgs e)
+	{
+		TextDocument textDocument = Combo.GetSecond(DteHost.Dte.ActiveDocument);
+		bool flag = textDocument != null;
+		if (flag)
+		{
+			string text = GetSelectedText();
+			EditPoint editPoint = textDocument.CreateEditPoint();
+			// Inserts at the selection's current line and column, not its anchor, and leaves any
+			// selected text in place.
+			editPoint.MoveToLineAndOffset(textDocument.Selection.CurrentLine, textDocument.Selection.CurrentColumn);
+			editPoint.Insert(text);
+		}
+	}
+
+	private void OnReplaceClick(object sender, EventArgs e)
+	{
+		string newText = GetSelectedText();
+		ReplaceDocumentText(newText, DteHost.Dte.ActiveDocument);
+	}
+
+	private void ReplaceDocumentText(string text, Document document)
+	{
+		bool flag = document != null;
+		if (flag)
+		{
+			TextDocument textDocument = Combo.GetSecond(document);
+			bool flag2 = textDocument != null;
+			if (flag2)
+			{
+				// Replaces the span from start to end, so the document holds only the new text
+				// afterwards.
+				textDocument.StartPoint.CreateEditPoint().ReplaceText(textDocument.EndPoint, text, IntConstants.Get(33));
+			}
+		}
+	}
+
+	/// <summary>
+	/// Text boxes yield their whole Text, not just the selection; any other source is assumed to be
+	/// a DataGridView, so a different control type gives a null grid here.
+	/// </summary>
+	private string GetSelectedText()
+	{
+		string result = "";
+		bool flag = SourceControl is RichTextBox || SourceControl is TextBox;
+		if (flag)
+		{
+			result = SourceControl.Text;
+		}
+		else
+		{
+			DataGridView grid = SourceControl as DataGridView;
+			bool flag2 = grid.SelectedCells.Count == 0;
+			if (flag2)
+			{
+				result = StringLookup.Get(47500);
+			}
+			else
+			{
+				DataGridViewCell dataGridViewCell = grid.SelectedCells[IntConstants.Get(0)];
+				// Takes the first column of the row holding the first selected cell, whichever
+				// column that cell is in; a null cell value throws on ToString.
+				result = grid[IntConstants.Get(0), dataGridViewCell.RowIndex].Value.ToString();
+			}
+		}
+		return result;
+	}
+
+	protected override void Dispose(bool disposing)
+	{
+		if (disposing && this.components != null)
+		{
+			this.components.Dispose();
+		}
+		base.Dispose(disposing);
+	}
+
+	private void InitializeComponent()
+	{
+		this.components = new System.ComponentModel.Container();
+	}
+
+	private ToolStripMenuItem copyMenuItem;
+
+	private ToolStripMenuItem openInNewWindowMenuItem;
+
+	private ToolStripMenuItem insertAtStartMenuItem;
+
+	private ToolStripMenuItem insertAtEndMenuItem;
+
+	private ToolStripMenuItem insertAtCursorMenuItem;
+
+	private ToolStripMenuItem replaceMenuItem;
+
+	private IContainer components;
+}

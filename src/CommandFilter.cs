@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using EnvDTE;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.TextManager.Interop;
+using SSMSToolsPackFeatures.EdPlus;
+
+internal sealed partial class CommandFilter
+{
+	/// <summary>
+	/// Closes any open message dialogs, ignoring errors, and never consumes the command.
+	/// </summary>
+	private bool a(VSConstants.VSStd2KCmdID cmdId, IVsTextView textView, IntPtr pvaIn)
+	{
+		try
+		{
+			List<Form> dialogs = Application.OpenForms.Cast<Form>().Where((Form form) => form is MessageDialog).ToList();
+			foreach (Form dialog in dialogs)
+			{
+				dialog.Close();
+			}
+		}
+		catch
+		{
+		}
+		return false;
+	}
+
+	private bool b(VSConstants.VSStd2KCmdID cmdId, IVsTextView textView, IntPtr pvaIn)
+	{
+		if (!EdPlusSettings.a().Enabled
+			|| EdPlusSettings.a().EnableExpandStar == 0
+			|| (EdPlusSettings.a().EnableExpandStar == 1 && cmdId != VSConstants.VSStd2KCmdID.TAB)
+			|| (EdPlusSettings.a().EnableExpandStar == 2 && cmdId != VSConstants.VSStd2KCmdID.RETURN))
+		{
+			return false;
+		}
+
+		int line;
+		int column;
+		textView.GetCaretPos(out line, out column);
+
+		IVsTextLines lines;
+		textView.GetBuffer(out lines);
+		string text = null;
+		// With at least two characters before the caret, read those two and require the second to
+		// match the expected character; at the start of a line only one character exists, so read
+		// just that one.
+		if (column > 1)
+		{
+			lines.GetLineText(line, column - 2, line, column, out text);
+			if (text == null || text == StringLookup.fi(119778) || text[1] != IntConstants.fm(100))
+			{
+				return false;
+			}
+		}
+		else
+		{
+			lines.GetLineText(line, column - 1, line, column, out text);
+			if (text != StringLookup.fi(119783))
+			{
+				return false;
+			}
+		}
+
+		int lineCount;
+		lines.GetLineCount(out lineCount);
+		object startPoint;
+		lines.CreateEditPoint(0, 0, out startPoint);
+		int lastLineLength;
+		lines.GetLengthOfLine(lineCount - 1, out lastLineLength);
+		object endPoint;
+		lines.CreateEditPoint(lineCount - 1, lastLineLength, out endPoint);
+
+		// The parse covers the whole buffer, from its start to the end of its last line; caret
+		// line and column are passed one-based, so convert from the zero-based values the view
+		// returns.
+		ParseSession session = EditorHost.k(startPoint as EditPoint, endPoint as EditPoint, line + 1, column + 1);
+		// A null fragment means the batch did not parse; the dialog reports the parser error
+		// position when one exists, and the command is not consumed.
+		if (session.GetFragment() == null)
+		{
+			string message = "";
+			if (session.GetParseError() == null)
+			{
+				message = StringLookup.fi(119781) + Environment.NewLine;
+			}
+			else
+			{
+				message = string.Concat(new string[]
+				{
+					StringLookup.fi(119765),
+					Environment.NewLine,
+					StringLookup.fi(119686),
+					session.GetParseError().Message,
+					StringLookup.fi(119709),
+					session.GetParseError().Line.ToString(),
+					StringLookup.fi(119403),
+					session.GetParseError().Column.ToString(),
+					StringLookup.fi(119395),
+					Environment.NewLine
+				});
+			}
+			MessageDialog dialog = new MessageDialog(IntConstants.fm(392), true);
+			dialog.c(message);
+			dialog.Show(Combo.e);
+			return false;
+		}
+
+		QueryTreeVisitor queryVisitor = new QueryTreeVisitor(line, column);
+		session.GetFragment().Accept(queryVisitor);
+		// Expansion needs both a star under the caret and its enclosing statement; without a FROM
+		// clause there are no columns to expand to.
+		if (queryVisitor.GetSelectStar() == null || queryVisitor.GetStatement() == null)
+		{
+			return false;
+		}
+
+		FromClause fromClause = queryVisitor.GetFromClause();
+		if (fromClause == null)
+		{
+			return false;
+		}
+
+		FromClauseVisitor fromVisitor = new FromClauseVisitor(line, column, session.GetBlocks());
+		fromClause.Accept(fromVisitor);
+		// The CTE pass runs over the whole statement so that table references found in the FROM
+		// clause can be resolved against common table expressions defined before the query.
+		CteColumnVisitor cteVisitor = new CteColumnVisitor(fromVisitor.GetResults(), line, column);
+		queryVisitor.GetStatement().Accept(cteVisitor);
+		return this.c(textView, lines, queryVisitor.GetSelectStar(), fromVisitor.GetResults());
+	}
+
+	/// <summary>
+	/// Aliases are always used for more than one table, never for zero, and for a single table only
+	/// when the setting asks for them.
+	/// </summary>
+	private bool d(int tableCount)
+	{
+		if (tableCount == 0)
+		{
+			return false;
+		}
+		if (tableCount == 1)
+		{
+			return EdPlusSettings.a().IncludeTableAliasForSingleTable;
+		}
+		return tableCount > 1;
+	}
+
+	/// <summary>
+	/// Empty owner and prefix fall back to the supplied defaults; entries are numbered from 1.
+	/// </summary>
+	private void e(List<DerivedTableInfo> tables, string defaultOwner, string defaultPrefix)
+	{
+		if (tables.Count == 0)
+		{
+			return;
+		}
+
+		string text = string.Concat(StringLookup.fi(119360), Environment.NewLine, Environment.NewLine);
+		int index = 1;
+		foreach (DerivedTableInfo table in tables)
+		{
+			text = string.Concat(text, index.ToString(), StringLookup.fi(119355));
+			if (table.OwnerName != "")
+			{
+				text = string.Concat(text, table.OwnerName, StringLookup.fi(119359));
+			}
+			else
+			{
+				text = string.Concat(text, defaultOwner, StringLookup.fi(119359));
+			}
+			if (table.Prefix != "")
+			{
+				text = string.Concat(text, table.Prefix, StringLookup.fi(119359));
+			}
+			else
+			{
+				text = string.Concat(text, defaultPrefix, StringLookup.fi(119359));
+			}
+			if (table.Qualifier != "")
+			{
+				text = string.Concat(text, table.Qualifier, StringLookup.fi(119359));
+			}
+			else
+			{
+				text += StringLookup.fi(119357);
+			}
+			if (table.SourceSchema != "")
+			{
+				text += table.SourceSchema;
+			}
+			if (table.Tail != "")
+			{
+				text += table.Tail;
+			}
+			text += Environment.NewLine;
+			index += 1;
+		}
+
+		text = string.Concat(new string[]
+		{
+			text,
+			Environment.NewLine,
+			StringLookup.fi(119344),
+			Environment.NewLine,
+			StringLookup.fi(119528),
+			Environment.NewLine,
+			StringLookup.fi(119513)
+		});
+
+		MessageDialog dialog = new MessageDialog(IntConstants.fm(586));
+		dialog.c(text);
+		dialog.Show(Combo.e);
+	}
+
+	/// <summary>
+	/// Returns the name unchanged when it is empty or already valid as written; otherwise wraps it
+	/// in delimiters.
+	/// </summary>
+	private string f(string name)
+	{
+		if (name == "")
+		{
+			return name;
+		}
+
+		char first = name.First();
+		bool validStart = char.IsLetter(first) || first == IntConstants.fm(186) || first == IntConstants.fm(86);
+		bool validChars = name.All((char ch) => char.IsLetterOrDigit(ch)
+			|| ch == IntConstants.fm(86)
+			|| ch == IntConstants.fm(46)
+			|| ch == IntConstants.fm(186)
+			|| ch == IntConstants.fm(107));
+		if (!(validStart && validChars))
+		{
+			return string.Concat(StringLookup.fi(119441), name, StringLookup.fi(119447));
+		}
+		return name;
+	}
+}

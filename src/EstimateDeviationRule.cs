@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using SSMSToolsPackFeatures.SqlEPA;
+
+/// <summary>
+/// OperatorScan rule that determines if there is a serious difference between estimated rows and actual rows for an operator. 
+/// </summary>
+internal sealed class EstimateDeviationRule : ItemProcessor
+{
+    /// <summary>
+    /// Run rule.
+    /// </summary>
+    /// <param name="op">Operator attribute list.</param>
+    /// <returns>List of breakdowns found after running rule.</returns>
+    public IList<InvoiceLine> CheckEstimateDeviation(PageCache op)
+    {
+        List<InvoiceLine> breakdown = new List<InvoiceLine>();
+
+        if (op.GetPages().ContainsKey("ActualRows") && op.GetPages().ContainsKey("EstimateRows"))
+        {
+            // Only a decimal point is allowed, so a value with a sign, thousands separator or
+            // exponent throws a FormatException.
+            decimal actualRows = Decimal.Parse(op.GetPages()["ActualRows"], System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.CurrentCulture);
+            decimal estimatedRows = Decimal.Parse(op.GetPages()["EstimateRows"], System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.CurrentCulture);
+            // The setting is a percentage; 25 becomes 0.25.
+            decimal allowedDiffForEstimatedActualRows = (decimal)EPACustomSettings.Default().DiffBetweenActualAndEstimatedForAnyOperator / 100; //Convert percentage to decimal
+
+            //Significant diff between actual and estimated row count
+            if (actualRows < estimatedRows * (1 - allowedDiffForEstimatedActualRows) || actualRows > estimatedRows * (1 + allowedDiffForEstimatedActualRows))
+            {
+                InvoiceLine line = new InvoiceLine();
+                line.SetAmount(IntConstants.fp(12));
+                line.SetLabel(string.Format("Operator has actual row count ({0}) and estimated row count ({1}) that differ by more than " + EPACustomSettings.Default().DiffBetweenActualAndEstimatedForAnyOperator.ToString("") + "%.", actualRows, estimatedRows));
+                line.SetCategory("This could be because statistics are out of date." + Environment.NewLine + "Consider rebuilding table indexes or statistics.");
+                breakdown.Add(line);
+            }
+        }
+
+        return breakdown;
+    }
+}

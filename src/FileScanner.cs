@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+internal sealed partial class FileScanner
+{
+  public List<string> FindFilesBetween(DateTime from, DateTime to, string folder, string pattern)
+  {
+    if (!Directory.Exists(folder))
+      return new List<string>();
+    string[] directories = Directory.GetDirectories(folder);
+    if (directories.Length != 0)
+    {
+      string str1 = Path.Combine(folder, from.ToString("yyyyMMdd"));
+      string str2 = Path.Combine(folder, to.ToString("yyyyMMdd"));
+      List<string> stringList = new List<string>(directories.Length);
+      // Newest first, so the loop can stop at the first folder that sorts below the start day;
+      // this relies on folder names being yyyyMMdd, where ordinal order matches date order.
+      foreach (string str3 in directories.OrderByDescending(directory => directory))
+      {
+        if (string.CompareOrdinal(str3, str1) < 0)
+          break;
+        // The end bound is the folder for the end day itself, so it is included; a name longer
+        // than that, such as a suffixed folder, sorts above it and is skipped.
+        if (string.CompareOrdinal(str3, str2) <= 0)
+          stringList.Add(str3);
+      }
+      return stringList.SelectMany(directory => Directory.GetFiles(directory, pattern, SearchOption.TopDirectoryOnly), (directory, file) => file).ToList();
+    }
+    // With no subfolders, files are named by tick count, optionally followed by 'v' and more text;
+    // the range is exclusive at both ends here, unlike the folder path.
+    List<string> stringList1 = new List<string>();
+    string fileNameWithoutExtension;
+    long result;
+    foreach (string file in Directory.GetFiles(folder, pattern, SearchOption.TopDirectoryOnly))
+    {
+      fileNameWithoutExtension = Path.GetFileNameWithoutExtension(file);
+      // A name whose part before the first 'v' is not a whole number is skipped rather than
+      // failing.
+      if (long.TryParse(fileNameWithoutExtension.Split('v')[0], out result) && result > from.Ticks && result < to.Ticks)
+        stringList1.Add(file);
+    }
+    return stringList1;
+  }
+
+  /// <summary>
+  /// Rows are added by position in the column order created here, before the columns are reordered
+  /// for display, so ReadRows must return values in this order.
+  /// </summary>
+  public DataTable BuildReport(IList<string> files, Regex filter, int startSeq, int endSeq, Triple worker)
+  {
+    DataTable table = new DataTable("Log");
+    table.Columns.Add("Object", typeof (string));
+    table.Columns.Add("ID", typeof (string));
+    table.Columns.Add("Operation", typeof (string));
+    table.Columns.Add("T", typeof (string));
+    table.Columns.Add("D", typeof (double));
+    table.Columns.Add("VM", typeof (string));
+    // An empty file list or a cancel before starting still returns the empty table with its
+    // columns.
+    if (files.Count == 0 || ((BackgroundWorker) worker).CancellationPending)
+      return table;
+    foreach (string file in files)
+    {
+      IList<object[]> rows = this.ReadRows(file, filter, startSeq, endSeq, worker);
+      if (rows == null)
+        continue;
+      foreach (object[] row in rows)
+      {
+        table.Rows.Add(row);
+        if (((BackgroundWorker) worker).CancellationPending)
+          break;
+      }
+      if (((BackgroundWorker) worker).CancellationPending)
+        break;
+    }
+    table.Columns["VM"].SetOrdinal(0);
+    table.Columns["T"].SetOrdinal(1);
+    table.Columns["D"].SetOrdinal(2);
+    table.Columns["Operation"].SetOrdinal(3);
+    table.Columns["Object"].SetOrdinal(4);
+    table.Columns["ID"].SetOrdinal(5);
+    return table;
+  }
+
+  public IList<string> FindFilesWithMatch(IList<string> files, Regex filter, Triple worker)
+  {
+    List<string> stringList = new List<string>(files.Count);
+    foreach (string current in files)
+    {
+      try
+      {
+        using (StreamReader streamReader = new StreamReader(current))
+        {
+          while (streamReader.Peek() >= 0)
+          {
+            if (((BackgroundWorker) worker).CancellationPending)
+              break;
+            if (filter.IsMatch(streamReader.ReadLine()))
+            {
+              stringList.Add(current);
+              break;
+            }
+          }
+        }
+      }
+      catch (OutOfMemoryException)
+      {
+        // Files matched so far are returned, so the caller gets a partial list instead of an
+        // error.
+        MessageBox.Show("For some reason, I can't read all " + files.Count.ToString() + " log files at once." + Environment.NewLine + "However, if you just scroll down the list,\nI will load more and more log files.", "Achtung!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        GC.Collect();
+        return stringList;
+      }
+      catch (Exception ex)
+      {
+        ex.Data.Add("File: ", current);
+        // Any other read or match failure stops the whole scan, with the file name attached to the
+        // inner exception.
+        throw new Exception("Filter failed. Possibly bad RegEx.", ex);
+      }
+      if (((BackgroundWorker) worker).CancellationPending)
+        break;
+    }
+    return stringList;
+  }
+
+  public IList<string> MatchingNames(IList<string> names, IList<string> files, Triple worker)
+  {
+    // Each file is listed once even if several of its names match; names that are null are
+    // ignored.
+    return files
+      .SelectMany(file => this.ReadNames(file), (file, name) => new Pair2<string, string>(file, name))
+      .Where(pair => pair.Second() != null && names.Contains(pair.Second()))
+      .Select(pair => pair.First())
+      .Distinct()
+      .ToList();
+  }
+}

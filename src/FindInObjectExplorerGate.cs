@@ -1,0 +1,109 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+internal sealed partial class FindInObjectExplorerGate
+{
+    internal bool CanFindInActiveWindow()
+    {
+        bool dj = false;
+        {
+            PostSharp.Aspects.MethodExecutionArgs _ot_h = new PostSharp.Aspects.MethodExecutionArgs(null, PostSharp.Aspects.Arguments.Empty);
+            AspectHolder28.h.OnEntry(_ot_h);
+            try
+            {
+                // Both the master switch and the find-in-object-explorer switch must be on;
+                // otherwise the result is false without touching the window.
+                if (!SSMSToolsPackFeatures.EdPlus.EdPlusSettings.a().Enabled || !SSMSToolsPackFeatures.EdPlus.EdPlusSettings.a().EnableFindInOE)
+                {
+                    dj = false;
+                }
+                else
+                {
+                    // The active window is resolved to its editor before the shared check e
+                    // decides.
+                    dj = this.e(EditorHost.l(ApplicationHost.q.ActiveWindow));
+                }
+            }
+            catch (Exception _ot_ex)
+            {
+                _ot_h.Exception = _ot_ex;
+                AspectHolder28.h.OnException(_ot_h);
+                switch (_ot_h.FlowBehavior)
+                {
+                    // If the aspect swallows an exception (Return or Continue), dj keeps whatever
+                    // it held, so the method can still return false or a value set before the
+                    // failure.
+                    case PostSharp.Aspects.FlowBehavior.Default:
+                    case PostSharp.Aspects.FlowBehavior.RethrowException:
+                        throw;
+
+                    case PostSharp.Aspects.FlowBehavior.Return:
+                    case PostSharp.Aspects.FlowBehavior.Continue:
+                        _ot_h.Exception = null;
+                        break;
+
+                    case PostSharp.Aspects.FlowBehavior.ThrowException:
+                        throw _ot_h.Exception;
+                }
+            }
+            finally
+            {
+                AspectHolder28.h.OnExit(_ot_h);
+            }
+            // Returning after the finally block ensures OnExit runs before the caller sees the
+            // result.
+            return dj;
+        }
+    }
+    internal bool CanFindInObjectExplorer()
+    {
+        bool dj = false;
+        {
+            PostSharp.Aspects.MethodExecutionArgs _ot_j = new PostSharp.Aspects.MethodExecutionArgs(null, PostSharp.Aspects.Arguments.Empty);
+            AspectHolder28.j.OnEntry(_ot_j);
+            try
+            {
+                // Same settings gate as CanFindInActiveWindow, so both paths are enabled and
+                // disabled together.
+                if (!SSMSToolsPackFeatures.EdPlus.EdPlusSettings.a().Enabled || !SSMSToolsPackFeatures.EdPlus.EdPlusSettings.a().EnableFindInOE)
+                {
+                    dj = false;
+                }
+                else
+                {
+                    // Uses the source from f instead of the active window, but runs the same check
+                    // e.
+                    dj = this.e(this.f());
+                }
+            }
+            catch (Exception _ot_ex)
+            {
+                _ot_j.Exception = _ot_ex;
+                AspectHolder28.j.OnException(_ot_j);
+                switch (_ot_j.FlowBehavior)
+                {
+                    case PostSharp.Aspects.FlowBehavior.Default:
+                    case PostSharp.Aspects.FlowBehavior.RethrowException:
+                        throw;
+
+                    case PostSharp.Aspects.FlowBehavior.Return:
+                    case PostSharp.Aspects.FlowBehavior.Continue:
+                        _ot_j.Exception = null;
+                        break;
+
+                    case PostSharp.Aspects.FlowBehavior.ThrowException:
+                        throw _ot_j.Exception;
+                }
+            }
+            finally
+            {
+                AspectHolder28.j.OnExit(_ot_j);
+            }
+            return dj;
+        }
+    }
+    [global::PostSharp.Aspects.Internals.DebuggerAspectGeneratedCode]
+    static FindInObjectExplorerGate()
+    {
+        AspectHolder28.Initialize();
+    }
+}

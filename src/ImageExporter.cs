@@ -1,0 +1,78 @@
+using System;
+using System.Drawing.Imaging;
+using System.Linq;
+using System.Windows.Forms;
+using PostSharp.Aspects;
+
+[System.Runtime.InteropServices.ComVisible(false)]
+public partial class ImageExporter : Quadruple
+{
+    private bool CopyImageWithOptionToClipboard()
+    {
+        this.EngagedOI(true, true);
+        return true;
+    }
+    private bool CopyImageToClipboard()
+    {
+        this.EngagedOI(false, true);
+        return true;
+    }
+    private bool SaveImageWithOptionToFile()
+    {
+        this.EngagedOI(true, false);
+        return true;
+    }
+    private bool SaveImageToFile()
+    {
+        this.EngagedOI(false, false);
+        return true;
+    }
+    /// <summary>
+    /// Shared path for the four commands: doWhat is passed to GetImage to pick the image variant,
+    /// toThis chooses clipboard (true) or file (false).
+    /// </summary>
+    private void EngagedOI(bool doWhat, bool toThis)
+    {
+        var image = this.GetImage(doWhat);
+        // A null image stops here after the message, so neither the clipboard nor the save dialog
+        // is reached.
+        if (image == null)
+        {
+            MessageBox.Show(string.Concat("$Я6брсЂизпЭˆб(Th(SЊЦš(Lbщч)|Dќgmrц)?іЃййЛНѕnзл", Environment.NewLine, "hнбчЮЯ–Sф§ш/pВоѕчй:Oбиˇйпфj(ZВих-9ІВњйђ/ї«гХ-(Ь№«њ4ƒф( ¤уюзъС4ъrгд`vС”ODтЄоЛъ"));
+            return;
+        }
+
+        if (toThis)
+        {
+            Clipboard.SetImage(image);
+            return;
+        }
+
+        var fileName = this.ShowDialog();
+        // An empty name means the dialog was not confirmed with OK; nothing is written.
+        if (fileName == "")
+            return;
+
+        // Always JPEG, whatever extension the user typed in the name.
+        image.Save(fileName, ImageFormat.Jpeg);
+    }
+
+    private string ShowDialog()
+    {
+        string result = default(String);
+        using (var saveFileDialog = new SaveFileDialog())
+        {
+            saveFileDialog.Title = "Чьйž6GЈђ3џŽˆБSщ( услшьС#ЖЎ7ЮьщЏ7іwьЗтТьяsфКыџ.";
+            // Choosing an existing file asks before it is replaced.
+            saveFileDialog.OverwritePrompt = true;
+            saveFileDialog.Filter = "pDaЬїЛGiƒў:ммуaИШmЙ(;\"љЩв­иJ АЛятаМаёqooтS(тпиъАП = *.jpg";
+            saveFileDialog.RestoreDirectory = false;
+
+            if (saveFileDialog.ShowDialog() != DialogResult.OK)
+                result = "";
+            else
+                result = saveFileDialog.FileName;
+        }
+        return result;
+    }
+}

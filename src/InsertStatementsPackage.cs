@@ -1,0 +1,136 @@
+using System.Configuration;
+using System.Runtime.InteropServices;
+using Microsoft.VisualStudio.CommandBars;
+using SSMSToolsPackFeatures.InsertStatements;
+
+[ComVisible(false)]
+public class InsertStatementsPackage : Quadruple
+{
+    private CommandBar _existingContextMenuBar;
+    private CommandBar _existingQueryResultsContextMenuBar;
+
+    /// <summary>
+    /// Runs once, before the first instance is created or any static member is used, so the default
+    /// settings' context already holds this entry whenever Settings is read.
+    /// </summary>
+    static InsertStatementsPackage()
+    {
+        InsertStatementsSettings.GetDefault().Context[StringLookup.Get(18258)] = StringLookup.Get(18216);
+    }
+
+    /// <summary>
+    /// Always the shared default instance, so every package reads and writes the same settings
+    /// object.
+    /// </summary>
+    public override ApplicationSettingsBase Settings
+    {
+        get
+        {
+            return InsertStatementsSettings.GetDefault();
+        }
+    }
+
+    /// <summary>
+    /// Returns true whatever the dialog result, so cancelling still counts as handled.
+    /// </summary>
+    private bool ShowSettingsDialog()
+    {
+        using (InsertStatementsDialog dialog = new InsertStatementsDialog())
+            dialog.ShowDialog();
+        return true;
+    }
+
+    private void GenerateInsertScript(string argument)
+    {
+        new InsertScriptGenerator(this.ServiceProvider).Execute(0);
+    }
+
+    /// <summary>
+    /// Each Primary/Secondary pair builds a new worker per call and differs only in the mode
+    /// passed: 8 for Primary, 7 for Secondary.
+    /// </summary>
+    private bool RunInsertGenerationPrimary()
+    {
+        new InsertGenerationWorker(this.ServiceProvider).Execute(8);
+        return true;
+    }
+
+    private bool RunInsertGenerationSecondary()
+    {
+        new InsertGenerationWorker(this.ServiceProvider).Execute(7);
+        return true;
+    }
+
+    private bool RunMenuCommandPrimary()
+    {
+        new MenuCommandHandler(this.ServiceProvider).Execute(8);
+        return true;
+    }
+
+    private bool RunMenuCommandSecondary()
+    {
+        new MenuCommandHandler(this.ServiceProvider).Execute(7);
+        return true;
+    }
+
+    private bool RunViewCommandPrimary()
+    {
+        new ViewCommandHandler(this.ServiceProvider).Execute(8);
+        return true;
+    }
+
+    private bool RunViewCommandSecondary()
+    {
+        new ViewCommandHandler(this.ServiceProvider).Execute(7);
+        return true;
+    }
+
+    private bool RunToolbarCommandPrimary()
+    {
+        new ToolbarCommandHandler(this.ServiceProvider).Execute(8);
+        return true;
+    }
+
+    private bool RunToolbarCommandSecondary()
+    {
+        new ToolbarCommandHandler(this.ServiceProvider).Execute(7);
+        return true;
+    }
+
+    /// <summary>
+    /// Same handler and mode as RunMenuCommandSecondary, but goes through Run with the extra flag
+    /// set to true.
+    /// </summary>
+    private bool RunMenuCommandSecondaryWithOption()
+    {
+        new MenuCommandHandler(this.ServiceProvider).Run(7, true);
+        return true;
+    }
+
+    private bool RunSecondGeneratorPrimary()
+    {
+        new InsertScriptGenerator2(this.ServiceProvider).RunInsertMode(8);
+        return true;
+    }
+
+    private bool RunSecondGeneratorSecondary()
+    {
+        new InsertScriptGenerator2(this.ServiceProvider).RunInsertMode(7);
+        return true;
+    }
+
+    /// <summary>
+    /// Returns true unconditionally. The result never reflects whether registration succeeded.
+    /// </summary>
+    private bool RegisterCommands()
+    {
+        new CommandRegistrar(this.ServiceProvider).RegisterCommands();
+        return true;
+    }
+
+    private bool UnregisterCommands()
+    {
+        new CommandRegistrar(this.ServiceProvider).UnregisterCommands();
+        return true;
+    }
+}

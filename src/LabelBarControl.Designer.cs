@@ -1,0 +1,53 @@
+partial class LabelBarControl
+{
+    /// <summary> 
+    /// Required designer variable.
+    /// </summary>
+    private System.ComponentModel.IContainer components = null;
+
+    /// <summary> 
+    /// Clean up any resources being used.
+    /// </summary>
+    /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && (components != null))
+        {
+            components.Dispose();
+        }
+        base.Dispose(disposing);
+    }
+
+    #region Component Designer generated code
+
+    private void InitializeComponent()
+    {
+        this.label1 = new System.Windows.Forms.Label();
+        this.SuspendLayout();
+        // 
+        // label1
+        // 
+        this.label1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+        this.label1.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+        this.label1.Location = new System.Drawing.Point(31, -1);
+        this.label1.Margin = new System.Windows.Forms.Padding(0);
+        this.label1.Name = "label1";
+        this.label1.Size = new System.Drawing.Size(32, 33);
+        this.label1.TabIndex = 0;
+        // 
+        // LabelBarControl
+        // 
+        this.Controls.Add(this.label1);
+        this.DoubleBuffered = true;
+        this.Name = "LabelBarControl";
+        this.Size = new System.Drawing.Size(200, 33);
+        this.ResumeLayout(false);
+        this.SizeChanged += new System.EventHandler(this.label_Resize);
+
+    }
+
+    #endregion
+
+
+    private System.Windows.Forms.Label label1;
+}

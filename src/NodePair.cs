@@ -1,0 +1,10 @@
+using System.Runtime.CompilerServices;
+
+/// <summary>
+/// Holds two node references with no link between them.
+/// </summary>
+internal sealed class NodePair
+{
+    internal TreeNode2 First;
+    internal TreeNode2 Second;
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+
+
+public class ObjectSummary : FrequencyTracker<object>
+{
+    public ObjectSummary()
+    {
+    }
+
+    public override string Describe()
+    {
+        string summary = base.Describe();
+
+        return summary + DescribeFrequencies();
+    }
+
+
+    public override Dictionary<string, object> ToDictionary()
+    {
+        var result = new Dictionary<string, object>
+        {
+            {"DataPopulation", Start},
+            {StringLookup.Get(30126), End},
+            {StringLookup.Get(30143), Difference},
+            {"GroupSize", Offset + Math.Sign(Difference)},
+            {"MaxValue", Second},
+            {"MinValue", base.First},
+        };
+        return result;
+    }
+}

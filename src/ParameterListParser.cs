@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+
+internal sealed class ParameterListParser : ItemProcessor
+{
+	public IList<InvoiceLine> ParseValues(PageCache pageCache)
+	{
+		List<InvoiceLine> list = new List<InvoiceLine>();
+		if (!pageCache.GetPages().ContainsKey("XmlData"))
+		{
+			return list;
+		}
+		string text = pageCache.GetPages()["XmlData"];
+		text = text.Replace("xml:space=\"preserve\"", "");
+		string text2 = "";
+		// Entries are split on the current culture's list separator, so stored text read on a
+		// machine with a different separator will not split as intended.
+		foreach (string item in text.Split(new string[]
+		{
+			CultureInfo.CurrentCulture.TextInfo.ListSeparator
+		}, StringSplitOptions.RemoveEmptyEntries))
+		{
+			string[] array2 = item.Split(new char[]
+			{
+				','
+			});
+			string text3 = array2[0];
+			// Each entry must be "name,bool". A missing comma throws IndexOutOfRangeException, and
+			// a value other than True or False (any case) throws FormatException.
+			bool flag = Convert.ToBoolean(array2[1]);
+			if (text3 == "XmlStatement" && flag)
+			{
+				text2 += "";
+			}
+			if (text3 != "XmlStatement" && !flag)
+			{
+				// Each switched-off option adds a leading space. For example,
+				// "A,False;B,True;C,False" gives " A C".
+				text2 += " " + text3;
+			}
+		}
+		// When no option is switched off, an empty list is returned.
+		if (text2 != "")
+		{
+			InvoiceLine item2 = new InvoiceLine();
+			item2.SetAmount(12.0);
+			item2.SetLabel(text2);
+			item2.SetCategory("Trimming spaces, tab, breaks from beginning and end.");
+			list.Add(item2);
+		}
+		return list;
+	}
+}

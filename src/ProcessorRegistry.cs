@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+
+[global::PostSharp.Patterns.Diagnostics.Log]
+internal sealed class ProcessorRegistry : PlanPanel
+{
+    private List<AnalysisRuleBase> _rules = new List<AnalysisRuleBase>();
+    private List<ItemProcessor> _processors = new List<ItemProcessor>();
+
+    public ProcessorRegistry()
+    {
+        foreach (Type type in typeof(PlanPanel).Assembly.GetTypes())
+        {
+            if (!type.IsClass)
+                continue;
+
+            if (typeof(ItemProcessor).IsAssignableFrom(type))
+                _processors.Add(Activator.CreateInstance(type) as ItemProcessor);
+
+            if (typeof(AnalysisRuleBase).IsAssignableFrom(type))
+                _rules.Add(Activator.CreateInstance(type) as AnalysisRuleBase);
+        }
+    }
+
+    [global::PostSharp.Patterns.Diagnostics.Log(AttributeExclude = true)]
+    public IDictionary<long, IList<InvoiceLine>> ProcessAll(IList<PageCache> pages)
+    {
+        Dictionary<long, IList<InvoiceLine>> result = new Dictionary<long, IList<InvoiceLine>>();
+        // Key -1 collects the rule results that span all pages. It is always present, even when
+        // empty.
+        result[-1L] = new List<InvoiceLine>();
+
+        foreach (AnalysisRuleBase rule in _rules)
+        {
+            IList<InvoiceLine> lines = rule.Analyze(pages);
+            if (lines.Count > 0)
+                (result[-1L] as List<InvoiceLine>).AddRange(lines);
+        }
+
+        // A page whose processors produce no lines gets no entry. Pages are keyed by GetCount(),
+        // so two pages with the same count keep only the later page's lines.
+        foreach (PageCache page in pages)
+        {
+            IList<InvoiceLine> lines = ProcessPage(page);
+            if (lines.Count <= 0)
+                continue;
+            result[page.GetCount()] = lines;
+        }
+        return result;
+    }
+
+    private IList<InvoiceLine> ProcessPage(PageCache page)
+    {
+        List<InvoiceLine> lines = new List<InvoiceLine>();
+        // Lines are appended in the order the processors were found during the type scan.
+        foreach (ItemProcessor processor in _processors)
+        {
+            lines.AddRange(processor.Process(page));
+        }
+        return lines;
+    }
+}

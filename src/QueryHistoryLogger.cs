@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Configuration;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Security.Principal;
+using System.Windows.Forms;
+using EnvDTE;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using SSMSToolsPackFeatures.SqlHistory;
+
+[ComVisible( false )]
+public partial class QueryHistoryLogger : Quadruple
+{
+    private ActionLogWriter actionLogWriter;
+    private ActionLogFlusher actionLogFlusher;
+    private HistoryWindowHost historyWindowHost;
+    private TabContentSaver tabContentSaver;
+    private Dictionary<int, DateTime> lastExecutionTimes;
+
+    static QueryHistoryLogger()
+    {
+        // Records this assembly's version in the shared settings context, keyed by the type's full
+        // name.
+        ActionLoggerSettings.a().Context[typeof( QueryHistoryLogger ).FullName] = typeof( QueryHistoryLogger ).Assembly.GetName().Version.ToString();
+    }
+
+    public static string EscapeBrackets( string text )
+    {
+        // Walks backwards so that text inserted at or after index never shifts characters that are
+        // still to be visited.
+        for ( int index = text.Length - 1; index >= 0; --index )
+        {
+            char ch = text[index];
+            if ( ch == '\n' || ch == '\r' || ch == '>' || ch == '<' )
+            {
+                // Inserts the closing marker first, at index + 1, so the opening marker's insert
+                // at index leaves that position unchanged. For example, "a<b" becomes "a{{{<}}}b".
+                text = text.Insert( index + 1, "}}}" );
+                text = text.Insert( index, "{{{" );
+            }
+            if ( ch == '\'' )
+                text = text.Insert( index, "&apos;" );
+        }
+        return text;
+    }
+
+    public override void GetFirst()
+    {
+        // Shutdown order: stop and flush the writer, halt the flusher, save the tab contents and
+        // window visibility, then persist the settings.
+        this.actionLogWriter.StopAndFlush();
+        this.actionLogFlusher.Halt();
+        this.tabContentSaver.Start();
+        this.historyWindowHost.SaveStartupVisibility();
+        ActionLoggerSettings.a().Save();
+    }
+
+    private void OnDoWork( object sender, DoWorkEventArgs e )
+    {
+        this.c();
+    }
+
+    public override ApplicationSettingsBase Settings
+    {
+        get
+        {
+            return ActionLoggerSettings.a();
+        }
+    }
+
+    private bool ShowSettingsDialog()
+    {
+        using ( SettingsDialog dialog = new SettingsDialog() )
+            dialog.ShowDialog();
+        return true;
+    }
+
+    private bool ShowHistoryViewer()
+    {
+        HistoryViewerForm viewer = new HistoryViewerForm( this.b, new Action<string>( this.tabContentSaver.k ) );
+        viewer.Show( Combo.e );
+        return true;
+    }
+
+    private bool ShowKeyCloseForm()
+    {
+        KeyCloseForm form = new KeyCloseForm( this.b, new Action<string>( this.tabContentSaver.k ) );
+        form.Show( Combo.e );
+        return true;
+    }
+
+    private bool ShowHistoryWindow()
+    {
+        this.historyWindowHost.SetVisible( true );
+        return true;
+    }
+
+    private bool SendByMail()
+    {
+        if ( this.tabContentSaver.e() )
+            MessageBox.Show( "You don't have Mail available to send from", "SSMS Tools Pack", MessageBoxButtons.OK, MessageBoxIcon.Hand );
+        return true;
+    }
+
+    private void OnBeforeExecute( string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault )
+    {
+        this.LogCurrentQuery();
+    }
+
+    private void LogCurrentQuery()
+    {
+        Window activeWindow = this.b.q.ActiveWindow;
+        if ( activeWindow.Type != vsWindowType.vsWindowTypeDocument )
+            return;
+        // Nothing is captured when every destination is disabled.
+        if ( !ActionLoggerSettings.a().FileSaveEnabled && !ActionLoggerSettings.a().DbSaveEnabled && !ActionLoggerSettings.a().CurrentWindowHistoryEnabled )
+            return;
+
+        TextDocument textDocument = Combo.a( activeWindow );
+        if ( textDocument == null )
+            return;
+
+        string caption = activeWindow.Caption;
+        bool checkExclusion = false;
+        EditPoint startPoint;
+        EditPoint endPoint;
+        if ( textDocument.Selection.IsEmpty )
+        {
+            startPoint = textDocument.StartPoint.CreateEditPoint();
+            endPoint = textDocument.EndPoint.CreateEditPoint();
+        }
+        else
+        {
+            if ( ActionLoggerSettings.a().EnableExclusions )
+                checkExclusion = true;
+            startPoint = textDocument.Selection.TopPoint.CreateEditPoint();
+            endPoint = textDocument.Selection.BottomPoint.CreateEditPoint();
+        }
+
+        // Skips logging when the span is larger than MaxLOC megabytes, counting two bytes per
+        // character. For example, with MaxLOC 1, anything over 524288 characters is not logged.
+        if ( (decimal)( ( endPoint.AbsoluteCharOffset - startPoint.AbsoluteCharOffset ) * 2 ) > ActionLoggerSettings.a().MaxLOC * 1024m * 1024m )
+            return;
+
+        // A non-empty selection is logged as selected. Otherwise the whole lines between the two
+        // points are taken.
+        string @string = !( textDocument.Selection.Text == string.Empty ) ? textDocument.Selection.Text : startPoint.GetLines( startPoint.Line, endPoint.Line + 1 );
+        if ( @string == string.Empty )
+            return;
+
+        UIConnectionInfo currentConnectionInfo = this.b.z.f;
+        string cnxServer = "";
+        UIConnectionGroupInfo connectionGroup = this.b.z.g;
+        if ( currentConnectionInfo != (UIConnectionInfo)null )
+        {
+            cnxServer = currentConnectionInfo.ServerName + "/" + ( UIConnectionInfoUtil.GetDatabaseName( currentConnectionInfo ) ?? "" );
+        }
+        else if ( connectionGroup != null && connectionGroup.Count > 1 )
+        {
+            cnxServer = connectionGroup.Name + "/" + ( UIConnectionInfoUtil.GetDatabaseName( connectionGroup.First<UIConnectionInfo>() ) ?? "" );
+        }
+
+        ActionLogEntry entry = new ActionLogEntry()
+        {
+            c = caption.Replace( "\r\n-- =============================================", "" ).Replace( "\r\n-- Description:\t", "" ).Replace( "\r\n-- \r\n", "" ).Replace( "\r\n-- =============================================\r\n", "" ),
+            d = @string,
+            e = WindowsIdentity.GetCurrent().Name,
+            f = Environment.MachineName + "\\" + cnxServer,
+            g = WindowColorHelper.GetControlColor( this.b.z.j )
+        };
+        // The per-window history gets the entry before the exclusion check, so excluded selections
+        // still appear there but are not written to file or database.
+        if ( ActionLoggerSettings.a().CurrentWindowHistoryEnabled )
+        {
+            entry.h = activeWindow.HWnd;
+            // The timestamp is set only when window history is enabled. Otherwise entry.a keeps
+            // its default, and that value is what gets stored in lastExecutionTimes.
+            entry.a = DateTime.Now;
+            this.historyWindowHost.AppendEntry( entry );
+        }
+
+        if ( checkExclusion )
+        {
+            // TrimStart with an empty array removes leading whitespace, so indentation before the
+            // exclusion identifier still matches.
+            string str = @string.TrimStart( new char[0] );
+            // Compares only as many characters as the identifier has, case-insensitively. A query
+            // shorter than the identifier is compared in full and cannot match a longer
+            // identifier.
+            str = str.Substring( 0, Math.Min( ActionLoggerSettings.a().ExclusionIdentifier.Length, str.Length ) ).ToLower();
+            if ( str == ActionLoggerSettings.a().ExclusionIdentifier.ToLower() )
+                return;
+        }
+
+        // Keyed by window handle, so each document window keeps only its most recent execution
+        // time.
+        this.lastExecutionTimes[activeWindow.HWnd] = entry.a;
+        this.actionLogWriter.EnqueueEntry( entry );
+        this.actionLogFlusher.Enqueue( entry );
+    }
+}

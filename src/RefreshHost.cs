@@ -1,0 +1,96 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+
+internal sealed partial class RefreshHost
+{
+		private static EventInfo treeViewEventInfo;
+		private TreePanel TreeScrollPanel;
+		private NativeRefreshWindow nativeWindow;
+
+		public void Refresh()
+		{
+			TreeScrollPanel.Refresh();
+		}
+		
+		private void TreeViewEvents(object sender, TreeViewEventArgs e)
+		{
+			TreeScrollPanel.Refresh();
+		}
+		
+		private void TreeViewChanged(object sender, TreeViewEventArgs e)
+		{
+			TreeScrollPanel.Refresh();
+		}
+		
+		private void sizeChanged(object sender, EventArgs e)
+		{
+			// Size events may come from another thread. Invoke blocks until the parameterless
+			// overload has refreshed the panel on its own thread.
+			if(TreeScrollPanel.InvokeRequired)
+				TreeScrollPanel.Invoke(new MethodInvoker(sizeChanged));
+			else
+				TreeScrollPanel.Refresh();
+		}
+		
+		private void sizeChanged()
+		{
+			TreeScrollPanel.Refresh();
+		}
+		
+		private class NativeRefreshWindow : NativeWindow
+		{
+			private TreePanel _panel;
+			public NativeRefreshWindow(IntPtr handle, TreePanel panel)
+			{
+				this._panel = panel;
+				// Subclass the existing window so its messages pass through WndProc below.
+				AssignHandle(handle);
+			}
+			
+			protected override void WndProc(ref Message m)
+			{
+				try
+				{
+					// Run the default handling first so the panel repaints after the window has
+					// handled the message. Refreshing in finally repaints it even when that
+					// handling throws.
+					base.WndProc(ref m);
+				}
+				finally
+				{
+					if(
+						(m.Msg == 20) ||
+						(m.Msg == 23)
+					)
+					{
+						_panel.Refresh();
+					}
+				}
+			}
+		}
+		
+		private partial class TreePanel : Panel
+		{						
+			WindowColoringHandler _parent = null;
+			public TreePanel(WindowColoringHandler parent) 
+			{
+				base.BorderStyle = BorderStyle.FixedSingle ;								
+				// Double buffering keeps the frequent refreshes from flickering.
+				base.DoubleBuffered = true;
+				this.Dock = DockStyle.Fill;
+				this.Width = 20;
+				this._parent = parent;
+				this.Paint += panel_paint;
+			}
+			
+			// Returns the given node if it is unexpanded; otherwise returns
+			// the last visible descendant of the given node
+		    private TreeNode getLastVisibleNode(TreeNode tn)
+		    {
+			    if(! tn.IsExpanded) 
+				    return(tn);
+		        return(getLastVisibleNode(tn.LastNode));
+		    }										
+		}
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SSMSToolsPackFeatures.SqlEPA;
+
+/// <summary>
+/// Rule that reports rows whose row count lies strictly between the lowest and highest row count of the selected rows.
+/// </summary>
+internal sealed partial class RowCountAnalyzer : AnalysisRuleBase
+{
+    /// <summary>
+    /// Run rule.
+    /// </summary>
+    /// <param name="rows">List of each plan operators attributes.</param>
+    /// <returns>List of breakdowns found after running rule.</returns>
+    public IList<InvoiceLine> FindRowCountMismatches(IList<PageCache> rows)
+    {
+        RowRangeFilter filter = new RowRangeFilter();
+        List<InvoiceLine> breakdown = new List<InvoiceLine>();
+        filter.IsEnabled = false;
+        // Each row is paired with each of its attributes, so a row with several matching
+        // attributes appears in Rows more than once.
+        filter.Rows = rows
+            .SelectMany(row => row.GetPages(), (row, pair) => new Match2<PageCache, KeyValuePair<string, string>>(row, pair))
+            .Where(filter.Matches)
+            .Select(match => match.GetFirst());
+
+        // Rows is a deferred query and is re-run by each Count, Min, Max and Except call.
+        if (filter.Rows.Count() == 0)
+        {
+            return breakdown;
+        }
+
+        // Both bounds are strict and selected rows are excluded, so with selected counts 10 and 50
+        // a row of 30 is reported but rows of 10 or 50 are not.
+        IEnumerable<PageCache> between = rows.Where(filter.IsWithinRange).Except(filter.Rows);
+        if (between.Count() == 0)
+        {
+            return breakdown;
+        }
+
+        // All rows in range go into a single line, each on its own line of the label.
+        InvoiceLine line = new InvoiceLine();
+        line.SetAmount(IntConstants.fp(10));
+        line.SetLabel("");
+        line.SetCategory("");
+        foreach (PageCache row in between)
+        {
+            line.SetLabel(line.GetLabel() + Environment.NewLine + row.GetCount().ToString() + "" + row.GetName());
+        }
+        breakdown.Add(line);
+        return breakdown;
+    }
+
+    private sealed partial class RowRangeFilter
+    {
+        public bool IsEnabled;
+        public IEnumerable<PageCache> Rows;
+
+        /// <summary>
+        /// Determines if the row count lies strictly between the lowest and highest row count of the selected rows.
+        /// </summary>
+        internal bool IsWithinRange(PageCache row)
+        {
+            return row.GetCount() > Rows.Min(r => r.GetCount()) && row.GetCount() < Rows.Max(r => r.GetCount());
+        }
+    }
+}

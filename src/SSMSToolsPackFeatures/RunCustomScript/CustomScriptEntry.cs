@@ -1,0 +1,143 @@
+namespace SSMSToolsPackFeatures.RunCustomScript
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Runtime.InteropServices;
+
+    [ComVisible(false)]
+    internal sealed class CustomScriptEntry
+    {
+        private string scriptName;
+        private string scriptSql;
+        private bool external;
+        private bool runScript;
+        private long scriptNodes;
+        private int position;
+
+        public CustomScriptEntry(string itemName)
+        {
+            this.scriptName = string.Empty;
+            this.scriptSql = string.Empty;
+            this.runScript = true;
+            this.scriptName = itemName;
+            // The name is set before loading so it survives when no saved entry matches.
+            this.Load(RunCustomScriptSettings.a().ScriptNames.IndexOf(itemName));
+        }
+
+        private void Load(int index)
+        {
+            // All five parallel settings lists must reach this index; otherwise nothing loads and
+            // the defaults from the constructor stay, including when the name is not found (index
+            // -1).
+            if ((index >= 0) && ((RunCustomScriptSettings.a().ScriptNames.Count > index) && ((RunCustomScriptSettings.a().RunScript.Count > index) && ((RunCustomScriptSettings.a().External.Count > index) && ((RunCustomScriptSettings.a().ScriptNodes.Count > index) && (RunCustomScriptSettings.a().ScriptSQL.Count > index))))))
+            {
+                this.scriptName = RunCustomScriptSettings.a().ScriptNames[index];
+                // TryParse writes false into the field on failure, so the fallback must reset the
+                // field to true afterwards.
+                if (!bool.TryParse(RunCustomScriptSettings.a().RunScript[index], out this.runScript))
+                {
+                    this.runScript = true;
+                }
+                if (!bool.TryParse(RunCustomScriptSettings.a().External[index], out this.external))
+                {
+                    this.external = false;
+                }
+                if (!long.TryParse(RunCustomScriptSettings.a().ScriptNodes[index], out this.scriptNodes))
+                {
+                    this.scriptNodes = 0;
+                }
+                this.scriptSql = RunCustomScriptSettings.a().ScriptSQL[index];
+                // Only entries whose position list is shorter than the other lists get a new
+                // position; the appended value lands at this index only when the position list is
+                // exactly one short.
+                if (index >= RunCustomScriptSettings.a().ScriptPosition.Count)
+                {
+                    IEnumerable<string> source2 = RunCustomScriptSettings.a().ScriptPosition.OfType<string>();
+                    // Unparseable stored positions count as 0 here, so they never raise the next
+                    // number; e.g. stored "2", "x", "5" gives 5 and appends "6".
+                    List<int> source = source2.Select<string, int>(s =>
+                    {
+                        int parsed;
+                        int.TryParse(s, out parsed);
+                        return parsed;
+                    }).ToList<int>();
+                    int num = 0;
+                    if (source.Count > 0)
+                    {
+                        num = source.Max();
+                    }
+                    RunCustomScriptSettings.a().ScriptPosition.Add((num + 1).ToString());
+                }
+                // A stored position that is not a number falls back to 1.
+                if (!int.TryParse(RunCustomScriptSettings.a().ScriptPosition[index], out this.position))
+                {
+                    this.position = 1;
+                }
+            }
+        }
+
+        public string GetScriptName()
+        {
+            return this.scriptName;
+        }
+
+        public void SetScriptName(string value)
+        {
+            this.scriptName = value;
+        }
+
+        public bool GetExternal()
+        {
+            return this.external;
+        }
+
+        public void SetExternal(bool value)
+        {
+            this.external = value;
+        }
+
+        public bool GetRunScript()
+        {
+            return this.runScript;
+        }
+
+        public void SetRunScript(bool value)
+        {
+            this.runScript = value;
+        }
+
+        public string GetScriptSql()
+        {
+            return this.NormalizeLineBreaks(this.scriptSql);
+        }
+
+        public void SetScriptSql(string value)
+        {
+            this.scriptSql = value;
+        }
+
+        public int GetPosition()
+        {
+            return this.position;
+        }
+
+        public void SetPosition(int value)
+        {
+            this.position = value;
+        }
+
+        private string NormalizeLineBreaks(string text)
+        {
+            // Stored script text uses a placeholder sequence for line breaks; it is turned into
+            // the platform newline only on read, and the setter stores text unchanged.
+            text = text.Replace(StringLookup.fi(5550), Environment.NewLine);
+            return text;
+        }
+
+        public override string ToString()
+        {
+            return this.scriptName;
+        }
+    }
+}

@@ -1,0 +1,305 @@
+using System;
+
+internal sealed partial class SearchForm
+{
+    private System.ComponentModel.IContainer components = null;
+    private System.Windows.Forms.TextBox searchReplaceTextBox;
+    private System.Windows.Forms.Label searchLabel;
+    private System.Windows.Forms.ComboBox searchTypeCB;
+    private System.Windows.Forms.Label findWhatLabel;
+    private System.Windows.Forms.Button buttonFindNext;
+    private System.Windows.Forms.Panel panelForeground;
+    private System.Windows.Forms.Button lowTimesExC;
+    private System.Windows.Forms.Button highTimesExC;
+    private System.Windows.Forms.Label highCountLabel;
+    private System.Windows.Forms.Panel sdropDownPanel;
+    private System.Windows.Forms.Panel hdropDownPanel;
+    private System.Windows.Forms.CheckBox searchObjectExplorerSyncCB;
+    private System.Windows.Forms.Label runSeacrhShortCutLabel;
+    private System.Windows.Forms.LinkLabel runSearchShortCutLinkLabel;
+    private System.Windows.Forms.Label sourceForEresultLabel;
+    private System.Windows.Forms.ComboBox highLowCB;
+
+
+    /// <summary>
+    /// Разрушение всех используемых ресурсов.
+    /// </summary>
+    /// <param name="disposing">истинно, если управляемый ресурс должен быть удален; иначе ложно.</param>
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && (components != null))
+        {
+            components.Dispose();
+        }
+        base.Dispose(disposing);
+    }
+
+    #region Windows Form Designer generated code
+
+    /// <summary>
+    /// Требуемый метод для поддержки конструктора — не изменяйте 
+    /// содержимое этого метода с помощью редактора кода.
+    /// </summary>
+    private void InitializeComponent()
+    {
+        this.searchReplaceTextBox = new System.Windows.Forms.TextBox();
+        this.searchLabel = new System.Windows.Forms.Label();
+        this.searchTypeCB = new System.Windows.Forms.ComboBox();
+        this.findWhatLabel = new System.Windows.Forms.Label();
+        this.buttonFindNext = new System.Windows.Forms.Button();
+        this.panelForeground = new System.Windows.Forms.Panel();
+        this.lowTimesExC = new System.Windows.Forms.Button();
+        this.highTimesExC = new System.Windows.Forms.Button();
+        this.highCountLabel = new System.Windows.Forms.Label();
+        this.sdropDownPanel = new System.Windows.Forms.Panel();
+        this.hdropDownPanel = new System.Windows.Forms.Panel();
+        this.searchObjectExplorerSyncCB = new System.Windows.Forms.CheckBox();
+        this.runSeacrhShortCutLabel = new System.Windows.Forms.Label();
+        this.runSearchShortCutLinkLabel = new System.Windows.Forms.LinkLabel();
+        this.sourceForEresultLabel = new System.Windows.Forms.Label();
+        this.highLowCB = new System.Windows.Forms.ComboBox();
+        this.sdropDownPanel.SuspendLayout();
+        this.hdropDownPanel.SuspendLayout();
+        this.SuspendLayout();
+        // 
+        // searchReplaceTextBox
+        // 
+        this.searchReplaceTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+        | System.Windows.Forms.AnchorStyles.Right))));
+        this.searchReplaceTextBox.Location = new System.Drawing.Point(47, 264);
+        this.searchReplaceTextBox.Margin = new System.Windows.Forms.Padding(2);
+        this.searchReplaceTextBox.Name = "searchReplaceTextBox";
+        this.searchReplaceTextBox.Size = new System.Drawing.Size(380, 22);
+        this.searchReplaceTextBox.TabIndex = 0;
+        this.searchReplaceTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SearchReplaceTextBox_KeyDown);
+        // 
+        // searchLabel
+        // 
+        this.searchLabel.AutoSize = true;
+        this.searchLabel.Location = new System.Drawing.Point(35, 35);
+        this.searchLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+        this.searchLabel.Name = "searchLabel";
+        this.searchLabel.Size = new System.Drawing.Size(181, 31);
+        this.searchLabel.TabIndex = 1;
+        this.searchLabel.Text = ":Result to search for";
+        // 
+        // searchTypeCB
+        // 
+        this.searchTypeCB.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right) 
+        | System.Windows.Forms.AnchorStyles.Left)));
+        this.searchTypeCB.BackColor = System.Drawing.Color.White;
+        this.searchTypeCB.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+        this.searchTypeCB.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.searchTypeCB.FormattingEnabled = true;
+        this.searchTypeCB.Items.AddRange(new object[] {
+            "Name",
+            "Definition",
+            "Row Data",
+            "Regex",
+            ""});
+        this.searchTypeCB.Location = new System.Drawing.Point(381, 113);
+        this.searchTypeCB.Margin = new System.Windows.Forms.Padding(2);
+        this.searchTypeCB.Name = "searchTypeCB";
+        this.searchTypeCB.Size = new System.Drawing.Size(93, 56);
+        this.searchTypeCB.TabIndex = 4;
+        // 
+        // findWhatLabel
+        // 
+        this.findWhatLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right) 
+        | System.Windows.Forms.AnchorStyles.Left)));
+        this.findWhatLabel.AutoSize = true;
+        this.findWhatLabel.Location = new System.Drawing.Point(185, 35);
+        this.findWhatLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+        this.findWhatLabel.Name = "findWhatLabel";
+        this.findWhatLabel.Size = new System.Drawing.Size(58, 31);
+        this.findWhatLabel.TabIndex = 5;
+        this.findWhatLabel.Text = "Search Type";
+        // 
+        // buttonFindNext
+        // 
+        this.buttonFindNext.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right) 
+        | System.Windows.Forms.AnchorStyles.Left)));
+        this.buttonFindNext.Location = new System.Drawing.Point(312, 63);
+        this.buttonFindNext.Margin = new System.Windows.Forms.Padding(2);
+        this.buttonFindNext.Name = "buttonFindNext";
+        this.buttonFindNext.Size = new System.Drawing.Size(382, 69);
+        this.buttonFindNext.TabIndex = 33;
+        this.buttonFindNext.Text = "Find All";
+        this.buttonFindNext.UseVisualStyleBackColor = true;
+        this.buttonFindNext.Click += new System.EventHandler(this.SearchReplaceResultButton_Click);
+        // 
+        // panelForeground
+        // 
+        this.panelForeground.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(127)))), ((int)(((byte)(128)))));
+        this.panelForeground.Dock = System.Windows.Forms.DockStyle.Bottom;
+        this.panelForeground.Location = new System.Drawing.Point(0, 206);
+        this.panelForeground.Margin = new System.Windows.Forms.Padding(2);
+        this.panelForeground.Name = "panelForeground";
+        this.panelForeground.Size = new System.Drawing.Size(383, 25);
+        this.panelForeground.TabIndex = 33;
+        // 
+        // lowTimesExC
+        // 
+        this.lowTimesExC.Location = new System.Drawing.Point(344, -1);
+        this.lowTimesExC.Margin = new System.Windows.Forms.Padding(2);
+        this.lowTimesExC.Name = "lowTimesExC";
+        this.lowTimesExC.Size = new System.Drawing.Size(260, 56);
+        this.lowTimesExC.TabIndex = 52;
+        this.lowTimesExC.Text = "{0} times";
+        this.lowTimesExC.UseVisualStyleBackColor = true;
+        this.lowTimesExC.Click += new System.EventHandler(this.lowTimesExC_Click);
+        this.lowTimesExC.KeyDown += new System.Windows.Forms.KeyEventHandler(this.lowTimesExC_KeyDown);
+        this.lowTimesExC.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.lowTimesExC_PreviewKeyDown);
+        // 
+        // highTimesExC
+        // 
+        this.highTimesExC.Location = new System.Drawing.Point(-1, -1);
+        this.highTimesExC.Margin = new System.Windows.Forms.Padding(2);
+        this.highTimesExC.Name = "highTimesExC";
+        this.highTimesExC.Size = new System.Drawing.Size(260, 56);
+        this.highTimesExC.TabIndex = 35;
+        this.highTimesExC.Text = "Executed {0} Times";
+        this.highTimesExC.UseVisualStyleBackColor = true;
+        this.highTimesExC.Click += new System.EventHandler(this.highTimesExC_Click);
+        this.highTimesExC.KeyDown += new System.Windows.Forms.KeyEventHandler(this.highTimesExC_KeyDown);
+        this.highTimesExC.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.highTimesExC_PreviewKeyDown);
+        // 
+        // highCountLabel
+        // 
+        this.highCountLabel.AutoSize = true;
+        this.highCountLabel.Location = new System.Drawing.Point(339, 3);
+        this.highCountLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+        this.highCountLabel.Name = "highCountLabel";
+        this.highCountLabel.Size = new System.Drawing.Size(63, 31);
+        this.highCountLabel.TabIndex = 47;
+        this.highCountLabel.Text = "{0} Times";
+        // 
+        // sdropDownPanel
+        // 
+        this.sdropDownPanel.Controls.Add(this.highTimesExC);
+        this.sdropDownPanel.Controls.Add(this.lowTimesExC);
+        this.sdropDownPanel.Controls.Add(this.highCountLabel);
+        this.sdropDownPanel.Location = new System.Drawing.Point(47, 68);
+        this.sdropDownPanel.Margin = new System.Windows.Forms.Padding(2);
+        this.sdropDownPanel.Name = "sdropDownPanel";
+        this.sdropDownPanel.Size = new System.Drawing.Size(384, 92);
+        this.sdropDownPanel.TabIndex = 13;
+        this.sdropDownPanel.Visible = false;
+        // 
+        // hdropDownPanel
+        // 
+        this.hdropDownPanel.Controls.Add(this.searchObjectExplorerSyncCB);
+        this.hdropDownPanel.Location = new System.Drawing.Point(47, 68);
+        this.hdropDownPanel.Margin = new System.Windows.Forms.Padding(2);
+        this.hdropDownPanel.Name = "hdropDownPanel";
+        this.hdropDownPanel.Size = new System.Drawing.Size(384, 92);
+        this.hdropDownPanel.TabIndex = 50;
+        // 
+        // searchObjectExplorerSyncCB
+        // 
+        this.searchObjectExplorerSyncCB.AutoSize = true;
+        this.searchObjectExplorerSyncCB.Location = new System.Drawing.Point(0, 1);
+        this.searchObjectExplorerSyncCB.Margin = new System.Windows.Forms.Padding(2);
+        this.searchObjectExplorerSyncCB.Name = "searchObjectExplorerSyncCB";
+        this.searchObjectExplorerSyncCB.Size = new System.Drawing.Size(385, 76);
+        this.searchObjectExplorerSyncCB.TabIndex = 45;
+        this.searchObjectExplorerSyncCB.Text = "Sinhronize with Object Explorer";
+        this.searchObjectExplorerSyncCB.UseVisualStyleBackColor = true;
+        // 
+        // runSeacrhShortCutLabel
+        // 
+        this.runSeacrhShortCutLabel.AutoSize = true;
+        this.runSeacrhShortCutLabel.Location = new System.Drawing.Point(35, 338);
+        this.runSeacrhShortCutLabel.Name = "runSeacrhShortCutLabel";
+        this.runSeacrhShortCutLabel.Size = new System.Drawing.Size(240, 31);
+        this.runSeacrhShortCutLabel.TabIndex = 209;
+        this.runSeacrhShortCutLabel.Text = "::To Run This try";
+        // 
+        // runSearchShortCutLinkLabel
+        // 
+        this.runSearchShortCutLinkLabel.ActiveLinkColor = System.Drawing.SystemColors.ControlText;
+        this.runSearchShortCutLinkLabel.AutoSize = true;
+        this.runSearchShortCutLinkLabel.DisabledLinkColor = System.Drawing.SystemColors.ControlText;
+        this.runSearchShortCutLinkLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.runSearchShortCutLinkLabel.ForeColor = System.Drawing.SystemColors.ControlText;
+        this.runSearchShortCutLinkLabel.LinkArea = new System.Windows.Forms.LinkArea(0, 66);
+        this.runSearchShortCutLinkLabel.LinkColor = System.Drawing.SystemColors.ControlText;
+        this.runSearchShortCutLinkLabel.Location = new System.Drawing.Point(172, 65);
+        this.runSearchShortCutLinkLabel.Name = "runSearchShortCutLinkLabel";
+        this.runSearchShortCutLinkLabel.Size = new System.Drawing.Size(63, 76);
+        this.runSearchShortCutLinkLabel.TabIndex = 180;
+        this.runSearchShortCutLinkLabel.TabStop = true;
+        this.runSearchShortCutLinkLabel.Text = "Display";
+        this.runSearchShortCutLinkLabel.UseCompatibleTextRendering = true;
+        this.runSearchShortCutLinkLabel.VisitedLinkColor = System.Drawing.SystemColors.ControlText;
+        this.runSearchShortCutLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.RunSearchShortCutLL_Click);
+        // 
+        // sourceForEresultLabel
+        // 
+        this.sourceForEresultLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right) 
+        | System.Windows.Forms.AnchorStyles.Left)));
+        this.sourceForEresultLabel.AutoSize = true;
+        this.sourceForEresultLabel.Location = new System.Drawing.Point(185, 54);
+        this.sourceForEresultLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+        this.sourceForEresultLabel.Name = "sourceForEresultLabel";
+        this.sourceForEresultLabel.Size = new System.Drawing.Size(209, 31);
+        this.sourceForEresultLabel.TabIndex = 77;
+        this.sourceForEresultLabel.Text = "Source For the result";
+        // 
+        // highLowCB
+        // 
+        this.highLowCB.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+        | System.Windows.Forms.AnchorStyles.Right)));
+        this.highLowCB.BackColor = System.Drawing.Color.White;
+        this.highLowCB.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+        this.highLowCB.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.highLowCB.FormattingEnabled = true;
+        this.highLowCB.Items.AddRange(new object[] {
+            "Fastest Previous Execution",
+            "Low"});
+        this.highLowCB.Location = new System.Drawing.Point(381, 386);
+        this.highLowCB.Margin = new System.Windows.Forms.Padding(2);
+        this.highLowCB.Name = "highLowCB";
+        this.highLowCB.Size = new System.Drawing.Size(93, 56);
+        this.highLowCB.TabIndex = 178;
+        // 
+        // SearchForm
+        // 
+        this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
+        this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+        this.ClientSize = new System.Drawing.Size(383, 193);
+        this.Controls.Add(this.highLowCB);
+        this.Controls.Add(this.sourceForEresultLabel);
+        this.Controls.Add(this.runSeacrhShortCutLabel);
+        this.Controls.Add(this.runSearchShortCutLinkLabel);
+        this.Controls.Add(this.hdropDownPanel);
+        this.Controls.Add(this.panelForeground);
+        this.Controls.Add(this.buttonFindNext);
+        this.Controls.Add(this.findWhatLabel);
+        this.Controls.Add(this.searchTypeCB);
+        this.Controls.Add(this.searchLabel);
+        this.Controls.Add(this.searchReplaceTextBox);
+        this.Controls.Add(this.sdropDownPanel);
+        this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+        this.KeyPreview = true;
+        this.Margin = new System.Windows.Forms.Padding(2);
+        this.MaximizeBox = false;
+        this.MinimizeBox = false;
+        this.Name = "SearchAndReplacePatternForm";
+        this.ShowIcon = false;
+        this.ShowInTaskbar = false;
+        this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+        this.Text = "Search";
+        this.Load += new System.EventHandler(this.SearchAndReplacePatternForm_Load);
+        this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SearchAndReplacePatternForm_KeyDown);
+        this.sdropDownPanel.ResumeLayout(false);
+        this.sdropDownPanel.PerformLayout();
+        this.hdropDownPanel.ResumeLayout(false);
+        this.hdropDownPanel.PerformLayout();
+        this.ResumeLayout(false);
+        this.PerformLayout();
+
+    }
+
+    #endregion
+}

@@ -1,0 +1,332 @@
+using System;
+using System.Windows.Forms;
+using SSMSToolsPackFeatures.Search;
+
+internal sealed partial class SearchForm : Form
+{
+
+    private AutoCompleteStringCollection _stringCollection;
+    private EventHandler _searchRequested;
+    private EventHandler _applyRequested;
+    private EventHandler _cancelRequested;
+    private long _totalPages;
+    private long _currentPage;
+
+    #region Delegates Events
+
+    /// <summary>
+    /// Lock-free add: combine onto a snapshot and publish it only if the field still holds that
+    /// snapshot; otherwise retry with the value another thread stored, so no concurrent add or
+    /// remove is lost.
+    /// </summary>
+    public void AddSearchRequested(EventHandler value)
+    {
+        EventHandler eventHandler;
+        EventHandler eventHandler2 = _searchRequested;
+        do
+        {
+            eventHandler = eventHandler2;
+            EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler, value);
+            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _searchRequested, value2, eventHandler);
+        } while (eventHandler2 != eventHandler);
+    }
+
+    /// <summary>
+    /// Same compare-and-swap loop as the add; removing a handler that was never added leaves the
+    /// list unchanged.
+    /// </summary>
+    public void RemoveSearchRequested(EventHandler value)
+    {
+        EventHandler eventHandler;
+        EventHandler eventHandler2 = _searchRequested;
+        do
+        {
+            eventHandler = eventHandler2;
+            EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler, value);
+            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _searchRequested, value2, eventHandler);
+        } while (eventHandler2 != eventHandler);
+    }
+
+    public void AddApplyRequested(EventHandler value)
+    {
+        EventHandler eventHandler;
+        EventHandler eventHandler2 = _applyRequested;
+        do
+        {
+            eventHandler = eventHandler2;
+            EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler, value);
+            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _applyRequested, value2, eventHandler);
+        } while (eventHandler2 != eventHandler);
+    }
+
+    public void RemoveApplyRequested(EventHandler value)
+    {
+        EventHandler eventHandler;
+        EventHandler eventHandler2 = _applyRequested;
+        do
+        {
+            eventHandler = eventHandler2;
+            EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler, value);
+            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _applyRequested, value2, eventHandler);
+        } while (eventHandler2 != eventHandler);
+    }
+
+    public void AddCancelRequested(EventHandler value)
+    {
+        EventHandler eventHandler;
+        EventHandler eventHandler2 = _cancelRequested;
+        do
+        {
+            eventHandler = eventHandler2;
+            EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler, value);
+            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _cancelRequested, value2, eventHandler);
+        } while (eventHandler2 != eventHandler);
+    }
+
+    public void RemoveCancelRequested(EventHandler value)
+    {
+        EventHandler eventHandler;
+        EventHandler eventHandler2 = _cancelRequested;
+        do
+        {
+            eventHandler = eventHandler2;
+            EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler, value);
+            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _cancelRequested, value2, eventHandler);
+        } while (eventHandler2 != eventHandler);
+    }
+
+    #endregion
+
+    public SearchForm()
+    {
+        InitializeComponent();
+
+        #region form
+
+        _stringCollection = new AutoCompleteStringCollection();
+        foreach (var str in SearchTabPageSettings.GetSettings().SearchItems)
+        {
+            _stringCollection.Add(str);
+        }
+        searchReplaceTextBox.AutoCompleteCustomSource = _stringCollection;
+
+        // A blank or whitespace-only shortcut setting keeps the designer's default link text.
+        if (SearchTabPageSettings.GetSettings().RunSearchShortCut.Trim() != "")
+        {
+            runSearchShortCutLinkLabel.Text = SearchTabPageSettings.GetSettings().RunSearchShortCut;
+        }
+
+        #endregion
+    }
+
+    public string GetSearchText()
+    {
+        return searchReplaceTextBox.Text;
+    }
+
+    /// <summary>
+    /// The strings must match the designer's combo items exactly; the blank last item, or any
+    /// unmatched text, maps to Link.All.
+    /// </summary>
+    public Link GetSearchType()
+    {
+        if (searchTypeCB.Text == @"Name")
+        {
+            return Link.Name;
+        }
+        if (searchTypeCB.Text == @"Definition")
+        {
+            return Link.Definition;
+        }
+        if (searchTypeCB.Text == @"Row Data")
+        {
+            return Link.RowData;
+        }
+        if (searchTypeCB.Text == @"Regex")
+        {
+            return Link.Regex;
+        }
+        return Link.All;
+    }
+
+    public bool IsOptionChecked()
+    {
+        return searchObjectExplorerSyncCB.Checked;
+    }
+
+    public void SetSearchButtonEnabled(bool enabled)
+    {
+        buttonFindNext.Enabled = enabled;
+    }
+
+    public void SetTotalPages(long totalPages)
+    {
+        _totalPages = totalPages;
+    }
+
+    public void SetCurrentPage(long currentPage)
+    {
+        _currentPage = currentPage;
+        // The empty separator makes page 3 of 12 read as "312"; SetTotalPages must run first or
+        // the previous total is shown.
+        highCountLabel.Text = string.Concat(_currentPage.ToString(), "", _totalPages.ToString());
+    }
+
+    public void FocusSearchBox()
+    {
+        Focus();
+        searchReplaceTextBox.Focus();
+    }
+
+    /// <summary>
+    /// Duplicates are skipped because the collection is persisted as-is on close; the order below
+    /// (record word, store type index, then raise the event) keeps the saved state current before
+    /// listeners run.
+    /// </summary>
+    private void SaveSearchWord()
+    {
+        if (!_stringCollection.Contains(searchReplaceTextBox.Text))
+            _stringCollection.Add(searchReplaceTextBox.Text);
+        DialogResult = DialogResult.OK;
+
+        SearchTabPageSettings.GetSettings().LastSearchTypeIndex = searchTypeCB.SelectedIndex;
+
+        // The result panel is shown only when someone listens; with no subscriber the word is
+        // still saved and DialogResult set, but the input panel stays visible.
+        if (_searchRequested != null)
+        {
+            _searchRequested(this, new EventArgs());
+            sdropDownPanel.Visible = true;
+            hdropDownPanel.Visible = false;
+            lowTimesExC.Focus();
+        }
+    }
+
+    private void SearchAndReplacePatternForm_Load(object sender, EventArgs e)
+    {
+        searchReplaceTextBox.Focus();
+        // Restores the last chosen type; the stored index must be valid for the five combo items
+        // or assignment throws.
+        searchTypeCB.SelectedIndex = SearchTabPageSettings.GetSettings().LastSearchTypeIndex;
+        highLowCB.SelectedIndex = 0;
+    }
+
+    private void SearchReplaceResultButton_Click(object sender, EventArgs e)
+    {
+        SaveSearchWord();
+    }
+
+    /// <summary>
+    /// Any key in the box swaps back to the input panel, so results shown from an earlier search
+    /// are hidden as soon as the user edits the text.
+    /// </summary>
+    private void SearchReplaceTextBox_KeyDown(object sender, KeyEventArgs e)
+    {
+        sdropDownPanel.Visible = false;
+        hdropDownPanel.Visible = true;
+        // Delete removes the current text from the suggestions only if it is an exact entry;
+        // otherwise the key deletes characters as usual.
+        if (e.KeyCode == Keys.Delete)
+        {
+            TextBox textBox = sender as TextBox;
+            if (_stringCollection.Contains(textBox.Text))
+            {
+                _stringCollection.Remove(textBox.Text);
+                textBox.Text = "";
+            }
+        }
+        else if ((e.KeyCode == Keys.Return || e.KeyCode == Keys.Enter))
+        {
+            SaveSearchWord();
+        }
+    }
+
+    /// <summary>
+    /// Settings are rebuilt from the collection on close, so additions and Delete removals made in
+    /// this dialog persist only if the form closes normally.
+    /// </summary>
+    private void SearchAndReplacePatternForm_FormClosing(object sender, FormClosingEventArgs e)
+    {
+        SearchTabPageSettings.GetSettings().SearchItems.Clear();
+        foreach (var str in _stringCollection)
+        {
+            SearchTabPageSettings.GetSettings().SearchItems.Add(str.ToString());
+        }
+        SearchTabPageSettings.GetSettings().Save();
+    }
+
+    private void highTimesExC_Click(object sender, EventArgs e)
+    {
+        _cancelRequested?.Invoke(this, new EventArgs());
+    }
+
+    private void lowTimesExC_Click(object sender, EventArgs e)
+    {
+        _applyRequested?.Invoke(this, new EventArgs());
+    }
+
+    /// <summary>
+    /// Up and Down would normally move focus between buttons; marking them input keys lets the
+    /// KeyDown handler act on them while results are shown.
+    /// </summary>
+    private void highTimesExC_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+    {
+        if (sdropDownPanel.Visible)
+        {
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
+            {
+                e.IsInputKey = true;
+            }
+        }
+    }
+
+    private void lowTimesExC_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+    {
+        if (sdropDownPanel.Visible)
+        {
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
+            {
+                e.IsInputKey = true;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Up or Down on this button raises the apply event, same as a click.
+    /// </summary>
+    private void lowTimesExC_KeyDown(object sender, KeyEventArgs e)
+    {
+        if (_applyRequested != null)
+        {
+            if ((e.KeyCode == Keys.Up || e.KeyCode == Keys.Down))
+            {
+                _applyRequested(this, new EventArgs());
+            }
+        }
+    }
+
+    /// <summary>
+    /// Up or Down on this button raises the cancel event, same as a click.
+    /// </summary>
+    private void highTimesExC_KeyDown(object sender, KeyEventArgs e)
+    {
+        if (_cancelRequested != null)
+        {
+            if ((e.KeyCode == Keys.Up || e.KeyCode == Keys.Down))
+            {
+                _cancelRequested(this, new EventArgs());
+            }
+        }
+    }
+
+    /// <summary>
+    /// Reached from any child control because the form has KeyPreview on.
+    /// </summary>
+    private void SearchAndReplacePatternForm_KeyDown(object sender, KeyEventArgs e)
+    {
+        if (e.KeyCode == Keys.Escape)
+        {
+            Close();
+        }
+    }
+}

@@ -1,0 +1,108 @@
+using Microsoft.SqlServer.Management.UI.Grid;
+using Microsoft.VisualStudio.CommandBars;
+using SSMSToolsPackFeatures.Search;
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.Windows.Forms;
+
+[System.Runtime.InteropServices.ComVisible(false)]
+public partial class SearchPageHost : Quadruple
+{
+    private CommandBarButton _commandButton_Search;
+    private IList<KeyValuePair<IntPtr, BlockOfCells>> _foundCellsA;
+    private int _lastFoundCellsCount;
+
+    static SearchPageHost()
+    {
+        SearchTabPageSettings.GetDefault().Context[StringLookup.Get(3474)] = StringLookup.Get(3176);
+    }
+
+    public override ApplicationSettingsBase Settings => SearchTabPageSettings.GetDefault();
+
+    private bool ShowDialog()
+    {
+        // Without an active document there are no result grids, so no dialog opens and the caller
+        // gets false.
+        if (Owner.Dte.ActiveDocument == null)
+            return false;
+        var dlg = new SearchForm();
+        dlg.AddSearchRequested(dlg_SearchClicked);
+        dlg.AddCancelRequested(dlg_CloseClicked);
+        dlg.AddApplyRequested(dlg_ApplyClicked);
+        dlg.Show(Combo.MainWindow);
+        return true;
+    }
+
+    private void dlg_SearchClicked(object sender, EventArgs e)
+    {
+        var filter = new GridFilter();
+        // Earlier results are cleared before any early return, so a cancelled or grid-less search
+        // never leaves old matches to page through.
+        _foundCellsA = null;
+        _lastFoundCellsCount = 0;
+        Owner.ResultsPane.Refresh();
+        if (Owner.ResultsPane.Current == null || Owner.ResultsPane.Current.Grids == null)
+            return;
+        IList<GridControl> gridControls = Owner.ResultsPane.Current.Grids.GridControls;
+        filter.callCount = 0;
+        // Any stops at the first large grid, so callCount ends as the 1-based position of that
+        // grid, and the warning shows that number.
+        if (gridControls.Any(filter.IsLargeGrid))
+        {
+            var res = MessageBox.Show(
+                $@"EditedValues{Environment.NewLine}'{filter.callCount}'{Environment.NewLine}{Environment.NewLine}Are you sure to use 'ResultsGridControl' ?",
+                @"ssms add in", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+            if (res == DialogResult.No)
+                return;
+        }
+        Cursor.Current = Cursors.WaitCursor;
+        // Pumping messages lets the wait cursor appear before the search blocks the UI thread.
+        System.Windows.Forms.Application.DoEvents();
+        var form = sender as SearchForm;
+        form.SetSearchButtonEnabled(false);
+        form.FormClosed += dlg_FormClosed;
+        _foundCellsA = Owner.ResultsPane.Current.Grids.FindCells(
+            form.GetSearchText(), form.GetSearchType(), form.IsMatchCaseChecked(), form.IsOptionChecked());
+        form.SetTotalPages(_foundCellsA.Count);
+        // Page 0 marks "no matches"; otherwise paging starts at the first match.
+        if (_foundCellsA.Count == 0)
+            form.SetCurrentPage(0);
+        else
+            form.SetCurrentPage(1);
+        form.FocusSearchBox();
+        form.SetSearchButtonEnabled(true);
+        Cursor.Current = Cursors.Default;
+        System.Windows.Forms.Application.DoEvents();
+    }
+
+    private void dlg_FormClosed(object sender, FormClosedEventArgs e)
+    {
+        // Closing the dialog must not throw, even if the results grids are already gone, so any
+        // failure in Reset is swallowed.
+        try
+        {
+            if (Owner.ResultsPane.Current != null && Owner.ResultsPane.Current.Grids != null)
+                Owner.ResultsPane.Current.Grids.Reset();
+        }
+        catch
+        {
+            // ReSharper disable once EmptyGeneralCatchClause
+        }
+    }
+
+    private sealed class GridFilter
+    {
+        public int callCount;
+
+        internal bool IsLargeGrid(GridControl grid)
+        {
+            // The row count times the column count minus one is compared with a fixed threshold;
+            // this is a cell estimate, not a byte size.
+            bool isLarge = grid.GridStorage.NumRows() * (grid.ColumnsNumber - 1) > IntConstants.Get(388);
+            callCount++;
+            return isLarge;
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using SSMSToolsPackFeatures.Properties;
+
+internal sealed partial class StatusIndicator : UserControl
+{
+  private string toolTipText;
+  private double level;
+  private IContainer components;
+  private PictureBox picIcon;
+  private Panel panel1;
+  private ToolTip toolTip;
+
+  internal StatusIndicator()
+  {
+    this.InitializeComponent();
+  }
+
+  internal double GetLevel()
+  {
+    return this.level;
+  }
+
+  private void SetLevelValue(double a)
+  {
+    this.level = a;
+  }
+
+  internal void SetLevel(double a)
+  {
+    // Stored before the display refresh, so the refresh always runs after the new level is set.
+    this.SetLevelValue(a);
+    this.UpdateLevelDisplay();
+  }
+
+  internal string GetToolTipText()
+  {
+    return this.toolTipText;
+  }
+
+  internal void SetToolTipText(string a)
+  {
+    this.toolTipText = a;
+    // The same text goes on the icon, the panel and the control itself, so hovering anywhere over
+    // the indicator shows one tooltip.
+    this.toolTip.SetToolTip(this.picIcon, this.toolTipText);
+    this.toolTip.SetToolTip(this.panel1, this.toolTipText);
+    this.toolTip.SetToolTip(this, this.toolTipText);
+  }
+
+  internal void SetIconState(bool a)
+  {
+    if (a)
+      this.picIcon.Image = Resources.GetBitmap16();
+    else
+      this.picIcon.Image = Resources.GetBitmap17();
+  }
+
+  protected override void Dispose(bool a)
+  {
+    // The tooltip was created with this container, so disposing the container also releases it.
+    if (a && this.components != null)
+      this.components.Dispose();
+    base.Dispose(a);
+  }
+
+  private void InitializeComponent()
+  {
+    this.components = new Container();
+    this.picIcon = new PictureBox();
+    this.panel1 = new Panel();
+    this.toolTip = new ToolTip(this.components);
+    ((ISupportInitialize) this.picIcon).BeginInit();
+    this.SuspendLayout();
+    this.picIcon.Anchor = AnchorStyles.Bottom;
+    this.picIcon.BackColor = Color.White;
+    this.picIcon.Location = new Point(8, 8);
+    this.picIcon.Name = "PicIcon";
+    this.picIcon.Size = new Size(22, 22);
+    this.picIcon.SizeMode = PictureBoxSizeMode.StretchImage;
+    this.picIcon.TabIndex = 1;
+    this.picIcon.TabStop = false;
+    this.panel1.Anchor = AnchorStyles.Bottom;
+    this.panel1.BackColor = Color.White;
+    this.panel1.BorderStyle = BorderStyle.FixedSingle;
+    this.panel1.Location = new Point(113, 8);
+    this.panel1.Name = "Panel1";
+    this.panel1.Size = new Size(33, 22);
+    this.panel1.TabIndex = 8;
+    this.AutoScaleMode = AutoScaleMode.None;
+    this.BackColor = Color.White;
+    this.CausesValidation = false;
+    this.Controls.Add(this.panel1);
+    this.Controls.Add(this.picIcon);
+    this.DoubleBuffered = true;
+    this.Name = "LicenseStatus";
+    this.Size = new Size(107, 264);
+    ((ISupportInitialize) this.picIcon).EndInit();
+    this.ResumeLayout(false);
+  }
+}

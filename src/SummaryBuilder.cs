@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// Sums a numeric reading over all pages and reports a finding when it exceeds a limit
+/// </summary>
+internal sealed class SummaryBuilder : AnalysisRuleBase
+{
+    /// <summary>
+    /// Builds the findings for the given pages
+    /// </summary>
+    /// <param name="pages">Collected pages</param>
+    /// <returns>Findings</returns>
+    public IList<InvoiceLine> BuildSummaries(IList<PageCache> pages)
+    {
+        double total = (from page in pages
+                        from entry in page.GetPages()
+                        where entry.Key == StringLookup.fi(60175)
+                        select Convert.ToDouble(entry.Value)).Sum();
+
+        var result = new List<InvoiceLine>();
+
+        if (total <= IntConstants.fp(9))
+            return result;
+
+        var line = new InvoiceLine();
+        line.SetAmount(IntConstants.fp(7));
+        line.SetLabel(string.Concat(
+            StringLookup.fi(58419),
+            (total * IntConstants.fp(8)).ToString(StringLookup.fi(58605)),
+            StringLookup.fi(58599),
+            Environment.NewLine,
+            StringLookup.fi(58574)));
+        line.SetCategory(StringLookup.fi(60280));
+        result.Add(line);
+
+        return result;
+    }
+}

@@ -1,0 +1,342 @@
+using EnvDTE;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.VisualStudio.PlatformUI.Shell;
+using Microsoft.VisualStudio.Shell.Interop;
+using SSMSToolsPackFeatures.EdPlus;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+internal sealed partial class TabManager
+{
+	internal bool ShowWindowSwitcher()
+	{
+		bool result = false;
+		string selectedCaption;
+		if (EdPlusSettings.GetInstance().Enabled)
+		{
+			// The switcher lists only windows whose Kind is not "Document"; selection is matched
+			// back by caption, so two windows with the same caption resolve to the first one.
+			List<Window> value = AddinContext.Dte.Windows.OfType<Window>().Where((Window window) => !window.Kind.Equals("Document", StringComparison.OrdinalIgnoreCase)).ToList();
+			selectedCaption = AddinContext.Dte.ActiveWindow.Caption;
+			SearchForm2 switcher = new SearchForm2(value.Select((Window window) => window.Caption).ToList(), selectedCaption);
+			try
+			{
+				// The dialog opens offset up and left of the mouse pointer so it appears near
+				// where the command was invoked.
+				switcher.Location = new Point(System.Windows.Forms.Cursor.Position.X - 71, System.Windows.Forms.Cursor.Position.Y - 186);
+				if (switcher.ShowDialog(Combo.MainWindow) != DialogResult.OK)
+				{
+					return false;
+				}
+				selectedCaption = switcher.GetFilterText();
+			}
+			finally
+			{
+				if (switcher != null)
+				{
+					switcher.Dispose();
+				}
+			}
+			Window target = value.FirstOrDefault((Window window) => window.Caption == selectedCaption);
+			if (target != null)
+			{
+				target.Activate();
+				result = true;
+			}
+			else
+			{
+				result = false;
+			}
+		}
+		return result;
+	}
+	internal bool ReorderTabs()
+	{
+		bool result = false;
+		if (EdPlusSettings.GetInstance().Enabled)
+		{
+			Microsoft.VisualStudio.PlatformUI.Shell.View activeView = ViewManager.Instance.ActiveView;
+			List<TabEntry> value = new List<TabEntry>();
+			IEnumerable<Window> enumerable = AddinContext.Dte.Windows.OfType<Window>();
+			foreach (Window window in enumerable.Where((Window candidate) => candidate.Kind.Equals(StringLookup.Get(117032), StringComparison.OrdinalIgnoreCase)).ToList())
+			{
+				TextDocument textDocument = Combo.GetTextDocument(window);
+				if (textDocument != null)
+				{
+					if (textDocument.Language.Equals("SqlServerTools_SQLPropertyProvider", StringComparison.OrdinalIgnoreCase) || textDocument.Language.Equals("SqlServerTools_SQLHintsProvider", StringComparison.OrdinalIgnoreCase))
+					{
+						IVsWindowFrame windowFrame = AddinContext.Editor.GetWindowFrame(window);
+						UIConnectionInfo connectionInfo = AddinContext.Editor.GetConnectionInfo(windowFrame);
+						if (windowFrame is global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame)
+						{
+							value.Add(new TabEntry
+							{
+								a = window.Caption,
+								b = connectionInfo,
+								c = (((object)windowFrame) as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame).FrameView
+							});
+						}
+					}
+				}
+			}
+			string tabSortingOrder = EdPlusSettings.GetInstance().TabSortingOrder;
+			char[] separator = new char[]
+			{
+				','
+			};
+			string[] sortItems = tabSortingOrder.Split(separator);
+			// Each setting item is cut at a separator character and only the part before it is
+			// kept as the key name.
+			List<string> sortKeys = sortItems.Select((string item) => item.Split(new char[] { (char)IntConstants.Get(354) }).First()).ToList();
+			value = SortEntries(value.AsQueryable(), sortKeys);
+			// Moving each tab to index 0 in reverse order leaves the first sorted entry leftmost,
+			// since every later move pushes earlier ones right. Iterating forward would reverse
+			// the order.
+			for (int index = value.Count - 1; index >= 0; index--)
+			{
+				// Only frames that are WindowManagement.WindowFrame instances were collected, so
+				// every entry here has a FrameView to move.
+				EditorHost.MoveDocumentTab(value[index].c, 0);
+			}
+			((ViewElement)activeView).Parent.SelectedElement = (ViewElement)activeView;
+			result = true;
+		}
+		return result;
+	}
+	private List<TabEntry> SortEntries(IQueryable<TabEntry> entries, IList<string> sortKeys)
+	{
+		Expression<Func<TabEntry, string>> firstKey = GetSortKey(sortKeys[0]);
+		Expression<Func<TabEntry, string>> secondKey = GetSortKey(sortKeys[1]);
+		// The third key is taken from sortKeys[4], not [2], so the setting must split into at
+		// least five items or this throws. SortEntries also needs at least two items for the keys
+		// above.
+		Expression<Func<TabEntry, string>> thirdKey = GetSortKey(sortKeys[4]);
+		entries = entries.OrderBy(firstKey).ThenBy(secondKey).ThenBy(thirdKey);
+		return entries.ToList();
+	}
+	private Expression<Func<TabEntry, string>> GetSortKey(string sortKey)
+	{
+		if (sortKey == "Group")
+		{
+			// A tab without connection info sorts with an empty database name, which places it
+			// before any connected tab.
+			return (TabEntry entry) => entry.b == null ? "" : UIConnectionInfoUtil.GetDatabaseName(entry.b);
+		}
+		if (sortKey == StringLookup.Get(117075))
+		{
+			return (TabEntry entry) => entry.a;
+		}
+		// Any key name not recognised above falls back to sorting by server name.
+		return (TabEntry entry) => entry.b == null ? "" : entry.b.ServerName;
+	}
+	internal bool RenameActiveTab()
+	{
+		bool result = false;
+		if (EdPlusSettings.GetInstance().Enabled)
+		{
+			Microsoft.VisualStudio.PlatformUI.Shell.View activeView = ViewManager.Instance.ActiveView;
+			if (activeView == null)
+			{
+				return false;
+			}
+			// Captions of the other visible tabs in the same group are passed to the dialog; the
+			// active tab is excluded so its own title is not offered.
+			List<string> list = ((ViewElement)activeView).Parent.VisibleChildren.OfType<Microsoft.VisualStudio.PlatformUI.Shell.View>().Where((Microsoft.VisualStudio.PlatformUI.Shell.View view) => (object)view != (object)activeView).Select((Microsoft.VisualStudio.PlatformUI.Shell.View view) => ((object)view.Title).ToString()).ToList();
+			global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle frameTitle = activeView.Title as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle;
+			string currentTitle = frameTitle.Title;
+			ItemLookupDialog currentDialog = new ItemLookupDialog(currentTitle, list);
+			try
+			{
+				currentDialog.Location = new Point(System.Windows.Forms.Cursor.Position.X - 71, System.Windows.Forms.Cursor.Position.Y - 186);
+				// The rename is dropped when the dialog is cancelled, the text is unchanged, or
+				// the text is blank.
+				if (currentDialog.ShowDialog(Combo.MainWindow) != DialogResult.OK || currentDialog.EnteredText == currentTitle || string.IsNullOrWhiteSpace(currentDialog.EnteredText))
+				{
+					return false;
+				}
+				frameTitle.AnnotatedTitle = currentDialog.EnteredText;
+				frameTitle.Title = currentDialog.EnteredText;
+				Control editorControl = AddinContext.Editor.ActiveEditorControl;
+				if (editorControl != null)
+				{
+					// Setting Tag marks the editor as manually renamed; both automatic renamers
+					// return early when Tag is non-null, so a manual name is never overwritten.
+					editorControl.Tag = currentDialog.EnteredText;
+				}
+				EditorHost.SetWindowCaption(AddinContext.Editor.ActiveFrame as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame, currentDialog.EnteredText);
+			}
+			finally
+			{
+				if (currentDialog != null)
+				{
+					currentDialog.Dispose();
+				}
+			}
+			result = true;
+		}
+		return result;
+	}
+	internal void AutoRenameTab()
+	{
+		// This renamer runs only when choice 0 is selected; AutoRenameTabByRegex handles choice 1,
+		// so at most one applies.
+		if (!EdPlusSettings.GetInstance().Enabled || !EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars || EdPlusSettings.GetInstance().AutoRenameTabsChoice != 0)
+		{
+			return;
+		}
+		if (AddinContext.Editor.ActiveEditorControl.Tag != null)
+		{
+			return;
+		}
+		TextDocument textDocument = Combo.GetTextDocument(AddinContext.Dte.ActiveWindow);
+		if (textDocument == null)
+		{
+			return;
+		}
+		Microsoft.VisualStudio.PlatformUI.Shell.View view = ViewManager.Instance.ActiveView;
+		if (view == null)
+		{
+			return;
+		}
+		global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle frameTitle = view.Title as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle;
+		global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame windowFrame = AddinContext.Editor.ActiveFrame as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame;
+		string text = "";
+		string text2 = "";
+		EditPoint editPoint = textDocument.StartPoint.CreateEditPoint();
+		// A configured start line past the end of the document leaves the title unchanged rather
+		// than moving beyond it.
+		if (EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsLineStart > textDocument.EndPoint.Line)
+		{
+			return;
+		}
+		editPoint.MoveToLineAndOffset(EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsLineStart, 1);
+		text2 = editPoint.GetText(editPoint.LineLength);
+		if (!string.IsNullOrWhiteSpace(text2))
+		{
+			text2 = text2.Trim();
+			// The title is the trimmed line cut to at most the configured character count, e.g.
+			// "SELECT * FROM Orders" with a limit of 6 gives "SELECT".
+			text = text2.Substring(0, Math.Min(text2.Length, EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
+			frameTitle.AnnotatedTitle = text;
+			frameTitle.Title = text;
+			EditorHost.SetWindowCaption(windowFrame, text);
+			return;
+		}
+		// When the start line is blank, scanning restarts either at the document top or at the
+		// line after the start line, depending on the NextLine setting.
+		int firstLine = 1;
+		if (EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsNextLine == 0)
+		{
+			editPoint.StartOfDocument();
+		}
+		else
+		{
+			editPoint.LineDown(1);
+			firstLine = editPoint.Line;
+		}
+		// The scan is capped at a fixed line count so a long script with blank leading lines is
+		// not read in full.
+		int lastLine = Math.Min(textDocument.EndPoint.Line, IntConstants.Get(68));
+		for (int line = firstLine; line <= lastLine; line++)
+		{
+			text2 = editPoint.GetText(editPoint.LineLength);
+			if (string.IsNullOrWhiteSpace(text2))
+			{
+				editPoint.LineDown(1);
+			}
+			else
+			{
+				text2 = text2.Trim();
+				text = text2.Substring(0, Math.Min(text2.Length, EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
+				frameTitle.Title = text;
+				frameTitle.AnnotatedTitle = text;
+				EditorHost.SetWindowCaption(windowFrame, text);
+				return;
+			}
+		}
+	}
+	internal void AutoRenameTabByRegex()
+	{
+		if (!EdPlusSettings.GetInstance().Enabled || !EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars || EdPlusSettings.GetInstance().AutoRenameTabsChoice != 1)
+		{
+			return;
+		}
+		if (AddinContext.Editor.ActiveEditorControl.Tag != null)
+		{
+			return;
+		}
+		TextDocument textDocument = Combo.GetTextDocument(AddinContext.Dte.ActiveWindow);
+		if (textDocument == null)
+		{
+			return;
+		}
+		Microsoft.VisualStudio.PlatformUI.Shell.View view = ViewManager.Instance.ActiveView;
+		if (view == null)
+		{
+			return;
+		}
+		global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle frameTitle = view.Title as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle;
+		global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame windowFrame = AddinContext.Editor.ActiveFrame as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame;
+		string text = "";
+		string matchedText = "";
+		// Singleline lets '.' match newlines, so a pattern can span several of the top lines.
+		Regex regex = new Regex(EdPlusSettings.GetInstance().AutoRenameTabsRegex, RegexOptions.Singleline);
+		EditPoint editPoint = textDocument.StartPoint.CreateEditPoint();
+		EditPoint editPoint2 = textDocument.StartPoint.CreateEditPoint();
+		// The captured range runs from the document start to one line beyond the configured line
+		// count, so the last configured line is included in full.
+		editPoint2.LineDown(EdPlusSettings.GetInstance().AutoRenameTabsRegexTopLinesRange + 1);
+		string text2 = editPoint.GetText(editPoint2);
+		Match match = regex.Match(text2);
+		if (!match.Success)
+		{
+			return;
+		}
+		// Two configured substrings are stripped from the match before it is truncated to the
+		// character limit.
+		matchedText = match.Value.Replace(StringLookup.Get(117073), "").Replace(StringLookup.Get(117079), "");
+		text = matchedText.Substring(0, Math.Min(matchedText.Length, EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
+		frameTitle.AnnotatedTitle = text;
+		frameTitle.Title = text;
+		EditorHost.SetWindowCaption(windowFrame, text);
+	}
+	internal bool ProcessAllWindows()
+	{
+		bool result = default(bool);
+		// The enumerator is disposed in finally when it supports IDisposable, mirroring what
+		// foreach would do.
+		IEnumerator enumerator = AddinContext.Dte.Windows.GetEnumerator();
+		try
+		{
+			while (enumerator.MoveNext())
+			{
+				Window w = (Window)enumerator.Current;
+				this.ProcessWindow(w);
+			}
+		}
+		finally
+		{
+			IDisposable disposable = enumerator as IDisposable;
+			if (disposable != null)
+			{
+				disposable.Dispose();
+			}
+		}
+		result = true;
+		return result;
+	}
+	internal bool ProcessActiveWindow()
+	{
+		bool result = false;
+		this.ProcessWindow(AddinContext.Dte.ActiveWindow);
+		result = true;
+		return result;
+	}
+}

@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Security.Cryptography;
+
+using System.Web;
+
+
+using EnvDTE;
+using Microsoft.VisualStudio.Shell.Interop;
+using System.Windows.Forms;
+using System.Linq;
+
+using EnvDTE80;
+using System.Windows;
+
+using Microsoft.Win32;
+using Microsoft.Win32.SafeHandles;
+
+
+
+
+
+public class TraceRecord
+{
+    #region Fields
+    private Interval interval;
+    private int priority;
+    private string name;
+    private string message;
+    private string source;
+    #endregion Fields
+
+
+    #region Members
+    public TraceRecord(string name, string source, int priority, Interval interval)
+    {
+        Name = name;
+        this.interval = interval;
+        // The message is built from the constructor arguments, not the properties, so it does not
+        // depend on the order of these assignments.
+        Message = string.Format("Database Database: {0}, ID: {1}, Name: {2}", name, priority, source);
+        Source = source;
+        Priority = priority;
+    }
+
+
+    public int Priority
+    {
+        get { return priority; }
+        private set { priority = value; }
+    }
+    public string Name
+    {
+        get { return name; }
+        private set { name = value; }
+    }
+    public string Message
+    {
+        get { return message; }
+        private set { message = value; }
+    }
+    public string Source
+    {
+        get { return source; }
+        private set { source = value; }
+    }
+    /// <summary>
+    /// This is the interval's start value.
+    /// </summary>
+    public long Timestamp
+    {
+        get { return interval.Start; }
+    }
+
+    public Dictionary<string, object> Properties
+    {
+        get
+        {
+            // A new dictionary is built on every read, so callers may change it without touching
+            // this record.
+            Dictionary<string, object> x = new Dictionary<string, object>();
+            x.Add("Database_Name", this.Source);
+            foreach(var z in this.interval.ToDictionary())
+            {
+                // Dictionary.Add throws ArgumentException if the interval's entries repeat a key
+                // already present, including "Database_Name".
+                x.Add(z.Key, z.Value);
+            }
+
+            return x;
+
+        }
+
+    }
+
+    #endregion Members
+}

@@ -1,0 +1,221 @@
+using PostSharp.Aspects;
+using PostSharp.Extensibility;
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+/// <summary>
+/// Compact readout that shows a first value on the left and a second value right-aligned.
+/// </summary>
+public class ValueReadoutView : UserControl
+{
+    #region Definitions
+    private System.ComponentModel.IContainer components = null;
+    private System.Windows.Forms.Panel pnlBackground;
+    private System.Windows.Forms.Panel pnlGaugeBackground;
+    private System.Windows.Forms.Label lblHoursSaved;
+    private System.Windows.Forms.Label lblRestingTime;
+    private System.Windows.Forms.Label lblGainTime;
+    #endregion
+
+    #region Constructor
+    static ValueReadoutView()
+    {
+        ReadoutAspects.a();
+    }
+
+    public ValueReadoutView()
+    {
+        var ctx
+        = new MethodExecutionArgs(null, Arguments.Empty);
+        ReadoutAspects.b.OnEntry(ctx);
+        try
+        {
+            this.InitializeComponent();
+            this.AutoScaleMode = (System.Windows.Forms.AutoScaleMode)IntConstants.fm(0);
+            this.Dock = (System.Windows.Forms.DockStyle)IntConstants.fm(25);
+        }
+        catch (Exception e)
+        {
+            // Continue and Return swallow the exception, so a failed InitializeComponent still
+            // produces a control that is only partly built.
+            ctx.Exception = e;
+            ReadoutAspects.b.OnException(ctx);
+            switch (ctx.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    ctx.Exception = null;
+                    return;
+
+                case FlowBehavior.ThrowException:
+                    throw ctx.Exception;
+
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            ReadoutAspects.b.OnExit(ctx);
+        }
+    }
+    #endregion
+
+    #region Setters
+    /// <summary>
+    /// Writes both values into their labels, then right-aligns the second label against the current
+    /// panel width.
+    /// </summary>
+    public void UpdateReadout(ObjectSummary Tpg)
+    {
+        var args = new PostSharp.Aspects.Internals.Arguments<ObjectSummary>();
+        args.Arg0 = Tpg;
+        var ctx
+        = new MethodExecutionArgs(null, args);
+        ReadoutAspects.d.OnEntry(ctx);
+        try
+        {
+            this.pnlGaugeBackground.BackColor = Color.FromArgb(IntConstants.fm(507));
+
+            // Uses ToString with no format, so the text follows the runtime type of First. If
+            // First is null this throws, and the aspect hook decides the outcome.
+            this.lblGainTime.Text = StringLookup.fi(32620)
+                + ((FrequencyTracker<object>)Tpg).First.ToString();
+
+            this.lblHoursSaved.Text = StringLookup.fi(32618) + Tpg.e.ToString();
+
+            // Applies the same 7-pixel right margin as the counter label on the gauge panel. It
+            // must run after the text is set.
+            this.lblHoursSaved.Left = this.pnlBackground.Width
+                - this.lblHoursSaved.Width - IntConstants.fm(7);
+        }
+        catch (Exception e)
+        {
+            ctx.Exception = e;
+            ReadoutAspects.d.OnException(ctx);
+            switch (ctx.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    ctx.Exception = null;
+                    return;
+
+                case FlowBehavior.ThrowException:
+                    throw ctx.Exception;
+
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            ReadoutAspects.d.OnExit(ctx);
+        }
+    }
+    #endregion
+
+    #region Other Methods
+    /// <summary>
+    /// The container is disposed only when disposing is true.
+    /// </summary>
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && (this.components != null))
+        {
+            this.components.Dispose();
+        }
+        base.Dispose(disposing);
+    }
+    private void InitializeComponent()
+    {
+        var ctx
+        = new MethodExecutionArgs(null, Arguments.Empty);
+        ReadoutAspects.f.OnEntry(ctx);
+        try
+        {
+            this.pnlBackground = new System.Windows.Forms.Panel();
+            this.lblRestingTime = new System.Windows.Forms.Label();
+            this.pnlGaugeBackground = new System.Windows.Forms.Panel();
+            this.lblGainTime = new System.Windows.Forms.Label();
+            this.lblHoursSaved = new System.Windows.Forms.Label();
+            this.pnlBackground.SuspendLayout();
+            this.SuspendLayout();
+            this.pnlBackground.BackColor = System.Drawing.SystemColors.Control;
+            this.pnlBackground.BorderStyle = (System.Windows.Forms.BorderStyle)IntConstants.fm(1);
+            this.pnlBackground.Controls.Add(this.lblRestingTime);
+            this.pnlBackground.Controls.Add(this.pnlGaugeBackground);
+            this.pnlBackground.Controls.Add(this.lblGainTime);
+            this.pnlBackground.Controls.Add(this.lblHoursSaved);
+            this.pnlBackground.Dock = (System.Windows.Forms.DockStyle)IntConstants.fm(25);
+            this.pnlBackground.Location = new System.Drawing.Point(IntConstants.fm(0), IntConstants.fm(0));
+            this.pnlBackground.Name = StringLookup.fi(32591);
+            this.pnlBackground.Size = new System.Drawing.Size(IntConstants.fm(449), IntConstants.fm(148));
+            this.pnlBackground.TabIndex = IntConstants.fm(168);
+            this.lblRestingTime.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(8);
+            this.lblRestingTime.AutoSize = IntConstants.fm(1) != 0;
+            this.lblRestingTime.ForeColor = System.Drawing.Color.Black;
+            this.lblRestingTime.Location = new System.Drawing.Point(IntConstants.fm(142), IntConstants.fm(133));
+            this.lblRestingTime.Name = StringLookup.fi(32639);
+            this.lblRestingTime.Size = new System.Drawing.Size(IntConstants.fm(111), IntConstants.fm(31));
+            this.lblRestingTime.TabIndex = IntConstants.fm(375);
+            this.lblRestingTime.Text = StringLookup.fi(32567);
+            this.lblRestingTime.TextAlign = (System.Drawing.ContentAlignment)IntConstants.fm(43);
+            this.pnlGaugeBackground.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(31);
+            this.pnlGaugeBackground.BackColor = System.Drawing.SystemColors.Control;
+            this.pnlGaugeBackground.BorderStyle = (System.Windows.Forms.BorderStyle)IntConstants.fm(1);
+            this.pnlGaugeBackground.Location = new System.Drawing.Point(IntConstants.fm(45), IntConstants.fm(113));
+            this.pnlGaugeBackground.Name = StringLookup.fi(32607);
+            this.pnlGaugeBackground.Size = new System.Drawing.Size(IntConstants.fm(522), IntConstants.fm(7));
+            this.pnlGaugeBackground.TabIndex = IntConstants.fm(1);
+            this.lblGainTime.AutoSize = IntConstants.fm(1) != 0;
+            this.lblGainTime.ForeColor = System.Drawing.Color.Black;
+            this.lblGainTime.Location = new System.Drawing.Point(IntConstants.fm(8), IntConstants.fm(45));
+            this.lblGainTime.Name = StringLookup.fi(32517);
+            this.lblGainTime.Size = new System.Drawing.Size(IntConstants.fm(107), IntConstants.fm(31));
+            this.lblGainTime.TabIndex = IntConstants.fm(4);
+            this.lblGainTime.Text = StringLookup.fi(32614);
+            this.lblHoursSaved.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(52);
+            this.lblHoursSaved.ForeColor = System.Drawing.Color.Black;
+            this.lblHoursSaved.Location = new System.Drawing.Point(IntConstants.fm(256), IntConstants.fm(45));
+            this.lblHoursSaved.Name = StringLookup.fi(32542);
+            this.lblHoursSaved.Size = new System.Drawing.Size(IntConstants.fm(500), IntConstants.fm(31));
+            this.lblHoursSaved.TabIndex = IntConstants.fm(7);
+            this.lblHoursSaved.Text = StringLookup.fi(32582);
+            this.lblHoursSaved.TextAlign = (System.Drawing.ContentAlignment)IntConstants.fm(7);
+            this.AutoScaleDimensions = new System.Drawing.SizeF(IntConstants.fo(7), IntConstants.fo(8));
+            this.AutoScaleMode = (System.Windows.Forms.AutoScaleMode)IntConstants.fm(1);
+            this.Controls.Add(this.pnlBackground);
+            this.ForeColor = System.Drawing.Color.Black;
+            this.Name = StringLookup.fi(32554);
+            this.Size = new System.Drawing.Size(IntConstants.fm(449), IntConstants.fm(148));
+            this.pnlBackground.ResumeLayout(IntConstants.fm(0) != 0);
+            this.pnlBackground.PerformLayout();
+            this.ResumeLayout(IntConstants.fm(0) != 0);
+        }
+        catch (Exception e)
+        {
+            ctx.Exception = e;
+            ReadoutAspects.f.OnException(ctx);
+            switch (ctx.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    ctx.Exception = null;
+                    return;
+
+                case FlowBehavior.ThrowException:
+                    throw ctx.Exception;
+
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            ReadoutAspects.f.OnExit(ctx);
+        }
+    }
+    #endregion
+}

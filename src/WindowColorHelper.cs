@@ -1,0 +1,110 @@
+using System;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.VisualStudio.Platform.WindowManagement;
+using SSMSToolsPackFeatures.EdPlus;
+using SSMSToolsPackFeatures.TextFormat;
+using SSMSToolsPackFeatures.WindowColoring;
+
+internal sealed class WindowColorHelper
+{
+    public static string GetSettingValue()
+    {
+        return "";
+    }
+
+    public static bool IsSupportedNode(TreeNode tvNode)
+    {
+        return tvNode is ExplorerNode;            
+    }
+
+    public static Color GetControlColor(Control ctrl)
+    {
+
+        if (ctrl != null)
+        {
+            // The last visible label bar in the collection wins; White means none is visible,
+            // Empty means no control.
+            for (int i = ctrl.Controls.Count-1; i >= 0; i--)
+                if (ctrl.Controls[i] is LabelBarControl && ctrl.Controls[i].Visible)
+                    return ((LabelBarControl)ctrl.Controls[i]).GetEffectiveBackColor();
+
+            return Color.White;
+        }
+
+        return Color.Empty;
+    }
+
+    public static Color GetConnectionColor(UIConnectionInfo uci)
+    {
+        DisplayOptions temp = null;
+        if (uci == null || !WindowColoringSettings.Instance.Enabled)
+            return Color.Empty;
+
+        string serverName = uci.ServerName.ToUpper();          
+
+        var databaseName = UIConnectionInfoUtil.GetDatabaseName(uci).ToUpper();
+
+        // The settings lists are read in parallel by index, so they must all hold the same count.
+        for (int i = 0; i < WindowColoringSettings.Instance.ServerName.Count; i++)
+        {
+            var rg = new DisplayOptions(WindowColoringSettings.Instance.ServerName[i], Convert.ToBoolean(WindowColoringSettings.Instance.StripIsRegex[i]),
+                    Convert.ToBoolean(WindowColoringSettings.Instance.ColoringEnabled[i]),
+                    0, Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Instance.StripColor[i])), "", Color.Empty);
+
+            if (!rg.IsVisible())
+                continue;
+
+            // A rule with an empty label matches any database and is only a fallback; a later
+            // match replaces it, and the first match with a label ends the search.
+            if (rg.IsWrapped())
+            {
+                if (!Regex.IsMatch(serverName, rg.GetCode()))
+                    continue;
+
+                if (!Regex.IsMatch(databaseName, rg.GetLabel()))
+                    if (rg.GetLabel() != "")
+                        continue;
+
+                temp = rg;
+                if (rg.GetLabel() != "")
+                    break;
+            }
+            else
+            {
+                // Exact rules compare against upper-cased names, so their text must be upper case
+                // to match.
+                if (serverName != rg.GetCode())
+                    continue;
+
+                if (databaseName != rg.GetLabel())
+                    if (rg.GetLabel() != "")
+                        continue;
+
+                temp = rg;
+                if (rg.GetLabel() != "") break;    
+            }
+        }
+
+        if (temp == null)
+            return Color.Empty;
+        else
+            return temp.GetBorderColor() ;
+    }
+
+    public static void SetWindowTitle(WindowFrame wndFrame, string value)
+    {
+        EditorHost.SetWindowCaption(wndFrame, value);
+    }
+
+    public static bool IsFormattingEnabled()
+    {
+        // && binds tighter than ||, so each feature counts only when its own Enabled flag is set.
+        return 
+            TextFormatSettings.Instance.Enabled && TextFormatSettings.Instance.FormatDatabaseObjects ||
+            EdPlusSettings.Instance.Enabled  && (EdPlusSettings.Instance.EnableExpandStar > 0 || EdPlusSettings.Instance.EnableFindInOE);
+    }
+}

@@ -1,0 +1,92 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml;
+
+internal sealed partial class XmlExportForm : Form {
+    private string BuildColumnMapXml() {
+        var settings = new XmlWriterSettings();
+        settings.OmitXmlDeclaration = true;
+        var outputString = new StringBuilder();
+        // The using block disposes the writer, which flushes its buffered output into the
+        // StringBuilder before it is read on return.
+        using (XmlWriter writer = XmlWriter.Create(outputString, settings))
+        {
+            writer.WriteStartElement("ColumnMap");
+            writer.WriteElementString("CreationTime", DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss"));
+            writer.WriteElementString("Created", Assembly.GetExecutingAssembly().FullName);
+            writer.WriteElementString("Separator", resultsLog.Text);
+            writer.WriteElementString("FileSeparator", TitleTextBox.Text);
+              this.WriteColumns(writer);
+            writer.WriteEndElement();
+        }
+        return outputString.ToString();
+    }
+
+    private void WriteColumns(System.Xml.XmlWriter writer) {
+        writer.WriteStartElement("Columns");
+        foreach (DataGridViewRow row in RecordsGrid.Rows) {
+            var columnName = row.Cells[1].Value.ToString().Replace(" ", "");// Valid Xml element names can't have spaces
+            var columnValue = "";
+            // Only rows whose Use cell holds "0" get the corresponding column; all others are
+            // written as empty elements.
+            if (row.Cells[0].Value.ToString() == "0") {
+                columnValue = row.Cells[2].Value.ToString();
+            }
+            writer.WriteElementString(columnName, columnValue);
+        }
+        writer.WriteEndElement();
+    }
+
+    private bool ValidateInput() {
+        var isValid = false;
+        // A DarkRed background marks the box as showing the error message, so that text is never
+        // accepted as input until the box is cleared.
+        if (resultsLog.Text.Trim() != "" && resultsLog.BackColor != Color.DarkRed) {
+            isValid = true;
+        } else {
+            resultsLog.ForeColor = Color.White;
+            resultsLog.BackColor = Color.DarkRed;
+            resultsLog.Text = "Column Map accepted!";
+        }
+        return isValid;
+    }
+
+    private void OkayButtonOnClick(object sender, EventArgs e) {
+        if (!this.ValidateInput()) {
+            return;
+        }
+        var columnMap = BuildColumnMapXml();
+        // The dialog stays open if saving reports failure.
+        if (SaveColumnMap(columnMap)) {
+            Close();
+        }
+    }
+
+    /// <summary>
+    /// Entering the box in its error state wipes the message and restores normal colours, so the
+    /// user types into an empty box.
+    /// </summary>
+    private void CopiedTextPanelEntered(object sender, EventArgs e) {
+        RichTextBox log = sender as RichTextBox;
+        if (log.BackColor == Color.DarkRed) {
+            log.BackColor = Color.White;
+            log.ForeColor = Color.Black;
+            log.Text = "";
+        }
+    }
+
+    private void FormShown(object sender, EventArgs e) {
+        resultsLog.Focus();
+    }
+
+    private void ColumnMapFormKeyUp(object sender, KeyEventArgs e) {
+        // Return closes with Cancel, skipping validation and saving.
+        if (e.KeyCode == Keys.Return) {
+            DialogResult = DialogResult.Cancel;
+            Close();
+        }
+    }
+}

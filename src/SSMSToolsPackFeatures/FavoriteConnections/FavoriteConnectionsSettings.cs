@@ -22,10 +22,10 @@ namespace SSMSToolsPackFeatures.FavoriteConnections {
         [global::System.Configuration.DefaultSettingValueAttribute("<FavoriteConnections/>")]
         public string ConnList {
             get {
-                return ((string)(this[global::StringLookup.fi(102821)]));
+                return ((string)(this[nameof(ConnList)]));
             }
             set {
-                this[global::StringLookup.fi(102844)] = value;
+                this[nameof(ConnList)] = value;
             }
         }
         
@@ -36,10 +36,10 @@ namespace SSMSToolsPackFeatures.FavoriteConnections {
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool IsVisibleOnStartup {
             get {
-                return ((bool)(this[global::StringLookup.fi(102795)]));
+                return ((bool)(this[nameof(IsVisibleOnStartup)]));
             }
             set {
-                this[global::StringLookup.fi(102808)] = value;
+                this[nameof(IsVisibleOnStartup)] = value;
             }
         }
     }

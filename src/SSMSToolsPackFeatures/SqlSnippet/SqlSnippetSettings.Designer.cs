@@ -16,10 +16,10 @@ namespace SSMSToolsPackFeatures.SqlSnippet {
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool Enabled {
             get {
-                return ((bool)(this[global::StringLookup.fi(43547)]));
+                return ((bool)(this[nameof(Enabled)]));
             }
             set {
-                this[global::StringLookup.fi(43539)] = value;
+                this[nameof(Enabled)] = value;
             }
         }
         
@@ -28,10 +28,10 @@ namespace SSMSToolsPackFeatures.SqlSnippet {
         [global::System.Configuration.DefaultSettingValueAttribute("0")]
         public int CompletionKey {
             get {
-                return ((int)(this[global::StringLookup.fi(43755)]));
+                return ((int)(this[nameof(CompletionKey)]));
             }
             set {
-                this[global::StringLookup.fi(43749)] = value;
+                this[nameof(CompletionKey)] = value;
             }
         }
         
@@ -53,10 +53,10 @@ namespace SSMSToolsPackFeatures.SqlSnippet {
             ">CA</string>\r\n</ArrayOfString>")]
         public global::System.Collections.Specialized.StringCollection SqlSnippetShortCut {
             get {
-                return ((global::System.Collections.Specialized.StringCollection)(this[global::StringLookup.fi(43767)]));
+                return ((global::System.Collections.Specialized.StringCollection)(this[nameof(SqlSnippetShortCut)]));
             }
             set {
-                this[global::StringLookup.fi(43716)] = value;
+                this[nameof(SqlSnippetShortCut)] = value;
             }
         }
         
@@ -78,10 +78,10 @@ namespace SSMSToolsPackFeatures.SqlSnippet {
             "<string>True</string>\r\n  <string>True</string>\r\n</ArrayOfString>")]
         public global::System.Collections.Specialized.StringCollection SqlSnippetIgnoreCase {
             get {
-                return ((global::System.Collections.Specialized.StringCollection)(this[global::StringLookup.fi(43689)]));
+                return ((global::System.Collections.Specialized.StringCollection)(this[nameof(SqlSnippetIgnoreCase)]));
             }
             set {
-                this[global::StringLookup.fi(43708)] = value;
+                this[nameof(SqlSnippetIgnoreCase)] = value;
             }
         }
         
@@ -102,10 +102,10 @@ namespace SSMSToolsPackFeatures.SqlSnippet {
             "  <string>0</string>\r\n</ArrayOfString>")]
         public global::System.Collections.Specialized.StringCollection SqlSnippetCursorPosition {
             get {
-                return ((global::System.Collections.Specialized.StringCollection)(this[global::StringLookup.fi(43655)]));
+                return ((global::System.Collections.Specialized.StringCollection)(this[nameof(SqlSnippetCursorPosition)]));
             }
             set {
-                this[global::StringLookup.fi(43374)] = value;
+                this[nameof(SqlSnippetCursorPosition)] = value;
             }
         }
         
@@ -134,10 +134,10 @@ namespace SSMSToolsPackFeatures.SqlSnippet {
             " APPLY </string>\r\n  <string>CROSS APPLY </string>\r\n</ArrayOfString>")]
         public global::System.Collections.Specialized.StringCollection SqlSnippetText {
             get {
-                return ((global::System.Collections.Specialized.StringCollection)(this[global::StringLookup.fi(43381)]));
+                return ((global::System.Collections.Specialized.StringCollection)(this[nameof(SqlSnippetText)]));
             }
             set {
-                this[global::StringLookup.fi(43334)] = value;
+                this[nameof(SqlSnippetText)] = value;
             }
         }
         
@@ -146,10 +146,10 @@ namespace SSMSToolsPackFeatures.SqlSnippet {
         [global::System.Configuration.DefaultSettingValueAttribute("")]
         public string SqlSnippets {
             get {
-                return ((string)(this[global::StringLookup.fi(43351)]));
+                return ((string)(this[nameof(SqlSnippets)]));
             }
             set {
-                this[global::StringLookup.fi(43299)] = value;
+                this[nameof(SqlSnippets)] = value;
             }
         }
 

@@ -1,0 +1,47 @@
+using System.ComponentModel.Design;
+using System.Configuration;
+using System.Reflection;
+
+/// <summary>
+/// The base of the add-in's feature modules. The start creates each module; the module's
+/// commands, its parameterless bool methods, are listed as verbs of the host's menu.
+/// </summary>
+public abstract class Quadruple
+{
+    protected Quadruple()
+    {
+        Host = Host.Current;
+        foreach (MethodInfo method in GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+        {
+            if (method.ReturnType == typeof(bool) && method.GetParameters().Length == 0 && !method.IsSpecialName)
+                Host.MenuCommands.AddVerb(new DesignerVerb(method.Name, (sender, e) => method.Invoke(this, null)));
+        }
+    }
+
+    public Host Host { get; }
+
+    public virtual ApplicationSettingsBase Settings => null;
+
+    /// <summary>The shutdown hook: the start calls it when the host closes.</summary>
+    public virtual void GetFirst()
+    {
+    }
+
+    public virtual void RefreshView()
+    {
+    }
+
+    protected void LoadSettings() => Settings.Reload();
+}
+
+public abstract class FeatureBase : Quadruple
+{
+}
+
+public abstract class Commander : Quadruple
+{
+}
+
+public abstract class GridOperations : Quadruple
+{
+}

@@ -1,0 +1,28 @@
+using System;
+using System.ComponentModel;
+
+/// <summary>
+/// The worker that a module's work and completion pair runs on: the work method runs in the
+/// background and, when it returns true, the completion method runs after it.
+/// </summary>
+public class Triple : BackgroundWorker
+{
+    public Triple()
+    {
+        WorkerReportsProgress = true;
+        WorkerSupportsCancellation = true;
+    }
+
+    public Triple(Func<Triple, bool> work, Func<Triple, bool> completion) : this()
+    {
+        DoWork += (sender, e) => e.Result = work(this);
+        RunWorkerCompleted += (sender, e) =>
+        {
+            if ((bool)e.Result)
+                completion(this);
+        };
+    }
+
+    /// <summary>What the pair works on and hands on.</summary>
+    public object State { get; set; }
+}

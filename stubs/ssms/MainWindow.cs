@@ -1,0 +1,115 @@
+// The SSMS stand-in's main window: a menu with the add-in's commands, the Object Explorer tree of
+// the connected database, the query windows and a status bar.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Design;
+using System.Data.Common;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+
+namespace Ssms
+{
+    public sealed class MainWindow : Form
+    {
+        private readonly SsmsApp app;
+        private readonly TabControl queries = new TabControl { Dock = DockStyle.Fill };
+        private readonly ToolStripStatusLabel status = new ToolStripStatusLabel();
+        private int queryCount;
+
+        public MainWindow(SsmsApp app)
+        {
+            this.app = app;
+            Text = "SQL Server Management Studio (stand-in)";
+            Width = 1000;
+            Height = 700;
+            var split = new SplitContainer { Dock = DockStyle.Fill };
+            split.Panel1.Controls.Add(ObjectExplorer);
+            split.Panel2.Controls.Add(queries);
+            Controls.Add(split);
+            Load += (s, e) => split.SplitterDistance = 250;
+            StatusBar.Items.Add(status);
+            Controls.Add(StatusBar);
+            var menu = new MenuStrip();
+            var file = new ToolStripMenuItem("&File");
+            file.DropDownItems.Add(new ToolStripMenuItem("&New Query", null, (s, e) => app.RunCommand(StandInCommands.NewQuery), Keys.Control | Keys.N));
+            file.DropDownItems.Add(new ToolStripMenuItem("&Open...", null, (s, e) => OpenFile(), Keys.Control | Keys.O));
+            file.DropDownItems.Add(new ToolStripMenuItem("E&xit", null, (s, e) => Close()));
+            var edit = new ToolStripMenuItem("&Edit");
+            edit.DropDownItems.Add(new ToolStripMenuItem("&Undo", null, (s, e) => app.RunCommand(StandInCommands.Undo), Keys.Control | Keys.Z));
+            var query = new ToolStripMenuItem("&Query");
+            query.DropDownItems.Add(new ToolStripMenuItem("&Execute", null, (s, e) => app.RunCommand(StandInCommands.Execute), Keys.F5));
+            var addin = new ToolStripMenuItem("&Add-in");
+            addin.DropDownOpening += (s, e) =>
+            {
+                addin.DropDownItems.Clear();
+                foreach (DesignerVerb verb in app.Menu.Verbs)
+                    addin.DropDownItems.Add(new ToolStripMenuItem(verb.Text, null, (s2, e2) => app.RunCommand(verb.Text)));
+            };
+            addin.DropDownItems.Add("(none)");
+            menu.Items.AddRange(new ToolStripItem[] { file, edit, query, addin });
+            MainMenuStrip = menu;
+            Controls.Add(menu);
+            FormClosing += (s, e) => app.Dte.StandInEvents.StandInDteEvents.RaiseBeginShutdown();
+        }
+
+        public TreeView ObjectExplorer { get; } = new TreeView { Dock = DockStyle.Fill };
+
+        public StatusStrip StatusBar { get; } = new StatusStrip();
+
+        public IEnumerable<QueryWindow> Queries => queries.TabPages.OfType<QueryWindow>();
+
+        public QueryWindow ActiveQuery => queries.SelectedTab as QueryWindow;
+
+        public QueryWindow OpenQuery(UIConnectionInfo connection, string fileName, string text)
+        {
+            var query = new QueryWindow(app, connection, fileName ?? "SQLQuery" + ++queryCount + ".sql", text);
+            queries.TabPages.Add(query);
+            Activate(query);
+            return query;
+        }
+
+        public void Activate(QueryWindow query) => queries.SelectedTab = query;
+
+        public void CloseQuery(QueryWindow query) => queries.TabPages.Remove(query);
+
+        public void SetStatus(string text) => status.Text = text;
+
+        /// <summary>Lists the tables of the connection's database, with their columns.</summary>
+        public void LoadObjectExplorer(UIConnectionInfo connection)
+        {
+            ObjectExplorer.Nodes.Clear();
+            if (connection == null)
+                return;
+            TreeNode server = ObjectExplorer.Nodes.Add(connection.ServerName + " (" + connection.UserName + ")");
+            TreeNode tables = server.Nodes.Add(connection.DatabaseName).Nodes.Add("Tables");
+            using (DbConnection db = UIConnectionInfoUtil.GetConnection(connection))
+            using (DbCommand command = db.CreateCommand())
+            {
+                db.Open();
+                command.CommandText = "select table_schema, table_name, column_name, data_type from information_schema.columns"
+                    + " where table_schema not in ('pg_catalog', 'information_schema') order by table_schema, table_name, ordinal_position";
+                using (DbDataReader reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        string table = reader.GetString(0) + "." + reader.GetString(1);
+                        TreeNode node = tables.Nodes[table] ?? tables.Nodes.Add(table, table);
+                        node.Nodes.Add(reader.GetString(2) + " (" + reader.GetString(3) + ")");
+                    }
+                }
+            }
+            server.Expand();
+        }
+
+        private void OpenFile()
+        {
+            using (var dialog = new OpenFileDialog { Filter = "SQL files (*.sql)|*.sql|All files (*.*)|*.*" })
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                    OpenQuery(app.Connection, dialog.FileName, System.IO.File.ReadAllText(dialog.FileName));
+            }
+        }
+    }
+}

@@ -1,0 +1,124 @@
+// A query window of the SSMS stand-in: an editor over its connection, and a results pane of grids
+// that running the editor's query fills.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Drawing;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.SqlServer.Management.UI.Grid;
+
+namespace Ssms
+{
+    public sealed class QueryWindow : TabPage
+    {
+        private readonly FlowLayoutPanel results = new FlowLayoutPanel
+        {
+            Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false,
+        };
+
+        private readonly TextBox messages = new TextBox { Multiline = true, ReadOnly = true, Dock = DockStyle.Bottom, Height = 60 };
+        private string caption;
+
+        public QueryWindow(SsmsApp app, UIConnectionInfo connection, string fileName, string text)
+        {
+            App = app;
+            Connection = connection;
+            FileName = fileName;
+            Editor = new TextBox
+            {
+                Multiline = true, AcceptsTab = true, AcceptsReturn = true, ScrollBars = ScrollBars.Both,
+                WordWrap = false, Dock = DockStyle.Fill, Font = new Font(FontFamily.GenericMonospace, 10),
+            };
+            Buffer = new TextBuffer(Editor);
+            var split = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
+            split.Panel1.Controls.Add(Editor);
+            split.Panel2.Controls.Add(results);
+            split.Panel2.Controls.Add(messages);
+            Controls.Add(split);
+            DteWindow = new StandInWindow(this);
+            DteDocument = new StandInDocument(this);
+            DteTextDocument = new QueryTextDocument(this);
+            Caption = fileName + (connection == null ? " - not connected"
+                : " - " + connection.ServerName + "." + connection.DatabaseName + " (" + connection.UserName + ")");
+            Buffer.Replace(0, 0, text ?? "");
+        }
+
+        public SsmsApp App { get; }
+        public UIConnectionInfo Connection { get; }
+        public string FileName { get; }
+        public TextBox Editor { get; }
+        public TextBuffer Buffer { get; }
+        public StandInWindow DteWindow { get; }
+        public StandInDocument DteDocument { get; }
+        public QueryTextDocument DteTextDocument { get; }
+
+        public string Caption
+        {
+            get => caption;
+            set => Text = caption = value;
+        }
+
+        /// <summary>The grids of the last run, one a result set.</summary>
+        public IList<GridControl> Grids => results.Controls.OfType<GridControl>().ToList();
+
+        /// <summary>The text that the last run reported.</summary>
+        public string Messages => messages.Text;
+
+        /// <summary>Runs the selection, or the whole text, batch by batch ("GO" lines part them),
+        /// and shows each result set in a grid.</summary>
+        public void Execute()
+        {
+            results.Controls.Clear();
+            var report = new List<string>();
+            string sql = Buffer.SelectionLength > 0 ? Buffer.Text.Substring(Buffer.SelectionStart, Buffer.SelectionLength) : Buffer.Text;
+            try
+            {
+                using (DbConnection connection = UIConnectionInfoUtil.GetConnection(Connection))
+                {
+                    connection.Open();
+                    foreach (string batch in Regex.Split(sql, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase).Where(b => b.Trim() != ""))
+                        RunBatch(connection, batch, report);
+                }
+            }
+            catch (DbException ex)
+            {
+                report.Add(ex.Message);
+            }
+            messages.Text = string.Join(Environment.NewLine, report);
+            App.MainWindow.SetStatus(Caption + ": " + (report.LastOrDefault() ?? ""));
+        }
+
+        private void RunBatch(DbConnection connection, string batch, List<string> report)
+        {
+            using (DbCommand command = connection.CreateCommand())
+            {
+                command.CommandText = batch;
+                using (DbDataReader reader = command.ExecuteReader())
+                {
+                    do
+                    {
+                        if (reader.FieldCount == 0)
+                            continue;
+                        var table = new DataTable();
+                        for (int i = 0; i < reader.FieldCount; i++)
+                            table.Columns.Add(table.Columns.Contains(reader.GetName(i)) ? reader.GetName(i) + i : reader.GetName(i), reader.GetFieldType(i));
+                        while (reader.Read())
+                        {
+                            var values = new object[reader.FieldCount];
+                            reader.GetValues(values);
+                            table.Rows.Add(values);
+                        }
+                        results.Controls.Add(new GridControl(table) { Width = Math.Max(results.Width - 25, 300), Height = 150 });
+                        report.Add("(" + table.Rows.Count + " rows)");
+                    }
+                    while (reader.NextResult());
+                }
+            }
+        }
+    }
+}

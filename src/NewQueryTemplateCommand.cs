@@ -8,7 +8,8 @@ using SSMSToolsPackFeatures.NewQueryTemplate;
 [ComVisible(false)]
 public class NewQueryTemplateCommand : Quadruple
 {
-    private ServiceHost _serviceHost;
+    private ServiceHost _serviceHost = new ServiceHost();
+    private CommandEvents _newQueryEvents;
 
     [Log]
     static NewQueryTemplateCommand()
@@ -16,6 +17,13 @@ public class NewQueryTemplateCommand : Quadruple
         // A static constructor runs once, before the first use of this type, so the key is set
         // before any command reads these settings.
         NewQueryTemplateSettings.Instance().Context["MENULINKS.DISABLED"] = "1";
+    }
+
+    public NewQueryTemplateCommand()
+    {
+        Command newQuery = Host.DTE.Commands.Item("File.NewQuery");
+        _newQueryEvents = Host.DTE.Events.get_CommandEvents(newQuery.Guid, newQuery.ID);
+        _newQueryEvents.AfterExecute += (guid, id, customIn, customOut) => CommandEvents_AfterExecute(guid, id, ref customIn, ref customOut);
     }
 
     [Log]
@@ -30,7 +38,7 @@ public class NewQueryTemplateCommand : Quadruple
     [Log]
     private bool ShowTemplateDialog()
     {
-        using (TemplateConfirmDialog dialog = new TemplateConfirmDialog(_serviceHost))
+        using (SettingsDialog dialog = new SettingsDialog(Settings))
         {
             dialog.ShowDialog();
         }
@@ -43,16 +51,16 @@ public class NewQueryTemplateCommand : Quadruple
         NewQueryTemplateSettings settings = NewQueryTemplateSettings.Instance();
 
         // A missing document, disabled setting or empty template leaves the window untouched.
-        if (base.b.q.ActiveDocument == null
-            || base.b.q.ActiveDocument.Windows == null
+        if (base.Host.DTE.ActiveDocument == null
+            || base.Host.DTE.ActiveDocument.Windows == null
             || !settings.Enabled
             || settings.NewQueryTemplate == "")
         {
             return;
         }
 
-        base.b.q.ActiveDocument.ActiveWindow.Activate();
-        TextDocument textDocument = Combo.a(base.b.q.ActiveWindow);
+        base.Host.DTE.ActiveDocument.ActiveWindow.Activate();
+        TextDocument textDocument = base.Host.GetTextDocument(base.Host.DTE.ActiveWindow);
         if (textDocument == null)
             return;
 
@@ -66,7 +74,7 @@ public class NewQueryTemplateCommand : Quadruple
 
         EditPoint startPoint = textDocument.StartPoint.CreateEditPoint();
         string template = settings.NewQueryTemplate;
-        UIConnectionInfo connectionInfo = base.b.z.f;
+        UIConnectionInfo connectionInfo = base.Host.Ide.CurrentConnection;
         template = _serviceHost.f(template, connectionInfo);
         startPoint.Insert(template);
 

@@ -1,0 +1,82 @@
+using System;
+using System.Data.Common;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Ssms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The SSMS stand-in with the add-in loaded, connected to the test database that the PG*
+/// variables name (by default the one .ci/run makes), as the README's start command starts it.
+/// </summary>
+public sealed class StandIn : IDisposable
+{
+    public static readonly UIConnectionInfo Connection = new UIConnectionInfo
+    {
+        ServerName = Environment.GetEnvironmentVariable("PGHOST") ?? "localhost",
+        DatabaseName = Environment.GetEnvironmentVariable("PGDATABASE") ?? "ssms",
+        UserName = Environment.GetEnvironmentVariable("PGUSER") ?? "ssms",
+        Password = Environment.GetEnvironmentVariable("PGPASSWORD") ?? "ssms",
+    };
+
+    public StandIn(params string[] args)
+    {
+        App = new SsmsApp(args.Concat(new[]
+        {
+            "-S", Connection.ServerName, "-d", Connection.DatabaseName, "-U", Connection.UserName, "-P", Connection.Password,
+        }).ToArray());
+        App.MainWindow.Show();
+    }
+
+    public SsmsApp App { get; }
+
+    public QueryWindow Query => App.MainWindow.ActiveQuery;
+
+    /// <summary>Runs a command that opens a modal dialog: onDialog gets the dialog, and the dialog
+    /// closes after it.</summary>
+    public void RunWithDialog(string command, Action<Form> onDialog)
+    {
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (sender, e) =>
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Modal);
+            if (dialog == null)
+                return;
+            timer.Stop();
+            onDialog(dialog);
+            if (dialog.Visible)
+                dialog.Close();
+        };
+        timer.Start();
+        try
+        {
+            App.RunCommand(command);
+        }
+        finally
+        {
+            timer.Dispose();
+        }
+    }
+
+    /// <summary>Runs SQL on the test database.</summary>
+    public static void Sql(string sql)
+    {
+        using (DbConnection connection = UIConnectionInfoUtil.GetConnection(Connection))
+        using (DbCommand command = connection.CreateCommand())
+        {
+            connection.Open();
+            command.CommandText = sql;
+            command.ExecuteNonQuery();
+        }
+    }
+
+    public void Dispose()
+    {
+        App.MainWindow.Close();
+        App.MainWindow.Dispose();
+    }
+}

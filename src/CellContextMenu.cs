@@ -5,6 +5,11 @@ using EnvDTE;
 
 internal sealed class CellContextMenu : ContextMenuStrip
 {
+	public CellContextMenu()
+	{
+		InitializeComponent();
+	}
+
 	private void OnCopyClick(object sender, EventArgs e)
 	{
 		Clipboard.SetText(GetSelectedText());
@@ -13,7 +18,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
 	private void OnOpenInNewWindowClick(object sender, EventArgs e)
 	{
 		string text = GetSelectedText();
-		Window window = DteHost.WindowService.OpenNewWindow();
+		Window window = Host.Current.Ide.OpenNewWindow();
 		// A null window means nothing opened, so the text is dropped.
 		bool flag = window != null;
 		if (flag)
@@ -24,7 +29,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
 
 	private void OnInsertAtStartClick(object sender, EventArgs e)
 	{
-		TextDocument textDocument = Combo.GetSecond(DteHost.Dte.ActiveDocument);
+		TextDocument textDocument = Host.Current.GetTextDocument(Host.Current.DTE.ActiveDocument);
 		bool flag = textDocument != null;
 		if (flag)
 		{
@@ -37,7 +42,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
 
 	private void OnInsertAtEndClick(object sender, EventArgs e)
 	{
-		TextDocument textDocument = Combo.GetSecond(DteHost.Dte.ActiveDocument);
+		TextDocument textDocument = Host.Current.GetTextDocument(Host.Current.DTE.ActiveDocument);
 		bool flag = textDocument != null;
 		if (flag)
 		{
@@ -48,7 +53,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
 
 	private void OnInsertAtCursorClick(object sender, EventArgs e)
 	{
-		TextDocument textDocument = Combo.GetSecond(DteHost.Dte.ActiveDocument);
+		TextDocument textDocument = Host.Current.GetTextDocument(Host.Current.DTE.ActiveDocument);
 		bool flag = textDocument != null;
 		if (flag)
 		{
@@ -64,7 +69,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
 	private void OnReplaceClick(object sender, EventArgs e)
 	{
 		string newText = GetSelectedText();
-		ReplaceDocumentText(newText, DteHost.Dte.ActiveDocument);
+		ReplaceDocumentText(newText, Host.Current.DTE.ActiveDocument);
 	}
 
 	private void ReplaceDocumentText(string text, Document document)
@@ -72,7 +77,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
 		bool flag = document != null;
 		if (flag)
 		{
-			TextDocument textDocument = Combo.GetSecond(document);
+			TextDocument textDocument = Host.Current.GetTextDocument(document);
 			bool flag2 = textDocument != null;
 			if (flag2)
 			{
@@ -126,6 +131,13 @@ internal sealed class CellContextMenu : ContextMenuStrip
 	private void InitializeComponent()
 	{
 		this.components = new System.ComponentModel.Container();
+		this.copyMenuItem = new ToolStripMenuItem("Copy", null, OnCopyClick);
+		this.openInNewWindowMenuItem = new ToolStripMenuItem("Open in a new window", null, OnOpenInNewWindowClick);
+		this.insertAtStartMenuItem = new ToolStripMenuItem("Insert at the start", null, OnInsertAtStartClick);
+		this.insertAtEndMenuItem = new ToolStripMenuItem("Insert at the end", null, OnInsertAtEndClick);
+		this.insertAtCursorMenuItem = new ToolStripMenuItem("Insert at the cursor", null, OnInsertAtCursorClick);
+		this.replaceMenuItem = new ToolStripMenuItem("Replace the query", null, OnReplaceClick);
+		this.Items.AddRange(new ToolStripItem[] { copyMenuItem, openInNewWindowMenuItem, insertAtStartMenuItem, insertAtEndMenuItem, insertAtCursorMenuItem, replaceMenuItem });
 	}
 
 	private ToolStripMenuItem copyMenuItem;

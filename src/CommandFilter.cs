@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using EnvDTE;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.TextManager.Interop;
@@ -10,6 +12,54 @@ using SSMSToolsPackFeatures.EdPlus;
 
 internal sealed partial class CommandFilter
 {
+	private readonly Host host;
+
+	/// <summary>
+	/// Takes the editors' commands from the host: each key first closes the message dialogs, then
+	/// may expand a star.
+	/// </summary>
+	public CommandFilter(Host host)
+	{
+		this.host = host;
+		host.TextViews.AddCommandHandler(this.a);
+		host.TextViews.AddCommandHandler(this.b);
+	}
+
+	/// <summary>
+	/// Replaces the star with the columns of the tables it selects from: a table's own column list,
+	/// or its columns in the database, each behind the table's alias when aliases are wanted. When
+	/// a table's columns are not known, the tables are listed instead and the text stays as it is.
+	/// </summary>
+	private bool c(IVsTextView textView, IVsTextLines lines, SelectStarExpression star, List<DerivedTableInfo> tables)
+	{
+		UIConnectionInfo connection = this.host.Shell.GetConnection(this.host.Shell.GetWindow(textView));
+		bool aliased = this.d(tables.Count);
+		var columns = new List<string>();
+		foreach (DerivedTableInfo table in tables)
+		{
+			IEnumerable<string> names = table.ColumnNames.Count > 0 || connection == null
+				? table.ColumnNames
+				: this.host.DbCache.GetColumns(connection, table.SourceName, table.SourceAlias).Select(this.f);
+			if (!names.Any())
+			{
+				this.e(tables, connection?.ServerName ?? "", connection == null ? "" : UIConnectionInfoUtil.GetDatabaseName(connection));
+				return false;
+			}
+			columns.AddRange(names.Select(name => (aliased ? table.QuotedAlias : "") + name));
+		}
+		if (columns.Count == 0)
+		{
+			return false;
+		}
+		TSqlParserToken last = star.ScriptTokenStream[star.LastTokenIndex];
+		object start;
+		object end;
+		lines.CreateEditPoint(star.StartLine - 1, star.StartColumn - 1, out start);
+		lines.CreateEditPoint(last.Line - 1, last.Column - 1 + last.Text.Length, out end);
+		((EditPoint)start).ReplaceText(end, string.Join(", ", columns), 0);
+		return true;
+	}
+
 	/// <summary>
 	/// Closes any open message dialogs, ignoring errors, and never consumes the command.
 	/// </summary>
@@ -31,10 +81,10 @@ internal sealed partial class CommandFilter
 
 	private bool b(VSConstants.VSStd2KCmdID cmdId, IVsTextView textView, IntPtr pvaIn)
 	{
-		if (!EdPlusSettings.a().Enabled
-			|| EdPlusSettings.a().EnableExpandStar == 0
-			|| (EdPlusSettings.a().EnableExpandStar == 1 && cmdId != VSConstants.VSStd2KCmdID.TAB)
-			|| (EdPlusSettings.a().EnableExpandStar == 2 && cmdId != VSConstants.VSStd2KCmdID.RETURN))
+		if (!EdPlusSettings.Instance.Enabled
+			|| EdPlusSettings.Instance.EnableExpandStar == 0
+			|| (EdPlusSettings.Instance.EnableExpandStar == 1 && cmdId != VSConstants.VSStd2KCmdID.TAB)
+			|| (EdPlusSettings.Instance.EnableExpandStar == 2 && cmdId != VSConstants.VSStd2KCmdID.RETURN))
 		{
 			return false;
 		}
@@ -106,7 +156,7 @@ internal sealed partial class CommandFilter
 			}
 			MessageDialog dialog = new MessageDialog(IntConstants.fm(392), true);
 			dialog.c(message);
-			dialog.Show(Combo.e);
+			dialog.Show(this.host.MainWindow);
 			return false;
 		}
 
@@ -146,7 +196,7 @@ internal sealed partial class CommandFilter
 		}
 		if (tableCount == 1)
 		{
-			return EdPlusSettings.a().IncludeTableAliasForSingleTable;
+			return EdPlusSettings.Instance.IncludeTableAliasForSingleTable;
 		}
 		return tableCount > 1;
 	}
@@ -215,7 +265,7 @@ internal sealed partial class CommandFilter
 
 		MessageDialog dialog = new MessageDialog(IntConstants.fm(586));
 		dialog.c(text);
-		dialog.Show(Combo.e);
+		dialog.Show(this.host.MainWindow);
 	}
 
 	/// <summary>

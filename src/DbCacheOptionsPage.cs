@@ -25,7 +25,7 @@ public partial class DbCacheOptionsPage : Quadruple
 
     private bool ShowSettingsDialog()
     {
-        using (CacheSettingsDialog dialog = new CacheSettingsDialog(base.Host))
+        using (SettingsDialog dialog = new SettingsDialog(DbCacheSettings.GetDefault()))
         {
             if (dialog.ShowDialog() == DialogResult.OK)
             {

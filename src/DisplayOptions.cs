@@ -8,7 +8,6 @@ sealed class DisplayOptions
 	private readonly bool visible;
 	private readonly DockStyle dock;
 	private readonly Color borderColor;
-	private readonly System.Windows.Media.Color mediaColor;
 	private readonly bool wrapped;
 	private readonly string source;
 	private readonly string caption;
@@ -23,8 +22,6 @@ sealed class DisplayOptions
 		code = split[0].ToUpper();
 		// With no dash the label is empty rather than null.
 		label = (split.Length > 1 ? split[1] : "").ToUpper();
-		// Copies all four ARGB channels so the WPF colour keeps the same alpha.
-		mediaColor = System.Windows.Media.Color.FromArgb(color.A, color.R, color.G, color.B);
 		borderColor = color;
 		wrapped = isWrapped;
 		visible = isVisible;
@@ -60,9 +57,13 @@ sealed class DisplayOptions
 		return borderColor;
 	}
 
+	/// <summary>
+	/// The WPF colour is made when asked for, so that the rule is usable where WPF is not. All four
+	/// ARGB channels are copied, so the WPF colour keeps the same alpha.
+	/// </summary>
 	public System.Windows.Media.Color GetMediaColor()
 	{
-		return mediaColor;
+		return System.Windows.Media.Color.FromArgb(borderColor.A, borderColor.R, borderColor.G, borderColor.B);
 	}
 
 	public bool IsWrapped()

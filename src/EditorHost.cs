@@ -1,6 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using EnvDTE;
+using Microsoft.SqlServer.Management.UI.Grid;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
 using Microsoft.VisualStudio.PlatformUI.Shell;
 using Microsoft.VisualStudio.TextManager.Interop;
 using Microsoft.VisualStudio.Platform.WindowManagement;
@@ -9,7 +15,7 @@ using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 
 /// <summary>
-/// Only the members shown use the Commander base; coreApi, which every handler below reads from,
+/// Only the members shown use the Commander base; Host, which every handler below reads from,
 /// comes from there.
 /// </summary>
 [ComVisible(false)]
@@ -18,7 +24,7 @@ public class EditorHost: Commander
     /// <summary>
     /// ID of the status bar item (current time) which will be used to update
     /// </summary>
-    private string statusBarCurrentTimeItemId = String.Empty;
+    private string statusBarCurrentTimeItemId = "CurrentTime";
 
     private CommandFilter commandFilter;
     private FindInObjectExplorerGate findInObjectExplorerGate;
@@ -28,6 +34,88 @@ public class EditorHost: Commander
     private TabNameHandler tabNameHandler;
 
     private ConnectionTarget connectionTarget;
+    private CommandEvents executeEvents;
+
+    public EditorHost()
+    {
+        commandFilter = new CommandFilter(Host);
+        findInObjectExplorerGate = new FindInObjectExplorerGate();
+        dockStateReader = new DockStateReader(Host);
+        tabManager = new TabManager();
+        Host.Shell.DatabaseListRefreshing += SwitchCurrentDbByObjectExplorer;
+        Host.Shell.DatabaseListRefreshing += UpdateOverriddenFromDockState;
+        Host.Shell.DatabaseListRefreshed += RefreshStatusAndTabs;
+        Command execute = Host.DTE.Commands.Item("Query.Execute");
+        executeEvents = Host.DTE.Events.get_CommandEvents(execute.Guid, execute.ID);
+        executeEvents.BeforeExecute += WarnOfUnsafeStatements;
+        executeEvents.AfterExecute += (guid, id, customIn, customOut) =>
+        {
+            foreach (GridControl grid in Host.Shell.GetGrids(Host.DTE.ActiveWindow))
+                grid.ContextMenuStrip = new CellContextMenu();
+        };
+    }
+
+    private bool ShowWindowSwitcher() => tabManager.ShowWindowSwitcher();
+
+    private bool ReorderTabs() => tabManager.ReorderTabs();
+
+    private bool RenameActiveTab() => tabManager.RenameActiveTab();
+
+    private bool RenameAllTabs() => tabManager.ProcessAllWindows();
+
+    private bool RenameActiveTabAutomatically() => tabManager.ProcessActiveWindow();
+
+    private bool FindInObjectExplorer() => findInObjectExplorerGate.CanFindInActiveWindow();
+
+    private bool FindInObjectExplorerFromLastEditor() => findInObjectExplorerGate.CanFindInObjectExplorer();
+
+    /// <summary>
+    /// Parses the text between two points: the fragment, or the first parse error, with the table
+    /// variables that the script declares. Line and column are the caret's, one-based.
+    /// </summary>
+    internal static ParseSession k(EditPoint start, EditPoint end, int line, int column)
+    {
+        var session = new ParseSession();
+        TSqlFragment fragment = new TSql160Parser(true).Parse(new StringReader(start.GetText(end)), out IList<ParseError> errors);
+        if (errors.Count > 0)
+        {
+            session.SetParseError(errors[0]);
+            return session;
+        }
+        session.SetFragment(fragment);
+        var variables = new TableVariableCollector(line - 1, column - 1);
+        fragment.Accept(variables);
+        session.GetBlocks().AddRange(variables.GetTableVariables());
+        return session;
+    }
+
+    /// <summary>The editor of a window.</summary>
+    internal static IVsTextView l(Window window) => Host.Current.Helper.GetTextView(window);
+
+    /// <summary>
+    /// Before a query runs, lists the statements of the selection, or of the whole text, that the
+    /// settings warn of; the run stops unless the user goes on.
+    /// </summary>
+    private void WarnOfUnsafeStatements(string guid, int id, object customIn, object customOut, ref bool cancelDefault)
+    {
+        TextDocument document = Host.GetTextDocument(Host.DTE.ActiveWindow);
+        if (!EdPlusSettings.Instance.Enabled || document == null)
+            return;
+        TextSelection selection = document.Selection;
+        EditPoint start = (selection.IsEmpty ? document.StartPoint : selection.TopPoint).CreateEditPoint();
+        EditPoint end = (selection.IsEmpty ? document.EndPoint : selection.BottomPoint).CreateEditPoint();
+        TSqlFragment script = new TSql160Parser(true).Parse(new StringReader(start.GetText(end)), out IList<ParseError> errors);
+        if (errors.Count > 0)
+            return;
+        var checker = new UnsafeStatementChecker(start.Line - 1, 0);
+        script.Accept(checker);
+        List<ExecutionTrackedRecord> warnings = checker.CollectEdits();
+        if (warnings.Count == 0)
+            return;
+        string message = string.Join(Environment.NewLine, warnings.Select(warning => warning.Name + " " + warning.Description + ": " + warning.Label))
+            + Environment.NewLine + Environment.NewLine + "Run the query?";
+        cancelDefault = MessageBox.Show(Host.MainWindow, message, "Unsafe statements", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes;
+    }
 
     /// <summary>
     /// Settings storage
@@ -48,12 +136,12 @@ public class EditorHost: Commander
 
     private bool IsSupportedTextView(IVsTextView textView)
     {
-        return coreApi.textViews.IsSupported(textView);
+        return Host.TextViews.IsSupported(textView);
     }
 
     private bool IsConnectedTextView(IVsTextView textView)
     {
-        return coreApi.textViews.IsConnected(textView);
+        return Host.TextViews.IsConnected(textView);
     }
 
     /// <summary>
@@ -69,7 +157,7 @@ public class EditorHost: Commander
         // from an earlier selection.
         connectionTarget = null;
 
-        UIConnectionInfo uiConnectionInfo = coreApi.shell.SelectionConnectionInfo;
+        UIConnectionInfo uiConnectionInfo = Host.Shell.SelectionConnectionInfo;
         if(uiConnectionInfo != null) {
             string currentDbName = UIConnectionInfoUtil.GetDatabaseName(uiConnectionInfo);
             // A target is recorded only when both a connection and a non-empty database name
@@ -85,12 +173,12 @@ public class EditorHost: Commander
 
     private bool ShowOptionsDialog()
     {
-        using(OptionsDialog3 dialog = new OptionsDialog3()) {
+        using(SettingsDialog dialog = new SettingsDialog(Settings)) {
             if(dialog.ShowDialog() == DialogResult.OK) {
                 bool formattingEnabled = WindowColorHelper.IsFormattingEnabled();
                 // The two flags are always opposite: formatting on enables extract text with the
                 // first flag, off sets only the second.
-                coreApi.editorsSetting.EnableExtractText(formattingEnabled, !formattingEnabled);
+                Host.EditorsSetting.EnableExtractText(formattingEnabled, !formattingEnabled);
             }
         }
         return true;
@@ -125,7 +213,7 @@ public class EditorHost: Commander
     {
         if(!EdPlusSettings.Instance.Enabled) { return; }
 
-        StatusStrip statusBar = coreApi.shell.StatusBar;
+        StatusStrip statusBar = Host.Shell.StatusBar;
         if(statusBar == null) {
             return;
         }

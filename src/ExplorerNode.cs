@@ -9,6 +9,11 @@ internal class ExplorerNode : TreeNode, Microsoft.SqlServer.Management.UI.VSInte
     {
     }
 
+    public ExplorerNode(string name) : base(name)
+    {
+        SetLabel(name);
+    }
+
     public void RefreshText()
     {
         // Sets this node's text to its label followed by the item count, e.g. "Reports (4)".

@@ -1,7 +1,54 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+using Microsoft.VisualStudio.TextManager.Interop;
 internal sealed partial class FindInObjectExplorerGate
 {
+    /// <summary>
+    /// Selects in the Object Explorer the table or view named under the editor's caret; false when
+    /// there is no editor, no name there, or no such node.
+    /// </summary>
+    private bool e(IVsTextView textView)
+    {
+        if (textView == null)
+            return false;
+        IVsTextLines lines;
+        int line, column, lineCount, lastLength;
+        textView.GetCaretPos(out line, out column);
+        textView.GetBuffer(out lines);
+        lines.GetLineCount(out lineCount);
+        lines.GetLengthOfLine(lineCount - 1, out lastLength);
+        string text;
+        lines.GetLineText(0, 0, lineCount - 1, lastLength, out text);
+        TSqlFragment script = new TSql160Parser(true).Parse(new StringReader(text), out IList<ParseError> errors);
+        if (errors.Count > 0)
+            return false;
+        var collector = new SchemaObjectNameCollector(line, column);
+        script.Accept(collector);
+        SchemaObjectName name = collector.GetObjectName();
+        if (name == null)
+            return false;
+        string wanted = name.SchemaIdentifier == null ? "." + name.BaseIdentifier.Value : name.SchemaIdentifier.Value + "." + name.BaseIdentifier.Value;
+        TreeView tree = Host.Current.Shell.ObjectExplorer;
+        TreeNode node = Nodes(tree.Nodes).FirstOrDefault(candidate => candidate.Text.EndsWith(wanted, StringComparison.OrdinalIgnoreCase)
+            && (name.SchemaIdentifier != null || candidate.Text.Count(ch => ch == '.') == 1));
+        if (node == null)
+            return false;
+        tree.SelectedNode = node;
+        tree.Focus();
+        return true;
+    }
+
+    /// <summary>The editor of the query window that was active last.</summary>
+    private IVsTextView f() => EditorHost.l(Host.Current.DTE.ActiveDocument?.ActiveWindow);
+
+    private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes) =>
+        nodes.Cast<TreeNode>().SelectMany(node => new[] { node }.Concat(Nodes(node.Nodes)));
+
     internal bool CanFindInActiveWindow()
     {
         bool dj = false;
@@ -12,7 +59,7 @@ internal sealed partial class FindInObjectExplorerGate
             {
                 // Both the master switch and the find-in-object-explorer switch must be on;
                 // otherwise the result is false without touching the window.
-                if (!SSMSToolsPackFeatures.EdPlus.EdPlusSettings.a().Enabled || !SSMSToolsPackFeatures.EdPlus.EdPlusSettings.a().EnableFindInOE)
+                if (!SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Instance.Enabled || !SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Instance.EnableFindInOE)
                 {
                     dj = false;
                 }
@@ -20,7 +67,7 @@ internal sealed partial class FindInObjectExplorerGate
                 {
                     // The active window is resolved to its editor before the shared check e
                     // decides.
-                    dj = this.e(EditorHost.l(ApplicationHost.q.ActiveWindow));
+                    dj = this.e(EditorHost.l(Host.Current.DTE.ActiveWindow));
                 }
             }
             catch (Exception _ot_ex)
@@ -64,7 +111,7 @@ internal sealed partial class FindInObjectExplorerGate
             {
                 // Same settings gate as CanFindInActiveWindow, so both paths are enabled and
                 // disabled together.
-                if (!SSMSToolsPackFeatures.EdPlus.EdPlusSettings.a().Enabled || !SSMSToolsPackFeatures.EdPlus.EdPlusSettings.a().EnableFindInOE)
+                if (!SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Instance.Enabled || !SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Instance.EnableFindInOE)
                 {
                     dj = false;
                 }

@@ -1,9 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel.Design;
+using System.Linq;
 using System.Windows.Forms;
 using EnvDTE;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
+using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.OLE.Interop;
+using Microsoft.VisualStudio.Shell.Interop;
+using Microsoft.VisualStudio.TextManager.Interop;
 
 /// <summary>
 /// The add-in's one host object: what SSMS offers the feature modules. A module reaches it as
@@ -11,34 +17,50 @@ using Microsoft.SqlServer.Management.UI.VSIntegration;
 /// </summary>
 public sealed class Host
 {
-    private readonly ShellServices shell;
-
-    public Host(IServiceProvider serviceProvider)
+    public Host(System.IServiceProvider serviceProvider)
     {
         ServiceProvider = serviceProvider;
         DTE = (DTE)serviceProvider.GetService(typeof(DTE));
         MenuCommands = (IMenuCommandService)serviceProvider.GetService(typeof(IMenuCommandService));
-        shell = (ShellServices)serviceProvider.GetService(typeof(ShellServices));
+        Shell = (ShellServices)serviceProvider.GetService(typeof(ShellServices));
         Ide = new IdeServices(this);
+        TextViews = new TextViewServices(Shell);
+        Helper = new EditorHelper(this);
+        EditorsSetting = new EditorSettings(this);
+        DbCache = new DbCache();
         Current = this;
     }
 
     public static Host Current { get; private set; }
 
-    public IServiceProvider ServiceProvider { get; }
+    public System.IServiceProvider ServiceProvider { get; }
 
     public DTE DTE { get; }
 
     /// <summary>Where the modules' commands are listed, as verbs.</summary>
     public IMenuCommandService MenuCommands { get; }
 
+    /// <summary>SSMS's shell: status bar, Object Explorer, the query windows' editors.</summary>
+    public ShellServices Shell { get; }
+
     public IdeServices Ide { get; }
 
+    public TextViewServices TextViews { get; }
+
+    public EditorHelper Helper { get; }
+
+    public EditorSettings EditorsSetting { get; }
+
+    /// <summary>The objects and columns of the connections' databases.</summary>
+    public DbCache DbCache { get; }
+
     /// <summary>The owner of the add-in's windows.</summary>
-    public IWin32Window MainWindow => shell.MainWindow;
+    public IWin32Window MainWindow => Shell.MainWindow;
 
     /// <summary>The text of a window's document, or null for a window without text.</summary>
-    public TextDocument GetTextDocument(Window window) => window?.Document?.Object("TextDocument") as TextDocument;
+    public TextDocument GetTextDocument(Window window) => GetTextDocument(window?.Document);
+
+    public TextDocument GetTextDocument(Document document) => document?.Object("TextDocument") as TextDocument;
 
     public sealed class IdeServices
     {
@@ -47,8 +69,113 @@ public sealed class Host
         internal IdeServices(Host host) => this.host = host;
 
         /// <summary>The connection of the active query window.</summary>
-        public UIConnectionInfo CurrentConnection => host.shell.GetConnection(host.DTE.ActiveWindow);
+        public UIConnectionInfo CurrentConnection => host.Shell.GetConnection(host.DTE.ActiveWindow);
 
         public Window GetActiveWindow() => host.DTE.ActiveWindow;
+
+        /// <summary>Opens a new query window on the current connection.</summary>
+        public Window OpenNewWindow()
+        {
+            host.DTE.ExecuteCommand("File.NewQuery", "");
+            return host.DTE.ActiveWindow;
+        }
+    }
+
+    public sealed class TextViewServices
+    {
+        private readonly ShellServices shell;
+        private readonly List<Func<VSConstants.VSStd2KCmdID, IVsTextView, IntPtr, bool>> commandHandlers =
+            new List<Func<VSConstants.VSStd2KCmdID, IVsTextView, IntPtr, bool>>();
+
+        internal TextViewServices(ShellServices shell)
+        {
+            this.shell = shell;
+            shell.TextViewCreated += textView => new CommandRouter(this, textView);
+        }
+
+        /// <summary>Adds a handler of the editors' commands: it gets each command with its
+        /// editor, and returns true when it took the command, so that the editor does not.</summary>
+        public void AddCommandHandler(Func<VSConstants.VSStd2KCmdID, IVsTextView, IntPtr, bool> handler) => commandHandlers.Add(handler);
+
+        /// <summary>True for the editor of a query window.</summary>
+        public bool IsSupported(IVsTextView textView) => shell.GetWindow(textView) != null;
+
+        /// <summary>True for the editor of a query window that has a connection.</summary>
+        public bool IsConnected(IVsTextView textView) => shell.GetConnection(shell.GetWindow(textView)) != null;
+
+        /// <summary>One editor's filter of commands, which hands them to the handlers.</summary>
+        private sealed class CommandRouter : IOleCommandTarget
+        {
+            private readonly TextViewServices services;
+            private readonly IVsTextView textView;
+            private readonly IOleCommandTarget next;
+
+            public CommandRouter(TextViewServices services, IVsTextView textView)
+            {
+                this.services = services;
+                this.textView = textView;
+                textView.AddCommandFilter(this, out next);
+            }
+
+            public int Exec(ref Guid pguidCmdGroup, uint nCmdID, uint nCmdexecopt, IntPtr pvaIn, IntPtr pvaOut)
+            {
+                if (pguidCmdGroup == VSConstants.VSStd2K)
+                {
+                    foreach (var handler in services.commandHandlers.ToList())
+                    {
+                        if (handler((VSConstants.VSStd2KCmdID)nCmdID, textView, pvaIn))
+                            return VSConstants.S_OK;
+                    }
+                }
+                return next.Exec(ref pguidCmdGroup, nCmdID, nCmdexecopt, pvaIn, pvaOut);
+            }
+
+            public int QueryStatus(ref Guid pguidCmdGroup, uint cCmds, OLECMD[] prgCmds, IntPtr pCmdText) =>
+                next.QueryStatus(ref pguidCmdGroup, cCmds, prgCmds, pCmdText);
+        }
+    }
+
+    /// <summary>Finds a query window's editor, frame and document from one another.</summary>
+    public sealed class EditorHelper
+    {
+        private readonly Host host;
+
+        internal EditorHelper(Host host) => this.host = host;
+
+        /// <summary>The control of the active query window's editor.</summary>
+        public Control ActiveControl => host.Shell.GetEditorControl(host.DTE.ActiveWindow);
+
+        public IVsWindowFrame ActiveFrame => GetWindowFrame(host.DTE.ActiveWindow);
+
+        public IVsWindowFrame GetWindowFrame(Window window) => window == null ? null : host.Shell.GetWindowFrame(window);
+
+        public UIConnectionInfo GetConnectionInfo(IVsWindowFrame frame) =>
+            host.Shell.GetConnection(host.DTE.Windows.OfType<Window>().FirstOrDefault(window => GetWindowFrame(window) == frame));
+
+        public Document GetDocument(IVsTextView textView) => host.Shell.GetWindow(textView)?.Document;
+
+        public Window GetDocumentWindow(Document document) => document?.ActiveWindow;
+
+        public Control GetDocumentControl(Document document) => host.Shell.GetEditorControl(GetDocumentWindow(document));
+
+        public IVsTextView GetTextView(Window window) => window == null ? null : host.Shell.GetTextView(window);
+    }
+
+    public sealed class EditorSettings
+    {
+        private readonly Host host;
+
+        internal EditorSettings(Host host) => this.host = host;
+
+        /// <summary>Enables or disables, and shows or hides, the command that reworks the editor's
+        /// text.</summary>
+        public void EnableExtractText(bool enabled, bool hidden)
+        {
+            foreach (DesignerVerb verb in host.MenuCommands.Verbs.Cast<DesignerVerb>().Where(verb => verb.Text == "FormatActiveDocument"))
+            {
+                verb.Enabled = enabled;
+                verb.Visible = !hidden;
+            }
+        }
     }
 }

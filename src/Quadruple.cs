@@ -31,7 +31,7 @@ public abstract class Quadruple
     {
     }
 
-    protected void LoadSettings() => Settings.Reload();
+    protected void LoadSettings() => Settings?.Reload();
 }
 
 public abstract class FeatureBase : Quadruple

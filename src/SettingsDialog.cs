@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Configuration;
 using System.Windows.Forms;
@@ -8,11 +9,9 @@ using System.Windows.Forms;
 /// </summary>
 public sealed class SettingsDialog : Form
 {
-    private readonly ApplicationSettingsBase settings;
-
-    public SettingsDialog(ApplicationSettingsBase settings)
+    /// <summary>A dialog of the settings; saved runs after they are saved.</summary>
+    public SettingsDialog(ApplicationSettingsBase settings, Action saved = null)
     {
-        this.settings = settings;
         Text = "Settings";
         Width = 500;
         Height = 450;
@@ -33,7 +32,10 @@ public sealed class SettingsDialog : Form
         FormClosed += (sender, e) =>
         {
             if (DialogResult == DialogResult.OK)
+            {
                 settings.Save();
+                saved?.Invoke();
+            }
             else
                 settings.Reload();
         };

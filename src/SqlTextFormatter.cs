@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Text;
 using System.Reflection;
 using System.Windows.Forms;
 using EnvDTE;
@@ -152,12 +155,12 @@ public partial class SqlTextFormatter : Quadruple
 		{
 			// The index rebuild callback is handed to the dialog so keyword changes can be applied
 			// without reopening.
-			using (SettingsDialog3 dialog = new SettingsDialog3(new Action(this.BuildKeywordIndex)))
+			using (SettingsDialog dialog = new SettingsDialog(this.Settings, new Action(this.BuildKeywordIndex)))
 			{
 				if (dialog.ShowDialog() == DialogResult.OK)
 				{
 					bool flag = WindowColorHelper.IsFormattingEnabled();
-					this.b.ac.e(flag, !flag);
+					this.Host.EditorsSetting.EnableExtractText(flag, !flag);
 				}
 			}
 			result = true;
@@ -198,13 +201,13 @@ public partial class SqlTextFormatter : Quadruple
 		{
 			// Returns false without touching the editor when formatting is disabled, when none of
 			// the three formatting options is on, or when there is no active document.
-			if (!TextFormatSettings.a().Enabled || (!TextFormatSettings.a().FormatDatabaseObjects && !TextFormatSettings.a().FormatKeywords && !TextFormatSettings.a().AddSemicolonsToStatements) || this.b.q.ActiveDocument == null)
+			if (!TextFormatSettings.a().Enabled || (!TextFormatSettings.a().FormatDatabaseObjects && !TextFormatSettings.a().FormatKeywords && !TextFormatSettings.a().AddSemicolonsToStatements) || this.Host.DTE.ActiveDocument == null)
 			{
 				result = false;
 			}
 			else
 			{
-				TextDocument textDocument = Combo.GetFirst(this.b.q.ActiveWindow);
+				TextDocument textDocument = this.Host.GetTextDocument(this.Host.DTE.ActiveWindow);
 				if (textDocument == null)
 				{
 					result = false;
@@ -273,11 +276,11 @@ public partial class SqlTextFormatter : Quadruple
 					{
 						// Closing any open undo context first keeps the replacement from being
 						// merged into an earlier edit, so one undo reverts exactly this format.
-						if (this.b.q.UndoContext.IsOpen)
+						if (this.Host.DTE.UndoContext.IsOpen)
 						{
-							this.b.q.UndoContext.Close();
+							this.Host.DTE.UndoContext.Close();
 						}
-						this.b.q.UndoContext.Open(StringLookup.fi(37304), false);
+						this.Host.DTE.UndoContext.Open(StringLookup.fi(37304), false);
 						// The whole range from the first edit point to the second is replaced in a
 						// single call, inside the undo context opened above.
 						editPoint.ReplaceText(editPoint2, text, (int)vsEPReplaceTextOptions.vsEPReplaceTextAutoformat);
@@ -285,9 +288,9 @@ public partial class SqlTextFormatter : Quadruple
 						// and offset can land elsewhere if formatting changed line lengths above
 						// it.
 						textDocument.Selection.MoveToLineAndOffset(line, offset, false);
-						if (this.b.q.UndoContext.IsOpen)
+						if (this.Host.DTE.UndoContext.IsOpen)
 						{
-							this.b.q.UndoContext.Close();
+							this.Host.DTE.UndoContext.Close();
 						}
 						result = true;
 					}
@@ -502,7 +505,46 @@ public partial class SqlTextFormatter : Quadruple
 		}
 	}
 
-	private Dictionary<string, int> tokenTypesByName;
+	/// <summary>
+	/// Formats T-SQL as the settings say: keywords of the ActiveKeyWords list upper-cased, a
+	/// semicolon after each statement that has none, and the shortened keywords written out in full.
+	/// Text with parse errors comes back unchanged, with the errors.
+	/// </summary>
+	private string f(string text, out IList<ParseError> errors)
+	{
+		TSqlFragment script = new TSql160Parser(true).Parse(new StringReader(text), out errors);
+		if (errors.Count > 0)
+			return text;
+		if (this.keywordsByLetter == null)
+			this.BuildKeywordIndex();
+		if (TextFormatSettings.a().FullyQualifyKeywords && this.tokenTypesByName.Count == 0)
+			this.InitializeTokenTypes();
+		IList<TSqlParserToken> tokens = script.ScriptTokenStream;
+		var statements = new List<TSqlStatement>();
+		if (TextFormatSettings.a().AddSemicolonsToStatements)
+		{
+			foreach (TSqlStatement statement in ((TSqlScript)script).Batches.SelectMany(batch => batch.Statements))
+				this.CollectStatements(statement, statements);
+		}
+		var ends = new HashSet<int>(statements.Select(statement => statement.LastTokenIndex).Where(index => tokens[index].TokenType != TSqlTokenType.Semicolon));
+		var formatted = new StringBuilder();
+		for (int i = 0; i < tokens.Count; i++)
+		{
+			TSqlParserToken token = this.QualifyKeywordToken(tokens[i]);
+			string word = token.Text ?? "";
+			if (TextFormatSettings.a().FormatKeywords && (token.IsKeyword() || token.TokenType == TSqlTokenType.Identifier) && word.Length > 0
+				&& this.keywordsByLetter.TryGetValue(char.ToUpper(word[0]), out List<string> keywords) && keywords.Contains(word.ToUpper()))
+			{
+				word = word.ToUpper();
+			}
+			formatted.Append(word);
+			if (ends.Contains(i))
+				formatted.Append(';');
+		}
+		return formatted.ToString();
+	}
+
+	private Dictionary<string, int> tokenTypesByName = new Dictionary<string, int>();
 
 	private TSqlTokenType firstTokenType;
 

@@ -19,19 +19,19 @@ internal sealed partial class TabManager
 	{
 		bool result = false;
 		string selectedCaption;
-		if (EdPlusSettings.GetInstance().Enabled)
+		if (EdPlusSettings.Instance.Enabled)
 		{
 			// The switcher lists only windows whose Kind is not "Document"; selection is matched
 			// back by caption, so two windows with the same caption resolve to the first one.
-			List<Window> value = AddinContext.Dte.Windows.OfType<Window>().Where((Window window) => !window.Kind.Equals("Document", StringComparison.OrdinalIgnoreCase)).ToList();
-			selectedCaption = AddinContext.Dte.ActiveWindow.Caption;
+			List<Window> value = Host.Current.DTE.Windows.OfType<Window>().Where((Window window) => !window.Kind.Equals("Document", StringComparison.OrdinalIgnoreCase)).ToList();
+			selectedCaption = Host.Current.DTE.ActiveWindow.Caption;
 			SearchForm2 switcher = new SearchForm2(value.Select((Window window) => window.Caption).ToList(), selectedCaption);
 			try
 			{
 				// The dialog opens offset up and left of the mouse pointer so it appears near
 				// where the command was invoked.
 				switcher.Location = new Point(System.Windows.Forms.Cursor.Position.X - 71, System.Windows.Forms.Cursor.Position.Y - 186);
-				if (switcher.ShowDialog(Combo.MainWindow) != DialogResult.OK)
+				if (switcher.ShowDialog(Host.Current.MainWindow) != DialogResult.OK)
 				{
 					return false;
 				}
@@ -60,20 +60,20 @@ internal sealed partial class TabManager
 	internal bool ReorderTabs()
 	{
 		bool result = false;
-		if (EdPlusSettings.GetInstance().Enabled)
+		if (EdPlusSettings.Instance.Enabled)
 		{
 			Microsoft.VisualStudio.PlatformUI.Shell.View activeView = ViewManager.Instance.ActiveView;
 			List<TabEntry> value = new List<TabEntry>();
-			IEnumerable<Window> enumerable = AddinContext.Dte.Windows.OfType<Window>();
+			IEnumerable<Window> enumerable = Host.Current.DTE.Windows.OfType<Window>();
 			foreach (Window window in enumerable.Where((Window candidate) => candidate.Kind.Equals(StringLookup.Get(117032), StringComparison.OrdinalIgnoreCase)).ToList())
 			{
-				TextDocument textDocument = Combo.GetTextDocument(window);
+				TextDocument textDocument = Host.Current.GetTextDocument(window);
 				if (textDocument != null)
 				{
 					if (textDocument.Language.Equals("SqlServerTools_SQLPropertyProvider", StringComparison.OrdinalIgnoreCase) || textDocument.Language.Equals("SqlServerTools_SQLHintsProvider", StringComparison.OrdinalIgnoreCase))
 					{
-						IVsWindowFrame windowFrame = AddinContext.Editor.GetWindowFrame(window);
-						UIConnectionInfo connectionInfo = AddinContext.Editor.GetConnectionInfo(windowFrame);
+						IVsWindowFrame windowFrame = Host.Current.Helper.GetWindowFrame(window);
+						UIConnectionInfo connectionInfo = Host.Current.Helper.GetConnectionInfo(windowFrame);
 						if (windowFrame is global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame)
 						{
 							value.Add(new TabEntry
@@ -86,7 +86,7 @@ internal sealed partial class TabManager
 					}
 				}
 			}
-			string tabSortingOrder = EdPlusSettings.GetInstance().TabSortingOrder;
+			string tabSortingOrder = EdPlusSettings.Instance.TabSortingOrder;
 			char[] separator = new char[]
 			{
 				','
@@ -114,10 +114,8 @@ internal sealed partial class TabManager
 	{
 		Expression<Func<TabEntry, string>> firstKey = GetSortKey(sortKeys[0]);
 		Expression<Func<TabEntry, string>> secondKey = GetSortKey(sortKeys[1]);
-		// The third key is taken from sortKeys[4], not [2], so the setting must split into at
-		// least five items or this throws. SortEntries also needs at least two items for the keys
-		// above.
-		Expression<Func<TabEntry, string>> thirdKey = GetSortKey(sortKeys[4]);
+		// The setting must split into at least three items, one for each key.
+		Expression<Func<TabEntry, string>> thirdKey = GetSortKey(sortKeys[2]);
 		entries = entries.OrderBy(firstKey).ThenBy(secondKey).ThenBy(thirdKey);
 		return entries.ToList();
 	}
@@ -139,7 +137,7 @@ internal sealed partial class TabManager
 	internal bool RenameActiveTab()
 	{
 		bool result = false;
-		if (EdPlusSettings.GetInstance().Enabled)
+		if (EdPlusSettings.Instance.Enabled)
 		{
 			Microsoft.VisualStudio.PlatformUI.Shell.View activeView = ViewManager.Instance.ActiveView;
 			if (activeView == null)
@@ -157,20 +155,20 @@ internal sealed partial class TabManager
 				currentDialog.Location = new Point(System.Windows.Forms.Cursor.Position.X - 71, System.Windows.Forms.Cursor.Position.Y - 186);
 				// The rename is dropped when the dialog is cancelled, the text is unchanged, or
 				// the text is blank.
-				if (currentDialog.ShowDialog(Combo.MainWindow) != DialogResult.OK || currentDialog.EnteredText == currentTitle || string.IsNullOrWhiteSpace(currentDialog.EnteredText))
+				if (currentDialog.ShowDialog(Host.Current.MainWindow) != DialogResult.OK || currentDialog.EnteredText == currentTitle || string.IsNullOrWhiteSpace(currentDialog.EnteredText))
 				{
 					return false;
 				}
 				frameTitle.AnnotatedTitle = currentDialog.EnteredText;
 				frameTitle.Title = currentDialog.EnteredText;
-				Control editorControl = AddinContext.Editor.ActiveEditorControl;
+				Control editorControl = Host.Current.Helper.ActiveControl;
 				if (editorControl != null)
 				{
 					// Setting Tag marks the editor as manually renamed; both automatic renamers
 					// return early when Tag is non-null, so a manual name is never overwritten.
 					editorControl.Tag = currentDialog.EnteredText;
 				}
-				EditorHost.SetWindowCaption(AddinContext.Editor.ActiveFrame as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame, currentDialog.EnteredText);
+				EditorHost.SetWindowCaption(Host.Current.Helper.ActiveFrame as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame, currentDialog.EnteredText);
 			}
 			finally
 			{
@@ -187,15 +185,15 @@ internal sealed partial class TabManager
 	{
 		// This renamer runs only when choice 0 is selected; AutoRenameTabByRegex handles choice 1,
 		// so at most one applies.
-		if (!EdPlusSettings.GetInstance().Enabled || !EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars || EdPlusSettings.GetInstance().AutoRenameTabsChoice != 0)
+		if (!EdPlusSettings.Instance.Enabled || !EdPlusSettings.Instance.AutoRenameTabsToFirstNScriptChars || EdPlusSettings.Instance.AutoRenameTabsChoice != 0)
 		{
 			return;
 		}
-		if (AddinContext.Editor.ActiveEditorControl.Tag != null)
+		if (Host.Current.Helper.ActiveControl.Tag != null)
 		{
 			return;
 		}
-		TextDocument textDocument = Combo.GetTextDocument(AddinContext.Dte.ActiveWindow);
+		TextDocument textDocument = Host.Current.GetTextDocument(Host.Current.DTE.ActiveWindow);
 		if (textDocument == null)
 		{
 			return;
@@ -206,24 +204,24 @@ internal sealed partial class TabManager
 			return;
 		}
 		global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle frameTitle = view.Title as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle;
-		global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame windowFrame = AddinContext.Editor.ActiveFrame as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame;
+		global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame windowFrame = Host.Current.Helper.ActiveFrame as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame;
 		string text = "";
 		string text2 = "";
 		EditPoint editPoint = textDocument.StartPoint.CreateEditPoint();
 		// A configured start line past the end of the document leaves the title unchanged rather
 		// than moving beyond it.
-		if (EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsLineStart > textDocument.EndPoint.Line)
+		if (EdPlusSettings.Instance.AutoRenameTabsToFirstNScriptCharsLineStart > textDocument.EndPoint.Line)
 		{
 			return;
 		}
-		editPoint.MoveToLineAndOffset(EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsLineStart, 1);
+		editPoint.MoveToLineAndOffset(EdPlusSettings.Instance.AutoRenameTabsToFirstNScriptCharsLineStart, 1);
 		text2 = editPoint.GetText(editPoint.LineLength);
 		if (!string.IsNullOrWhiteSpace(text2))
 		{
 			text2 = text2.Trim();
 			// The title is the trimmed line cut to at most the configured character count, e.g.
 			// "SELECT * FROM Orders" with a limit of 6 gives "SELECT".
-			text = text2.Substring(0, Math.Min(text2.Length, EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
+			text = text2.Substring(0, Math.Min(text2.Length, EdPlusSettings.Instance.AutoRenameTabsTakeFirstNChars));
 			frameTitle.AnnotatedTitle = text;
 			frameTitle.Title = text;
 			EditorHost.SetWindowCaption(windowFrame, text);
@@ -232,7 +230,7 @@ internal sealed partial class TabManager
 		// When the start line is blank, scanning restarts either at the document top or at the
 		// line after the start line, depending on the NextLine setting.
 		int firstLine = 1;
-		if (EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsNextLine == 0)
+		if (EdPlusSettings.Instance.AutoRenameTabsToFirstNScriptCharsNextLine == 0)
 		{
 			editPoint.StartOfDocument();
 		}
@@ -254,7 +252,7 @@ internal sealed partial class TabManager
 			else
 			{
 				text2 = text2.Trim();
-				text = text2.Substring(0, Math.Min(text2.Length, EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
+				text = text2.Substring(0, Math.Min(text2.Length, EdPlusSettings.Instance.AutoRenameTabsTakeFirstNChars));
 				frameTitle.Title = text;
 				frameTitle.AnnotatedTitle = text;
 				EditorHost.SetWindowCaption(windowFrame, text);
@@ -264,15 +262,15 @@ internal sealed partial class TabManager
 	}
 	internal void AutoRenameTabByRegex()
 	{
-		if (!EdPlusSettings.GetInstance().Enabled || !EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars || EdPlusSettings.GetInstance().AutoRenameTabsChoice != 1)
+		if (!EdPlusSettings.Instance.Enabled || !EdPlusSettings.Instance.AutoRenameTabsToFirstNScriptChars || EdPlusSettings.Instance.AutoRenameTabsChoice != 1)
 		{
 			return;
 		}
-		if (AddinContext.Editor.ActiveEditorControl.Tag != null)
+		if (Host.Current.Helper.ActiveControl.Tag != null)
 		{
 			return;
 		}
-		TextDocument textDocument = Combo.GetTextDocument(AddinContext.Dte.ActiveWindow);
+		TextDocument textDocument = Host.Current.GetTextDocument(Host.Current.DTE.ActiveWindow);
 		if (textDocument == null)
 		{
 			return;
@@ -283,16 +281,16 @@ internal sealed partial class TabManager
 			return;
 		}
 		global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle frameTitle = view.Title as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle;
-		global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame windowFrame = AddinContext.Editor.ActiveFrame as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame;
+		global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame windowFrame = Host.Current.Helper.ActiveFrame as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame;
 		string text = "";
 		string matchedText = "";
 		// Singleline lets '.' match newlines, so a pattern can span several of the top lines.
-		Regex regex = new Regex(EdPlusSettings.GetInstance().AutoRenameTabsRegex, RegexOptions.Singleline);
+		Regex regex = new Regex(EdPlusSettings.Instance.AutoRenameTabsRegex, RegexOptions.Singleline);
 		EditPoint editPoint = textDocument.StartPoint.CreateEditPoint();
 		EditPoint editPoint2 = textDocument.StartPoint.CreateEditPoint();
 		// The captured range runs from the document start to one line beyond the configured line
 		// count, so the last configured line is included in full.
-		editPoint2.LineDown(EdPlusSettings.GetInstance().AutoRenameTabsRegexTopLinesRange + 1);
+		editPoint2.LineDown(EdPlusSettings.Instance.AutoRenameTabsRegexTopLinesRange + 1);
 		string text2 = editPoint.GetText(editPoint2);
 		Match match = regex.Match(text2);
 		if (!match.Success)
@@ -302,7 +300,7 @@ internal sealed partial class TabManager
 		// Two configured substrings are stripped from the match before it is truncated to the
 		// character limit.
 		matchedText = match.Value.Replace(StringLookup.Get(117073), "").Replace(StringLookup.Get(117079), "");
-		text = matchedText.Substring(0, Math.Min(matchedText.Length, EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
+		text = matchedText.Substring(0, Math.Min(matchedText.Length, EdPlusSettings.Instance.AutoRenameTabsTakeFirstNChars));
 		frameTitle.AnnotatedTitle = text;
 		frameTitle.Title = text;
 		EditorHost.SetWindowCaption(windowFrame, text);
@@ -312,7 +310,7 @@ internal sealed partial class TabManager
 		bool result = default(bool);
 		// The enumerator is disposed in finally when it supports IDisposable, mirroring what
 		// foreach would do.
-		IEnumerator enumerator = AddinContext.Dte.Windows.GetEnumerator();
+		IEnumerator enumerator = Host.Current.DTE.Windows.GetEnumerator();
 		try
 		{
 			while (enumerator.MoveNext())
@@ -335,8 +333,26 @@ internal sealed partial class TabManager
 	internal bool ProcessActiveWindow()
 	{
 		bool result = false;
-		this.ProcessWindow(AddinContext.Dte.ActiveWindow);
+		this.ProcessWindow(Host.Current.DTE.ActiveWindow);
 		result = true;
 		return result;
+	}
+
+	/// <summary>Renames a query window's tab automatically, as the settings say.</summary>
+	private void ProcessWindow(Window window)
+	{
+		if (window == null || window.Document == null)
+			return;
+		window.Activate();
+		this.AutoRenameTab();
+		this.AutoRenameTabByRegex();
+	}
+
+	/// <summary>A query window's tab, with what it is sorted by.</summary>
+	private sealed class TabEntry
+	{
+		public string a;
+		public UIConnectionInfo b;
+		public Microsoft.VisualStudio.PlatformUI.Shell.View c;
 	}
 }

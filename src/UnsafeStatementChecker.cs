@@ -1,5 +1,4 @@
 using Microsoft.SqlServer.TransactSql.ScriptDom;
-using SSMSToolsPackB15.utils;
 using SSMSToolsPackFeatures.EdPlus;
 using System;
 using System.Collections.Generic;

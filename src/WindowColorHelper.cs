@@ -41,7 +41,7 @@ internal sealed class WindowColorHelper
     public static Color GetConnectionColor(UIConnectionInfo uci)
     {
         DisplayOptions temp = null;
-        if (uci == null || !WindowColoringSettings.Instance.Enabled)
+        if (uci == null || !WindowColoringSettings.Default.Enabled)
             return Color.Empty;
 
         string serverName = uci.ServerName.ToUpper();          
@@ -49,11 +49,11 @@ internal sealed class WindowColorHelper
         var databaseName = UIConnectionInfoUtil.GetDatabaseName(uci).ToUpper();
 
         // The settings lists are read in parallel by index, so they must all hold the same count.
-        for (int i = 0; i < WindowColoringSettings.Instance.ServerName.Count; i++)
+        for (int i = 0; i < WindowColoringSettings.Default.ServerName.Count; i++)
         {
-            var rg = new DisplayOptions(WindowColoringSettings.Instance.ServerName[i], Convert.ToBoolean(WindowColoringSettings.Instance.StripIsRegex[i]),
-                    Convert.ToBoolean(WindowColoringSettings.Instance.ColoringEnabled[i]),
-                    0, Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Instance.StripColor[i])), "", Color.Empty);
+            var rg = new DisplayOptions(WindowColoringSettings.Default.ServerName[i], Convert.ToBoolean(WindowColoringSettings.Default.StripIsRegex[i]),
+                    Convert.ToBoolean(WindowColoringSettings.Default.ColoringEnabled[i]),
+                    0, Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default.StripColor[i])), "", Color.Empty);
 
             if (!rg.IsVisible())
                 continue;
@@ -104,7 +104,7 @@ internal sealed class WindowColorHelper
     {
         // && binds tighter than ||, so each feature counts only when its own Enabled flag is set.
         return 
-            TextFormatSettings.Instance.Enabled && TextFormatSettings.Instance.FormatDatabaseObjects ||
+            TextFormatSettings.a().Enabled && TextFormatSettings.a().FormatDatabaseObjects ||
             EdPlusSettings.Instance.Enabled  && (EdPlusSettings.Instance.EnableExpandStar > 0 || EdPlusSettings.Instance.EnableFindInOE);
     }
 }

@@ -13,10 +13,12 @@ namespace Ssms
         private readonly SsmsApp app;
         private readonly StandInEvents events;
         private readonly StandInCommands commands;
+        private readonly Window objectExplorer;
 
         public StandInDte(SsmsApp app)
         {
             this.app = app;
+            objectExplorer = new StandInToolWindow(this, "Object Explorer", app.MainWindow.ObjectExplorer);
             events = new StandInEvents(this);
             commands = new StandInCommands(this);
         }
@@ -29,7 +31,8 @@ namespace Ssms
         public override Commands Commands => commands;
         public override Window ActiveWindow => app.MainWindow.ActiveQuery?.DteWindow;
         public override Document ActiveDocument => app.MainWindow.ActiveQuery?.DteDocument;
-        public override EnvDTE.Windows Windows => new StandInWindows(this, app.MainWindow.Queries.Select(query => (Window)query.DteWindow).ToList());
+        public override EnvDTE.Windows Windows =>
+            new StandInWindows(this, new Window[] { objectExplorer }.Concat(app.MainWindow.Queries.Select(query => query.DteWindow)).ToList());
         public override UndoContext UndoContext => new StandInUndoContext(app);
 
         public override void ExecuteCommand(string CommandName, string CommandArgs) => app.RunCommand(CommandName);
@@ -191,6 +194,29 @@ namespace Ssms
         public override void Close(vsSaveChanges SaveChanges) => query.App.MainWindow.CloseQuery(query);
     }
 
+    /// <summary>A tool window: a pane of the main window.</summary>
+    public sealed class StandInToolWindow : WindowBase
+    {
+        private readonly DTE dte;
+        private readonly string caption;
+        private readonly System.Windows.Forms.Control pane;
+
+        public StandInToolWindow(DTE dte, string caption, System.Windows.Forms.Control pane)
+        {
+            this.dte = dte;
+            this.caption = caption;
+            this.pane = pane;
+        }
+
+        public override DTE DTE => dte;
+        public override string Caption { get => caption; set => throw new NotSupportedException(); }
+        public override vsWindowType Type => vsWindowType.vsWindowTypeToolWindow;
+        public override string Kind => "Tool";
+        public override Document Document => null;
+        public override bool Visible { get => pane.Visible; set => pane.Visible = value; }
+        public override void Activate() => pane.Focus();
+    }
+
     public sealed class StandInWindows : WindowsBase
     {
         private readonly DTE dte;
@@ -212,6 +238,9 @@ namespace Ssms
 
     public sealed class StandInDocument : DocumentBase
     {
+        /// <summary>The language of SSMS's query editor.</summary>
+        public const string SqlLanguage = "SqlServerTools_SQLPropertyProvider";
+
         private readonly QueryWindow query;
 
         public StandInDocument(QueryWindow query) => this.query = query;
@@ -220,7 +249,7 @@ namespace Ssms
         public override string Name => query.FileName;
         public override string FullName => query.FileName;
         public override string Kind => "{8E7B96A8-E33D-11D0-A6D5-00C04FB67F6A}";
-        public override string Language { get => "SQL"; set => throw new NotSupportedException(); }
+        public override string Language { get => SqlLanguage; set => throw new NotSupportedException(); }
         public override Window ActiveWindow => query.DteWindow;
         public override EnvDTE.Windows Windows => new StandInWindows(DTE, new List<Window> { query.DteWindow });
         public override object Object(string ModelKind) => ModelKind == "TextDocument" ? query.DteTextDocument : null;

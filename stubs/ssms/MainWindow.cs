@@ -8,6 +8,8 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.VisualStudio.PlatformUI.Shell;
+using View = Microsoft.VisualStudio.PlatformUI.Shell.View;
 
 namespace Ssms
 {
@@ -52,7 +54,21 @@ namespace Ssms
             MainMenuStrip = menu;
             Controls.Add(menu);
             FormClosing += (s, e) => app.Dte.StandInEvents.StandInDteEvents.RaiseBeginShutdown();
+            ViewManager.Instance = new ViewManager();
+            queries.SelectedIndexChanged += (s, e) =>
+            {
+                ViewManager.Instance.ActiveView = ActiveQuery?.View;
+                if (ActiveQuery != null)
+                {
+                    Documents.SelectedElement = ActiveQuery.View;
+                    app.Shell.RefreshDatabaseList(ActiveQuery);
+                }
+            };
+            Documents.Changed += (s, e) => ShowDocuments();
         }
+
+        /// <summary>The window manager's group of the query windows' tabs.</summary>
+        public ViewGroup Documents { get; } = new ViewGroup();
 
         public TreeView ObjectExplorer { get; } = new TreeView { Dock = DockStyle.Fill };
 
@@ -65,14 +81,34 @@ namespace Ssms
         public QueryWindow OpenQuery(UIConnectionInfo connection, string fileName, string text)
         {
             var query = new QueryWindow(app, connection, fileName ?? "SQLQuery" + ++queryCount + ".sql", text);
+            query.View.Parent = Documents;
+            Documents.Children.Add(query.View);
             queries.TabPages.Add(query);
             Activate(query);
+            app.Shell.Opened(query);
             return query;
         }
 
         public void Activate(QueryWindow query) => queries.SelectedTab = query;
 
-        public void CloseQuery(QueryWindow query) => queries.TabPages.Remove(query);
+        public void CloseQuery(QueryWindow query)
+        {
+            Documents.Children.Remove(query.View);
+            queries.TabPages.Remove(query);
+        }
+
+        /// <summary>Shows the tabs in the group's order, with its selected tab.</summary>
+        private void ShowDocuments()
+        {
+            List<QueryWindow> order = Documents.Children.OfType<View>().Select(view => (QueryWindow)view.Content).ToList();
+            if (!order.SequenceEqual(Queries))
+            {
+                queries.TabPages.Clear();
+                queries.TabPages.AddRange(order.ToArray());
+            }
+            if ((Documents.SelectedElement as View)?.Content is QueryWindow selected && selected != ActiveQuery)
+                Activate(selected);
+        }
 
         public void SetStatus(string text) => status.Text = text;
 

@@ -10,7 +10,10 @@ using System.Linq;
 using System.Windows.Forms;
 using EnvDTE;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.Grid;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
+using Microsoft.VisualStudio.Shell.Interop;
+using Microsoft.VisualStudio.TextManager.Interop;
 
 namespace Ssms
 {
@@ -130,7 +133,19 @@ namespace Ssms
         public StandInShell(SsmsApp app) => this.app = app;
 
         public override IWin32Window MainWindow => app.MainWindow;
+        public override StatusStrip StatusBar => app.MainWindow.StatusBar;
+        public override TreeView ObjectExplorer => app.MainWindow.ObjectExplorer;
+        public override UIConnectionInfo SelectionConnectionInfo => ObjectExplorer.SelectedNode == null ? null : app.Connection;
 
         public override UIConnectionInfo GetConnection(Window window) => (window?.Object as QueryWindow)?.Connection;
+        public override IVsTextView GetTextView(Window window) => (window?.Object as QueryWindow)?.TextView;
+        public override Window GetWindow(IVsTextView textView) => (textView as QueryTextView)?.Query.DteWindow;
+        public override Control GetEditorControl(Window window) => window?.Object as QueryWindow;
+        public override IVsWindowFrame GetWindowFrame(Window window) => (window?.Object as QueryWindow)?.Frame;
+        public override IList<GridControl> GetGrids(Window window) => (window?.Object as QueryWindow)?.Grids ?? new List<GridControl>();
+
+        public void Opened(QueryWindow query) => RaiseTextViewCreated(query.TextView);
+
+        public void RefreshDatabaseList(QueryWindow query) => RaiseDatabaseListRefresh(query.Connection?.DatabaseName);
     }
 }

@@ -11,6 +11,8 @@ using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.Grid;
+using Microsoft.VisualStudio.Platform.WindowManagement;
+using View = Microsoft.VisualStudio.PlatformUI.Shell.View;
 
 namespace Ssms
 {
@@ -22,7 +24,6 @@ namespace Ssms
         };
 
         private readonly TextBox messages = new TextBox { Multiline = true, ReadOnly = true, Dock = DockStyle.Bottom, Height = 60 };
-        private string caption;
 
         public QueryWindow(SsmsApp app, UIConnectionInfo connection, string fileName, string text)
         {
@@ -43,6 +44,11 @@ namespace Ssms
             DteWindow = new StandInWindow(this);
             DteDocument = new StandInDocument(this);
             DteTextDocument = new QueryTextDocument(this);
+            TextView = new QueryTextView(this);
+            var title = new WindowFrameTitle();
+            View = new View { Title = title, Content = this };
+            Frame = new WindowFrame(View);
+            title.Changed += (sender, e) => Text = title.Title;
             Caption = fileName + (connection == null ? " - not connected"
                 : " - " + connection.ServerName + "." + connection.DatabaseName + " (" + connection.UserName + ")");
             Buffer.Replace(0, 0, text ?? "");
@@ -56,11 +62,16 @@ namespace Ssms
         public StandInWindow DteWindow { get; }
         public StandInDocument DteDocument { get; }
         public QueryTextDocument DteTextDocument { get; }
+        public QueryTextView TextView { get; }
+
+        /// <summary>The window manager's tab and frame of this window.</summary>
+        public View View { get; }
+        public WindowFrame Frame { get; }
 
         public string Caption
         {
-            get => caption;
-            set => Text = caption = value;
+            get => ((WindowFrameTitle)View.Title).Title;
+            set => ((WindowFrameTitle)View.Title).Title = value;
         }
 
         /// <summary>The grids of the last run, one a result set.</summary>

@@ -117,7 +117,7 @@ namespace Ssms
 
         public override Document Parent => window.DteDocument;
         public override DTE DTE => window.App.Dte;
-        public override string Language { get => "SQL"; set => throw new NotSupportedException(); }
+        public override string Language { get => StandInDocument.SqlLanguage; set => throw new NotSupportedException(); }
         public override TextPoint StartPoint => new QueryPoint(this, 0);
         public override TextPoint EndPoint => new QueryPoint(this, Buffer.Text.Length);
         public override TextSelection Selection { get; }

@@ -1,0 +1,4 @@
+/// <summary>Marks a custom folder's node, whose items are counted in its folder's text.</summary>
+internal interface IModelNode
+{
+}

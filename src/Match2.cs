@@ -1,0 +1,34 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+/// <summary>
+/// The drag helper of the borderless forms: what user32's ReleaseCapture and SendMessage with
+/// WM_NCLBUTTONDOWN on the caption do, in WinForms: the form follows the mouse until its button is
+/// released.
+/// </summary>
+internal static class Match2
+{
+    private const int WM_NCLBUTTONDOWN = 0xA1;
+    private const int HTCAPTION = 2;
+
+    public static bool ReleaseCapture()
+    {
+        return true;
+    }
+
+    public static int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam)
+    {
+        Form form = Control.FromHandle(hWnd)?.FindForm();
+        if (form == null || msg != WM_NCLBUTTONDOWN || wParam != HTCAPTION)
+            return 0;
+        Point start = Cursor.Position;
+        Point origin = form.Location;
+        while (Control.MouseButtons != MouseButtons.None)
+        {
+            form.Location = new Point(origin.X + Cursor.Position.X - start.X, origin.Y + Cursor.Position.Y - start.Y);
+            Application.DoEvents();
+        }
+        return 0;
+    }
+}

@@ -75,7 +75,7 @@ internal sealed class CteColumnVisitor : FragmentPositionVisitor
                 break;
             }
             while (expression == null);
-            if (queryExpression != null)
+            if (expression != null)
             {
               using (IEnumerator<SelectElement> enumerator = expression.SelectElements.GetEnumerator())
               {

@@ -35,10 +35,10 @@ internal sealed class FromClauseVisitor : FragmentPositionVisitor
     if (this.visited)
       return;
     TableReferenceCollector collector = new TableReferenceCollector(this.StartOffset, this.EndOffset);
-    ((TSqlFragment) @from).Accept((TSqlFragmentVisitor) collector);
-    // Variable entries are passed to the collector only after it has walked the clause, before its
-    // entries are read.
+    // Variable entries are passed to the collector before it walks the clause, so that table
+    // variables in it are found.
     collector.SetVariableEntries(this.variableEntries);
+    ((TSqlFragment) @from).Accept((TSqlFragmentVisitor) collector);
     this.GetResults().AddRange((IEnumerable<DerivedTableInfo>) collector.GetEntries());
     this.visited = true;
     base.Visit(@from);

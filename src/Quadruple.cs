@@ -4,7 +4,8 @@ using System.Reflection;
 
 /// <summary>
 /// The base of the add-in's feature modules. The start creates each module; the module's
-/// commands, its parameterless bool methods, are listed as verbs of the host's menu.
+/// commands, its parameterless bool methods, are listed as verbs of the host's menu, each with its
+/// module's name.
 /// </summary>
 public abstract class Quadruple
 {
@@ -14,7 +15,11 @@ public abstract class Quadruple
         foreach (MethodInfo method in GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
         {
             if (method.ReturnType == typeof(bool) && method.GetParameters().Length == 0 && !method.IsSpecialName)
-                Host.MenuCommands.AddVerb(new DesignerVerb(method.Name, (sender, e) => method.Invoke(this, null)));
+            {
+                var verb = new DesignerVerb(method.Name, (sender, e) => method.Invoke(this, null));
+                verb.Properties["Module"] = GetType().Name;
+                Host.MenuCommands.AddVerb(verb);
+            }
         }
     }
 

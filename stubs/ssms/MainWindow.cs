@@ -46,8 +46,12 @@ namespace Ssms
             addin.DropDownOpening += (s, e) =>
             {
                 addin.DropDownItems.Clear();
-                foreach (DesignerVerb verb in app.Menu.Verbs)
-                    addin.DropDownItems.Add(new ToolStripMenuItem(verb.Text, null, (s2, e2) => app.RunCommand(verb.Text)));
+                foreach (var module in app.Menu.Verbs.Cast<DesignerVerb>().Where(verb => verb.Visible).GroupBy(verb => (string)verb.Properties["Module"]))
+                {
+                    var moduleItem = (ToolStripMenuItem)addin.DropDownItems.Add(module.Key);
+                    foreach (DesignerVerb verb in module)
+                        moduleItem.DropDownItems.Add(new ToolStripMenuItem(verb.Text, null, (s2, e2) => verb.Invoke()) { Enabled = verb.Enabled });
+                }
             };
             addin.DropDownItems.Add("(none)");
             menu.Items.AddRange(new ToolStripItem[] { file, edit, query, addin });
@@ -55,15 +59,7 @@ namespace Ssms
             Controls.Add(menu);
             FormClosing += (s, e) => app.Dte.StandInEvents.StandInDteEvents.RaiseBeginShutdown();
             ViewManager.Instance = new ViewManager();
-            queries.SelectedIndexChanged += (s, e) =>
-            {
-                ViewManager.Instance.ActiveView = ActiveQuery?.View;
-                if (ActiveQuery != null)
-                {
-                    Documents.SelectedElement = ActiveQuery.View;
-                    app.Shell.RefreshDatabaseList(ActiveQuery);
-                }
-            };
+            queries.SelectedIndexChanged += (s, e) => Activated();
             Documents.Changed += (s, e) => ShowDocuments();
         }
 
@@ -89,7 +85,25 @@ namespace Ssms
             return query;
         }
 
-        public void Activate(QueryWindow query) => queries.SelectedTab = query;
+        public void Activate(QueryWindow query)
+        {
+            if (queries.SelectedTab == query)
+                Activated();
+            else
+                queries.SelectedTab = query;
+        }
+
+        /// <summary>Makes the active query window the window manager's and refreshes the database
+        /// list for it, as SSMS does when a query window is activated.</summary>
+        private void Activated()
+        {
+            ViewManager.Instance.ActiveView = ActiveQuery?.View;
+            if (ActiveQuery != null)
+            {
+                Documents.SelectedElement = ActiveQuery.View;
+                app.Shell.RefreshDatabaseList(ActiveQuery);
+            }
+        }
 
         public void CloseQuery(QueryWindow query)
         {

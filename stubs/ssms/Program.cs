@@ -84,7 +84,8 @@ namespace Ssms
             : serviceType == typeof(ShellServices) ? (object)Shell
             : null;
 
-        /// <summary>Runs one of the host's commands, or one of the add-in's by its name.</summary>
+        /// <summary>Runs one of the host's commands, or one of the add-in's by its name, or by its
+        /// module's name and its name ("Module.Name") where two modules use one name.</summary>
         public void RunCommand(string name)
         {
             switch (name)
@@ -99,7 +100,7 @@ namespace Ssms
                     Dte.Execute(((StandInCommands)Dte.Commands).Named(name), () => MainWindow.ActiveQuery?.Buffer.Undo());
                     break;
                 default:
-                    DesignerVerb verb = Menu.Verbs.Cast<DesignerVerb>().FirstOrDefault(v => v.Text == name)
+                    DesignerVerb verb = Menu.Verbs.Cast<DesignerVerb>().FirstOrDefault(v => v.Text == name || v.Properties["Module"] + "." + v.Text == name)
                         ?? throw new ArgumentException("The add-in has no command " + name + ".");
                     verb.Invoke();
                     break;

@@ -114,7 +114,10 @@ namespace Ssms
                     do
                     {
                         if (reader.FieldCount == 0)
+                        {
+                            report.Add("(" + reader.RecordsAffected + " rows affected)");
                             continue;
+                        }
                         var table = new DataTable();
                         for (int i = 0; i < reader.FieldCount; i++)
                             table.Columns.Add(table.Columns.Contains(reader.GetName(i)) ? reader.GetName(i) + i : reader.GetName(i), reader.GetFieldType(i));

@@ -168,8 +168,19 @@ namespace Ssms
         public override void EndOfDocument() => index = Buffer.Text.Length;
         public override void StartOfLine() => index = Buffer.LineStart(index);
         public override void EndOfLine() => index = Buffer.LineEnd(index);
+        public override void LineDown(int Count) => MoveLines(Count);
+        public override void LineUp(int Count) => MoveLines(-Count);
         public override void CharLeft(int Count) => index = Buffer.Clamp(index - Count);
         public override void CharRight(int Count) => index = Buffer.Clamp(index + Count);
+
+        /// <summary>Moves by lines, keeping the offset where the line is long enough.</summary>
+        private void MoveLines(int count)
+        {
+            int lines = Buffer.LineOf(Buffer.Text.Length);
+            int line = Math.Max(1, Math.Min(lines, Line + count));
+            int start = Buffer.IndexOf(line, 1);
+            index = Math.Min(start + LineCharOffset - 1, Buffer.LineEnd(start));
+        }
 
         public override void Insert(string Text)
         {

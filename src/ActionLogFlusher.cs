@@ -1,5 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
 using System.Timers;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using SSMSToolsPackFeatures.SqlHistory;
 
 internal sealed partial class ActionLogFlusher
@@ -23,11 +28,11 @@ internal sealed partial class ActionLogFlusher
 
         History_QueryTextSaveTimer.Elapsed += OnTimedEvent;
 
-        if (ActionLoggerSettings.GetActionLoggerSettings().DbSaveEnabled)
+        if (ActionLoggerSettings.a().DbSaveEnabled)
         {
             // The configured interval is scaled by a constant before use as the timer interval in
             // milliseconds.
-            History_QueryTextSaveTimer.Interval = ActionLoggerSettings.GetActionLoggerSettings().DbSaveInterval * IntConstants.fm(229);
+            History_QueryTextSaveTimer.Interval = ActionLoggerSettings.a().DbSaveInterval * IntConstants.fm(229);
 
             History_QueryTextSaveTimer.Start();
         }
@@ -35,15 +40,15 @@ internal sealed partial class ActionLogFlusher
 
     public void Enqueue(ActionLogEntry info)
     {
-        if (ActionLoggerSettings.GetActionLoggerSettings().DbSaveEnabled)
+        if (ActionLoggerSettings.a().DbSaveEnabled)
         {
             window_history_files_save_path_pair_queue.Enqueue(info);
 
             // The interval is compared first so an unchanged setting does not reassign it, and a
             // changed setting takes effect on the next enqueue.
-            if (History_QueryTextSaveTimer.Interval != ActionLoggerSettings.GetActionLoggerSettings().DbSaveInterval * IntConstants.fm(229))
+            if (History_QueryTextSaveTimer.Interval != ActionLoggerSettings.a().DbSaveInterval * IntConstants.fm(229))
             {
-                History_QueryTextSaveTimer.Interval = ActionLoggerSettings.GetActionLoggerSettings().DbSaveInterval * IntConstants.fm(229);
+                History_QueryTextSaveTimer.Interval = ActionLoggerSettings.a().DbSaveInterval * IntConstants.fm(229);
             }
 
             History_QueryTextSaveTimer.Enabled = true;
@@ -65,7 +70,7 @@ internal sealed partial class ActionLogFlusher
     {
         History_QueryTextSaveTimer.Enabled = false;
 
-        if (ActionLoggerSettings.GetActionLoggerSettings().DbSaveEnabled)
+        if (ActionLoggerSettings.a().DbSaveEnabled)
         {
             FlushQueue();
         }
@@ -77,9 +82,58 @@ internal sealed partial class ActionLogFlusher
     /// </summary>
     private void OnTimedEvent(object unused_source, ElapsedEventArgs unused_e)
     {
-        if (ActionLoggerSettings.GetActionLoggerSettings().DbSaveEnabled)
+        if (ActionLoggerSettings.a().DbSaveEnabled)
         {
             FlushQueue();
+        }
+    }
+
+    /// <summary>
+    /// Writes the queued entries to the history table of the history database, which
+    /// QueryHistory.sql makes when it is not there.
+    /// </summary>
+    private void FlushQueue()
+    {
+        lock (queue_lock)
+        {
+            if (window_history_files_save_path_pair_queue.Count == 0)
+                return;
+            var database = new UIConnectionInfo
+            {
+                ServerName = ActionLoggerSettings.a().DbSaveServer,
+                DatabaseName = ActionLoggerSettings.a().DbSaveDatabase,
+                UserName = ActionLoggerSettings.a().DbSaveUser,
+                Password = ActionLoggerSettings.a().DbSavePassword,
+            };
+            using (DbConnection connection = UIConnectionInfoUtil.GetConnection(database))
+            using (DbCommand command = connection.CreateCommand())
+            {
+                connection.Open();
+                command.CommandText = "select count(*) from information_schema.tables where table_name = @table";
+                command.AddParameter("@table", "QueryHistory");
+                if (Convert.ToInt32(command.ExecuteScalar()) == 0)
+                {
+                    using (var schema = new StreamReader(typeof(ActionLogFlusher).Assembly.GetManifestResourceStream("SSMSToolsPackFeatures.SqlHistory.QueryHistory.sql")))
+                        command.CommandText = schema.ReadToEnd();
+                    command.ExecuteNonQuery();
+                }
+                command.CommandText = "insert into \"QueryHistory\" (\"ExecutingTime\", \"ExecutedTime\", \"UserName\", \"ServerName\", \"DatabaseName\", \"QueryText\", \"ErrorDescription\")"
+                    + " values (@executing, @executed, @user, @server, @database, @query, @error)";
+                while (window_history_files_save_path_pair_queue.Count > 0)
+                {
+                    ActionLogEntry entry = window_history_files_save_path_pair_queue.Peek();
+                    command.Parameters.Clear();
+                    command.AddParameter("@executing", entry.ExecutingTime.ToString("yyyy-MM-dd HH:mm:ss.fffffff"));
+                    command.AddParameter("@executed", entry.ExecutedTime.ToString("yyyy-MM-dd HH:mm:ss.fffffff"));
+                    command.AddParameter("@user", entry.ActionLoggerIdentity);
+                    command.AddParameter("@server", entry.ServerName);
+                    command.AddParameter("@database", entry.DatabaseName);
+                    command.AddParameter("@query", entry.ActionQuery);
+                    command.AddParameter("@error", entry.ErrorDescription);
+                    command.ExecuteNonQuery();
+                    window_history_files_save_path_pair_queue.Dequeue();
+                }
+            }
         }
     }
 }

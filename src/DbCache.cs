@@ -33,6 +33,8 @@ public sealed class DbCache
     /// connection's database.</summary>
     public void Clear(UIConnectionInfo connection, string schema, string table)
     {
+        if (connection == null)
+            return;
         string prefix = Key(connection) + (table == "" ? "" : schema + "." + table);
         foreach (string key in columns.Keys.Where(key => key.StartsWith(prefix)).ToList())
             columns.Remove(key);
@@ -47,8 +49,8 @@ public sealed class DbCache
             db.Open();
             command.CommandText = "select table_schema, column_name from information_schema.columns"
                 + " where table_name = @table and (table_schema = @schema or @schema = '') order by table_schema, ordinal_position";
-            AddParameter(command, "@table", table);
-            AddParameter(command, "@schema", schema);
+            command.AddParameter("@table", table);
+            command.AddParameter("@schema", schema);
             using (DbDataReader reader = command.ExecuteReader())
             {
                 while (reader.Read())
@@ -56,13 +58,5 @@ public sealed class DbCache
             }
         }
         return found.Where(column => column.Key == found[0].Key).Select(column => column.Value).ToList();
-    }
-
-    private static void AddParameter(DbCommand command, string name, string value)
-    {
-        DbParameter parameter = command.CreateParameter();
-        parameter.ParameterName = name;
-        parameter.Value = value;
-        command.Parameters.Add(parameter);
     }
 }

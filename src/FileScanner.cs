@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using System.Xml;
 
 internal sealed partial class FileScanner
 {
@@ -140,5 +141,60 @@ internal sealed partial class FileScanner
       .Select(pair => pair.First())
       .Distinct()
       .ToList();
+  }
+
+  /// <summary>
+  /// The records of a history file from the startSeq-th to the endSeq-th whose query, server or
+  /// error matches the filter, as rows of Object (server), ID (database), Operation (query),
+  /// T (executing time), D (seconds taken) and VM (error).
+  /// </summary>
+  private IList<object[]> ReadRows(string file, Regex filter, int startSeq, int endSeq, Triple worker)
+  {
+    var rows = new List<object[]>();
+    int sequence = 0;
+    foreach (Dictionary<string, string> record in this.ReadRecords(file))
+    {
+      if (((BackgroundWorker) worker).CancellationPending || sequence > endSeq)
+        break;
+      if (sequence++ < startSeq)
+        continue;
+      string Field(string name) => record.TryGetValue(name, out string value) ? value : "";
+      if (!filter.IsMatch(Field("QueryText")) && !filter.IsMatch(Field("ServerName")) && !filter.IsMatch(Field("ErrorDescription")))
+        continue;
+      double seconds = DateTime.TryParse(Field("Executed"), out DateTime executed) && DateTime.TryParse(Field("Executing"), out DateTime executing)
+        ? (executed - executing).TotalSeconds : 0;
+      rows.Add(new object[] { Field("ServerName"), Field("DatabaseName"), Field("QueryText"), Field("Executing"), seconds, Field("ErrorDescription") });
+    }
+    return rows;
+  }
+
+  /// <summary>The server names of a history file's records.</summary>
+  private IEnumerable<string> ReadNames(string file) =>
+    this.ReadRecords(file).Select(record => record.TryGetValue("ServerName", out string name) ? name : null);
+
+  /// <summary>The records of a history file: each Record element's children by name.</summary>
+  private IEnumerable<Dictionary<string, string>> ReadRecords(string file)
+  {
+    var settings = new XmlReaderSettings { ConformanceLevel = ConformanceLevel.Fragment, CheckCharacters = false };
+    using (XmlReader reader = XmlReader.Create(file, settings))
+    {
+      while (reader.ReadToFollowing("Record"))
+      {
+        var record = new Dictionary<string, string>();
+        using (XmlReader fields = reader.ReadSubtree())
+        {
+          fields.Read();
+          fields.Read();
+          while (!fields.EOF)
+          {
+            if (fields.NodeType == XmlNodeType.Element)
+              record[fields.Name] = fields.ReadElementContentAsString();
+            else
+              fields.Read();
+          }
+        }
+        yield return record;
+      }
+    }
   }
 }

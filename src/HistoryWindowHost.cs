@@ -10,6 +10,22 @@ internal sealed class HistoryWindowHost
 
     private Window2 history_tool_window;
 
+    /// <summary>
+    /// Makes the history window, a tool window that holds a HistoryPane, and follows the query
+    /// windows' editors; the window shows at the first editor when it was visible at the last
+    /// shutdown.
+    /// </summary>
+    public HistoryWindowHost(Host host)
+    {
+        object pane = null;
+        history_tool_window = (Window2)((Windows2)host.DTE.Windows).CreateToolWindow2(null, typeof(HistoryPane).Assembly.Location,
+            typeof(HistoryPane).FullName, "Query History", "{5C6E8F9A-3B2D-4E1F-8A7C-9D0B1E2F3A4C}", ref pane);
+        this_window_instance = pane;
+        show_window_on_first_text_view = ActionLoggerSettings.a().CurrentWindowHistoryStartUpVisibility;
+        host.Shell.TextViewCreated += textView => HandleTextViewInit(textView);
+        host.Shell.TextViewClosed += textView => HandleOnClose(textView);
+    }
+
     private HistoryPane FindHistoryPane()
     {
         return this_window_instance as HistoryPane;
@@ -47,7 +63,7 @@ internal sealed class HistoryWindowHost
     /// </summary>
     public void SaveStartupVisibility()
     {
-        ActionLoggerSettings.GetActionLoggerSettings().CurrentWindowHistoryStartUpVisibility = IsVisible();
+        ActionLoggerSettings.a().CurrentWindowHistoryStartUpVisibility = IsVisible();
     }
 
     private bool HandleTextViewInit(IVsTextView pView)

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using EnvDTE;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.OLE.Interop;
@@ -70,6 +71,12 @@ public sealed class Host
 
         /// <summary>The connection of the active query window.</summary>
         public UIConnectionInfo CurrentConnection => host.Shell.GetConnection(host.DTE.ActiveWindow);
+
+        /// <summary>The server group of the active query window, when it runs on several servers.</summary>
+        public UIConnectionGroupInfo CurrentConnectionGroup => host.Shell.GetConnectionGroup(host.DTE.ActiveWindow);
+
+        /// <summary>The error of a query window's last run, or null when it ran.</summary>
+        public string GetExecutionError(Window window) => host.Shell.GetExecutionError(window);
 
         public Window GetActiveWindow() => host.DTE.ActiveWindow;
 

@@ -12,6 +12,12 @@ internal sealed class KeyCloseForm : Form {
 
     private ContentView contentView;
 
+    /// <summary>The form over the host's main window; its view saves the current query by the action.</summary>
+    public KeyCloseForm(Host host, Action<string> saveTab) {
+        InitializeComponent();
+        contentView.Save = saveTab;
+    }
+
     private void OnKeyDown(object sender, KeyEventArgs e) {
         MethodExecutionArgs _ = new MethodExecutionArgs(null, new Arguments<object, KeyEventArgs> { Arg0 = sender, Arg1 = e });
         MethodCacheHolder20.KeyDownAspect.OnEntry(_);

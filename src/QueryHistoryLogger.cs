@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
@@ -18,7 +19,49 @@ public partial class QueryHistoryLogger : Quadruple
     private ActionLogFlusher actionLogFlusher;
     private HistoryWindowHost historyWindowHost;
     private TabContentSaver tabContentSaver;
-    private Dictionary<int, DateTime> lastExecutionTimes;
+    private Dictionary<IntPtr, DateTime> lastExecutionTimes;
+    private CommandEvents executeEvents;
+    private ActionLogEntry lastEntry;
+    private ConcurrentQueue<KeyValuePair<ActionLogEntry, string>> executed = new ConcurrentQueue<KeyValuePair<ActionLogEntry, string>>();
+
+    public QueryHistoryLogger()
+    {
+        this.actionLogWriter = new ActionLogWriter();
+        this.actionLogFlusher = new ActionLogFlusher();
+        this.historyWindowHost = new HistoryWindowHost( this.Host );
+        this.tabContentSaver = new TabContentSaver();
+        this.lastExecutionTimes = new Dictionary<IntPtr, DateTime>();
+        Command execute = this.Host.DTE.Commands.Item( "Query.Execute" );
+        this.executeEvents = this.Host.DTE.Events.get_CommandEvents( execute.Guid, execute.ID );
+        this.executeEvents.BeforeExecute += ( string guid, int id, object customIn, object customOut, ref bool cancelDefault ) =>
+        {
+            this.lastEntry = null;
+            OnBeforeExecute( guid, id, ref customIn, ref customOut, ref cancelDefault );
+        };
+        this.executeEvents.AfterExecute += ( guid, id, customIn, customOut ) =>
+        {
+            if ( this.lastEntry == null )
+                return;
+            this.executed.Enqueue( new KeyValuePair<ActionLogEntry, string>( this.lastEntry, this.Host.Ide.GetExecutionError( this.Host.DTE.ActiveWindow ) ) );
+            var completion = new BackgroundWorker();
+            completion.DoWork += OnDoWork;
+            completion.RunWorkerAsync();
+        };
+        if ( ActionLoggerSettings.a().TabContentSaveEnabled )
+            this.tabContentSaver.Start();
+    }
+
+    /// <summary>
+    /// Completes the entries of the queries that ran with the time they ended and their errors.
+    /// </summary>
+    private void c()
+    {
+        while ( this.executed.TryDequeue( out KeyValuePair<ActionLogEntry, string> entry ) )
+        {
+            entry.Key.ExecutedTime = DateTime.Now;
+            entry.Key.ErrorDescription = entry.Value ?? "";
+        }
+    }
 
     static QueryHistoryLogger()
     {
@@ -73,22 +116,22 @@ public partial class QueryHistoryLogger : Quadruple
 
     private bool ShowSettingsDialog()
     {
-        using ( SettingsDialog dialog = new SettingsDialog() )
+        using ( SettingsDialog dialog = new SettingsDialog( this.Settings ) )
             dialog.ShowDialog();
         return true;
     }
 
     private bool ShowHistoryViewer()
     {
-        HistoryViewerForm viewer = new HistoryViewerForm( this.b, new Action<string>( this.tabContentSaver.k ) );
-        viewer.Show( Combo.e );
+        HistoryViewerForm viewer = new HistoryViewerForm( this.Host, new Action<string>( this.tabContentSaver.k ) );
+        viewer.Show( this.Host.MainWindow );
         return true;
     }
 
     private bool ShowKeyCloseForm()
     {
-        KeyCloseForm form = new KeyCloseForm( this.b, new Action<string>( this.tabContentSaver.k ) );
-        form.Show( Combo.e );
+        KeyCloseForm form = new KeyCloseForm( this.Host, new Action<string>( this.tabContentSaver.k ) );
+        form.Show( this.Host.MainWindow );
         return true;
     }
 
@@ -112,14 +155,14 @@ public partial class QueryHistoryLogger : Quadruple
 
     private void LogCurrentQuery()
     {
-        Window activeWindow = this.b.q.ActiveWindow;
+        Window activeWindow = this.Host.DTE.ActiveWindow;
         if ( activeWindow.Type != vsWindowType.vsWindowTypeDocument )
             return;
         // Nothing is captured when every destination is disabled.
         if ( !ActionLoggerSettings.a().FileSaveEnabled && !ActionLoggerSettings.a().DbSaveEnabled && !ActionLoggerSettings.a().CurrentWindowHistoryEnabled )
             return;
 
-        TextDocument textDocument = Combo.a( activeWindow );
+        TextDocument textDocument = this.Host.GetTextDocument( activeWindow );
         if ( textDocument == null )
             return;
 
@@ -151,9 +194,9 @@ public partial class QueryHistoryLogger : Quadruple
         if ( @string == string.Empty )
             return;
 
-        UIConnectionInfo currentConnectionInfo = this.b.z.f;
+        UIConnectionInfo currentConnectionInfo = this.Host.Ide.CurrentConnection;
         string cnxServer = "";
-        UIConnectionGroupInfo connectionGroup = this.b.z.g;
+        UIConnectionGroupInfo connectionGroup = this.Host.Ide.CurrentConnectionGroup;
         if ( currentConnectionInfo != (UIConnectionInfo)null )
         {
             cnxServer = currentConnectionInfo.ServerName + "/" + ( UIConnectionInfoUtil.GetDatabaseName( currentConnectionInfo ) ?? "" );
@@ -165,20 +208,20 @@ public partial class QueryHistoryLogger : Quadruple
 
         ActionLogEntry entry = new ActionLogEntry()
         {
-            c = caption.Replace( "\r\n-- =============================================", "" ).Replace( "\r\n-- Description:\t", "" ).Replace( "\r\n-- \r\n", "" ).Replace( "\r\n-- =============================================\r\n", "" ),
-            d = @string,
-            e = WindowsIdentity.GetCurrent().Name,
-            f = Environment.MachineName + "\\" + cnxServer,
-            g = WindowColorHelper.GetControlColor( this.b.z.j )
+            Caption = caption.Replace( "\r\n-- =============================================", "" ).Replace( "\r\n-- Description:\t", "" ).Replace( "\r\n-- \r\n", "" ).Replace( "\r\n-- =============================================\r\n", "" ),
+            ActionQuery = @string,
+            ActionLoggerIdentity = WindowsIdentity.GetCurrent().Name,
+            ServerName = Environment.MachineName + "\\" + cnxServer,
+            TabColor = WindowColorHelper.GetControlColor( this.Host.Helper.ActiveControl )
         };
         // The per-window history gets the entry before the exclusion check, so excluded selections
         // still appear there but are not written to file or database.
         if ( ActionLoggerSettings.a().CurrentWindowHistoryEnabled )
         {
-            entry.h = activeWindow.HWnd;
-            // The timestamp is set only when window history is enabled. Otherwise entry.a keeps
-            // its default, and that value is what gets stored in lastExecutionTimes.
-            entry.a = DateTime.Now;
+            entry.WindowHandle = activeWindow.HWnd;
+            // The timestamp is set only when window history is enabled. Otherwise ExecutingTime
+            // keeps its default, and that value is what gets stored in lastExecutionTimes.
+            entry.ExecutingTime = DateTime.Now;
             this.historyWindowHost.AppendEntry( entry );
         }
 
@@ -197,7 +240,8 @@ public partial class QueryHistoryLogger : Quadruple
 
         // Keyed by window handle, so each document window keeps only its most recent execution
         // time.
-        this.lastExecutionTimes[activeWindow.HWnd] = entry.a;
+        this.lastExecutionTimes[activeWindow.HWnd] = entry.ExecutingTime;
+        this.lastEntry = entry;
         this.actionLogWriter.EnqueueEntry( entry );
         this.actionLogFlusher.Enqueue( entry );
     }

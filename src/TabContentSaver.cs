@@ -17,6 +17,85 @@ internal sealed partial class TabContentSaver
     private System.Timers.Timer timer;
 
     /// <summary>
+    /// Saves the open query tabs on the settings' interval.
+    /// </summary>
+    public TabContentSaver()
+    {
+        lockObject = new object();
+        timer = new System.Timers.Timer { AutoReset = true, Interval = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().TabContentSaveInterval * IntConstants.fm(229) };
+        timer.Elapsed += OnTimerElapsed;
+    }
+
+    /// <summary>
+    /// The folder of the day's saved tabs, beside the history files.
+    /// </summary>
+    private static string TabFolder() =>
+        Directory.CreateDirectory(Path.Combine(SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().FileSaveMainPath, DateTime.Today.ToString("yyyyMMdd"), "Tabs")).FullName;
+
+    /// <summary>
+    /// Saves the text of each open query tab whose text changed since it was saved, and starts the
+    /// timer for the next save; true when the tabs were saved.
+    /// </summary>
+    internal bool e()
+    {
+        lock (lockObject)
+        {
+            foreach (DocumentEntry entry in GetOpenSqlDocuments())
+            {
+                string file = Path.Combine(TabFolder(), entry.Name);
+                if (!File.Exists(file) || ComputeFileHash(file) != ComputeContentHash(entry.Content))
+                    File.WriteAllText(file, entry.Content);
+            }
+        }
+        timer.Enabled = true;
+        return true;
+    }
+
+    /// <summary>
+    /// A query tab's document, or null for one without text.
+    /// </summary>
+    private DocumentEntry n(TextDocument document)
+    {
+        string content = document.StartPoint.CreateEditPoint().GetText(document.EndPoint);
+        if (content == "")
+            return null;
+        return new DocumentEntry
+        {
+            FullName = document.Parent.FullName,
+            Name = document.Parent.Name,
+            Content = content,
+            Language = document.Language,
+            Connection = Host.Current.Shell.GetConnection(document.Parent.ActiveWindow),
+        };
+    }
+
+    /// <summary>
+    /// Saves the active query tab's text under a name.
+    /// </summary>
+    internal void k(string id)
+    {
+        DocumentEntry entry = ActiveDocument();
+        if (entry != null)
+            File.WriteAllText(Path.Combine(TabFolder(), id + ".sql"), entry.Content);
+    }
+
+    /// <summary>
+    /// Saves the server and database of the active query tab under a name, beside its text.
+    /// </summary>
+    internal void l(string id)
+    {
+        DocumentEntry entry = ActiveDocument();
+        if (entry?.Connection != null)
+            File.WriteAllText(Path.Combine(TabFolder(), id + ".connection"), entry.Connection.ServerName + Environment.NewLine + entry.Connection.DatabaseName);
+    }
+
+    private DocumentEntry ActiveDocument()
+    {
+        TextDocument document = Host.Current.GetTextDocument(Host.Current.DTE.ActiveWindow);
+        return document == null ? null : n(document);
+    }
+
+    /// <summary>
     /// Callback for timer event.
     /// </summary>
     /// <param name="sender">sender</param>
@@ -54,7 +133,7 @@ internal sealed partial class TabContentSaver
     /// Returns list of opened and saved Sql windows.
     /// </summary>
     /// <returns>list</returns>
-    private List<DocumentEntry> GetOpenSqlDocuments() => aik.q.Windows.OfType<Window>().Where(window => window != null).Select(window => Combo.a(window)).Where(document => document != null && document.Language.ToUpper().StartsWith(StringLookup.fi(53303))).Select(n).Where(entry => entry != null).ToList();
+    private List<DocumentEntry> GetOpenSqlDocuments() => Host.Current.DTE.Windows.OfType<Window>().Where(window => window != null).Select(window => Host.Current.GetTextDocument(window)).Where(document => document != null && document.Language.ToUpper().StartsWith(StringLookup.fi(53303))).Select(n).Where(entry => entry != null).ToList();
 
     /// <summary>
     /// Returns calculated hash of string

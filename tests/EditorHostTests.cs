@@ -61,7 +61,7 @@ public class EditorHostTests
                 windows.Rows[0].Selected = true;
                 All(dialog).OfType<Button>().Single(button => button.Text == "Export").PerformClick();
             });
-            Assert.Equal(new[] { "Object Explorer" }, listed);
+            Assert.Equal(new[] { "Object Explorer", "Query History" }, listed);
             Assert.True(ssms.App.MainWindow.ObjectExplorer.Focused);
         }
     }

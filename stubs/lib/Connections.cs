@@ -23,7 +23,14 @@ namespace Microsoft.SqlServer.Management.Smo.RegSvrEnum
 
 namespace Microsoft.SqlServer.Management.UI.ConnectionDlg
 {
+    using System.Collections.Generic;
     using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+
+    /// <summary>The connections of a server group that a query runs on together.</summary>
+    public class UIConnectionGroupInfo : List<UIConnectionInfo>
+    {
+        public string Name { get; set; }
+    }
 
     public static class UIConnectionInfoUtil
     {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using EnvDTE;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.Grid;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.TextManager.Interop;
@@ -43,6 +44,12 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
         /// <summary>The result grids of a query window's last run.</summary>
         public abstract IList<GridControl> GetGrids(Window window);
 
+        /// <summary>The error of a query window's last run, or null when it ran.</summary>
+        public abstract string GetExecutionError(Window window);
+
+        /// <summary>The server group of a query window that runs on several servers, or null.</summary>
+        public abstract UIConnectionGroupInfo GetConnectionGroup(Window window);
+
         /// <summary>Raised before the database list is refreshed, when a query window is
         /// activated; a handler may take the choice of the database over.</summary>
         public event DatabaseListOverrideEventHandler DatabaseListRefreshing;
@@ -53,6 +60,9 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
         /// <summary>Raised when a query window's editor opens.</summary>
         public event Action<IVsTextView> TextViewCreated;
 
+        /// <summary>Raised when a query window's editor closes.</summary>
+        public event Action<IVsTextView> TextViewClosed;
+
         protected void RaiseDatabaseListRefresh(string database)
         {
             object comboBox = database, toolbarCombo = database;
@@ -62,5 +72,7 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
         }
 
         protected void RaiseTextViewCreated(IVsTextView textView) => TextViewCreated?.Invoke(textView);
+
+        protected void RaiseTextViewClosed(IVsTextView textView) => TextViewClosed?.Invoke(textView);
     }
 }

@@ -14,11 +14,12 @@ namespace Ssms
         private readonly StandInEvents events;
         private readonly StandInCommands commands;
         private readonly Window objectExplorer;
+        private readonly List<Window> toolWindows = new List<Window>();
 
         public StandInDte(SsmsApp app)
         {
             this.app = app;
-            objectExplorer = new StandInToolWindow(this, "Object Explorer", app.MainWindow.ObjectExplorer);
+            objectExplorer = new StandInToolWindow(app, "Object Explorer", app.MainWindow.ObjectExplorer);
             events = new StandInEvents(this);
             commands = new StandInCommands(this);
         }
@@ -32,7 +33,15 @@ namespace Ssms
         public override Window ActiveWindow => app.MainWindow.ActiveQuery?.DteWindow;
         public override Document ActiveDocument => app.MainWindow.ActiveQuery?.DteDocument;
         public override EnvDTE.Windows Windows =>
-            new StandInWindows(this, new Window[] { objectExplorer }.Concat(app.MainWindow.Queries.Select(query => query.DteWindow)).ToList());
+            new StandInWindows(app, new[] { objectExplorer }.Concat(toolWindows).Concat(app.MainWindow.Queries.Select(query => (Window)query.DteWindow)).ToList());
+
+        /// <summary>Adds a tool window that shows a control of an add-in.</summary>
+        public Window AddToolWindow(string caption, System.Windows.Forms.Control control)
+        {
+            var window = new StandInToolWindow(app, caption, app.MainWindow.AddTool(caption, control));
+            toolWindows.Add(window);
+            return window;
+        }
         public override UndoContext UndoContext => new StandInUndoContext(app);
 
         public override void ExecuteCommand(string CommandName, string CommandArgs) => app.RunCommand(CommandName);
@@ -197,39 +206,51 @@ namespace Ssms
     /// <summary>A tool window: a pane of the main window.</summary>
     public sealed class StandInToolWindow : WindowBase
     {
-        private readonly DTE dte;
+        private readonly SsmsApp app;
         private readonly string caption;
         private readonly System.Windows.Forms.Control pane;
 
-        public StandInToolWindow(DTE dte, string caption, System.Windows.Forms.Control pane)
+        public StandInToolWindow(SsmsApp app, string caption, System.Windows.Forms.Control pane)
         {
-            this.dte = dte;
+            this.app = app;
             this.caption = caption;
             this.pane = pane;
         }
 
-        public override DTE DTE => dte;
+        public override DTE DTE => app.Dte;
         public override string Caption { get => caption; set => throw new NotSupportedException(); }
         public override vsWindowType Type => vsWindowType.vsWindowTypeToolWindow;
         public override string Kind => "Tool";
         public override Document Document => null;
-        public override bool Visible { get => pane.Visible; set => pane.Visible = value; }
+        public override object Object => pane;
+        public override bool Visible { get => app.MainWindow.IsToolVisible(pane); set => app.MainWindow.ShowTool(pane, value); }
         public override void Activate() => pane.Focus();
     }
 
     public sealed class StandInWindows : WindowsBase
     {
-        private readonly DTE dte;
+        private readonly SsmsApp app;
         private readonly List<Window> windows;
 
-        public StandInWindows(DTE dte, List<Window> windows)
+        public StandInWindows(SsmsApp app, List<Window> windows)
         {
-            this.dte = dte;
+            this.app = app;
             this.windows = windows;
         }
 
-        public override DTE DTE => dte;
-        public override DTE Parent => dte;
+        public override DTE DTE => app.Dte;
+        public override DTE Parent => app.Dte;
+
+        /// <summary>Makes a tool window that hosts an instance of a control class of an assembly;
+        /// ControlObject gets the instance.</summary>
+        public override Window CreateToolWindow2(AddIn Addin, string Assembly, string Class, string Caption, string GuidPosition, ref object ControlObject)
+        {
+            System.Reflection.Assembly assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(loaded => !loaded.IsDynamic && loaded.Location == Assembly)
+                ?? System.Reflection.Assembly.LoadFrom(Assembly);
+            var control = (System.Windows.Forms.Control)assembly.CreateInstance(Class);
+            ControlObject = control;
+            return app.Dte.AddToolWindow(Caption, control);
+        }
         public override int Count => windows.Count;
         public override Window Item(object index) =>
             index is string caption ? windows.First(window => window.Caption == caption) : windows[Convert.ToInt32(index) - 1];
@@ -251,7 +272,7 @@ namespace Ssms
         public override string Kind => "{8E7B96A8-E33D-11D0-A6D5-00C04FB67F6A}";
         public override string Language { get => SqlLanguage; set => throw new NotSupportedException(); }
         public override Window ActiveWindow => query.DteWindow;
-        public override EnvDTE.Windows Windows => new StandInWindows(DTE, new List<Window> { query.DteWindow });
+        public override EnvDTE.Windows Windows => new StandInWindows(query.App, new List<Window> { query.DteWindow });
         public override object Object(string ModelKind) => ModelKind == "TextDocument" ? query.DteTextDocument : null;
         public override void Activate() => query.App.MainWindow.Activate(query);
     }

@@ -53,7 +53,7 @@ public abstract class DTEBase : global::EnvDTE.DTE
     public virtual string SatelliteDllPath(string Path, string Name) => throw new NotSupportedException();
 }
 
-public abstract class WindowBase : global::EnvDTE.Window
+public abstract class WindowBase : global::EnvDTE80.Window2
 {
     public virtual global::EnvDTE.Windows Collection { get => throw new NotSupportedException(); }
     public virtual bool Visible { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
@@ -80,6 +80,7 @@ public abstract class WindowBase : global::EnvDTE.Window
     public virtual bool IsFloating { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
     public virtual bool AutoHides { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
     public virtual global::EnvDTE.ContextAttributes ContextAttributes { get => throw new NotSupportedException(); }
+    public virtual object CommandBars { get => throw new NotSupportedException(); }
     public virtual void SetFocus() => throw new NotSupportedException();
     public virtual void SetKind(global::EnvDTE.vsWindowType eKind) => throw new NotSupportedException();
     public virtual void Detach() => throw new NotSupportedException();
@@ -90,7 +91,7 @@ public abstract class WindowBase : global::EnvDTE.Window
     public virtual void SetTabPicture(object Picture) => throw new NotSupportedException();
 }
 
-public abstract class WindowsBase : global::EnvDTE.Windows
+public abstract class WindowsBase : global::EnvDTE80.Windows2
 {
     public virtual int Count { get => throw new NotSupportedException(); }
     public virtual global::EnvDTE.DTE DTE { get => throw new NotSupportedException(); }
@@ -99,6 +100,7 @@ public abstract class WindowsBase : global::EnvDTE.Windows
     public virtual global::System.Collections.IEnumerator GetEnumerator() => throw new NotSupportedException();
     public virtual global::EnvDTE.Window CreateToolWindow(global::EnvDTE.AddIn AddInInst, string ProgID, string Caption, string GuidPosition, ref object DocObj) => throw new NotSupportedException();
     public virtual global::EnvDTE.Window CreateLinkedWindowFrame(global::EnvDTE.Window Window1, global::EnvDTE.Window Window2, global::EnvDTE.vsLinkedWindowType Link) => throw new NotSupportedException();
+    public virtual global::EnvDTE.Window CreateToolWindow2(global::EnvDTE.AddIn Addin, string Assembly, string Class, string Caption, string GuidPosition, ref object ControlObject) => throw new NotSupportedException();
 }
 
 public abstract class DocumentBase : global::EnvDTE.Document

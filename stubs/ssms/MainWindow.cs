@@ -18,6 +18,7 @@ namespace Ssms
         private readonly SsmsApp app;
         private readonly TabControl queries = new TabControl { Dock = DockStyle.Fill };
         private readonly ToolStripStatusLabel status = new ToolStripStatusLabel();
+        private readonly TabControl tools = new TabControl { Dock = DockStyle.Bottom, Height = 180, Visible = false };
         private int queryCount;
 
         public MainWindow(SsmsApp app)
@@ -29,6 +30,7 @@ namespace Ssms
             var split = new SplitContainer { Dock = DockStyle.Fill };
             split.Panel1.Controls.Add(ObjectExplorer);
             split.Panel2.Controls.Add(queries);
+            split.Panel2.Controls.Add(tools);
             Controls.Add(split);
             Load += (s, e) => split.SplitterDistance = 250;
             StatusBar.Items.Add(status);
@@ -109,6 +111,7 @@ namespace Ssms
         {
             Documents.Children.Remove(query.View);
             queries.TabPages.Remove(query);
+            app.Shell.Closed(query);
         }
 
         /// <summary>Shows the tabs in the group's order, with its selected tab.</summary>
@@ -125,6 +128,28 @@ namespace Ssms
         }
 
         public void SetStatus(string text) => status.Text = text;
+
+        /// <summary>A tool pane, hidden until it is shown, that holds a control.</summary>
+        public Control AddTool(string caption, Control control)
+        {
+            var page = new TabPage(caption);
+            control.Dock = DockStyle.Fill;
+            page.Controls.Add(control);
+            return page;
+        }
+
+        public bool IsToolVisible(Control pane) => pane == ObjectExplorer ? pane.Visible : tools.Visible && tools.TabPages.Contains((TabPage)pane);
+
+        public void ShowTool(Control pane, bool visible)
+        {
+            if (pane == ObjectExplorer)
+                pane.Visible = visible;
+            else if (visible && !tools.TabPages.Contains((TabPage)pane))
+                tools.TabPages.Add((TabPage)pane);
+            else if (!visible)
+                tools.TabPages.Remove((TabPage)pane);
+            tools.Visible = tools.TabPages.Count > 0;
+        }
 
         /// <summary>Lists the tables of the connection's database, with their columns.</summary>
         public void LoadObjectExplorer(UIConnectionInfo connection)

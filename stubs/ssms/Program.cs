@@ -10,6 +10,7 @@ using System.Linq;
 using System.Windows.Forms;
 using EnvDTE;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.Grid;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -145,7 +146,12 @@ namespace Ssms
         public override IVsWindowFrame GetWindowFrame(Window window) => (window?.Object as QueryWindow)?.Frame;
         public override IList<GridControl> GetGrids(Window window) => (window?.Object as QueryWindow)?.Grids ?? new List<GridControl>();
 
+        public override string GetExecutionError(Window window) => (window?.Object as QueryWindow)?.LastError;
+        public override UIConnectionGroupInfo GetConnectionGroup(Window window) => null;
+
         public void Opened(QueryWindow query) => RaiseTextViewCreated(query.TextView);
+
+        public void Closed(QueryWindow query) => RaiseTextViewClosed(query.TextView);
 
         public void RefreshDatabaseList(QueryWindow query) => RaiseDatabaseListRefresh(query.Connection?.DatabaseName);
     }

@@ -77,6 +77,9 @@ namespace Ssms
         /// <summary>The grids of the last run, one a result set.</summary>
         public IList<GridControl> Grids => results.Controls.OfType<GridControl>().ToList();
 
+        /// <summary>The error of the last run, or null when it ran.</summary>
+        public string LastError { get; private set; }
+
         /// <summary>The text that the last run reported.</summary>
         public string Messages => messages.Text;
 
@@ -85,6 +88,7 @@ namespace Ssms
         public void Execute()
         {
             results.Controls.Clear();
+            LastError = null;
             var report = new List<string>();
             string sql = Buffer.SelectionLength > 0 ? Buffer.Text.Substring(Buffer.SelectionStart, Buffer.SelectionLength) : Buffer.Text;
             try
@@ -98,6 +102,7 @@ namespace Ssms
             }
             catch (DbException ex)
             {
+                LastError = ex.Message;
                 report.Add(ex.Message);
             }
             messages.Text = string.Join(Environment.NewLine, report);

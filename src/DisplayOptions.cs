@@ -17,11 +17,12 @@ sealed class DisplayOptions
 	{
 		source = value;
 		// Only the first two dash-separated parts are used; "ab-cd-ef" gives code "AB" and label
-		// "CD". A null value throws here.
+		// "CD". A regular expression keeps its case, so that its escapes keep their meaning. A
+		// null value throws here.
 		var split = value.Split('-');
-		code = split[0].ToUpper();
+		code = isWrapped ? split[0] : split[0].ToUpper();
 		// With no dash the label is empty rather than null.
-		label = (split.Length > 1 ? split[1] : "").ToUpper();
+		label = split.Length > 1 ? (isWrapped ? split[1] : split[1].ToUpper()) : "";
 		borderColor = color;
 		wrapped = isWrapped;
 		visible = isVisible;

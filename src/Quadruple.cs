@@ -1,5 +1,6 @@
 using System.ComponentModel.Design;
 using System.Configuration;
+using System.IO;
 using System.Reflection;
 
 /// <summary>
@@ -14,7 +15,7 @@ public abstract class Quadruple
         Host = Host.Current;
         foreach (MethodInfo method in GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
         {
-            if (method.ReturnType == typeof(bool) && method.GetParameters().Length == 0 && !method.IsSpecialName)
+            if (!method.IsSpecialName && IsCommand(method))
             {
                 var verb = new DesignerVerb(method.Name, (sender, e) => method.Invoke(this, null));
                 verb.Properties["Module"] = GetType().Name;
@@ -24,6 +25,22 @@ public abstract class Quadruple
     }
 
     public Host Host { get; }
+
+    /// <summary>
+    /// True for a parameterless bool method. A method whose signature names an assembly that is
+    /// not here, WPF where WPF does not run, is none.
+    /// </summary>
+    private static bool IsCommand(MethodInfo method)
+    {
+        try
+        {
+            return method.GetParameters().Length == 0 && method.ReturnType == typeof(bool);
+        }
+        catch (FileNotFoundException)
+        {
+            return false;
+        }
+    }
 
     public virtual ApplicationSettingsBase Settings => null;
 

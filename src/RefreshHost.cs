@@ -8,6 +8,24 @@ internal sealed partial class RefreshHost
 		private TreePanel TreeScrollPanel;
 		private NativeRefreshWindow nativeWindow;
 
+		/// <summary>
+		/// Puts the side panel beside a tree and keeps it painted as the tree scrolls, expands and
+		/// changes size.
+		/// </summary>
+		public RefreshHost(WindowColoringHandler parent, TreeView tree)
+		{
+			TreeScrollPanel = new TreePanel(parent) { Tree = tree };
+			var holder = new Panel { Dock = DockStyle.Left, Width = 20 };
+			holder.Controls.Add(TreeScrollPanel);
+			tree.Parent.Controls.Add(holder);
+			tree.AfterExpand += TreeViewEvents;
+			tree.AfterCollapse += TreeViewChanged;
+			tree.SizeChanged += sizeChanged;
+			treeViewEventInfo = typeof(TreeView).GetEvent(nameof(TreeView.AfterSelect));
+			treeViewEventInfo.AddEventHandler(tree, new TreeViewEventHandler(TreeViewEvents));
+			nativeWindow = new NativeRefreshWindow(tree.Handle, TreeScrollPanel);
+		}
+
 		public void Refresh()
 		{
 			TreeScrollPanel.Refresh();
@@ -92,5 +110,33 @@ internal sealed partial class RefreshHost
 				    return(tn);
 		        return(getLastVisibleNode(tn.LastNode));
 		    }										
+		}
+
+		private partial class TreePanel
+		{
+			/// <summary>The tree whose server nodes the panel marks.</summary>
+			public TreeView Tree;
+
+			/// <summary>
+			/// Marks each visible server node of the tree with the colour of its server's strip.
+			/// </summary>
+			private void panel_paint(object sender, PaintEventArgs e)
+			{
+				if (Tree == null || Tree.TopNode == null)
+					return;
+				TreeNode last = getLastVisibleNode(Tree.Nodes[Tree.Nodes.Count - 1]);
+				for (TreeNode node = Tree.TopNode; node != null; node = node == last ? null : node.NextVisibleNode)
+				{
+					if (node.Parent != null)
+						continue;
+					string server = node.Text.Split(' ')[0].ToUpper();
+					DisplayOptions strip;
+					if (_parent.GetPageEntries().TryGetValue(server, out strip) && strip.IsVisible())
+					{
+						using (var brush = new System.Drawing.SolidBrush(strip.GetBorderColor()))
+							e.Graphics.FillRectangle(brush, 0, node.Bounds.Top, Width, node.Bounds.Height);
+					}
+				}
+			}
 		}
 }

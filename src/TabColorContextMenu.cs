@@ -12,9 +12,26 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 
 	private TabColorContextMenu.StateChangedHandler stateChanged;
 
+	private ToolStripMenuItem aaa;
+
+	private ToolStripMenuItem aab;
+
+	private ToolStripMenuItem aac;
+
+	private ToolStripMenuItem aad;
+
+	/// <summary>
+	/// The strip's menu; stateChanged learns whether a custom colour is in effect after a change.
+	/// </summary>
+	public TabColorContextMenu(TabColorContextMenu.StateChangedHandler stateChanged)
+	{
+		this.stateChanged = stateChanged;
+		this.InitializeComponent();
+	}
+
 	public void RememberServerIndex(string serverName)
 	{
-		serverIndex = WindowColoringSettings.a().ServerName.IndexOf(serverName);
+		serverIndex = WindowColoringSettings.Default.ServerName.IndexOf(serverName);
 		this.UpdateImages();
 	}
 
@@ -40,7 +57,7 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 
 	private void SetStripDock(DockStyle dock)
 	{
-		StringCollection stripDock = WindowColoringSettings.a().StripDock;
+		StringCollection stripDock = WindowColoringSettings.Default.StripDock;
 		int dockValue = (int)dock;
 		stripDock[serverIndex] = dockValue.ToString();
 		this.SaveSettings();
@@ -48,7 +65,7 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 
 	private void SaveSettings()
 	{
-		WindowColoringSettings.a().Save();
+		WindowColoringSettings.Default.Save();
 		// Passing false reports that no temporary color is in effect after the saved settings
 		// change.
 		stateChanged.Invoke(false);
@@ -64,12 +81,12 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 			dialog.AnyColor = true;
 			// The stored color is a string holding a signed ARGB integer, the same form that
 			// ToArgb writes back below.
-			dialog.Color = Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().StripColor[serverIndex]));
+			dialog.Color = Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default.StripColor[serverIndex]));
 			if (dialog.ShowDialog() != DialogResult.OK)
 			{
 				return;
 			}
-			StringCollection stripColor = WindowColoringSettings.a().StripColor;
+			StringCollection stripColor = WindowColoringSettings.Default.StripColor;
 			int argb = dialog.Color.ToArgb();
 			stripColor[serverIndex] = argb.ToString();
 			this.SaveSettings();
@@ -87,7 +104,7 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 			dialog.FullOpen = true;
 			dialog.SolidColorOnly = false;
 			dialog.AnyColor = true;
-			dialog.Color = Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().StripColor[serverIndex]));
+			dialog.Color = Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default.StripColor[serverIndex]));
 			if (dialog.ShowDialog() != DialogResult.OK)
 			{
 				return;
@@ -131,7 +148,7 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 		{
 			return;
 		}
-		Color color = Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().StripColor[serverIndex]));
+		Color color = Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default.StripColor[serverIndex]));
 		// The preview is drawn once with the colored band along the top edge and then rotated for
 		// each dock item, so each copy shows the band on its own side.
 		Bitmap image = this.CreateStripImage(color);
@@ -153,6 +170,17 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 	private void InitializeComponent()
 	{
 		this.SuspendLayout();
+		this.aaa = new ToolStripMenuItem("Dock top", null, DockTop_Click);
+		this.aab = new ToolStripMenuItem("Dock bottom", null, DockBottom_Click);
+		this.aac = new ToolStripMenuItem("Dock left", null, DockLeft_Click);
+		this.aad = new ToolStripMenuItem("Dock right", null, DockRight_Click);
+		this.Items.AddRange(new ToolStripItem[]
+		{
+			aaa, aab, aac, aad, new ToolStripSeparator(),
+			new ToolStripMenuItem("Strip colour...", null, StripColor_Click),
+			new ToolStripMenuItem("Colour of this window...", null, CustomColor_Click),
+			new ToolStripMenuItem("Reset this window's colour", null, ResetColor_Click),
+		});
 		this.ResumeLayout(false);
 	}
 }

@@ -40,9 +40,18 @@ internal sealed class WindowColorHelper
 
     public static Color GetConnectionColor(UIConnectionInfo uci)
     {
+        DisplayOptions rule = FindRule(uci);
+        return rule == null ? Color.Empty : rule.GetBorderColor();
+    }
+
+    /// <summary>
+    /// The enabled rule that matches a connection's server and database, or null.
+    /// </summary>
+    internal static DisplayOptions FindRule(UIConnectionInfo uci)
+    {
         DisplayOptions temp = null;
         if (uci == null || !WindowColoringSettings.Default.Enabled)
-            return Color.Empty;
+            return null;
 
         string serverName = uci.ServerName.ToUpper();          
 
@@ -62,10 +71,10 @@ internal sealed class WindowColorHelper
             // match replaces it, and the first match with a label ends the search.
             if (rg.IsWrapped())
             {
-                if (!Regex.IsMatch(serverName, rg.GetCode()))
+                if (!Regex.IsMatch(serverName, rg.GetCode(), RegexOptions.IgnoreCase))
                     continue;
 
-                if (!Regex.IsMatch(databaseName, rg.GetLabel()))
+                if (!Regex.IsMatch(databaseName, rg.GetLabel(), RegexOptions.IgnoreCase))
                     if (rg.GetLabel() != "")
                         continue;
 
@@ -89,10 +98,7 @@ internal sealed class WindowColorHelper
             }
         }
 
-        if (temp == null)
-            return Color.Empty;
-        else
-            return temp.GetBorderColor() ;
+        return temp;
     }
 
     public static void SetWindowTitle(WindowFrame wndFrame, string value)

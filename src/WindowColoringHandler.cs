@@ -8,6 +8,100 @@ public partial class WindowColoringHandler : Quadruple
     private bool _showExecAnimationOnTabPreviousState;
     private RefreshHost _refreshHost;
     private ToolbarControl _toolbar;
+    private System.ComponentModel.BackgroundWorker _backgroundWorker;
+    private EnvDTE.CommandEvents _executeEvents;
+
+    /// <summary>
+    /// Follows the query windows: a new or activated window gets its strip, and a running query
+    /// marks its tab. The strips are first laid on the windows in the background.
+    /// </summary>
+    public WindowColoringHandler()
+    {
+        _sortedStrips = new System.Collections.Generic.SortedList<string, DisplayOptions>();
+        base.Host.Shell.TextViewCreated += textView => UpdateAllWindows(null);
+        base.Host.Shell.DatabaseListRefreshed += ModalFrameVisibleChanged;
+        EnvDTE.Command execute = base.Host.DTE.Commands.Item("Query.Execute");
+        _executeEvents = base.Host.DTE.Events.get_CommandEvents(execute.Guid, execute.ID);
+        _executeEvents.BeforeExecute += (string guid, int id, object customIn, object customOut, ref bool cancelDefault) => VisibleShowAnimationOnTabComplexFunction();
+        _executeEvents.AfterExecute += (guid, id, customIn, customOut) => ShowAnimationOnTabComplexFunction(base.Host.Helper.GetTextView(base.Host.DTE.ActiveWindow));
+        _backgroundWorker = new System.ComponentModel.BackgroundWorker();
+        _backgroundWorker.DoWork += BackgroundWorker1DoWork;
+        _backgroundWorker.RunWorkerAsync();
+    }
+
+    /// <summary>
+    /// Takes the tab animation setting in force, and gives the Object Explorer its side panel of
+    /// the servers' colours.
+    /// </summary>
+    private void InitializeWindowColoring()
+    {
+        _showExecAnimationOnTabPreviousState = WindowColoringSettings.Default.ShowExecAnimationOnTab;
+        OnUiThread(() => _refreshHost = new RefreshHost(this, base.Host.Shell.ObjectExplorer));
+    }
+
+    /// <summary>
+    /// Gives each query window the strip of the first enabled rule that matches its connection, in
+    /// the rule's colour, dock side and text, and hides the strip of a window that no rule matches.
+    /// </summary>
+    private void UpdateAllWindows(object state)
+    {
+        if (((System.Windows.Forms.Control)base.Host.MainWindow).InvokeRequired)
+        {
+            OnUiThread(() => UpdateAllWindows(state));
+            return;
+        }
+        foreach (EnvDTE.Window window in base.Host.DTE.Windows.OfType<EnvDTE.Window>().Where(window => window.Document != null))
+        {
+            System.Windows.Forms.Control control = base.Host.Helper.GetDocumentControl(window.Document);
+            if (control == null)
+                continue;
+            LabelBarControl labelBar = GetLabelBar(control);
+            DisplayOptions rule = WindowColorHelper.FindRule(base.Host.Shell.GetConnection(window));
+            DisplayOptions strip = null;
+            if (rule == null || !_sortedStrips.TryGetValue(rule.GetSource().ToUpper(), out strip))
+            {
+                if (labelBar != null)
+                    labelBar.Visible = false;
+                continue;
+            }
+            if (labelBar == null)
+            {
+                labelBar = new LabelBarControl(false);
+                labelBar.ContextMenuStrip = new TabColorContextMenu(hasCustomColor =>
+                {
+                    if (!hasCustomColor)
+                        RefreshStripsList();
+                });
+                control.Controls.Add(labelBar);
+            }
+            ((TabColorContextMenu)labelBar.ContextMenuStrip).RememberServerIndex(rule.GetSource());
+            labelBar.Dock = strip.GetDock();
+            labelBar.SetDefaultBackColor(strip.GetBorderColor());
+            labelBar.SetCaption(strip.GetCaption(), strip.GetBackground());
+            labelBar.Visible = true;
+            labelBar.Refresh();
+            ScheduleSetBorder(labelBar, window.Document);
+        }
+    }
+
+    /// <summary>
+    /// Sets the tab border on the UI thread, for a window of Visual Studio's window manager, whose
+    /// tabs are WPF; other hosts' windows have no such border.
+    /// </summary>
+    private void ScheduleSetBorder(LabelBarControl labelBar, EnvDTE.Document document)
+    {
+        if (document != null && document.ActiveWindow is Microsoft.VisualStudio.Platform.WindowManagement.DTE.WindowBase)
+            OnUiThread(() => SetBorder(labelBar, document));
+    }
+
+    private void OnUiThread(System.Action action)
+    {
+        var main = (System.Windows.Forms.Control)base.Host.MainWindow;
+        if (main.InvokeRequired)
+            main.BeginInvoke(action);
+        else
+            action();
+    }
 
     static WindowColoringHandler()
     {
@@ -69,7 +163,7 @@ public partial class WindowColoringHandler : Quadruple
         RefreshStripsList();
     }
 
-    public override System.Configuration.ApplicationSettingsBase CurrentSettings
+    public override System.Configuration.ApplicationSettingsBase Settings
     {
         get { return WindowColoringSettings.Default; }
     }
@@ -312,7 +406,7 @@ public partial class WindowColoringHandler : Quadruple
 
     private bool ShowOptions()
     {
-        using (OptionsDialog4 dialog = new OptionsDialog4())
+        using (SettingsDialog dialog = new SettingsDialog(Settings))
         {
             if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 return false;

@@ -68,16 +68,6 @@ public class QueryHistoryTests : IDisposable
         }
     }
 
-    private static void WaitFor(Func<bool> done)
-    {
-        DateTime end = DateTime.Now.AddSeconds(10);
-        while (!done() && DateTime.Now < end)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(50);
-        }
-    }
-
     [Fact]
     public void ExecutedQueriesGoToTheFileTheTableAndTheWindow()
     {
@@ -91,7 +81,7 @@ public class QueryHistoryTests : IDisposable
                 ssms.Query.Editor.Text = sql;
                 ssms.App.RunCommand("Query.Execute");
             }
-            WaitFor(() => Records().Count == 3 && HistoryRows() == 3);
+            StandIn.WaitFor(() => Records().Count == 3 && HistoryRows() == 3);
 
             List<Dictionary<string, string>> records = Records();
             Assert.Equal(new[] { "select 1", "select 2", "select * from missing_table" }, records.Select(record => record["QueryText"]));

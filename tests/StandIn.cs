@@ -62,6 +62,17 @@ public sealed class StandIn : IDisposable
         }
     }
 
+    /// <summary>Lets the windows work, for up to ten seconds, until done says so.</summary>
+    public static void WaitFor(Func<bool> done)
+    {
+        DateTime end = DateTime.Now.AddSeconds(10);
+        while (!done() && DateTime.Now < end)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(20);
+        }
+    }
+
     /// <summary>Runs SQL on the test database.</summary>
     public static void Sql(string sql)
     {

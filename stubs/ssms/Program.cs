@@ -61,7 +61,9 @@ namespace Ssms
             MainWindow = new MainWindow(this);
             Dte = new StandInDte(this);
             Shell = new StandInShell(this);
-            MainWindow.CreateControl();
+            // The handle is made at once, so that work of the add-in on other threads can hand its
+            // UI part to the main window's thread before the window shows.
+            IntPtr handle = MainWindow.Handle;
             MainWindow.LoadObjectExplorer(Connection);
             Addin = new Startup(this);
             if (file != null)

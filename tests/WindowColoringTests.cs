@@ -1,0 +1,90 @@
+using System.Collections.Specialized;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using SSMSToolsPackFeatures.WindowColoring;
+using Xunit;
+
+public class WindowColoringTests
+{
+    private static StringCollection List(params string[] values)
+    {
+        var list = new StringCollection();
+        list.AddRange(values);
+        return list;
+    }
+
+    /// <summary>A plain rule for LOCALHOST, red and on top, and a regular expression for a server
+    /// written with a port, green and on the right.</summary>
+    private static WindowColoringSettings Rules()
+    {
+        WindowColoringSettings settings = WindowColoringSettings.Default;
+        settings.ServerName = List("LOCALHOST", @"^localhost,\d+$");
+        settings.StripIsRegex = List("False", "True");
+        settings.ColoringEnabled = List("True", "True");
+        settings.StripDock = List(((int)DockStyle.Top).ToString(), ((int)DockStyle.Right).ToString());
+        settings.StripColor = List(Color.Red.ToArgb().ToString(), Color.Green.ToArgb().ToString());
+        settings.CustomText = List("production", "");
+        settings.CustomTextColor = List(Color.White.ToArgb().ToString(), Color.Black.ToArgb().ToString());
+        settings.Save();
+        return settings;
+    }
+
+    private static LabelBarControl Strip(StandIn ssms)
+    {
+        LabelBarControl strip = null;
+        StandIn.WaitFor(() => (strip = ssms.Query.Controls.OfType<LabelBarControl>().FirstOrDefault(bar => bar.Visible)) != null);
+        return strip;
+    }
+
+    [Fact]
+    public void QueryWindowsGetTheStripOfTheirServersRuleAndItsMenuMovesIt()
+    {
+        WindowColoringSettings settings = Rules();
+        try
+        {
+            using (var ssms = new StandIn())
+            {
+                LabelBarControl strip = Strip(ssms);
+                Assert.Equal(Color.Red.ToArgb(), strip.GetEffectiveBackColor().ToArgb());
+                Assert.Equal(DockStyle.Top, strip.Dock);
+
+                strip.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "Dock left").PerformClick();
+                StandIn.WaitFor(() => strip.Dock == DockStyle.Left);
+                Assert.Equal(DockStyle.Left, strip.Dock);
+            }
+            settings.Reload();
+            using (var ssms = new StandIn())
+                Assert.Equal(DockStyle.Left, Strip(ssms).Dock);
+        }
+        finally
+        {
+            settings.Reset();
+            settings.Save();
+        }
+    }
+
+    [Fact]
+    public void RulesMatchByNameByExpressionOrNotAtAll()
+    {
+        WindowColoringSettings settings = Rules();
+        try
+        {
+            var connection = new UIConnectionInfo { ServerName = "localhost", DatabaseName = "ssms" };
+            Assert.Equal(Color.Red.ToArgb(), WindowColorHelper.GetConnectionColor(connection).ToArgb());
+            connection.ServerName = "LocalHost,5432";
+            Assert.Equal(Color.Green.ToArgb(), WindowColorHelper.GetConnectionColor(connection).ToArgb());
+            connection.ServerName = "elsewhere";
+            Assert.True(WindowColorHelper.GetConnectionColor(connection).IsEmpty);
+            settings.ColoringEnabled = List("False", "True");
+            connection.ServerName = "localhost";
+            Assert.True(WindowColorHelper.GetConnectionColor(connection).IsEmpty);
+        }
+        finally
+        {
+            settings.Reset();
+            settings.Save();
+        }
+    }
+}

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using EnvDTE;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.SqlServer.Management.UI.Grid;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.OLE.Interop;
@@ -29,6 +30,7 @@ public sealed class Host
         Helper = new EditorHelper(this);
         EditorsSetting = new EditorSettings(this);
         DbCache = new DbCache();
+        ResultsPane = new ResultsPaneServices(this);
         Current = this;
     }
 
@@ -54,6 +56,9 @@ public sealed class Host
 
     /// <summary>The objects and columns of the connections' databases.</summary>
     public DbCache DbCache { get; }
+
+    /// <summary>The results of the active query window.</summary>
+    public ResultsPaneServices ResultsPane { get; }
 
     /// <summary>The owner of the add-in's windows.</summary>
     public IWin32Window MainWindow => Shell.MainWindow;
@@ -86,6 +91,37 @@ public sealed class Host
             host.DTE.ExecuteCommand("File.NewQuery", "");
             return host.DTE.ActiveWindow;
         }
+    }
+
+    public sealed class ResultsPaneServices
+    {
+        private readonly Host host;
+
+        internal ResultsPaneServices(Host host) => this.host = host;
+
+        /// <summary>The results of the active query window as Refresh found them, or null.</summary>
+        public QueryResults Current { get; private set; }
+
+        public void Refresh()
+        {
+            Window window = host.DTE.ActiveWindow;
+            Current = host.Shell.GetConnection(window) == null && window?.Document == null ? null : new QueryResults(host.Shell.GetGrids(window));
+        }
+    }
+
+    public sealed class QueryResults
+    {
+        internal QueryResults(IList<GridControl> grids) => Grids = new ResultGrids(grids);
+
+        public ResultGrids Grids { get; }
+    }
+
+    /// <summary>The result grids of a query window.</summary>
+    public sealed class ResultGrids
+    {
+        internal ResultGrids(IList<GridControl> grids) => GridControls = grids;
+
+        public IList<GridControl> GridControls { get; }
     }
 
     public sealed class TextViewServices

@@ -1,8 +1,25 @@
 using Microsoft.SqlServer.Management.UI.Grid;
+using System.Linq;
 using System.Windows.Forms;
 
-internal sealed partial class InsertGenerationWorker : ScriptingBase
+internal sealed partial class InsertGenerationWorker : BatchScriptBase
 {
+    public InsertGenerationWorker(Host host) : base(host)
+    {
+    }
+
+    /// <summary>Scripts all grids of the active query window's results in the background, and
+    /// hands the script on where the mode says.</summary>
+    public override void Execute(int value)
+    {
+        base.Execute(value);
+        Host.ResultsPane.Refresh();
+        if (Host.ResultsPane.Current == null)
+            return;
+        beu = Host.ResultsPane.Current.Grids.GridControls.ToList();
+        new Triple(this.BuildScript, this.CompleteScript) { State = beu.Sum(grid => grid.GridStorage.NumRows()) }.RunWorkerAsync();
+    }
+
     /// <summary>
     /// Runs on the background worker: walks every grid in beu into one script, passing the rows
     /// already emitted before each grid so numbering continues across grids. Returns false if no
@@ -10,9 +27,9 @@ internal sealed partial class InsertGenerationWorker : ScriptingBase
     /// </summary>
     private bool BuildScript(Triple worker)
     {
-        if (worker.f == null)
+        if (worker.State == null)
             return false;
-        var num = (long) worker.f;
+        var num = (long) worker.State;
         var stringBuilder = new System.Text.StringBuilder();
         long num1 = 0;
         for (var index = 0; index < beu.Count; ++index)
@@ -27,34 +44,34 @@ internal sealed partial class InsertGenerationWorker : ScriptingBase
 
         worker.ReportProgress(IntConstants.fm(66));
         // The row total in f is replaced by the finished script, which CompleteScript then reads.
-        worker.f = stringBuilder;
+        worker.State = stringBuilder;
         return true;
     }
 
     private bool CompleteScript(Triple worker)
     {
-        if (worker.f == null)
+        if (worker.State == null)
             return false;
-        if (bej == IntConstants.fm(8))
+        if (Mode == IntConstants.fm(8))
         {
             try
             {
-                EditorServices.ac.e(false, false);
-                base.a(worker.f.ToString());
+                Host.EditorsSetting.EnableExtractText(false, false);
+                base.InsertText(worker.State.ToString());
             }
             finally
             {
-                EditorServices.ac.e(true, false);
+                Host.EditorsSetting.EnableExtractText(true, false);
             }
         }
-        else if (bej == IntConstants.fm(7))
+        else if (Mode == IntConstants.fm(7))
         {
-            Clipboard.SetText(worker.f.ToString());
+            Clipboard.SetText(worker.State.ToString());
             MessageBox.Show(StringLookup.fi(25865), StringLookup.fi(26049), MessageBoxButtons.OK, (MessageBoxIcon) IntConstants.fm(46));
         }
 
         // Resets the mode and grid list so a later run starts fresh.
-        bej = 0;
+        Mode = 0;
         var flag = true;
         beu.Clear();
         return flag;

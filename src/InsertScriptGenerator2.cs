@@ -6,8 +6,18 @@ using System.Windows.Forms;
 using Microsoft.SqlServer.Management.UI.Grid;
 using SSMSToolsPackFeatures.InsertStatements;
 
-internal sealed class InsertScriptGenerator2 : ScriptingBase
+internal sealed class InsertScriptGenerator2 : BatchScriptBase
 {
+    public InsertScriptGenerator2(Host host) : base(host)
+    {
+    }
+
+    public override void Execute(int value)
+    {
+        base.Execute(value);
+        this.RunInsertMode(value);
+    }
+
     public override void RunInsertMode(int mode)
     {
         if (!InsertStatementsSettings.a().Enabled)
@@ -16,9 +26,9 @@ internal sealed class InsertScriptGenerator2 : ScriptingBase
         }
         else
         {
-            bej = mode;
-            EditorServices.ad.a();
-            beu = EditorServices.ad.c.e.c;
+            Mode = mode;
+            Host.ResultsPane.Refresh();
+            beu = Host.ResultsPane.Current.Grids.GridControls.ToList();
             GridControl gridControl = beu.Where(g => g.Focused).FirstOrDefault();
             if (gridControl == null)
                 return;
@@ -86,22 +96,22 @@ internal sealed class InsertScriptGenerator2 : ScriptingBase
     {
         // Editor output is wrapped so the state switched off by e(false, false) is always switched
         // back on, even if writing the script throws.
-        if (bej == IntConstants.fm(8))
+        if (Mode == IntConstants.fm(8))
         {
             try
             {
-                EditorServices.ac.e(false, false);
-                base.a(script);
+                Host.EditorsSetting.EnableExtractText(false, false);
+                base.InsertText(script);
             }
             finally
             {
-                EditorServices.ac.e(true, false);
+                Host.EditorsSetting.EnableExtractText(true, false);
             }
         }
         else
         {
             // Any mode other than the editor or clipboard values produces no output.
-            if (bej != IntConstants.fm(7))
+            if (Mode != IntConstants.fm(7))
                 return;
             Clipboard.SetText(script);
             MessageBox.Show(StringLookup.fi(27459), StringLookup.fi(27443), MessageBoxButtons.OK, (MessageBoxIcon) IntConstants.fm(46));

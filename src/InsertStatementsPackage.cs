@@ -15,7 +15,7 @@ public class InsertStatementsPackage : Quadruple
     /// </summary>
     static InsertStatementsPackage()
     {
-        InsertStatementsSettings.GetDefault().Context[StringLookup.Get(18258)] = StringLookup.Get(18216);
+        InsertStatementsSettings.a().Context[StringLookup.Get(18258)] = StringLookup.Get(18216);
     }
 
     /// <summary>
@@ -26,7 +26,7 @@ public class InsertStatementsPackage : Quadruple
     {
         get
         {
-            return InsertStatementsSettings.GetDefault();
+            return InsertStatementsSettings.a();
         }
     }
 
@@ -35,14 +35,14 @@ public class InsertStatementsPackage : Quadruple
     /// </summary>
     private bool ShowSettingsDialog()
     {
-        using (InsertStatementsDialog dialog = new InsertStatementsDialog())
+        using (SettingsDialog dialog = new SettingsDialog(this.Settings))
             dialog.ShowDialog();
         return true;
     }
 
     private void GenerateInsertScript(string argument)
     {
-        new InsertScriptGenerator(this.ServiceProvider).Execute(0);
+        new InsertScriptGenerator(this.Host).Execute(0);
     }
 
     /// <summary>
@@ -51,49 +51,49 @@ public class InsertStatementsPackage : Quadruple
     /// </summary>
     private bool RunInsertGenerationPrimary()
     {
-        new InsertGenerationWorker(this.ServiceProvider).Execute(8);
+        new InsertGenerationWorker(this.Host).Execute(8);
         return true;
     }
 
     private bool RunInsertGenerationSecondary()
     {
-        new InsertGenerationWorker(this.ServiceProvider).Execute(7);
+        new InsertGenerationWorker(this.Host).Execute(7);
         return true;
     }
 
     private bool RunMenuCommandPrimary()
     {
-        new MenuCommandHandler(this.ServiceProvider).Execute(8);
+        new InsertScriptGenerator(this.Host).Execute(8);
         return true;
     }
 
     private bool RunMenuCommandSecondary()
     {
-        new MenuCommandHandler(this.ServiceProvider).Execute(7);
+        new InsertScriptGenerator(this.Host).Execute(7);
         return true;
     }
 
     private bool RunViewCommandPrimary()
     {
-        new ViewCommandHandler(this.ServiceProvider).Execute(8);
+        new InsertGenerationWorker(this.Host).Execute(8);
         return true;
     }
 
     private bool RunViewCommandSecondary()
     {
-        new ViewCommandHandler(this.ServiceProvider).Execute(7);
+        new InsertGenerationWorker(this.Host).Execute(7);
         return true;
     }
 
     private bool RunToolbarCommandPrimary()
     {
-        new ToolbarCommandHandler(this.ServiceProvider).Execute(8);
+        new InsertScriptGenerator2(this.Host).Execute(8);
         return true;
     }
 
     private bool RunToolbarCommandSecondary()
     {
-        new ToolbarCommandHandler(this.ServiceProvider).Execute(7);
+        new InsertScriptGenerator2(this.Host).Execute(7);
         return true;
     }
 
@@ -103,19 +103,19 @@ public class InsertStatementsPackage : Quadruple
     /// </summary>
     private bool RunMenuCommandSecondaryWithOption()
     {
-        new MenuCommandHandler(this.ServiceProvider).Run(7, true);
+        new InsertScriptGenerator(this.Host).Run(7, true);
         return true;
     }
 
     private bool RunSecondGeneratorPrimary()
     {
-        new InsertScriptGenerator2(this.ServiceProvider).RunInsertMode(8);
+        new InsertScriptGenerator2(this.Host).RunInsertMode(8);
         return true;
     }
 
     private bool RunSecondGeneratorSecondary()
     {
-        new InsertScriptGenerator2(this.ServiceProvider).RunInsertMode(7);
+        new InsertScriptGenerator2(this.Host).RunInsertMode(7);
         return true;
     }
 
@@ -124,13 +124,13 @@ public class InsertStatementsPackage : Quadruple
     /// </summary>
     private bool RegisterCommands()
     {
-        new CommandRegistrar(this.ServiceProvider).RegisterCommands();
+        new CommandRegistrar(this.Host).RegisterCommands();
         return true;
     }
 
     private bool UnregisterCommands()
     {
-        new CommandRegistrar(this.ServiceProvider).UnregisterCommands();
+        new CommandRegistrar(this.Host).UnregisterCommands();
         return true;
     }
 }

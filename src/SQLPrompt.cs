@@ -1,12 +1,96 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using EnvDTE;
 using EnvDTE80;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.SqlServer.Management.UI.Grid;
+using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 using Microsoft.VisualStudio.Shell;
 
+/// <summary>
+/// The base of the INSERT scripts' generators: the mode that says where a script goes (8 the
+/// editor, 7 the clipboard), the result grids that a grid generator scripts, and the writing of
+/// scripts and SQL literals.
+/// </summary>
 internal class BatchScriptBase
 {
     protected int Mode;
+
+    protected readonly Host Host;
+
+    /// <summary>The result grids that are scripted.</summary>
+    protected List<GridControl> beu = new List<GridControl>();
+
+    public BatchScriptBase(Host host)
+    {
+        Host = host;
+    }
+
+    /// <summary>Runs the generator after the settings dialog, when withOptions asks for it and
+    /// the dialog is confirmed.</summary>
+    public void Run(int mode, bool withOptions)
+    {
+        using (var dialog = new SettingsDialog(SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a()))
+        {
+            if (withOptions && dialog.ShowDialog(Host.MainWindow) != DialogResult.OK)
+                return;
+        }
+        this.Execute(mode);
+    }
+
+    /// <summary>Scripts the focused grid of the results in a mode.</summary>
+    public virtual void RunInsertMode(int mode)
+    {
+    }
+
+    /// <summary>A value as an SQL literal: numbers as they are, other values quoted with their
+    /// quotes doubled, dates in ISO form, bytes in hexadecimal.</summary>
+    protected virtual string FormatSqlValue(Type type, object value, bool flag, string typeName)
+    {
+        if (value is byte[] bytes)
+            return "0x" + BitConverter.ToString(bytes).Replace("-", "");
+        if (value is DateTime date)
+            return "'" + date.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "'";
+        if (type.IsPrimitive && type != typeof(bool) && type != typeof(char) || type == typeof(decimal))
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
+        return "'" + Convert.ToString(value, CultureInfo.InvariantCulture).Replace("'", "''") + "'";
+    }
+
+    /// <summary>A value as an SQL literal, or NULL.</summary>
+    protected string Literal(object value, string typeName) =>
+        value == null || value is DBNull ? "NULL" : this.FormatSqlValue(value.GetType(), value, false, typeName);
+
+    /// <summary>The script of a grid's rows.</summary>
+    protected string a(GridControl grid)
+    {
+        var script = new StringBuilder();
+        this.c(grid, 1, script, new Triple(), 0, grid.GridStorage.NumRows());
+        return script.ToString();
+    }
+
+    /// <summary>
+    /// Scripts the rows of the index-th grid as INSERT statements into a table of its name,
+    /// reporting the share of all rows done after each one.
+    /// </summary>
+    protected void c(GridControl grid, int index, StringBuilder script, Triple worker, long done, long total)
+    {
+        var storage = (StorageViewBase)grid.GridStorage;
+        string columns = string.Join(", ", Enumerable.Range(0, storage.NumColumns()).Select(column => "\"" + storage.GetColumnInfo(column).GetName() + "\""));
+        for (long row = 0; row < storage.NumRows() && !worker.CancellationPending; row++)
+        {
+            string values = string.Join(", ", Enumerable.Range(0, storage.NumColumns())
+                .Select(column => this.Literal(storage.GetCellData(row, column), storage.GetColumnInfo(column).GetDataTypeName())));
+            script.AppendLine("INSERT INTO \"Results" + index + "\" (" + columns + ") VALUES (" + values + ");");
+            worker.ReportProgress((int)((done + row + 1) * 100 / Math.Max(total, 1)));
+        }
+    }
 
     [PostSharp.Aspects.Internals.DebuggerAspectGeneratedCode]
     static BatchScriptBase()
@@ -23,6 +107,7 @@ internal class BatchScriptBase
         AspectsCore.d.OnEntry(args);
         try
         {
+            Mode = value;
         }
         catch (System.Exception ex)
         {
@@ -63,10 +148,10 @@ internal class BatchScriptBase
         {
             // There may be no active window or text document. In that case nothing is inserted and
             // no error is raised.
-            window = EditorServices.z.n();
+            window = Host.Ide.GetActiveWindow();
             if (window != null)
             {
-                document = Combo.a(window);
+                document = Host.GetTextDocument(window);
                 if (document != null)
                 {
                     // Text always goes at the very start of the document, ahead of any existing
@@ -236,6 +321,67 @@ internal class BatchScriptBase
 internal sealed partial class InsertScriptGenerator :
     BatchScriptBase
 {
+    public InsertScriptGenerator(Host host) : base(host)
+    {
+    }
+
+    /// <summary>Scripts the table in the background and hands the script on where the mode says.</summary>
+    public override void Execute(int value)
+    {
+        base.Execute(value);
+        new Triple(this.GenerateScript, this.DeliverResult).RunWorkerAsync();
+    }
+
+    /// <summary>
+    /// Scripts the rows of the table selected in the Object Explorer as INSERT batches: into the
+    /// result for the editor and the clipboard, or, in another mode, into a file named after the
+    /// table in the settings' folder.
+    /// </summary>
+    private void c(Triple worker)
+    {
+        var node = (INavigableItem)this.Host.Shell.ObjectExplorer.SelectedNode;
+        var context = new InsertContext
+        {
+            TableName = node.Context.Name,
+            SchemaName = node.Context.Schema,
+            ConnectionInfo = this.Host.Shell.SelectionConnectionInfo,
+        };
+        context.CommandText = "select * from \"" + context.SchemaName + "\".\"" + context.TableName + "\"";
+        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a();
+        bool toFile = Mode != IntConstants.fm(8) && Mode != IntConstants.fm(7);
+        TextWriter writer = toFile
+            ? base.OpenWriter(Path.Combine(settings.ScriptFolder, context.SchemaName + "." + context.TableName + ".sql"))
+            : new StringWriter();
+        using (writer)
+        using (DbConnection connection = UIConnectionInfoUtil.GetConnection(context.ConnectionInfo))
+        using (DbCommand command = connection.CreateCommand())
+        {
+            connection.Open();
+            command.CommandText = context.CommandText;
+            using (DbDataReader reader = command.ExecuteReader())
+            {
+                var table = new ItemTracker(reader.FieldCount, "\"" + context.SchemaName + "\".\"" + context.TableName + "\"");
+                for (int column = 0; column < reader.FieldCount; column++)
+                    table.AddItem("\"" + reader.GetName(column) + "\"", false);
+                ulong batch = 1;
+                if (reader.Read())
+                {
+                    while (!reader.IsClosed && this.WriteInsertBatch(reader, writer, table, (ulong)settings.RowsPerBatch, batch++, worker))
+                    {
+                    }
+                }
+            }
+            if (!toFile)
+                worker.State = writer.ToString();
+        }
+    }
+
+    /// <summary>Writes the values of the reader's current row, as SQL literals.</summary>
+    private void g(DbDataReader reader, TextWriter writer)
+    {
+        base.WriteText(string.Join(", ", Enumerable.Range(0, reader.FieldCount).Select(column => this.Literal(reader.GetValue(column), reader.GetDataTypeName(column)))), writer);
+    }
+
     [PostSharp.Aspects.Internals.DebuggerAspectGeneratedCode]
     static InsertScriptGenerator()
     {
@@ -296,7 +442,7 @@ internal sealed partial class InsertScriptGenerator :
         {
             // A null result means nothing was generated. False is returned without touching the
             // editor or the clipboard.
-            if (worker.f == null)
+            if (worker.State == null)
             {
                 result = false;
             }
@@ -310,17 +456,17 @@ internal sealed partial class InsertScriptGenerator :
                     // so the editor is never left in the state set by the first call.
                     try
                     {
-                        EditorServices.ac.e(false, false);
-                        base.InsertText(worker.f.ToString());
+                        Host.EditorsSetting.EnableExtractText(false, false);
+                        base.InsertText(worker.State.ToString());
                     }
                     finally
                     {
-                        EditorServices.ac.e(true, false);
+                        Host.EditorsSetting.EnableExtractText(true, false);
                     }
                 }
                 else if (Mode == IntConstants.fm(7))
                 {
-                    Clipboard.SetText(worker.f.ToString(), TextDataFormat.UnicodeText);
+                    Clipboard.SetText(worker.State.ToString(), TextDataFormat.UnicodeText);
                     MessageBox.Show(StringLookup.fi(24224), StringLookup.fi(23906), MessageBoxButtons.OK, (MessageBoxIcon)IntConstants.fm(46));
                 }
                 result = true;
@@ -407,8 +553,8 @@ internal sealed partial class InsertScriptGenerator :
                 // on large results. The status text carries the running total.
                 if (written % (ulong)IntConstants.fm(66) == 0)
                 {
-                    worker.g = StringLookup.fi(25068) + written;
-                    worker.ReportProgress(worker.i);
+                    worker.Status = StringLookup.fi(25068) + written;
+                    worker.ReportProgress(worker.Percent);
                 }
                 // The reader sits on the current row before each pass. Read is called after the
                 // row is written, so a false result means that row was the last one. The list is
@@ -473,7 +619,7 @@ internal sealed partial class InsertScriptGenerator :
             }
             // The final count is stored even when it is not a multiple of the reporting interval,
             // so the last status shows the true total.
-            worker.g = StringLookup.fi(25068) + written;
+            worker.Status = StringLookup.fi(25068) + written;
             result = true;
         }
         catch (System.Exception ex)

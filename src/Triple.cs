@@ -25,4 +25,16 @@ public class Triple : BackgroundWorker
 
     /// <summary>What the pair works on and hands on.</summary>
     public object State { get; set; }
+
+    /// <summary>What the work is doing, for its progress.</summary>
+    public string Status { get; set; }
+
+    /// <summary>The percent done that was reported last.</summary>
+    public int Percent { get; private set; }
+
+    public new void ReportProgress(int percent)
+    {
+        Percent = percent;
+        base.ReportProgress(percent);
+    }
 }

@@ -37,9 +37,11 @@ public sealed class StandIn : IDisposable
     public QueryWindow Query => App.MainWindow.ActiveQuery;
 
     /// <summary>Runs a command that opens a modal dialog: onDialog gets the dialog, and the dialog
-    /// closes after it.</summary>
-    public void RunWithDialog(string command, Action<Form> onDialog)
+    /// closes after it. A command whose work goes on in the background is waited for until its
+    /// dialog comes.</summary>
+    public void RunWithDialog(string command, Action<Form> onDialog, bool background = false)
     {
+        bool handled = false;
         var timer = new Timer { Interval = 50 };
         timer.Tick += (sender, e) =>
         {
@@ -47,6 +49,7 @@ public sealed class StandIn : IDisposable
             if (dialog == null)
                 return;
             timer.Stop();
+            handled = true;
             onDialog(dialog);
             if (dialog.Visible)
                 dialog.Close();
@@ -55,6 +58,8 @@ public sealed class StandIn : IDisposable
         try
         {
             App.RunCommand(command);
+            if (background)
+                WaitFor(() => handled);
         }
         finally
         {

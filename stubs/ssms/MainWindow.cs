@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 using Microsoft.VisualStudio.PlatformUI.Shell;
 using View = Microsoft.VisualStudio.PlatformUI.Shell.View;
 
@@ -157,8 +158,14 @@ namespace Ssms
             ObjectExplorer.Nodes.Clear();
             if (connection == null)
                 return;
-            TreeNode server = ObjectExplorer.Nodes.Add(connection.ServerName + " (" + connection.UserName + ")");
-            TreeNode tables = server.Nodes.Add(connection.DatabaseName).Nodes.Add("Tables");
+            string serverPath = "Server[@Name='" + connection.ServerName + "']";
+            string databasePath = serverPath + "/Database[@Name='" + connection.DatabaseName + "']";
+            var server = new HierarchyTreeNode(connection.ServerName + " (" + connection.UserName + ")", connection.ServerName, null, serverPath);
+            var database = new HierarchyTreeNode(connection.DatabaseName, connection.DatabaseName, null, databasePath);
+            var tables = new HierarchyTreeNode("Tables", "Tables", null, databasePath);
+            ObjectExplorer.Nodes.Add(server);
+            server.Nodes.Add(database);
+            database.Nodes.Add(tables);
             using (DbConnection db = UIConnectionInfoUtil.GetConnection(connection))
             using (DbCommand command = db.CreateCommand())
             {
@@ -169,9 +176,16 @@ namespace Ssms
                 {
                     while (reader.Read())
                     {
-                        string table = reader.GetString(0) + "." + reader.GetString(1);
-                        TreeNode node = tables.Nodes[table] ?? tables.Nodes.Add(table, table);
-                        node.Nodes.Add(reader.GetString(2) + " (" + reader.GetString(3) + ")");
+                        string key = reader.GetString(0) + "." + reader.GetString(1);
+                        string tablePath = databasePath + "/Table[@Name='" + reader.GetString(1) + "' and @Schema='" + reader.GetString(0) + "']";
+                        TreeNode table = tables.Nodes[key];
+                        if (table == null)
+                        {
+                            table = new HierarchyTreeNode(key, reader.GetString(1), reader.GetString(0), tablePath) { Name = key };
+                            tables.Nodes.Add(table);
+                        }
+                        table.Nodes.Add(new HierarchyTreeNode(reader.GetString(2) + " (" + reader.GetString(3) + ")", reader.GetString(2), null,
+                            tablePath + "/Column[@Name='" + reader.GetString(2) + "']"));
                     }
                 }
             }

@@ -125,7 +125,11 @@ namespace Ssms
                         }
                         var table = new DataTable();
                         for (int i = 0; i < reader.FieldCount; i++)
-                            table.Columns.Add(table.Columns.Contains(reader.GetName(i)) ? reader.GetName(i) + i : reader.GetName(i), reader.GetFieldType(i));
+                        {
+                            DataColumn column = table.Columns.Add(table.Columns.Contains(reader.GetName(i)) ? reader.GetName(i) + i : reader.GetName(i), reader.GetFieldType(i));
+                            column.Caption = reader.GetName(i);
+                            column.ExtendedProperties["DataTypeName"] = reader.GetDataTypeName(i);
+                        }
                         while (reader.Read())
                         {
                             var values = new object[reader.FieldCount];

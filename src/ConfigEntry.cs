@@ -97,10 +97,11 @@ internal sealed class ConfigEntry
 			long ticks = value.Ticks;
 			ticksText = ticks.ToString();
 		}
-		// Fields are name, code, enabled, author and ticks, in that order. SecurityElement.Escape
-		// replaces XML characters such as < and &, and returns null for null, which string.Format
-		// writes as an empty field. Enabled is written as "True" or "False".
-		return string.Format("{0},{1},{2},{3},{4}", new object[]
+		// A snippet element of the store: shortcut, text, ignorecase, creator and create_date, each
+		// text passed through SecurityElement.Escape, which replaces XML characters such as < and &
+		// and returns null for null, which string.Format writes as empty. Enabled, the snippet's
+		// ignore-case flag, is written as "True" or "False".
+		return string.Format("<snippet><shortcut>{0}</shortcut><text>{1}</text><ignorecase>{2}</ignorecase><creator>{3}</creator><create_date>{4}</create_date></snippet>", new object[]
 		{
 			SecurityElement.Escape(GetFirstValue()),
 			SecurityElement.Escape(GetSecondValue()),

@@ -31,6 +31,7 @@ public sealed class Host
         EditorsSetting = new EditorSettings(this);
         DbCache = new DbCache();
         ResultsPane = new ResultsPaneServices(this);
+        VsFunctionReplaceTextLineIndex = new TextLineFunctions(this);
         Current = this;
     }
 
@@ -59,6 +60,9 @@ public sealed class Host
 
     /// <summary>The results of the active query window.</summary>
     public ResultsPaneServices ResultsPane { get; }
+
+    /// <summary>Edits of the lines of a query window's editor.</summary>
+    public TextLineFunctions VsFunctionReplaceTextLineIndex { get; }
 
     /// <summary>The owner of the add-in's windows.</summary>
     public IWin32Window MainWindow => Shell.MainWindow;
@@ -90,6 +94,48 @@ public sealed class Host
         {
             host.DTE.ExecuteCommand("File.NewQuery", "");
             return host.DTE.ActiveWindow;
+        }
+    }
+
+    public sealed class TextLineFunctions
+    {
+        private readonly Host host;
+
+        internal TextLineFunctions(Host host) => this.host = host;
+
+        /// <summary>The word that ends at the editor's caret, or "".</summary>
+        public string GetWordBeforeCaret(IVsTextView textView)
+        {
+            textView.GetCaretPos(out int line, out int column);
+            textView.GetBuffer(out IVsTextLines lines);
+            lines.GetLineText(line, 0, line, column, out string text);
+            int start = text.Length;
+            while (start > 0 && (char.IsLetterOrDigit(text[start - 1]) || text[start - 1] == '_'))
+                start--;
+            return text.Substring(start);
+        }
+
+        /// <summary>Deletes the word that ends at the editor's caret; false when there is none.</summary>
+        public bool DeleteTextView(IVsTextView textView)
+        {
+            int length = GetWordBeforeCaret(textView).Length;
+            if (length == 0)
+                return false;
+            textView.GetCaretPos(out int line, out int column);
+            textView.GetBuffer(out IVsTextLines lines);
+            lines.CreateEditPoint(line, column - length, out object start);
+            ((EditPoint)start).Delete(length);
+            return true;
+        }
+
+        /// <summary>Deletes the selected text of an editor; false when nothing is selected.</summary>
+        public bool DeleteTextActiveWindow(IVsTextView textView)
+        {
+            TextSelection selection = host.GetTextDocument(host.Helper.GetDocument(textView)).Selection;
+            if (selection.IsEmpty)
+                return false;
+            selection.Text = "";
+            return true;
         }
     }
 

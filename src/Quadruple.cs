@@ -2,6 +2,7 @@ using System.ComponentModel.Design;
 using System.Configuration;
 using System.IO;
 using System.Reflection;
+using System.Xml;
 
 /// <summary>
 /// The base of the add-in's feature modules. The start creates each module; the module's
@@ -54,6 +55,36 @@ public abstract class Quadruple
     }
 
     protected void LoadSettings() => Settings?.Reload();
+
+    /// <summary>
+    /// Writes the module's settings into a settings export: an element of the module's name that
+    /// holds an element a setting, with its serialized value.
+    /// </summary>
+    public virtual void SaveToXml(XmlTextWriter writer)
+    {
+        writer.WriteStartElement(GetType().Name);
+        foreach (SettingsProperty property in Settings.Properties)
+        {
+            // Reading the setting loads it, so that its serialized value is there.
+            _ = Settings[property.Name];
+            writer.WriteElementString(property.Name, Settings.PropertyValues[property.Name].SerializedValue as string);
+        }
+        writer.WriteEndElement();
+    }
+
+    /// <summary>
+    /// Takes the module's settings from a settings export, and saves them.
+    /// </summary>
+    public virtual void LoadFromXml(XmlDocument node)
+    {
+        foreach (SettingsProperty property in Settings.Properties)
+        {
+            XmlNode element = node.SelectSingleNode("//" + GetType().Name + "/" + property.Name);
+            if (element != null)
+                Settings[property.Name] = new SettingsPropertyValue(property) { SerializedValue = element.InnerText }.PropertyValue;
+        }
+        Settings.Save();
+    }
 }
 
 public abstract class FeatureBase : Quadruple

@@ -46,12 +46,12 @@ public class SnippetImportForm : Form
         // The two lists stay index-aligned only while every settings item has both a SnippetName
         // and a SnippetCode element.
         var shortkeyFiles =
-            xDoc.Root.Elements("item")
-                .Elements("SnippetName").Select(a => a.Value.ToLower()).ToList();
+            xDoc.Root.Elements("snippet")
+                .Elements("shortcut").Select(a => a.Value.ToLower()).ToList();
 
         var snippetPaths
-            = xDoc.Root.Elements("item")
-                .Elements("SnippetCode").Select(a => a.Value).ToList();
+            = xDoc.Root.Elements("snippet")
+                .Elements("text").Select(a => a.Value).ToList();
 
         var xDoc2 = XDocument.Load(txtSQLSnippetsPath.Text);
 
@@ -168,7 +168,7 @@ public class SnippetImportForm : Form
              where Convert.ToBoolean(r["HasShortKey"])
              select new ConfigEntry(
                  r["ShortKey"].ToString(),
-                 r["SnippetPath"].ToString(),
+                 r["SnippetCode"].ToString(),
                  Convert.ToBoolean(r["IsActive"]), r["FileName"].ToString(),
                  default(DateTime?))).ToList();
 
@@ -280,7 +280,7 @@ public class SnippetImportForm : Form
     private void dgvSnippets_RowEnter(object sender, DataGridViewCellEventArgs e)
     {
 
-        if ((sender as DataGridView)["SnippetName", e.RowIndex].Value == null)
+        if ((sender as DataGridView)["FileName", e.RowIndex].Value == null)
         {
             grpbxPreview.Visible = false;
         }
@@ -486,7 +486,7 @@ public class SnippetImportForm : Form
         // 
         btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         btnCancel.BackColor = SystemColors.Control;
-        btnCancel.DialogResult = DialogResult.OK;
+        btnCancel.DialogResult = DialogResult.Cancel;
         btnCancel.FlatAppearance.BorderColor = System.Drawing.Color.Black;
         btnCancel.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
         btnCancel.ForeColor = SystemColors.ControlText;
@@ -504,7 +504,7 @@ public class SnippetImportForm : Form
         // 
         btnSave.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         btnSave.BackColor = SystemColors.Control;
-        btnSave.DialogResult = DialogResult.Cancel;
+        btnSave.DialogResult = DialogResult.OK;
         btnSave.FlatAppearance.BorderColor = System.Drawing.Color.Black;
         btnSave.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
         btnSave.ForeColor = SystemColors.ControlText;
@@ -588,7 +588,8 @@ public class SnippetImportForm : Form
         // 
         // SnippetsGirdForm
         // 
-        AcceptButton = btnCancel;
+        AcceptButton = btnSave;
+        CancelButton = btnCancel;
         AutoScaleDimensions = new SizeF(7F, 15F);
         AutoScaleMode = AutoScaleMode.Font;
         ClientSize = new Size(102, 103);

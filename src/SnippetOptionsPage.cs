@@ -1,6 +1,5 @@
 using EnvDTE;
 using Microsoft.VisualStudio.TextManager.Interop;
-using SqlWorkbench.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -17,7 +16,7 @@ public class SnippetOptionsPage : Quadruple
 {
    private Dictionary<string, ConfigEntry> dict;
     
-    private ServiceHost serviceHost;
+    private ServiceHost serviceHost = new ServiceHost();
     static SnippetOptionsPage()
     {
         try
@@ -33,6 +32,48 @@ public class SnippetOptionsPage : Quadruple
     /// Rebuilds dict from the stored XML, keyed by the upper-cased shortcut. Any parse error leaves
     /// dict partly filled or empty.
     /// </summary>
+    /// <summary>
+    /// Moves the default snippets into the store once.
+    /// </summary>
+    public SnippetOptionsPage()
+    {
+        SfSaveSnippet();
+    }
+
+    /// <summary>
+    /// Adds the snippets of a file the user picks to the store.
+    /// </summary>
+    private bool ImportSnippets()
+    {
+        using (var form = new SnippetImportForm())
+        {
+            if (form.ShowDialog(base.Host.MainWindow) != DialogResult.OK)
+                return false;
+            foreach (ConfigEntry snippet in form.GetSelectedSnippets())
+                SnippetDialog.Keep(snippet);
+        }
+        SfFormatSnippets();
+        return true;
+    }
+
+    /// <summary>
+    /// Writes the chosen snippets to a file, in the form that the import reads.
+    /// </summary>
+    private bool ExportSnippets()
+    {
+        using (var form = new SnippetsForm())
+        {
+            if (form.ShowDialog(base.Host.MainWindow) != DialogResult.OK)
+                return false;
+            new XDocument(new XElement("snippets", form.GetSnippets().Select(snippet => new XElement("item",
+                new XElement("SnippetName", snippet.GetThirdValue()),
+                new XElement("SnippetCode", snippet.GetSecondValue()),
+                new XElement("IsActive", snippet.GetEnabled()),
+                new XElement("ShortKey", snippet.GetFirstValue()))))).Save(form.GetPath());
+        }
+        return true;
+    }
+
     private void SfFormatSnippets()
     {
         try
@@ -235,7 +276,7 @@ public class SnippetOptionsPage : Quadruple
     {
         try
         {
-            EnvDTE.TextDocument document = Combo.GetTextDocument(base.Host.DTE.ActiveWindow);
+            EnvDTE.TextDocument document = base.Host.GetTextDocument(base.Host.DTE.ActiveWindow);
             // Without a non-blank selection there is nothing to look up, so the dialog is not
             // opened.
             if (null == document || string.IsNullOrWhiteSpace(document.Selection.Text))
@@ -279,7 +320,7 @@ public class SnippetOptionsPage : Quadruple
     {
         try
         {
-            var document = Combo.GetTextDocument(base.Host.DTE.ActiveWindow);
+            var document = base.Host.GetTextDocument(base.Host.DTE.ActiveWindow);
             if (null == document)
             {
                 return false;

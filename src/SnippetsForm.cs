@@ -46,6 +46,12 @@ public class SnippetsForm : Form
 
     private TextBox textBox_Description;
 
+    public SnippetsForm()
+    {
+        InitializeComponent();
+        SetupDataTable();
+    }
+
     internal string GetPath()
     {
         return textBox_ScriptFile.Text;
@@ -60,8 +66,8 @@ public class SnippetsForm : Form
                     .Rows.Cast<DataRow>()
                     .Where(r => Convert.ToBoolean(r["Execute"]))
                     .Select(r => new ConfigEntry(
-                        r["SqlSnippet"].ToString(),
                         r["Shortcut"].ToString(),
+                        r["SqlSnippet"].ToString(),
                         Convert.ToBoolean(r["Append"]),
                         r["Description"].ToString(),
                         default(DateTime?)
@@ -86,12 +92,12 @@ public class SnippetsForm : Form
         // Each SqlSnippet element must have SqlCodeSnippet, Shortcut, Append and Description
         // children. A missing child throws a NullReferenceException, and an Append value other
         // than true or false makes bool.Parse throw.
-        foreach (XElement xElement in XDocument.Parse(SqlSnippetSettings.Default().SqlSnippets).Root.Elements("SqlSnippet"))
+        foreach (XElement xElement in XDocument.Parse(SqlSnippetSettings.Default().SqlSnippets).Root.Elements("snippet"))
         {
-            string data = xElement.Element("SqlCodeSnippet").Value;
-            string shortcut = xElement.Element("Shortcut").Value;
-            bool append = bool.Parse(xElement.Element("Append").Value);
-            string description = xElement.Element("Description").Value;
+            string data = xElement.Element("text").Value;
+            string shortcut = xElement.Element("shortcut").Value;
+            bool append = bool.Parse(xElement.Element("ignorecase").Value);
+            string description = xElement.Element("creator").Value;
             // Every snippet starts checked, so the count label begins at full, for example "5 of
             // 5".
             dataTable.Rows.Add(true, data, append, shortcut, description);

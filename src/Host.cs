@@ -168,6 +168,52 @@ public sealed class Host
         internal ResultGrids(IList<GridControl> grids) => GridControls = grids;
 
         public IList<GridControl> GridControls { get; }
+
+        /// <summary>
+        /// The cells of the grids that the text finds, grid by grid and row by row, each keyed by
+        /// its grid's handle; they are highlighted until Reset.
+        /// </summary>
+        public IList<KeyValuePair<IntPtr, BlockOfCells>> FindCells(string text, SSMSToolsPackFeatures.Search.Link link, bool matchCase, bool synchronizeObjectExplorer)
+        {
+            Reset();
+            var found = new List<KeyValuePair<IntPtr, BlockOfCells>>();
+            var comparison = matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+            var expression = link == SSMSToolsPackFeatures.Search.Link.Regex
+                ? new System.Text.RegularExpressions.Regex(text, matchCase ? System.Text.RegularExpressions.RegexOptions.None : System.Text.RegularExpressions.RegexOptions.IgnoreCase)
+                : null;
+            foreach (GridControl grid in GridControls)
+            {
+                var storage = (StorageViewBase)grid.GridStorage;
+                for (long row = 0; row < storage.NumRows(); row++)
+                {
+                    for (int column = 0; column < storage.NumColumns(); column++)
+                    {
+                        string cell = Convert.ToString(storage.GetCellData(row, column));
+                        bool match = expression != null ? expression.IsMatch(cell)
+                            : link == SSMSToolsPackFeatures.Search.Link.Name ? string.Equals(cell, text, comparison)
+                            : cell.IndexOf(text, comparison) >= 0;
+                        if (!match)
+                            continue;
+                        found.Add(new KeyValuePair<IntPtr, BlockOfCells>(grid.Handle, new BlockOfCells(row, column)));
+                        grid.Rows[(int)row].Cells[column].Style.BackColor = System.Drawing.Color.Yellow;
+                    }
+                }
+            }
+            return found;
+        }
+
+        /// <summary>Takes the highlight from the found cells.</summary>
+        public void Reset()
+        {
+            foreach (GridControl grid in GridControls)
+            {
+                foreach (DataGridViewRow row in grid.Rows)
+                {
+                    foreach (DataGridViewCell cell in row.Cells)
+                        cell.Style.BackColor = System.Drawing.Color.Empty;
+                }
+            }
+        }
     }
 
     public sealed class TextViewServices

@@ -19,6 +19,7 @@ internal sealed partial class SearchForm
     private System.Windows.Forms.LinkLabel runSearchShortCutLinkLabel;
     private System.Windows.Forms.Label sourceForEresultLabel;
     private System.Windows.Forms.ComboBox highLowCB;
+    private System.Windows.Forms.CheckBox matchCaseCB;
 
 
     /// <summary>
@@ -58,6 +59,7 @@ internal sealed partial class SearchForm
         this.runSearchShortCutLinkLabel = new System.Windows.Forms.LinkLabel();
         this.sourceForEresultLabel = new System.Windows.Forms.Label();
         this.highLowCB = new System.Windows.Forms.ComboBox();
+        this.matchCaseCB = new System.Windows.Forms.CheckBox();
         this.sdropDownPanel.SuspendLayout();
         this.hdropDownPanel.SuspendLayout();
         this.SuspendLayout();
@@ -206,6 +208,14 @@ internal sealed partial class SearchForm
         this.searchObjectExplorerSyncCB.Text = "Sinhronize with Object Explorer";
         this.searchObjectExplorerSyncCB.UseVisualStyleBackColor = true;
         // 
+        // matchCaseCB
+        // 
+        this.matchCaseCB.AutoSize = true;
+        this.matchCaseCB.Location = new System.Drawing.Point(0, 40);
+        this.matchCaseCB.Name = "matchCaseCB";
+        this.matchCaseCB.Text = "Match case";
+        this.hdropDownPanel.Controls.Add(this.matchCaseCB);
+        // 
         // runSeacrhShortCutLabel
         // 
         this.runSeacrhShortCutLabel.AutoSize = true;
@@ -291,6 +301,7 @@ internal sealed partial class SearchForm
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
         this.Text = "Search";
         this.Load += new System.EventHandler(this.SearchAndReplacePatternForm_Load);
+        this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SearchAndReplacePatternForm_FormClosing);
         this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SearchAndReplacePatternForm_KeyDown);
         this.sdropDownPanel.ResumeLayout(false);
         this.sdropDownPanel.PerformLayout();

@@ -149,6 +149,19 @@ internal sealed partial class SearchForm : Form
         return Link.All;
     }
 
+    public bool IsMatchCaseChecked()
+    {
+        return matchCaseCB.Checked;
+    }
+
+    /// <summary>
+    /// The shortcut's link runs the search, as the shortcut does.
+    /// </summary>
+    private void RunSearchShortCutLL_Click(object sender, LinkLabelLinkClickedEventArgs e)
+    {
+        SaveSearchWord();
+    }
+
     public bool IsOptionChecked()
     {
         return searchObjectExplorerSyncCB.Checked;
@@ -167,9 +180,8 @@ internal sealed partial class SearchForm : Form
     public void SetCurrentPage(long currentPage)
     {
         _currentPage = currentPage;
-        // The empty separator makes page 3 of 12 read as "312"; SetTotalPages must run first or
-        // the previous total is shown.
-        highCountLabel.Text = string.Concat(_currentPage.ToString(), "", _totalPages.ToString());
+        // Page 3 of 12 reads "3/12"; SetTotalPages must run first or the previous total is shown.
+        highCountLabel.Text = string.Concat(_currentPage.ToString(), "/", _totalPages.ToString());
     }
 
     public void FocusSearchBox()

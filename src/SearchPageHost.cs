@@ -16,22 +16,22 @@ public partial class SearchPageHost : Quadruple
 
     static SearchPageHost()
     {
-        SearchTabPageSettings.GetDefault().Context[StringLookup.Get(3474)] = StringLookup.Get(3176);
+        SearchTabPageSettings.GetSettings().Context[StringLookup.Get(3474)] = StringLookup.Get(3176);
     }
 
-    public override ApplicationSettingsBase Settings => SearchTabPageSettings.GetDefault();
+    public override ApplicationSettingsBase Settings => SearchTabPageSettings.GetSettings();
 
     private bool ShowDialog()
     {
         // Without an active document there are no result grids, so no dialog opens and the caller
         // gets false.
-        if (Owner.Dte.ActiveDocument == null)
+        if (Host.DTE.ActiveDocument == null)
             return false;
         var dlg = new SearchForm();
         dlg.AddSearchRequested(dlg_SearchClicked);
         dlg.AddCancelRequested(dlg_CloseClicked);
         dlg.AddApplyRequested(dlg_ApplyClicked);
-        dlg.Show(Combo.MainWindow);
+        dlg.Show(Host.MainWindow);
         return true;
     }
 
@@ -42,10 +42,10 @@ public partial class SearchPageHost : Quadruple
         // never leaves old matches to page through.
         _foundCellsA = null;
         _lastFoundCellsCount = 0;
-        Owner.ResultsPane.Refresh();
-        if (Owner.ResultsPane.Current == null || Owner.ResultsPane.Current.Grids == null)
+        Host.ResultsPane.Refresh();
+        if (Host.ResultsPane.Current == null || Host.ResultsPane.Current.Grids == null)
             return;
-        IList<GridControl> gridControls = Owner.ResultsPane.Current.Grids.GridControls;
+        IList<GridControl> gridControls = Host.ResultsPane.Current.Grids.GridControls;
         filter.callCount = 0;
         // Any stops at the first large grid, so callCount ends as the 1-based position of that
         // grid, and the warning shows that number.
@@ -63,9 +63,10 @@ public partial class SearchPageHost : Quadruple
         var form = sender as SearchForm;
         form.SetSearchButtonEnabled(false);
         form.FormClosed += dlg_FormClosed;
-        _foundCellsA = Owner.ResultsPane.Current.Grids.FindCells(
+        _foundCellsA = Host.ResultsPane.Current.Grids.FindCells(
             form.GetSearchText(), form.GetSearchType(), form.IsMatchCaseChecked(), form.IsOptionChecked());
         form.SetTotalPages(_foundCellsA.Count);
+        _currentCell = 0;
         // Page 0 marks "no matches"; otherwise paging starts at the first match.
         if (_foundCellsA.Count == 0)
             form.SetCurrentPage(0);
@@ -77,14 +78,34 @@ public partial class SearchPageHost : Quadruple
         System.Windows.Forms.Application.DoEvents();
     }
 
+    private int _currentCell;
+
+    /// <summary>Goes to the next found cell, after the last to the first.</summary>
+    private void dlg_ApplyClicked(object sender, EventArgs e) => GoToCell((SearchForm)sender, _currentCell + 1);
+
+    /// <summary>Goes to the previous found cell, before the first to the last.</summary>
+    private void dlg_CloseClicked(object sender, EventArgs e) => GoToCell((SearchForm)sender, _currentCell - 1);
+
+    /// <summary>Selects a found cell in its grid and shows its number.</summary>
+    private void GoToCell(SearchForm form, int index)
+    {
+        if (_foundCellsA == null || _foundCellsA.Count == 0)
+            return;
+        _currentCell = (index + _foundCellsA.Count) % _foundCellsA.Count;
+        KeyValuePair<IntPtr, BlockOfCells> found = _foundCellsA[_currentCell];
+        var grid = (GridControl)Control.FromHandle(found.Key);
+        grid.CurrentCell = grid.Rows[(int)found.Value.Top].Cells[found.Value.Left];
+        form.SetCurrentPage(_currentCell + 1);
+    }
+
     private void dlg_FormClosed(object sender, FormClosedEventArgs e)
     {
         // Closing the dialog must not throw, even if the results grids are already gone, so any
         // failure in Reset is swallowed.
         try
         {
-            if (Owner.ResultsPane.Current != null && Owner.ResultsPane.Current.Grids != null)
-                Owner.ResultsPane.Current.Grids.Reset();
+            if (Host.ResultsPane.Current != null && Host.ResultsPane.Current.Grids != null)
+                Host.ResultsPane.Current.Grids.Reset();
         }
         catch
         {

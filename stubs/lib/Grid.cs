@@ -46,6 +46,20 @@ namespace Microsoft.SqlServer.Management.UI.Grid
         }
     }
 
+    /// <summary>A block of a grid's cells, here one cell: its row and its column.</summary>
+    public class BlockOfCells
+    {
+        public BlockOfCells(long row, int column)
+        {
+            Top = row;
+            Left = column;
+        }
+
+        public long Top { get; }
+
+        public int Left { get; }
+    }
+
     public class GridControl : DataGridView
     {
         public GridControl(DataTable rows)

@@ -24,6 +24,17 @@ public class FavoritesWindowPane : Quadruple
     /// <summary>
     /// Gets the settings bag for this pane.
     /// </summary>
+    /// <summary>
+    /// Makes the favorites' tool window, shown when it was shown at the last shutdown.
+    /// </summary>
+    public FavoritesWindowPane()
+    {
+        window = (EnvDTE80.Window2)((EnvDTE80.Windows2)Host.DTE.Windows).CreateToolWindow2(null, typeof(ExplorerContainer).Assembly.Location,
+            typeof(ExplorerContainer).FullName, "Favorite Connections", "{2B1E8C4D-7A3F-4C5E-9D6B-1F0A2E3C4B5D}", ref explorer);
+        if (FavoriteConnectionsSettings.Instance().IsVisibleOnStartup)
+            TryRestoreVisibility();
+    }
+
     public override System.Configuration.ApplicationSettingsBase Settings => FavoriteConnectionsSettings.Instance();
 
     public override void GetFirst()
@@ -48,7 +59,7 @@ public class FavoritesWindowPane : Quadruple
 
     internal bool TrySaveConnection()
     {
-        UIConnectionInfo connection = b.z.f;
+        UIConnectionInfo connection = Host.Ide.CurrentConnection;
         // No current connection: nothing is added and the caller gets false.
         if (connection == null)
             return false;

@@ -37,6 +37,20 @@ public partial class ServerInfoPanel : UserControl
 
 	private Button deleteButton;
 
+	/// <summary>The tile of a favorite connection.</summary>
+	internal ServerInfoPanel(ConnectionHolder connection)
+	{
+		this.InitializeComponent();
+		this.SetColorPanelWidth(this.colorPanel.Width);
+		this.ShowConnection(connection);
+	}
+
+	/// <summary>The tile's default action: a new query window on its connection.</summary>
+	private void o()
+	{
+		this.OpenNewQuery();
+	}
+
 	private int GetColorPanelWidth()
 	{
 		return this.colorPanelWidth;
@@ -77,11 +91,11 @@ public partial class ServerInfoPanel : UserControl
 	private void ShowConnection(ConnectionHolder connection)
 	{
 		this.SetConnection(connection);
-		this.serverTextBox.Text = this.GetConnection().c.ServerNameNoDot;
-		this.databaseTextBox.Text = UIConnectionInfoUtil.GetDatabaseName(this.GetConnection().c) ?? "";
-		this.loginTextBox.Text = this.GetConnection().c.UserName;
-		this.colorPanel.BackColor = connection.d;
-		if (connection.d == Color.Transparent)
+		this.serverTextBox.Text = this.GetConnection().Connection.ServerNameNoDot;
+		this.databaseTextBox.Text = UIConnectionInfoUtil.GetDatabaseName(this.GetConnection().Connection) ?? "";
+		this.loginTextBox.Text = this.GetConnection().Connection.UserName;
+		this.colorPanel.BackColor = connection.Color;
+		if (connection.Color == Color.Transparent)
 		{
 			this.colorPanel.BorderStyle = BorderStyle.FixedSingle;
 		}
@@ -140,17 +154,17 @@ public partial class ServerInfoPanel : UserControl
 
 	private void OpenNewQuery()
 	{
-		if (this.GetConnection().c != null)
+		if (this.GetConnection().Connection != null)
 		{
-			ScriptFactory.CreateNewBlankScript(ScriptType.Sql, this.GetConnection().c, null);
+			ScriptFactory.CreateNewBlankScript(ScriptType.Sql, this.GetConnection().Connection, null);
 		}
 	}
 
 	private void RunConnectionAction()
 	{
-		if (this.GetConnection().c != null)
+		if (this.GetConnection().Connection != null)
 		{
-			ConnectionActions.j(this.GetConnection().c);
+			ConnectionActions.j(this.GetConnection().Connection);
 		}
 	}
 

@@ -61,7 +61,8 @@ public class EditorHostTests
                 windows.Rows[0].Selected = true;
                 All(dialog).OfType<Button>().Single(button => button.Text == "Export").PerformClick();
             });
-            Assert.Equal(new[] { "Object Explorer", "Query History" }, listed);
+            Assert.Equal("Object Explorer", listed[0]);
+            Assert.DoesNotContain(ssms.Query.Caption, listed);
             Assert.True(ssms.App.MainWindow.ObjectExplorer.Focused);
         }
     }

@@ -68,19 +68,11 @@ public class SearchTests
             Form form = Application.OpenForms.Cast<Form>().Single(candidate => candidate is SearchForm);
             Named<TextBox>(form, "searchReplaceTextBox").Text = "7";
             bool asked = false;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
+            StandIn.WithDialog(() => Named<Button>(form, "buttonFindNext").PerformClick(), question =>
             {
-                Form question = Application.OpenForms.Cast<Form>().LastOrDefault(candidate => candidate.Modal);
-                if (question == null)
-                    return;
-                timer.Stop();
                 asked = true;
                 question.DialogResult = DialogResult.No;
-            };
-            timer.Start();
-            Named<Button>(form, "buttonFindNext").PerformClick();
-            timer.Dispose();
+            });
             Assert.True(asked);
             Assert.False(ssms.Query.Grids.Single().Rows.Cast<DataGridViewRow>().Any(row => row.Cells[0].Style.BackColor == Color.Yellow));
             form.Close();

@@ -39,7 +39,12 @@ public sealed class StandIn : IDisposable
     /// <summary>Runs a command that opens a modal dialog: onDialog gets the dialog, and the dialog
     /// closes after it. A command whose work goes on in the background is waited for until its
     /// dialog comes.</summary>
-    public void RunWithDialog(string command, Action<Form> onDialog, bool background = false)
+    public void RunWithDialog(string command, Action<Form> onDialog, bool background = false) =>
+        WithDialog(() => App.RunCommand(command), onDialog, background);
+
+    /// <summary>Does something that opens a modal dialog: onDialog gets the dialog, and the dialog
+    /// closes after it.</summary>
+    public static void WithDialog(Action action, Action<Form> onDialog, bool background = false)
     {
         bool handled = false;
         var timer = new Timer { Interval = 50 };
@@ -57,7 +62,7 @@ public sealed class StandIn : IDisposable
         timer.Start();
         try
         {
-            App.RunCommand(command);
+            action();
             if (background)
                 WaitFor(() => handled);
         }

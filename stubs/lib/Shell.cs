@@ -19,6 +19,17 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
 
     public abstract class ShellServices
     {
+        protected ShellServices() => Current = this;
+
+        /// <summary>The running SSMS's shell.</summary>
+        public static ShellServices Current { get; private set; }
+
+        /// <summary>Opens a query window on a connection.</summary>
+        public abstract Window OpenQueryWindow(UIConnectionInfo connection);
+
+        /// <summary>Shows a connection's server in the Object Explorer.</summary>
+        public abstract void ConnectObjectExplorer(UIConnectionInfo connection);
+
         /// <summary>The main window, the owner of the add-in's dialogs.</summary>
         public abstract IWin32Window MainWindow { get; }
 
@@ -74,5 +85,23 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
         protected void RaiseTextViewCreated(IVsTextView textView) => TextViewCreated?.Invoke(textView);
 
         protected void RaiseTextViewClosed(IVsTextView textView) => TextViewClosed?.Invoke(textView);
+    }
+}
+
+namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
+{
+    using System.Data;
+    using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+
+    public enum ScriptType
+    {
+        Sql,
+    }
+
+    public static class ScriptFactory
+    {
+        /// <summary>Opens a new, empty query window on a connection.</summary>
+        public static void CreateNewBlankScript(ScriptType scriptType, UIConnectionInfo connectionInfo, IDbConnection connection) =>
+            ShellServices.Current.OpenQueryWindow(connectionInfo);
     }
 }

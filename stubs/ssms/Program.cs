@@ -137,6 +137,8 @@ namespace Ssms
         public StandInShell(SsmsApp app) => this.app = app;
 
         public override IWin32Window MainWindow => app.MainWindow;
+        public override Window OpenQueryWindow(UIConnectionInfo connection) => app.MainWindow.OpenQuery(connection, null, "").DteWindow;
+        public override void ConnectObjectExplorer(UIConnectionInfo connection) => app.MainWindow.LoadObjectExplorer(connection);
         public override StatusStrip StatusBar => app.MainWindow.StatusBar;
         public override TreeView ObjectExplorer => app.MainWindow.ObjectExplorer;
         public override UIConnectionInfo SelectionConnectionInfo => ObjectExplorer.SelectedNode == null ? null : app.Connection;

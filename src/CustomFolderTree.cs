@@ -7,6 +7,7 @@ using System.Xml.Linq;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 using SSMSToolsPackFeatures.OeCustomFolders;
+using SSMSToolsPackFeatures.Properties;
 
 [ComVisible(false)]
 public partial class CustomFolderTree : FeatureBase
@@ -20,12 +21,25 @@ public partial class CustomFolderTree : FeatureBase
         OeCustomFoldersSettings.Instance().Context[StringLookup.Get(11524)] = StringLookup.Get(11538);
     }
 
+    /// <summary>
+    /// Offers the folder dialog on the Object Explorer's context menu and, while the feature is
+    /// enabled, applies the saved folders.
+    /// </summary>
+    public CustomFolderTree()
+    {
+        TreeView tree = base.Host.Shell.ObjectExplorer;
+        tree.ContextMenuStrip = tree.ContextMenuStrip ?? new ContextMenuStrip();
+        tree.ContextMenuStrip.Items.Add("Custom folders...", null, (sender, e) => ShowFolderDialog(tree.SelectedNode?.Name));
+        if (OeCustomFoldersSettings.Instance().Enabled)
+            To();
+    }
+
     public override System.Configuration.ApplicationSettingsBase Settings { 
         get { return OeCustomFoldersSettings.Instance(); } 
     }
     bool ShowSettingsDialog()
     {
-        using (SettingsDialog2 dialog = new SettingsDialog2())
+        using (SettingsDialog dialog = new SettingsDialog(Settings))
         {
             if (dialog.ShowDialog() == DialogResult.OK)
             {
@@ -63,7 +77,7 @@ public partial class CustomFolderTree : FeatureBase
         // reaches ApplyFolders once.
         List<int> ano = nodes.Values.Select(s => s.GetItems().Select(b => b.GetPageSize()))
             .SelectMany(b => b).Distinct().ToList();
-        var bjr = base.Package.ObjectExplorer.Tree;
+        var bjr = base.Host.Shell.ObjectExplorer;
         ApplyFolders(ano, bjr);
     }
     public static bool IsInSameContext(INavigableItem item)
@@ -91,10 +105,10 @@ public partial class CustomFolderTree : FeatureBase
             MessageBox.Show("是否重启?", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
-        TreeNode node = base.Package.ObjectExplorer.Tree.SelectedNode;
+        TreeNode node = base.Host.Shell.ObjectExplorer.SelectedNode;
         if (node == null) return;
 
-        using (CustomFoldersForm dialog = new CustomFoldersForm(base.Package, StringLookup.Get(11494), node))
+        using (CustomFoldersForm dialog = new CustomFoldersForm(base.Host, StringLookup.Get(11494), node))
         {
             if (dialog.ShowDialog() == DialogResult.OK)
             {
@@ -135,5 +149,98 @@ public partial class CustomFolderTree : FeatureBase
     internal static void AddFolderNodes(TreeNode tn, List<TreeNode> list, ItemGroup rule)
     {
         InsertFolderNodes(tn, list, rule, "Items");
+    }
+
+    /// <summary>
+    /// The folders' node of an Object Explorer item: the path of the object it belongs to and its
+    /// own name.
+    /// </summary>
+    internal static string GetTagId(INavigableItem item)
+    {
+        return item.Context.Context + "/" + item.Context.Name;
+    }
+
+    /// <summary>
+    /// The object nodes under a node, those already moved into its folders included.
+    /// </summary>
+    internal static List<TreeNode> GetObjectNodes(TreeNode node)
+    {
+        return node.Nodes.Cast<TreeNode>()
+            .SelectMany(child => child is ModelNode ? child.Nodes.Cast<TreeNode>() : new[] { child }).ToList();
+    }
+
+    /// <summary>
+    /// Gives the tree one folder image per icon key and sorts each node into its folders as it is
+    /// expanded.
+    /// </summary>
+    void ApplyFolders(List<int> sizes, TreeView tree)
+    {
+        if (tree.ImageList == null)
+            tree.ImageList = new ImageList();
+        foreach (int size in sizes)
+        {
+            if (!tree.ImageList.Images.ContainsKey(SettingsKey + size))
+                tree.ImageList.Images.Add(SettingsKey + size, Resources.GetBitmap18());
+        }
+        tree.AfterExpand -= HandleNodeEvent;
+        tree.AfterExpand += HandleNodeEvent;
+    }
+
+    /// <summary>
+    /// Sorts the objects under a node that has folders into them; other nodes stay as they are.
+    /// </summary>
+    void RefreshFolderNode(HierarchyTreeNode node)
+    {
+        ItemGroup group;
+        if (node == null || nodes == null || !nodes.TryGetValue(GetTagId(node), out group))
+            return;
+        InsertFolderNodes(node, GetObjectNodes(node), group, SettingsKey);
+    }
+
+    /// <summary>
+    /// Rebuilds the node's children: a node per folder (named key), in the folders' order, holding
+    /// the objects that its conditions match, then the objects that no folder matches.
+    /// </summary>
+    internal static void InsertFolderNodes(TreeNode tn, List<TreeNode> list, ItemGroup rule, string key)
+    {
+        rule.SortItems();
+        tn.Nodes.Clear();
+        var folders = new Dictionary<ReportModel, ModelNode>();
+        foreach (ReportModel folder in rule.GetItems())
+        {
+            var folderNode = new ModelNode(folder) { Name = key };
+            // Without the group's icon flag a folder shows the icon of the node it stands under.
+            if (!rule.GetFlag())
+            {
+                folderNode.ImageKey = tn.ImageKey;
+                folderNode.SelectedImageKey = tn.ImageKey;
+            }
+            folders[folder] = folderNode;
+            tn.Nodes.Add(folderNode);
+        }
+        foreach (TreeNode item in list)
+        {
+            ReportModel folder = rule.FindItem((item as ExplorerNode2)?.GetLabel() ?? item as INavigableItem);
+            item.Remove();
+            (folder == null ? tn : folders[folder]).Nodes.Add(item);
+        }
+        foreach (ModelNode folderNode in folders.Values)
+        {
+            ((ExplorerNode)folderNode).RefreshText();
+            if (folderNode.RefreshText().GetPageIndex() != 0)
+                folderNode.Expand();
+        }
+        (tn as ExplorerNode)?.RefreshText();
+    }
+
+    /// <summary>
+    /// Rebuilds the node's children and selects the folder with the given description.
+    /// </summary>
+    internal static void AddFolderNodesAndSelect(TreeNode tn, List<TreeNode> list, ItemGroup rule, string description)
+    {
+        AddFolderNodes(tn, list, rule);
+        ModelNode folderNode = tn.Nodes.OfType<ModelNode>().FirstOrDefault(n => n.RefreshText().GetDescription() == description);
+        if (folderNode != null)
+            tn.TreeView.SelectedNode = folderNode;
     }
 }

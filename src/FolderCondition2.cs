@@ -1,5 +1,7 @@
 using System;
 using System.Security;
+using System.Text.RegularExpressions;
+using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 using SSMSToolsPackFeatures.OeCustomFolders;
 
 /// <summary>
@@ -53,6 +55,32 @@ sealed class FolderCondition2 : FolderCondition
         // The type is written as its integer value, so renumbering ConditionTypeEnum changes how
         // saved conditions read back; the text is escaped because it lands in a single-quoted
         // attribute.
-        return string.Format("<Condition Type='{0}' Name='{1}'/>", (int)GetConditionType(), SecurityElement.Escape(GetText()));
+        return string.Format("<Condition Type='Query' ConditionType='{0}' ConditionValue='{1}'/>", (int)GetConditionType(), SecurityElement.Escape(GetText()));
+    }
+
+    /// <summary>
+    /// Tests the object's name as the condition type says; option makes the test match case.
+    /// </summary>
+    public override bool Matches(INavigableItem item, bool option)
+    {
+        string name = item?.Context?.Name;
+        if (name == null)
+            return false;
+        StringComparison comparison = option ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+        switch (GetConditionType())
+        {
+            case ConditionTypeEnum.StartsWith:
+                return name.StartsWith(GetText(), comparison);
+            case ConditionTypeEnum.EndsWith:
+                return name.EndsWith(GetText(), comparison);
+            case ConditionTypeEnum.Contains:
+                return name.IndexOf(GetText(), comparison) >= 0;
+            case ConditionTypeEnum.Equal:
+                return string.Equals(name, GetText(), comparison);
+            case ConditionTypeEnum.Regex:
+                return System.Text.RegularExpressions.Regex.IsMatch(name, GetText(), option ? RegexOptions.None : RegexOptions.IgnoreCase);
+            default:
+                return false;
+        }
     }
 }

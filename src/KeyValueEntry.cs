@@ -1,4 +1,6 @@
 using System.Security;
+using System.Text.RegularExpressions;
+using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 
 sealed class KeyValueEntry : FolderCondition
 {
@@ -27,7 +29,20 @@ sealed class KeyValueEntry : FolderCondition
     public override string GetDescription()
     {
         // Both values are escaped since either may contain quotes or angle brackets.
-        return "<Condition MatchString='" + SecurityElement.Escape(matchString) + "' Name='" + SecurityElement.Escape(name) + "'/>";
+        return "<Condition Type='File' FolderPath='" + SecurityElement.Escape(matchString) + "' IconFilePath='" + SecurityElement.Escape(name) + "'/>";
+    }
+
+    /// <summary>
+    /// The match string is a LIKE pattern on the object's name (% any text, _ one character);
+    /// option makes it match case.
+    /// </summary>
+    public override bool Matches(INavigableItem item, bool option)
+    {
+        string value = item?.Context?.Name;
+        if (value == null)
+            return false;
+        string pattern = "^" + Regex.Escape(matchString).Replace("%", ".*").Replace("_", ".") + "$";
+        return Regex.IsMatch(value, pattern, option ? RegexOptions.Singleline : RegexOptions.Singleline | RegexOptions.IgnoreCase);
     }
     #endregion
 }

@@ -5,12 +5,13 @@ using System.Windows.Forms;
 /// <summary>
 /// The drag helper of the borderless forms: what user32's ReleaseCapture and SendMessage with
 /// WM_NCLBUTTONDOWN on the caption do, in WinForms: the form follows the mouse until its button is
-/// released.
+/// released; and what WM_VSCROLL does to a tree view.
 /// </summary>
 internal static class Match2
 {
     private const int WM_NCLBUTTONDOWN = 0xA1;
     private const int HTCAPTION = 2;
+    private const uint WM_VSCROLL = 0x115;
 
     public static bool ReleaseCapture()
     {
@@ -30,5 +31,15 @@ internal static class Match2
             Application.DoEvents();
         }
         return 0;
+    }
+
+    /// <summary>
+    /// WM_VSCROLL on a tree view: scrolls it one line down (wParam 1) or up (wParam 0).
+    /// </summary>
+    public static IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam)
+    {
+        if (msg == WM_VSCROLL && Control.FromHandle(hWnd) is TreeView tree && tree.TopNode != null)
+            tree.TopNode = (wParam == (IntPtr)1 ? tree.TopNode.NextVisibleNode : tree.TopNode.PrevVisibleNode) ?? tree.TopNode;
+        return IntPtr.Zero;
     }
 }

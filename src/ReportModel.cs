@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Security;
+using System.Xml.Linq;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 
 internal sealed class ReportModel
@@ -12,6 +13,17 @@ internal sealed class ReportModel
     private int farPrivilegeDifferences;
     private int totalLogins;
     private bool isEnabled;
+
+    /// <summary>
+    /// A new folder with the given title, no conditions and a description of its own that keeps
+    /// telling it apart when it is renamed.
+    /// </summary>
+    public ReportModel(string title)
+    {
+        myLogins = new BindingList<FolderCondition>();
+        SetTitle(title);
+        SetDescription(System.Guid.NewGuid().ToString());
+    }
 
     public string GetTitle()
     {
@@ -97,24 +109,33 @@ internal sealed class ReportModel
 
     public string ToXml()
     {
-        string result = string.Empty;
-        // Only the title is escaped, since it is the only free text; the numbers and the check
-        // mark cannot carry markup. The disabled cell gets a non-breaking space so the cell still
-        // renders.
-        result = $"<p><table class=SubData>" +
-                 "<tr>" +
-                 $"<td>{SecurityElement.Escape(GetTitle())}</td>" +
-                 $"<td>{GetPageSize()}</td>" +
-                 $"<td>{GetPageIndex()}</td>" +
-                 $"<td>{GetRetryCount()}</td>" +
-                 $"<td>{ (GetIsEnabled() ? "&#10003" : "&nbsp;" ) }</td>" +
-                 "</tr></table>";
-        // Each condition's description is appended as-is after the table, so any markup or
+        // Only the title and the description are escaped, since they are the only free text; the
+        // numbers and the flag cannot carry markup.
+        string result = $"<mapping Title=\"{SecurityElement.Escape(GetTitle())}\" Description=\"{SecurityElement.Escape(GetDescription())}\"" +
+                        $" PageSize=\"{GetPageSize()}\" PageIndex=\"{GetPageIndex()}\" RetryCount=\"{GetRetryCount()}\" IsEnabled=\"{GetIsEnabled()}\">";
+        // Each condition's description is appended as-is inside the element, so any markup or
         // escaping in it comes from the condition itself, unlike the title.
         foreach (FolderCondition login in myLogins)
             result += login.GetDescription();
-        result += "</p>";
+        result += "</mapping>";
         return result;
+    }
+
+    /// <summary>
+    /// Reads back what ToXml writes; conditions that FolderCondition.Create does not know are
+    /// dropped.
+    /// </summary>
+    public static ReportModel ParseMappingXElement(XElement element)
+    {
+        ReportModel model = new ReportModel((string)element.Attribute("Title"));
+        model.SetDescription((string)element.Attribute("Description"));
+        model.SetPageSize((int)element.Attribute("PageSize"));
+        model.SetPageIndex((int)element.Attribute("PageIndex"));
+        model.SetRetryCount((int)element.Attribute("RetryCount"));
+        model.SetIsEnabled((bool)element.Attribute("IsEnabled"));
+        foreach (XElement condition in element.Elements("Condition"))
+            model.AddItem(FolderCondition.Create(condition));
+        return model;
     }
 
     /// <summary>

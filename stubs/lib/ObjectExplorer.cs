@@ -47,6 +47,13 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
             this.context = context;
         }
 
+        /// <summary>Shows the node's children again, as a refreshed node does.</summary>
+        private void Refresh()
+        {
+            Collapse();
+            Expand();
+        }
+
         INodeInformation INavigableItem.Context => this;
 
         INodeInformation INodeInformation.Parent => Parent as HierarchyTreeNode;

@@ -63,6 +63,7 @@ namespace Ssms
             FormClosing += (s, e) => app.Dte.StandInEvents.StandInDteEvents.RaiseBeginShutdown();
             ViewManager.Instance = new ViewManager();
             queries.SelectedIndexChanged += (s, e) => Activated();
+            ObjectExplorer.NodeMouseClick += (s, e) => ObjectExplorer.SelectedNode = e.Node;
             Documents.Changed += (s, e) => ShowDocuments();
         }
 

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed class BooleanFlagRule : ItemProcessor
 {
-    public IList<InvoiceLine> Evaluate(PageCache cache)
+    public override IList<InvoiceLine> Process(PageCache cache)
     {
         List<InvoiceLine> list = new List<InvoiceLine>();
         if (cache.GetPages().ContainsKey(StringLookup.fi(62301)))

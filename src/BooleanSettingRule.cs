@@ -11,7 +11,7 @@ internal sealed class BooleanSettingRule : ItemProcessor
     /// </summary>
     /// <param name="xmlAttributes">Operator attributes.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public IList<InvoiceLine> CheckBooleanSetting(PageCache xmlAttributes)
+    public override IList<InvoiceLine> Process(PageCache xmlAttributes)
     {
         List<InvoiceLine> breakdown = new List<InvoiceLine>();
         // Both attributes must be present; a missing one means no finding rather than an

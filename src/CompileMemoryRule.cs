@@ -8,7 +8,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 /// </summary>
 internal sealed class CompileMemoryRule : ItemProcessor
 {
-    public IList<InvoiceLine> Evaluate(PageCache cache)
+    public override IList<InvoiceLine> Process(PageCache cache)
     {
         List<InvoiceLine> list = new List<InvoiceLine>();
         if (cache.GetPages().ContainsKey(StringLookup.fi(61146)))

@@ -11,7 +11,7 @@ internal sealed class ContainsValueRule : ItemProcessor
     /// </summary>
     /// <param name="xmlAttributes">Operator attributes.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public IList<InvoiceLine> CheckContainsValue(PageCache xmlAttributes)
+    public override IList<InvoiceLine> Process(PageCache xmlAttributes)
     {
         List<InvoiceLine> breakdown = new List<InvoiceLine>();
         // A missing attribute means no finding, so the indexer below cannot throw

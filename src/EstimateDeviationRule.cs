@@ -12,7 +12,7 @@ internal sealed class EstimateDeviationRule : ItemProcessor
     /// </summary>
     /// <param name="op">Operator attribute list.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public IList<InvoiceLine> CheckEstimateDeviation(PageCache op)
+    public override IList<InvoiceLine> Process(PageCache op)
     {
         List<InvoiceLine> breakdown = new List<InvoiceLine>();
 

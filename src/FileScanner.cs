@@ -136,9 +136,9 @@ internal sealed partial class FileScanner
     // Each file is listed once even if several of its names match; names that are null are
     // ignored.
     return files
-      .SelectMany(file => this.ReadNames(file), (file, name) => new Pair2<string, string>(file, name))
-      .Where(pair => pair.Second() != null && names.Contains(pair.Second()))
-      .Select(pair => pair.First())
+      .SelectMany(file => this.ReadNames(file), (file, name) => new Partner<string, string>(file, name))
+      .Where(pair => pair.GetSecond() != null && names.Contains(pair.GetSecond()))
+      .Select(pair => pair.GetFirst())
       .Distinct()
       .ToList();
   }

@@ -11,7 +11,7 @@ internal sealed class FirstLabelBuilder : AnalysisRuleBase
     /// </summary>
     /// <param name="pages">Collected pages</param>
     /// <returns>Findings</returns>
-    public IList<InvoiceLine> BuildFromFirstLabel(IList<PageCache> pages)
+    public override IList<InvoiceLine> Analyze(IList<PageCache> pages)
     {
         string value = (from page in pages
                         from entry in page.GetPages()

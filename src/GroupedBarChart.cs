@@ -21,6 +21,8 @@ internal sealed partial class GroupedBarChart : UserControl
     private ToolTip _toolTip;
     private ImageSlider _slider;
     private Label _emptyMessageLabel;
+    private IDictionary<long, IList<InvoiceLine>> _percentageGroups;
+    private IDictionary<long, IList<InvoiceLine>> _thresholdGroups;
 
     internal GroupedBarChart(IEnumerable<PictureTooltipControl> buckets)
     {
@@ -71,6 +73,8 @@ internal sealed partial class GroupedBarChart : UserControl
     internal void SetGroups(IDictionary<long, IList<InvoiceLine>> epaBuckets)
     {
         this.ResetEntries();
+        this._percentageGroups = epaBuckets;
+        this._thresholdGroups = epaBuckets;
         // A threshold of 0 shows every bucket that has entries.
         this.SetUpButtonsStateBy(0.0, epaBuckets);
         this.UpdateSummary();
@@ -95,6 +99,25 @@ internal sealed partial class GroupedBarChart : UserControl
     private void OnThresholdChanged(double threshold)
     {
         this.UpdateForThreshold(threshold, this._thresholdGroups);
+    }
+
+    private void UpdateForPercentage(double percentage, IDictionary<long, IList<InvoiceLine>> groups)
+    {
+        this.SetUpButtonsStateBy(percentage, groups);
+    }
+
+    /// <summary>
+    /// Keeps only the findings that weigh at least the threshold; an operator left with none loses
+    /// its tile. The plan's own findings (key -1) stay as they are.
+    /// </summary>
+    private void UpdateForThreshold(double threshold, IDictionary<long, IList<InvoiceLine>> groups)
+    {
+        Dictionary<long, IList<InvoiceLine>> kept = groups
+            .Select(pair => new KeyValuePair<long, IList<InvoiceLine>>(pair.Key,
+                pair.Key == -1L ? pair.Value : pair.Value.Where(line => line.GetAmount() >= threshold).ToList()))
+            .Where(pair => pair.Key == -1L || pair.Value.Count > 0)
+            .ToDictionary(pair => pair.Key, pair => pair.Value);
+        this.SetUpButtonsStateBy(0.0, kept);
     }
 
     /// <summary>
@@ -152,8 +175,9 @@ internal sealed partial class GroupedBarChart : UserControl
         }
 
         Point location = new Point(3, 3);
-        // Key -1 holds the unassigned items shown on the status indicator.
-        IList<InvoiceLine> unassigned = epaBuckets[-1L];
+        // Key -1 holds the unassigned items shown on the status indicator; without it there are
+        // none.
+        IList<InvoiceLine> unassigned = epaBuckets.ContainsKey(-1L) ? epaBuckets[-1L] : new List<InvoiceLine>();
         if (unassigned.Count > 0)
         {
             this._statusIndicator.SetIconState(true);

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
@@ -55,6 +57,23 @@ public partial class ImageExporter : Quadruple
 
         // Always JPEG, whatever extension the user typed in the name.
         image.Save(fileName, ImageFormat.Jpeg);
+    }
+
+    /// <summary>
+    /// The picture of the active plan window, with the findings of its analysis (withFindings) or
+    /// the plan alone; null when the active document is no plan.
+    /// </summary>
+    private Image GetImage(bool withFindings)
+    {
+        Control plan = this.Host.Shell.ActiveShowPlan;
+        if (plan == null)
+            return null;
+        List<Control> findings = plan.Controls.OfType<GroupedBarChart>().Concat<Control>(plan.Controls.OfType<SearchBox>()).ToList();
+        findings.ForEach(control => control.Visible = withFindings);
+        var image = new Bitmap(plan.Width, plan.Height);
+        plan.DrawToBitmap(image, new Rectangle(Point.Empty, plan.Size));
+        findings.ForEach(control => control.Visible = true);
+        return image;
     }
 
     private string ShowDialog()

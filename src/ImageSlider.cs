@@ -233,6 +233,15 @@ internal sealed partial class ImageSlider : UserControl
         this.Refresh();
     }
 
+    /// <summary>
+    /// The values that the preset mode steps through, starting at the first.
+    /// </summary>
+    private void h()
+    {
+        this.presetValues = new List<double> { 0, 0.25, 0.5, 0.75, 1 };
+        this.presetIndex = 0;
+    }
+
     protected override void Dispose(bool disposing)
     {
         if (disposing)

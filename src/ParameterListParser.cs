@@ -4,7 +4,7 @@ using System.Globalization;
 
 internal sealed class ParameterListParser : ItemProcessor
 {
-	public IList<InvoiceLine> ParseValues(PageCache pageCache)
+	public override IList<InvoiceLine> Process(PageCache pageCache)
 	{
 		List<InvoiceLine> list = new List<InvoiceLine>();
 		if (!pageCache.GetPages().ContainsKey("XmlData"))
@@ -14,11 +14,10 @@ internal sealed class ParameterListParser : ItemProcessor
 		string text = pageCache.GetPages()["XmlData"];
 		text = text.Replace("xml:space=\"preserve\"", "");
 		string text2 = "";
-		// Entries are split on the current culture's list separator, so stored text read on a
-		// machine with a different separator will not split as intended.
+		// Entries are split on semicolons, whatever the machine's list separator.
 		foreach (string item in text.Split(new string[]
 		{
-			CultureInfo.CurrentCulture.TextInfo.ListSeparator
+			";"
 		}, StringSplitOptions.RemoveEmptyEntries))
 		{
 			string[] array2 = item.Split(new char[]

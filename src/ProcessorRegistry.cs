@@ -11,7 +11,7 @@ internal sealed class ProcessorRegistry : PlanPanel
     {
         foreach (Type type in typeof(PlanPanel).Assembly.GetTypes())
         {
-            if (!type.IsClass)
+            if (!type.IsClass || type.IsAbstract)
                 continue;
 
             if (typeof(ItemProcessor).IsAssignableFrom(type))
@@ -23,7 +23,7 @@ internal sealed class ProcessorRegistry : PlanPanel
     }
 
     [global::PostSharp.Patterns.Diagnostics.Log(AttributeExclude = true)]
-    public IDictionary<long, IList<InvoiceLine>> ProcessAll(IList<PageCache> pages)
+    public override IDictionary<long, IList<InvoiceLine>> ProcessAll(IList<PageCache> pages)
     {
         Dictionary<long, IList<InvoiceLine>> result = new Dictionary<long, IList<InvoiceLine>>();
         // Key -1 collects the rule results that span all pages. It is always present, even when

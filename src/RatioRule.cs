@@ -7,7 +7,7 @@ using System.Globalization;
 /// </summary>
 internal sealed class RatioRule : ItemProcessor
 {
-    public IList<InvoiceLine> Evaluate(PageCache cache)
+    public override IList<InvoiceLine> Process(PageCache cache)
     {
         List<InvoiceLine> list = new List<InvoiceLine>();
         // Steps whose property equals this excluded value are never checked.

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 /// </summary>
 internal sealed class RegexPatternRule : ItemProcessor
 {
-    public IList<InvoiceLine> Evaluate(PageCache cache)
+    public override IList<InvoiceLine> Process(PageCache cache)
     {
         List<InvoiceLine> list = new List<InvoiceLine>();
         if (cache.GetPages().ContainsKey(StringLookup.fi(62196)))

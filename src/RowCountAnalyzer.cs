@@ -13,7 +13,7 @@ internal sealed partial class RowCountAnalyzer : AnalysisRuleBase
     /// </summary>
     /// <param name="rows">List of each plan operators attributes.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public IList<InvoiceLine> FindRowCountMismatches(IList<PageCache> rows)
+    public override IList<InvoiceLine> Analyze(IList<PageCache> rows)
     {
         RowRangeFilter filter = new RowRangeFilter();
         List<InvoiceLine> breakdown = new List<InvoiceLine>();
@@ -21,7 +21,7 @@ internal sealed partial class RowCountAnalyzer : AnalysisRuleBase
         // Each row is paired with each of its attributes, so a row with several matching
         // attributes appears in Rows more than once.
         filter.Rows = rows
-            .SelectMany(row => row.GetPages(), (row, pair) => new Match2<PageCache, KeyValuePair<string, string>>(row, pair))
+            .SelectMany(row => row.GetPages(), (row, pair) => new Partner<PageCache, KeyValuePair<string, string>>(row, pair))
             .Where(filter.Matches)
             .Select(match => match.GetFirst());
 
@@ -56,6 +56,13 @@ internal sealed partial class RowCountAnalyzer : AnalysisRuleBase
     {
         public bool IsEnabled;
         public IEnumerable<PageCache> Rows;
+
+        internal bool Matches(Partner<PageCache, KeyValuePair<string, string>> match)
+        {
+            // A row is selected by each of its attributes that reads as a flag equal to IsEnabled.
+            bool flag;
+            return bool.TryParse(match.GetSecond().Value, out flag) && flag == IsEnabled;
+        }
 
         /// <summary>
         /// Determines if the row count lies strictly between the lowest and highest row count of the selected rows.

@@ -9,7 +9,7 @@ internal sealed class RowCountRule : ItemProcessor
     /// Uses one row property when present, otherwise a product of two; only with neither does the
     /// rule stay silent.
     /// </summary>
-    public IList<InvoiceLine> Evaluate(PageCache cache)
+    public override IList<InvoiceLine> Process(PageCache cache)
     {
         List<InvoiceLine> list = new List<InvoiceLine>();
         // Without this gate property no row test runs, whatever row properties exist.

@@ -8,7 +8,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 /// </summary>
 internal sealed class SortRowsRule : ItemProcessor
 {
-    public IList<InvoiceLine> Evaluate(PageCache cache)
+    public override IList<InvoiceLine> Process(PageCache cache)
     {
         List<InvoiceLine> list = new List<InvoiceLine>();
         // Sort steps carrying this excluded value are skipped entirely.

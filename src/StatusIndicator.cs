@@ -57,6 +57,14 @@ internal sealed partial class StatusIndicator : UserControl
       this.picIcon.Image = Resources.GetBitmap17();
   }
 
+  /// <summary>
+  /// Shows the level as the panel's colour: up to 33 green, up to 66 orange, above that red.
+  /// </summary>
+  private void UpdateLevelDisplay()
+  {
+    this.panel1.BackColor = this.level <= 33.0 ? Color.DarkGreen : this.level <= 66.0 ? Color.DarkOrange : Color.DarkRed;
+  }
+
   protected override void Dispose(bool a)
   {
     // The tooltip was created with this container, so disposing the container also releases it.

@@ -12,7 +12,7 @@ internal sealed class SummaryBuilder : AnalysisRuleBase
     /// </summary>
     /// <param name="pages">Collected pages</param>
     /// <returns>Findings</returns>
-    public IList<InvoiceLine> BuildSummaries(IList<PageCache> pages)
+    public override IList<InvoiceLine> Analyze(IList<PageCache> pages)
     {
         double total = (from page in pages
                         from entry in page.GetPages()

@@ -11,7 +11,7 @@ internal sealed class ToggleSettingRule : ItemProcessor
     /// </summary>
     /// <param name="xmlAttributes">Operator attribute list.</param>
     /// <returns>List of breakdowns found when running rule.</returns>
-    public IList<InvoiceLine> CheckToggleSetting(PageCache xmlAttributes)
+    public override IList<InvoiceLine> Process(PageCache xmlAttributes)
     {
            
         List<InvoiceLine> breakdown = new List<InvoiceLine>();

@@ -10,9 +10,6 @@ using Xunit;
 
 public class EditorHostTests
 {
-    private static IEnumerable<Control> All(Control control) =>
-        control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
-
     [Fact]
     public void TabsAreRenamedByHandAndFromTheirFirstLines()
     {
@@ -23,7 +20,7 @@ public class EditorHostTests
             {
                 ssms.RunWithDialog("RenameActiveTab", dialog =>
                 {
-                    All(dialog).OfType<ComboBox>().Single().Text = "orders";
+                    StandIn.All(dialog).OfType<ComboBox>().Single().Text = "orders";
                     dialog.DialogResult = DialogResult.OK;
                 });
                 Assert.Equal("orders", ssms.Query.Caption);
@@ -56,10 +53,10 @@ public class EditorHostTests
             string[] listed = null;
             ssms.RunWithDialog("ShowWindowSwitcher", dialog =>
             {
-                DataGridView windows = All(dialog).OfType<DataGridView>().Single();
+                DataGridView windows = StandIn.All(dialog).OfType<DataGridView>().Single();
                 listed = windows.Rows.Cast<DataGridViewRow>().Select(row => (string)row.Cells[0].Value).ToArray();
                 windows.Rows[0].Selected = true;
-                All(dialog).OfType<Button>().Single(button => button.Text == "Export").PerformClick();
+                StandIn.All(dialog).OfType<Button>().Single(button => button.Text == "Export").PerformClick();
             });
             Assert.Equal("Object Explorer", listed[0]);
             Assert.DoesNotContain(ssms.Query.Caption, listed);

@@ -6,11 +6,8 @@ using Xunit;
 
 public class FavoriteConnectionsTests
 {
-    private static IEnumerable<Control> All(Control control) =>
-        control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
-
     private static List<ServerInfoPanel> Tiles(StandIn ssms) =>
-        All((Control)ssms.App.Dte.Windows.Item("Favorite Connections").Object).OfType<ServerInfoPanel>().ToList();
+        StandIn.All((Control)ssms.App.Dte.Windows.Item("Favorite Connections").Object).OfType<ServerInfoPanel>().ToList();
 
     // The tiles' controls are known by their names: e server, d login, and so on.
 
@@ -26,17 +23,17 @@ public class FavoriteConnectionsTests
                 ssms.App.RunCommand("TrySaveConnection");
                 ServerInfoPanel tile = Tiles(ssms).Single();
                 Assert.Equal(new[] { StandIn.Connection.ServerName, StandIn.Connection.UserName, StandIn.Connection.DatabaseName },
-                    new[] { "e", "d", "g" }.Select(name => All(tile).Single(control => control.Name == name).Text));
+                    new[] { "e", "d", "g" }.Select(name => StandIn.All(tile).Single(control => control.Name == name).Text));
             }
             settings.Reload();
             using (var ssms = new StandIn())
             {
                 ServerInfoPanel tile = Tiles(ssms).Single();
-                All(tile).OfType<Button>().Single(button => button.Name == "a").PerformClick();
+                StandIn.All(tile).OfType<Button>().Single(button => button.Name == "a").PerformClick();
                 Assert.Equal(2, ssms.App.MainWindow.Queries.Count());
                 Assert.Equal(StandIn.Connection.DatabaseName, ssms.Query.Connection.DatabaseName);
 
-                StandIn.WithDialog(() => All(tile).OfType<Button>().Single(button => button.Name == "j").PerformClick(),
+                StandIn.WithDialog(() => StandIn.All(tile).OfType<Button>().Single(button => button.Name == "j").PerformClick(),
                     question => question.DialogResult = DialogResult.Yes);
                 Assert.Empty(Tiles(ssms));
             }

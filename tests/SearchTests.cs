@@ -8,10 +8,7 @@ using Xunit;
 
 public class SearchTests
 {
-    private static IEnumerable<Control> All(Control control) =>
-        control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
-
-    private static T Named<T>(Form form, string name) where T : Control => All(form).OfType<T>().Single(control => control.Name == name);
+    private static T Named<T>(Form form, string name) where T : Control => StandIn.All(form).OfType<T>().Single(control => control.Name == name);
 
     private static string Find(Form form, string text, int type, bool matchCase)
     {

@@ -19,10 +19,7 @@ public class SnippetTests : IDisposable
         File.Delete(file);
     }
 
-    private static IEnumerable<Control> All(Control control) =>
-        control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
-
-    private static void Click(Form dialog, string text) => All(dialog).OfType<Button>().Single(button => button.Text == text).PerformClick();
+    private static void Click(Form dialog, string text) => StandIn.All(dialog).OfType<Button>().Single(button => button.Text == text).PerformClick();
 
     private static void Expand(StandIn ssms, string shortcut)
     {
@@ -52,7 +49,7 @@ public class SnippetTests : IDisposable
             int imported = 0;
             ssms.RunWithDialog("ImportSnippets", dialog =>
             {
-                All(dialog).OfType<TextBox>().Single(box => box.Name == "txt_ContextMenuSQLSnippetsPath").Text = file;
+                StandIn.All(dialog).OfType<TextBox>().Single(box => box.Name == "txt_ContextMenuSQLSnippetsPath").Text = file;
                 dialog.GetType().GetMethod("LoadSnippets", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { file });
                 imported = ((SnippetImportForm)dialog).GetSelectedSnippets().Count;
                 Click(dialog, "Save");
@@ -64,7 +61,7 @@ public class SnippetTests : IDisposable
             int stored = XDocument.Parse(SqlSnippetSettings.Default().SqlSnippets).Root.Elements("snippet").Count();
             ssms.RunWithDialog("ExportSnippets", dialog =>
             {
-                All(dialog).OfType<TextBox>().Single(box => box.Name == "textBox_ScriptFile").Text = file;
+                StandIn.All(dialog).OfType<TextBox>().Single(box => box.Name == "textBox_ScriptFile").Text = file;
                 Click(dialog, "OK");
             });
             Assert.Equal(stored, XDocument.Load(file).Root.Elements("item").Count());

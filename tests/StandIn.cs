@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
 using System.Windows.Forms;
@@ -82,6 +83,10 @@ public sealed class StandIn : IDisposable
             System.Threading.Thread.Sleep(20);
         }
     }
+
+    /// <summary>A control's controls, theirs, and so on.</summary>
+    public static IEnumerable<Control> All(Control control) =>
+        control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
 
     /// <summary>Runs SQL on the test database.</summary>
     public static void Sql(string sql)

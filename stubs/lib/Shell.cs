@@ -68,6 +68,12 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
         /// <summary>Raised after the database list is refreshed.</summary>
         public event DatabaseListEventHandler DatabaseListRefreshed;
 
+        /// <summary>The plan window that is the active document, or null.</summary>
+        public abstract Control ActiveShowPlan { get; }
+
+        /// <summary>Raised when a plan window opens, with its control and its showplan XML.</summary>
+        public event Action<Control, string> ShowPlanOpened;
+
         /// <summary>Raised when a query window's editor opens.</summary>
         public event Action<IVsTextView> TextViewCreated;
 
@@ -81,6 +87,8 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
             DatabaseListRefreshing?.Invoke(database, database?.GetHashCode() ?? 0, ref comboBox, ref toolbarCombo, ref overridden);
             DatabaseListRefreshed?.Invoke(database, database?.GetHashCode() ?? 0, ref comboBox, ref toolbarCombo);
         }
+
+        protected void RaiseShowPlanOpened(Control plan, string showPlanXml) => ShowPlanOpened?.Invoke(plan, showPlanXml);
 
         protected void RaiseTextViewCreated(IVsTextView textView) => TextViewCreated?.Invoke(textView);
 

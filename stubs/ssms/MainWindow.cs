@@ -89,6 +89,18 @@ namespace Ssms
             return query;
         }
 
+        /// <summary>Opens a showplan file in a plan window.</summary>
+        public PlanWindow OpenPlan(string fileName)
+        {
+            var plan = new PlanWindow(fileName, System.IO.File.ReadAllText(fileName));
+            queries.TabPages.Add(plan);
+            queries.SelectedTab = plan;
+            app.Shell.Opened(plan);
+            return plan;
+        }
+
+        public PlanWindow ActivePlan => queries.SelectedTab as PlanWindow;
+
         public void Activate(QueryWindow query)
         {
             if (queries.SelectedTab == query)
@@ -123,7 +135,9 @@ namespace Ssms
             if (!order.SequenceEqual(Queries))
             {
                 queries.TabPages.Clear();
-                queries.TabPages.AddRange(order.ToArray());
+                List<PlanWindow> plans = queries.TabPages.OfType<PlanWindow>().ToList();
+                queries.TabPages.Clear();
+                queries.TabPages.AddRange(order.Concat<TabPage>(plans).ToArray());
             }
             if ((Documents.SelectedElement as View)?.Content is QueryWindow selected && selected != ActiveQuery)
                 Activate(selected);
@@ -195,10 +209,10 @@ namespace Ssms
 
         private void OpenFile()
         {
-            using (var dialog = new OpenFileDialog { Filter = "SQL files (*.sql)|*.sql|All files (*.*)|*.*" })
+            using (var dialog = new OpenFileDialog { Filter = "SQL files (*.sql)|*.sql|Execution plans (*.sqlplan)|*.sqlplan|All files (*.*)|*.*" })
             {
                 if (dialog.ShowDialog(this) == DialogResult.OK)
-                    OpenQuery(app.Connection, dialog.FileName, System.IO.File.ReadAllText(dialog.FileName));
+                    app.Open(dialog.FileName);
             }
         }
     }

@@ -1,6 +1,6 @@
 // The SSMS stand-in (a WinForms program): SQL Server Management Studio's part as the add-in's host,
 // and no more. It takes the command line as ssms.exe and devenv do:
-//   ssms [file.sql] [-S server] [-d database] [-U user] [-P password] [-command Name]...
+//   ssms [file.sql | file.sqlplan] [-S server] [-d database] [-U user] [-P password] [-command Name]...
 // loads the add-in, opens a query window on the connection, and runs each -command after load.
 using System;
 using System.Collections.Generic;
@@ -67,7 +67,7 @@ namespace Ssms
             MainWindow.LoadObjectExplorer(Connection);
             Addin = new Startup(this);
             if (file != null)
-                MainWindow.OpenQuery(Connection, Path.GetFileName(file), File.ReadAllText(file));
+                Open(file);
             else
                 RunCommand(StandInCommands.NewQuery);
         }
@@ -86,6 +86,15 @@ namespace Ssms
             : serviceType == typeof(IMenuCommandService) ? Menu
             : serviceType == typeof(ShellServices) ? (object)Shell
             : null;
+
+        /// <summary>Opens a file: a showplan in a plan window, any other in a query window.</summary>
+        public void Open(string file)
+        {
+            if (file.EndsWith(".sqlplan", StringComparison.OrdinalIgnoreCase))
+                MainWindow.OpenPlan(file);
+            else
+                MainWindow.OpenQuery(Connection, Path.GetFileName(file), File.ReadAllText(file));
+        }
 
         /// <summary>Runs one of the host's commands, or one of the add-in's by its name, or by its
         /// module's name and its name ("Module.Name") where two modules use one name.</summary>
@@ -156,6 +165,22 @@ namespace Ssms
         public void Opened(QueryWindow query) => RaiseTextViewCreated(query.TextView);
 
         public void Closed(QueryWindow query) => RaiseTextViewClosed(query.TextView);
+
+        /// <summary>Tells the add-in of a new plan window; what fails in the add-in shows on the
+        /// status bar, and the window stays.</summary>
+        public void Opened(PlanWindow plan)
+        {
+            try
+            {
+                RaiseShowPlanOpened(plan, plan.ShowPlanXml);
+            }
+            catch (Exception e)
+            {
+                app.MainWindow.SetStatus("The add-in failed on " + plan.Text + ": " + e.Message);
+            }
+        }
+
+        public override Control ActiveShowPlan => app.MainWindow.ActivePlan;
 
         public void RefreshDatabaseList(QueryWindow query) => RaiseDatabaseListRefresh(query.Connection?.DatabaseName);
     }

@@ -1,16 +1,16 @@
 /// <summary>Two values carried together.</summary>
-internal sealed class Pair2<T1, T2>
+internal sealed class Partner<T1, T2>
 {
     private readonly T1 first;
     private readonly T2 second;
 
-    public Pair2(T1 first, T2 second)
+    public Partner(T1 first, T2 second)
     {
         this.first = first;
         this.second = second;
     }
 
-    public T1 First() => first;
+    public T1 GetFirst() => first;
 
-    public T2 Second() => second;
+    public T2 GetSecond() => second;
 }

@@ -67,7 +67,7 @@ public partial class ExcelExporter
 
     public void ExportAllGrids(IList<GridControl> gridControls, bool separateFiles)
     {
-        string str = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+        string str = DateTime.Now.ToString("yyyyMMdd_HHmmss");
         // With separate files, each grid gets a numbered file such as Results_<stamp>_01.
         if (separateFiles)
         {
@@ -87,7 +87,7 @@ public partial class ExcelExporter
 
     public void ExportSelectedGrids(IList<GridControl> gridControls, bool separateFiles)
     {
-        string str = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+        string str = DateTime.Now.ToString("yyyyMMdd_HHmmss");
         if (separateFiles)
         {
             int num1 = 1;
@@ -147,6 +147,77 @@ public partial class ExcelExporter
             }
         }
         this.ExportedPaths.Add(fileName);
+    }
+
+    /// <summary>
+    /// Writes the rows into a workbook of one sheet, the header first, and goes on in further
+    /// workbooks, numbered from the file number, when a sheet holds MaxRowsPerExcelFile rows.
+    /// </summary>
+    private void WriteToExcelAsPackage(string fileName, IEnumerable<ExcelExporter.ExportTable> rows)
+    {
+        int maxRows = ExcelExportSettings.Default().MaxRowsPerExcelFile;
+        using (IEnumerator<ExcelExporter.ExportTable> row = rows.GetEnumerator())
+        {
+            bool more = row.MoveNext();
+            for (bool first = true; first || more; first = false)
+            {
+                string path = Path.Combine(this._folderPath, (first ? fileName : fileName + "_" + this._fileNumber++) + ".xlsx");
+                using (Package package = Package.Open(path, FileMode.Create))
+                {
+                    PackagePart sheetPart = this.CreateFilesInPackage(package, 1)[0];
+                    StreamWriter streamWriter;
+                    this.CreateExcelSheetHeader(sheetPart, out streamWriter);
+                    int rowNumber = 1;
+                    this.InsertRow(streamWriter, this._ci, rowNumber);
+                    for (; more && rowNumber <= maxRows; more = row.MoveNext())
+                    {
+                        this.InsertRow(streamWriter, row.Current, ++rowNumber);
+                        if (rowNumber % 128 == 0)
+                            package.Flush();
+                    }
+                    this.CloseSheetAndSaveRelationship(sheetPart, 1, streamWriter);
+                    this.CreateTabelFiles(package, 1, rowNumber);
+                }
+                this.ExportedPaths.Add(path);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Sets the header (_ci) at once, from all the grid's columns or from the columns of its
+    /// selected cells, and gives the rows lazily: all of them, or those of the selected cells.
+    /// </summary>
+    private IEnumerable<ExcelExporter.ExportTable> CreateRowsFromGridControl(GridControl gridControl, bool allCells)
+    {
+        StorageViewBase storageView = (StorageViewBase)gridControl.GridStorage;
+        List<Union> selectedCells = gridControl.SelectedCells.Cast<System.Windows.Forms.DataGridViewCell>()
+            .Select(cell => new Union { a = cell.RowIndex, b = cell.ColumnIndex + 1 }).ToList();
+        this._ci = allCells ? this.CreateColumnInfo(storageView) : this.CreateColumnInfo(storageView, selectedCells);
+        List<int> columns = allCells ? Enumerable.Range(0, storageView.NumColumns()).ToList()
+            : selectedCells.Select(cell => cell.b - 1).Distinct().OrderBy(column => column).ToList();
+        IEnumerable<long> rowIndexes = allCells ? Enumerable.Range(0, (int)storageView.NumRows()).Select(row => (long)row)
+            : selectedCells.Select(cell => cell.a).Distinct().OrderBy(row => row);
+        return this.RowsFromStorage(storageView, columns, rowIndexes);
+    }
+
+    private IEnumerable<ExcelExporter.ExportTable> RowsFromStorage(StorageViewBase storageView, IList<int> columns, IEnumerable<long> rowIndexes)
+    {
+        foreach (long rowIndex in rowIndexes)
+        {
+            ExcelExporter.ExportTable row = new ExcelExporter.ExportTable();
+            foreach (int column in columns)
+            {
+                object value = storageView.GetCellData(rowIndex, column);
+                Type fieldType = value.GetType();
+                ExcelExporter.ExportColumn cell = new ExcelExporter.ExportColumn();
+                cell.ExcelType = this.CreateFieldTypeString(fieldType);
+                cell.SourceType = storageView.GetColumnInfo(column).GetDataTypeName().ToLower();
+                this.CellsFromObject(cell, value, fieldType);
+                row.Columns.Add(cell);
+            }
+            ++this._gridRowCount;
+            yield return row;
+        }
     }
 
     private ExcelExporter.ExportTable CreateColumnInfo(StorageViewBase storageView, IEnumerable<Union> selectedCells)
@@ -283,14 +354,14 @@ public partial class ExcelExporter
             // 123, 246 and so on. A final report after the loop gives the exact total.
             if (this._totalRows % 123L == 0L)
             {
-                this._worker.g = "Exported rows: " + this._totalRows.ToString();
-                ((BackgroundWorker)this._worker).ReportProgress(this._worker.i);
+                this._worker.Status = "Exported rows: " + this._totalRows.ToString();
+                ((BackgroundWorker)this._worker).ReportProgress(this._worker.Percent);
             }
             ++this._totalRows;
             yield return row;
         }
-        this._worker.g = "Exported rows: " + this._totalRows.ToString();
-        ((BackgroundWorker)this._worker).ReportProgress(this._worker.i);
+        this._worker.Status = "Exported rows: " + this._totalRows.ToString();
+        ((BackgroundWorker)this._worker).ReportProgress(this._worker.Percent);
     }
 
     private void CellsFromObject(ExcelExporter.ExportColumn c, object value, Type t)

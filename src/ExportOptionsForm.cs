@@ -6,6 +6,31 @@ using System.Windows.Forms;
 
 public partial class ExportOptionsForm : Form
 {
+	/// <summary>
+	/// The options of an export of the selected table's columns (showColumns), or of the rows of
+	/// a SQL statement.
+	/// </summary>
+	public ExportOptionsForm(bool showColumns)
+	{
+		this.showColumns = showColumns;
+		this.InitializeComponent();
+		this.InitializeOptions();
+	}
+
+	/// <summary>
+	/// Lists the columns of the table selected in the Object Explorer.
+	/// </summary>
+	private void LoadColumns()
+	{
+		ExportItemSource item = ExportItemSource.u;
+		if (item.x() == null)
+			return;
+		foreach (string name in Host.Current.DbCache.GetColumns(Host.Current.Shell.SelectionConnectionInfo, item.v(), item.x()))
+		{
+			this.columnsListBox.Items.Add(new Column(false, item.v(), name));
+		}
+	}
+
 	private void InitializeOptions()
 	{
 		this.selectedItems = new List<Column>();

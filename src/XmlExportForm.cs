@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
 using System.Text;
@@ -6,6 +7,40 @@ using System.Windows.Forms;
 using System.Xml;
 
 internal sealed partial class XmlExportForm : Form {
+    /// <summary>
+    /// The column map of the given columns, each used and corresponding to itself.
+    /// </summary>
+    public XmlExportForm(IEnumerable<string> columnNames) {
+        InitializeComponent();
+        foreach (string name in columnNames) {
+            RecordsGrid.Rows.Add("1", name, name);
+        }
+    }
+
+    /// <summary>
+    /// Saves the map as ColumnMap.xml in the export folder; without a folder nothing is saved.
+    /// </summary>
+    private bool SaveColumnMap(string columnMap) {
+        string folder = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Default().LastUsedFolder;
+        if (folder == "") {
+            MessageBox.Show(this, "Choose the export folder first.", Text);
+            return false;
+        }
+        System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "ColumnMap.xml"), columnMap);
+        return true;
+    }
+
+    /// <summary>
+    /// Shows the two-column text in place of the grid.
+    /// </summary>
+    private void TwoColumnsLabelClicked(object sender, EventArgs e) {
+        logPanel.BringToFront();
+    }
+
+    private void ColumnMapLabelClicked(object sender, EventArgs e) {
+        RecordsGrid.BringToFront();
+    }
+
     private string BuildColumnMapXml() {
         var settings = new XmlWriterSettings();
         settings.OmitXmlDeclaration = true;

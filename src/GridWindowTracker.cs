@@ -12,9 +12,7 @@ using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using SSMSToolsPackFeatures.AssistedCleanButtonsSelectedContactData;
 using SSMSToolsPackFeatures.GridDataOperations;
-using SSMSToolsPackFeatures.SettingsOperations;
 
 [ComVisible(false)]
 public class GridWindowTracker : GridOperations
@@ -24,11 +22,35 @@ public class GridWindowTracker : GridOperations
     private object _recordPane;
     private Window2 _windowRecord;
     private List<int> _gridHash;
+    private CommandEvents _executeEvents;
     static GridWindowTracker()
     {
         GridDataOperationsSettings.GetInstance().Context[Resources.SettingsContextKey] = Resources.SettingsContextValue;
     }
-    public override System.Configuration.ApplicationSettingsBase CurrentSettings
+    /// <summary>
+    /// Makes the two panes, hidden until shown, and follows the focus of each query's result
+    /// grids.
+    /// </summary>
+    public GridWindowTracker()
+    {
+        _gridHash = new List<int>();
+        _windowForm = (Window2)((Windows2)Host.DTE.Windows).CreateToolWindow2(null, typeof(GridHighlighter).Assembly.Location,
+            typeof(GridHighlighter).FullName, Resources.MultyResetGridName, "{5C0E3A57-2B8D-4F61-9E47-A1D2C3B4E5F6}", ref _customPane);
+        _windowRecord = (Window2)((Windows2)Host.DTE.Windows).CreateToolWindow2(null, typeof(GridStyler).Assembly.Location,
+            typeof(GridStyler).FullName, Resources.Menu, "{8D4F1B62-3C9E-4A70-B58F-C6E7D8A9B0C1}", ref _recordPane);
+        Command execute = Host.DTE.Commands.Item("Query.Execute");
+        _executeEvents = Host.DTE.Events.get_CommandEvents(execute.Guid, execute.ID);
+        _executeEvents.AfterExecute += (guid, id, customIn, customOut) =>
+        {
+            Host.ResultsPane.Refresh();
+            foreach (Microsoft.SqlServer.Management.UI.Grid.GridControl grid in Host.ResultsPane.Current.Grids.GridControls)
+            {
+                grid.GotFocus += MainLink_DockingViewGotFocus;
+                grid.Disposed += MainLink_DockingViewUpdated;
+            }
+        };
+    }
+    public override System.Configuration.ApplicationSettingsBase Settings
     {
         get { return GridDataOperationsSettings.GetInstance(); }
     }
@@ -44,7 +66,7 @@ public class GridWindowTracker : GridOperations
     /// </summary>
     private bool OpenNewForm()
     {
-        using (OptionsDialog mainOperationsForm = new OptionsDialog())
+        using (SettingsDialog mainOperationsForm = new SettingsDialog(Settings))
             mainOperationsForm.ShowDialog();
         return true;
     }
@@ -71,7 +93,7 @@ public class GridWindowTracker : GridOperations
         {
             parentset = parentset.Parent;
         }
-        var currentQueryDTE = _applicationObject.GetQueryWindowFrom(parentset);
+        var currentQueryDTE = Host.Helper.GetQueryWindowFrom(parentset);
         // When no query window matches the top-level form, the grid is not recorded, so a later
         // focus will try it again.
         if (currentQueryDTE == null)
@@ -125,9 +147,9 @@ public class GridWindowTracker : GridOperations
             return false;
         // The element list is refreshed first so that focus and position are read from the current
         // grids.
-        _applicationObject.UpdateGridControlElements();
+        Host.ResultsPane.Refresh();
         var gridIndex = 1;
-        foreach (Microsoft.SqlServer.Management.UI.Grid.GridControl activeDocument in _applicationObject.GridControlElements.GridControlElementsGift.GridElements)
+        foreach (Microsoft.SqlServer.Management.UI.Grid.GridControl activeDocument in Host.ResultsPane.Current.Grids.GridControls)
         {
             // gridIndex counts every grid up to the focused one, so it matches the 1-based
             // position in GridElements; when no grid has focus, nothing changes but true is still
@@ -137,8 +159,8 @@ public class GridWindowTracker : GridOperations
                 gridIndex++;
                 continue;
             }
-            var backColorReset = WindowColorHelper.GetControlColor(_applicationObject.ActiveQueryWindowControl);
-            var resetGridName = _applicationObject.QueryWindowDTE.ActiveWindow.Caption;
+            var backColorReset = WindowColorHelper.GetControlColor(Host.Helper.ActiveControl);
+            var resetGridName = Host.DTE.ActiveWindow.Caption;
             var gridName = Resources.MultyResetGridName + resetGridName;
             _windowForm.Caption = gridName;
             var highlighter = _customPane as GridHighlighter;
@@ -155,17 +177,17 @@ public class GridWindowTracker : GridOperations
     {
         if (!CheckAppSetting())
             return false;
-        _applicationObject.UpdateGridControlElements();
+        Host.ResultsPane.Refresh();
         var gridIndex = 1;
-        foreach (Microsoft.SqlServer.Management.UI.Grid.GridControl activeDocument in _applicationObject.GridControlElements.GridControlElementsGift.GridElements)
+        foreach (Microsoft.SqlServer.Management.UI.Grid.GridControl activeDocument in Host.ResultsPane.Current.Grids.GridControls)
         {
             if (!activeDocument.Focused)
             {
                 gridIndex++;
                 continue;
             }
-            var activeDocumentColor = WindowColorHelper.GetControlColor(_applicationObject.ActiveQueryWindowControl);
-            var resetGridName = _applicationObject.QueryWindowDTE.ActiveWindow.Caption;
+            var activeDocumentColor = WindowColorHelper.GetControlColor(Host.Helper.ActiveControl);
+            var resetGridName = Host.DTE.ActiveWindow.Caption;
             var gridName = Resources.GridContinue + resetGridName;
             _windowForm.Caption = gridName;
             var highlighter = _customPane as GridHighlighter;

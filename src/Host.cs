@@ -280,6 +280,10 @@ public sealed class Host
         /// <summary>The control of the active query window's editor.</summary>
         public Control ActiveControl => host.Shell.GetEditorControl(host.DTE.ActiveWindow);
 
+        /// <summary>The object model of the query windows that a top-level control holds (SSMS's
+        /// main window), or null for another control.</summary>
+        public DTE GetQueryWindowFrom(Control topLevel) => topLevel == host.Shell.MainWindow ? host.DTE : null;
+
         public IVsWindowFrame ActiveFrame => GetWindowFrame(host.DTE.ActiveWindow);
 
         public IVsWindowFrame GetWindowFrame(Window window) => window == null ? null : host.Shell.GetWindowFrame(window);

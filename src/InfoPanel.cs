@@ -22,7 +22,7 @@ public class InfoPanel : UserControl
 
     public void SetDetails<T>(SummaryStatistics<T> statistics)
     {
-        label1.Text = string.Concat(StringLookup.fi(32535), statistics.End);
+        label1.Text = string.Concat(StringLookup.fi(32535), ((Interval)statistics).End);
         // Runs after the text is set, because the auto-sized label's width changes with its text.
         // Centring uses the control's current width.
         label1.Left = (Width - label1.Width) / 2;

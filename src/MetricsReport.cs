@@ -29,10 +29,10 @@ using System.Web;
             // Keys are fixed names; renaming one changes what every consumer of this dictionary
             // sees.
             return new Dictionary<string, object>() {
-                          {"stmtQ",stmtQ},
-                          {"queryHash",queryHash },
-                          {"queryPlanHash",queryPlanHash },
-                          {"compileTime",compileTime + Math.Sign(queryPlanHash) },
+                          {"stmtQ",Start},
+                          {"queryHash",End },
+                          {"queryPlanHash",Difference },
+                          {"compileTime",Offset + Math.Sign(Difference) },
                           {"compileCpu",Second},
                           {"compileMemory",First},
                  {
@@ -78,7 +78,7 @@ string.Format(StringLookup.fi(31575), Spread)    + Environment.NewLine +
 string.Format(StringLookup.fi(31733), Limit.Key, Limit.Value)    + Environment.NewLine +
               string.Format(StringLookup.fi(31697), Window.Key, Window.Value)    + Environment.NewLine +
                 string.Format(StringLookup.fi(31678), Span.Key, Span.Value)    + Environment.NewLine +
-             statmentPlanStr();
+             DescribeFrequencies();
 
         }
     }

@@ -91,9 +91,9 @@ public class PanelGaugeView : UserControl
             this.pnlGaugeBackground.BackColor = Color.FromArgb(IntConstants.fm(503));
 
             // Every value uses the same format string, so all the labels read alike.
-            this.lblDateActionNow.Text = StringLookup.fi(30843) + Tl.d.ToString(StringLookup.fi(30816));
+            this.lblDateActionNow.Text = StringLookup.fi(30843) + Tl.TotalSum.ToString(StringLookup.fi(30816));
 
-            this.lblActionDate.Text = StringLookup.fi(30794) + Tl.g.ToString(StringLookup.fi(30816));
+            this.lblActionDate.Text = StringLookup.fi(30794) + Tl.SampleStandardDeviation.ToString(StringLookup.fi(30816));
 
             this.lblProjectStartDate.Text = StringLookup.fi(30830)
                 + ((FrequencyTracker<double>)Tl).First.ToString(StringLookup.fi(30816));
@@ -101,18 +101,18 @@ public class PanelGaugeView : UserControl
             this.lblTimeCounter.Text = StringLookup.fi(30789)
                 + ((FrequencyTracker<double>)Tl).Second.ToString(StringLookup.fi(30816));
 
-            this.lblProjectEndDate.Text = StringLookup.fi(30832) + Tl.f.ToString(StringLookup.fi(30816));
+            this.lblProjectEndDate.Text = StringLookup.fi(30832) + Tl.Mean.ToString(StringLookup.fi(30816));
 
-            this.lblRestingTime.Text = StringLookup.fi(30815) + Tl.e.ToString(StringLookup.fi(30816));
+            this.lblRestingTime.Text = StringLookup.fi(30815) + Tl.Median.ToString(StringLookup.fi(30816));
 
             // Keeps the counter label 7 pixels in from the right edge of the panel. This uses the
             // panel's current width, so it must run again after a resize.
             this.lblTimeCounter.Left = pnlBackground.Width
                 - lblTimeCounter.Width - IntConstants.fm(7);
 
-            // Fraction of the way from First to Second. For example, First 10, Second 20 and f 15
+            // Fraction of the way from First to Second. For example, First 10, Second 20 and mean 15
             // give 0.5, and on a 522-pixel track that is an offset of 261.
-            iLeft = (Tl.f - ((FrequencyTracker<double>)Tl).First)
+            iLeft = (Tl.Mean - ((FrequencyTracker<double>)Tl).First)
                 / (((FrequencyTracker<double>)Tl).Second - ((FrequencyTracker<double>)Tl).First);
             // When First equals Second the division gives NaN or infinity. A fallback fraction
             // replaces it because Convert.ToInt32 throws OverflowException on those values.
@@ -143,7 +143,7 @@ public class PanelGaugeView : UserControl
 
             // Same proportion for the second marker. It uses the same divisor, so the same
             // fallback applies.
-            iRight = (Tl.e - ((FrequencyTracker<double>)Tl).First)
+            iRight = (Tl.Median - ((FrequencyTracker<double>)Tl).First)
                 / (((FrequencyTracker<double>)Tl).Second - ((FrequencyTracker<double>)Tl).First);
             if (double.IsNaN(iRight) || double.IsInfinity(iRight))
             {

@@ -41,10 +41,9 @@ public class ProgressBarView : UserControl
         lblExecCount.Text = string.Format("Exec Count: {0}({1})", reading.Second.Value, reading.Second.Key);
         lblExecCount.Left = pnl.Width - lblExecCount.Width - 7;
 
-        // The divisor is the Counts-to-Second span times 10, so num is a tenth of the fraction
-        // along that span. Example: Offset 50, Counts.Value 0, Second.Value 100 gives 50 / 1000 =
-        // 0.05, putting the marker 5% of pnlBar's width from its left edge.
-        double num = ((double)reading.Offset - reading.Counts.Value) / ((reading.Second.Value - reading.Counts.Value) * 10.0);
+        // num is the fraction along the Counts-to-Second span. Example: Offset 50, Counts.Value 0,
+        // Second.Value 100 gives 50 / 100 = 0.5, putting the marker halfway along pnlBar.
+        double num = ((double)reading.Offset - reading.Counts.Value) / (reading.Second.Value - reading.Counts.Value);
         // Equal Counts and Second values divide by zero and give NaN or Infinity, which
         // Convert.ToInt32 cannot take, so num falls back to 2.0.
         if (double.IsNaN(num) || double.IsInfinity(num))
@@ -68,7 +67,7 @@ public class ProgressBarView : UserControl
         }
 
         // Same scaling and fallback as for Offset, applied to Weight.
-        double num2 = ((double)reading.Weight - reading.Counts.Value) / ((reading.Second.Value - reading.Counts.Value) * 10.0);
+        double num2 = ((double)reading.Weight - reading.Counts.Value) / (reading.Second.Value - reading.Counts.Value);
         if (double.IsNaN(num2) || double.IsInfinity(num2))
         {
             num2 = 2.0;

@@ -95,6 +95,9 @@ public abstract class Commander : Quadruple
 {
 }
 
-public abstract class GridOperations : Quadruple
+namespace MainProcessSSMSP.GridOperations
 {
+    public abstract class GridOperations : Quadruple
+    {
+    }
 }

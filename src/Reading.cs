@@ -68,7 +68,7 @@ public class Reading
     /// </summary>
     public override string Describe()
     {
-        return base.Describe() + string.Format(StringLookup.fi(30266), this.Offset) + Environment.NewLine + string.Format(StringLookup.fi(30222), this.Weight) + Environment.NewLine + string.Format(StringLookup.fi(30227), this.Counts.Key, this.Counts.Value) + Environment.NewLine + string.Format(StringLookup.fi(30463), this.Second.Key, this.Second.Value) + Environment.NewLine + this.j();
+        return base.Describe() + string.Format(StringLookup.fi(30266), this.Offset) + Environment.NewLine + string.Format(StringLookup.fi(30222), this.Weight) + Environment.NewLine + string.Format(StringLookup.fi(30227), this.Counts.Key, this.Counts.Value) + Environment.NewLine + string.Format(StringLookup.fi(30463), this.Second.Key, this.Second.Value) + Environment.NewLine + this.DescribeFrequencies();
     }
 
     public override Dictionary<string, object> ToDictionary()

@@ -50,8 +50,8 @@ public class StatisticsCalculator
 
         result.Offset = result.Counts.Count;
 
-        // Divides by count, not count-1, so 2 and 4 give sqrt(2/2) = 1.
-        result.SampleStandardDeviation = System.Math.Sqrt(M2 / count);
+        // The sample's: divides by count-1, so 2 and 4 give sqrt(2/1).
+        result.SampleStandardDeviation = System.Math.Sqrt(M2 / (count - 1));
 
         int sortedCount = sorted.Count;
         // Odd count takes the middle item (5 values: index 2); even count averages the two middle

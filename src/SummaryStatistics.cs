@@ -47,7 +47,7 @@ public class SummaryStatistics<T> : FrequencyTracker<T>
 
     public override string Describe()
     {
-        return string.Concat(base.Describe(), this.DescribeDetails());
+        return string.Concat(base.Describe(), this.DescribeFrequencies());
     }
 
     public override string FormatValue(T value)

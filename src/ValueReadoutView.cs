@@ -84,7 +84,7 @@ public class ValueReadoutView : UserControl
             this.lblGainTime.Text = StringLookup.fi(32620)
                 + ((FrequencyTracker<object>)Tpg).First.ToString();
 
-            this.lblHoursSaved.Text = StringLookup.fi(32618) + Tpg.e.ToString();
+            this.lblHoursSaved.Text = StringLookup.fi(32618) + Tpg.Second.ToString();
 
             // Applies the same 7-pixel right margin as the counter label on the gauge panel. It
             // must run after the text is set.

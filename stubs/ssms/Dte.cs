@@ -207,7 +207,7 @@ namespace Ssms
     public sealed class StandInToolWindow : WindowBase
     {
         private readonly SsmsApp app;
-        private readonly string caption;
+        private string caption;
         private readonly System.Windows.Forms.Control pane;
 
         public StandInToolWindow(SsmsApp app, string caption, System.Windows.Forms.Control pane)
@@ -218,7 +218,7 @@ namespace Ssms
         }
 
         public override DTE DTE => app.Dte;
-        public override string Caption { get => caption; set => throw new NotSupportedException(); }
+        public override string Caption { get => caption; set => pane.Text = caption = value; }
         public override vsWindowType Type => vsWindowType.vsWindowTypeToolWindow;
         public override string Kind => "Tool";
         public override Document Document => null;

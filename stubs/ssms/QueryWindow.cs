@@ -87,7 +87,8 @@ namespace Ssms
         /// and shows each result set in a grid.</summary>
         public void Execute()
         {
-            results.Controls.Clear();
+            foreach (Control grid in results.Controls.Cast<Control>().ToList())
+                grid.Dispose();
             LastError = null;
             var report = new List<string>();
             string sql = Buffer.SelectionLength > 0 ? Buffer.Text.Substring(Buffer.SelectionStart, Buffer.SelectionLength) : Buffer.Text;

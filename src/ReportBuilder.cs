@@ -6,6 +6,12 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Data.Common;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using SSMSToolsPackFeatures.RunScriptOnMultipleTargets;
+using SSMSToolsPackFeatures.Search;
 
 #pragma warning disable CS1591
 
@@ -57,7 +63,7 @@ public partial class ReportBuilder : Quadruple
                 pObj.Message = string.Concat(
                     StringLookup.Get(62886), current.ToString(),
                     StringLookup.Get(62903), settings.Group.Servers.Count.ToString(),
-                    StringLookup.Get(62901), settings.Group.Name,
+                    StringLookup.Get(62901), settings.Group.GroupName,
                     StringLookup.Get(62856), server.ServerName,
                     StringLookup.Get(62860));
                 pObj.Status = StringLookup.Get(62942);
@@ -986,4 +992,95 @@ public partial class ReportBuilder : Quadruple
     {
         MethodCacheHolder62.Initialize();
     }
+
+    private Triple syncWorker;
+
+    /// <summary>
+    /// Builds, in the background, the change script of the current connection's server group
+    /// (LastSelectedGroup, else the server's name); the status bar shows its progress.
+    /// </summary>
+    private bool SyncServerGroup()
+    {
+        UIConnectionInfo connection = this.Host.Ide.CurrentConnection;
+        string groupName = RunScriptOnMultipleTargetsSettings.GetInstance().LastSelectedGroup;
+        var group = new ServerGroup { GroupName = groupName == "" ? connection.ServerName : groupName, ConnectionInfo = connection, Options = new GroupOptions() };
+        group.Settings = new ConnectionSettings { Name = group.GroupName, Group = group };
+        this.syncWorker = new Triple(this.ExecuteDataSync, this.ShowDataSyncScript) { State = group.Settings };
+        this.syncWorker.ProgressChanged += (sender, e) =>
+        {
+            ToolStripItem progress = this.Host.Shell.StatusBar.Items[nameof(SyncServerGroup)] ?? this.Host.Shell.StatusBar.Items.Add("");
+            progress.Name = nameof(SyncServerGroup);
+            progress.Text = this.syncWorker.Message + " " + this.syncWorker.Status + " " + e.ProgressPercentage + "%";
+        };
+        this.syncWorker.RunWorkerAsync();
+        return true;
+    }
+
+    private bool CancelSyncServerGroup()
+    {
+        this.syncWorker?.CancelAsync();
+        return true;
+    }
+
+    /// <summary>
+    /// Opens the built script in a new query window on the group's connection.
+    /// </summary>
+    private bool ShowDataSyncScript(Triple worker)
+    {
+        ConnectionBuilder builder = (ConnectionBuilder)worker.State;
+        this.Host.GetTextDocument(this.Host.Shell.OpenQueryWindow(builder.ConnectionInfo)).StartPoint.CreateEditPoint().Insert(builder.Buffer.ToString());
+        return true;
+    }
+
+    /// <summary>
+    /// The group's registered servers here: the chosen databases (DBSaves) of the connection's
+    /// server, or all of them when none is chosen.
+    /// </summary>
+    private IEnumerable<string> GetServerNames(UIConnectionInfo connectionInfo)
+    {
+        IList<string> databases = RunScriptOnMultipleTargetsStartup.GetDatabases(connectionInfo);
+        List<string> chosen = RunScriptOnMultipleTargetsSettings.GetInstance().DBSaves.Cast<string>().Where(databases.Contains).ToList();
+        return chosen.Count > 0 ? chosen : databases;
+    }
+
+    /// <summary>
+    /// A server's data: the columns of its tables, in the table-script table.
+    /// </summary>
+    private DataSet LoadServerData(Triple worker, UIConnectionInfo connectionInfo, string serverName, string displayName, string details, bool includeUnchanged)
+    {
+        var data = new DataSet(displayName ?? serverName);
+        DataTable columns = this.GetTableScriptTable();
+        data.Tables.Add(columns);
+        worker.Status = serverName;
+        using (DbConnection connection = UIConnectionInfoUtil.GetConnection(RunScriptOnMultipleTargetsStartup.OnDatabase(connectionInfo, serverName)))
+        using (DbCommand command = connection.CreateCommand())
+        {
+            connection.Open();
+            command.CommandText = "SELECT table_catalog, table_schema, table_name, column_name, data_type, ordinal_position FROM information_schema.columns";
+            using (DbDataReader reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                    columns.Rows.Add(reader.GetString(0), reader.GetString(1), reader.GetString(2), reader.GetString(3), reader.GetString(4), Convert.ToInt64(reader.GetValue(5)), DateTime.Now);
+            }
+        }
+        return data;
+    }
+
+    /// <summary>
+    /// The row, as a change, when another server of the group holds no row with its values (its
+    /// date aside); else an empty table.
+    /// </summary>
+    private DataTable GetRowChanges(RegisteredServer server, DataRow row, Triple worker, int processed, int rowCount)
+    {
+        worker.Status = server.ServerName + " " + processed + "/" + rowCount;
+        DataTable changes = row.Table.Clone();
+        int compared = row.Table.Columns.Count - 1;
+        bool changed = server.Group.Servers.Where(other => other != server && other.Data != null)
+            .Any(other => !other.Data.Tables[row.Table.TableName].Rows.Cast<DataRow>()
+                .Any(otherRow => otherRow.ItemArray.Take(compared).SequenceEqual(row.ItemArray.Take(compared))));
+        if (changed)
+            changes.ImportRow(row);
+        return changes;
+    }
 }
+

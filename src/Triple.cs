@@ -26,6 +26,9 @@ public class Triple : BackgroundWorker
     /// <summary>What the pair works on and hands on.</summary>
     public object State { get; set; }
 
+    /// <summary>What the work is on, for its progress.</summary>
+    public string Message { get; set; }
+
     /// <summary>What the work is doing, for its progress.</summary>
     public string Status { get; set; }
 

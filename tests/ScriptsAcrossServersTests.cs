@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using SSMSToolsPackFeatures.RunCustomScript;
+using SSMSToolsPackFeatures.RunScriptOnMultipleTargets;
+using Xunit;
+
+public class ScriptsAcrossServersTests
+{
+    [Fact]
+    public void TheGroupScriptRunsOnTheWorkerAndCancelStopsIt()
+    {
+        using (var ssms = new StandIn())
+        {
+            ssms.App.RunCommand("SyncServerGroup");
+            var worker = (BackgroundWorker)typeof(ReportBuilder).GetField("syncWorker", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(ssms.App.Addin.Modules.OfType<ReportBuilder>().Single());
+            RunWorkerCompletedEventArgs completed = null;
+            worker.RunWorkerCompleted += (sender, e) => completed = e;
+            ssms.App.RunCommand("CancelSyncServerGroup");
+            StandIn.WaitFor(() => completed != null);
+            Assert.Null(completed.Error);
+            Assert.False((bool)completed.Result);
+            Assert.Single(ssms.App.MainWindow.Queries);
+        }
+    }
+
+    [Fact]
+    public void TheQueryRunsOnEachChosenDatabaseInOneScriptOrOneWindowEach()
+    {
+        RunScriptOnMultipleTargetsSettings settings = RunScriptOnMultipleTargetsSettings.GetInstance();
+        try
+        {
+            using (var ssms = new StandIn())
+            {
+                ssms.Query.Editor.Text = "select current_database()";
+                Action<Form> choose = dialog =>
+                {
+                    CheckedListBox list = StandIn.All(dialog).OfType<CheckedListBox>().Single();
+                    foreach (string database in new[] { "postgres", StandIn.Connection.DatabaseName })
+                        list.SetItemChecked(list.Items.IndexOf(database), true);
+                    dialog.DialogResult = DialogResult.OK;
+                };
+                ssms.RunWithDialog("RunOnMultipleDatabases", choose);
+                string script = ssms.Query.Editor.Text;
+                Assert.Equal(2, Regex.Matches(script, "select current_database\\(\\)").Count);
+                Assert.Contains("postgres", script);
+                Assert.Contains(StandIn.Connection.DatabaseName, script);
+                Assert.Equal(new[] { "postgres", StandIn.Connection.DatabaseName }, settings.DBSaves.Cast<string>().OrderBy(name => name));
+
+                settings.ScriptInNewWindowForEveryDb = 1;
+                ssms.RunWithDialog("RunOnMultipleDatabases", dialog => dialog.DialogResult = DialogResult.OK);
+                Assert.Equal(4, ssms.App.MainWindow.Queries.Count());
+            }
+        }
+        finally
+        {
+            settings.Reset();
+        }
+    }
+
+    [Fact]
+    public void ACustomScriptLoadsBackByItsNameWithItsText()
+    {
+        RunCustomScriptSettings settings = RunCustomScriptSettings.a();
+        settings.ScriptNames = new StringCollection { "first", "count" };
+        settings.RunScript = new StringCollection { "False", "True" };
+        settings.External = new StringCollection { "False", "False" };
+        settings.ScriptNodes = new StringCollection { "0", "0" };
+        settings.ScriptSQL = new StringCollection { "select 0", "select 2 as two" };
+        settings.ScriptPosition = new StringCollection { "1" };
+        try
+        {
+            using (var ssms = new StandIn())
+            {
+                ssms.RunWithDialog("RunCustomScript", dialog =>
+                {
+                    StandIn.All(dialog).OfType<ComboBox>().Single().Text = "count";
+                    dialog.DialogResult = DialogResult.OK;
+                });
+                Assert.Equal("select 2 as two", ssms.Query.Editor.Text);
+                Assert.Equal("2", ssms.Query.Grids.Single()[0, 0].Value.ToString());
+                Assert.Equal(new[] { "1", "2" }, settings.ScriptPosition.Cast<string>());
+            }
+        }
+        finally
+        {
+            settings.Reset();
+        }
+    }
+}

@@ -1,8 +1,16 @@
 using EnvDTE;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 using SSMSToolsPackFeatures.CrudGenerator;
+using System;
+using System.Collections.Generic;
 using System.Configuration;
+using System.Data.Common;
+using System.Linq;
 using System.Runtime.InteropServices;
+using System.Text;
+using System.Xml.Linq;
 
 [ComVisible(false)]
 public partial class CrudGeneratorOptionsPage : Quadruple
@@ -30,7 +38,7 @@ public partial class CrudGeneratorOptionsPage : Quadruple
 
     #region Fields
 
-    private ServiceHost serviceHost;
+    private ServiceHost serviceHost = new ServiceHost();
 
     #endregion
 
@@ -58,11 +66,11 @@ public partial class CrudGeneratorOptionsPage : Quadruple
         worker.ReportProgress(IntConstants.Get(4));
         if (worker.CancellationPending)
         {
-            // Returning false on cancellation leaves Result unset, so no script is produced for
+            // Returning false on cancellation leaves State as it was, so no script is produced for
             // insertion.
             return false;
         }
-        worker.Result = this.GenerateScript(worker);
+        worker.State = this.GenerateScript(worker);
         worker.ReportProgress(IntConstants.Get(66));
         return true;
     }
@@ -76,13 +84,13 @@ public partial class CrudGeneratorOptionsPage : Quadruple
         }
         // Either missing window or missing text document makes the insert a no-op reported as
         // false.
-        TextDocument document = Combo.GetFirst(window);
+        TextDocument document = base.Host.GetTextDocument(window);
         if (document == null)
         {
             return false;
         }
         // Text goes at the document start, ahead of any existing content.
-        document.StartPoint.CreateEditPoint().Insert(worker.Result.ToString());
+        document.StartPoint.CreateEditPoint().Insert(worker.State.ToString());
         return true;
     }
 
@@ -122,6 +130,98 @@ public partial class CrudGeneratorOptionsPage : Quadruple
         }
         // Types matching none of the lists get an empty string, so no length is appended.
         return result;
+    }
+
+    #endregion
+
+    #region Generation
+
+    /// <summary>
+    /// Writes, in the background, the procedures of the table selected in the Object Explorer
+    /// into the active query window.
+    /// </summary>
+    private bool GenerateProcedures()
+    {
+        INodeInformation table = (base.Host.Shell.ObjectExplorer.SelectedNode as INavigableItem)?.Context;
+        if (table?.Schema == null)
+            return false;
+        var details = new ConnectionDetails { ConnectionInfo = base.Host.Shell.SelectionConnectionInfo, Title = table.Name, Tag = table.Schema };
+        new Triple(this.ProcessInBackground, this.InsertIntoActiveDocument) { State = details }.RunWorkerAsync();
+        return true;
+    }
+
+    /// <summary>A saved template, by default the chosen one (SelectedTemplate), else the first.</summary>
+    internal static Template LoadTemplate(XElement element)
+    {
+        List<XElement> saved = XElement.Parse(CRUDGeneratorSettings.GetDefault().Templates).Elements().ToList();
+        var template = new Template();
+        template.LoadXml(element ?? saved.FirstOrDefault(found => (string)found.Attribute("Name") == CRUDGeneratorSettings.GetDefault().SelectedTemplate) ?? saved.First());
+        return template;
+    }
+
+    /// <summary>
+    /// The select, insert, update and delete procedures of the table in State, from the template's
+    /// four parts; the key columns pick the rows, and each parameter has its column's type.
+    /// </summary>
+    private string GenerateScript(Triple worker)
+    {
+        ConnectionDetails details = (ConnectionDetails)worker.State;
+        var columns = new List<KeyValuePair<string, bool>>();
+        var declarations = new List<string>();
+        using (DbConnection connection = UIConnectionInfoUtil.GetConnection(details.ConnectionInfo))
+        using (DbCommand command = connection.CreateCommand())
+        {
+            connection.Open();
+            command.CommandText = "select c.column_name, c.data_type, coalesce(c.numeric_precision, 0), coalesce(c.numeric_scale, 0), coalesce(c.character_maximum_length, 0),"
+                + " (select count(*) from information_schema.table_constraints t join information_schema.key_column_usage k"
+                + " on k.constraint_name = t.constraint_name and k.table_schema = t.table_schema and k.table_name = t.table_name"
+                + " where t.constraint_type = 'PRIMARY KEY' and t.table_schema = c.table_schema and t.table_name = c.table_name and k.column_name = c.column_name)"
+                + " from information_schema.columns c where c.table_schema = @schema and c.table_name = @table order by c.ordinal_position";
+            command.AddParameter("@schema", details.Tag);
+            command.AddParameter("@table", details.Title);
+            using (DbDataReader reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    columns.Add(new KeyValuePair<string, bool>(reader.GetString(0), Convert.ToInt32(reader.GetValue(5)) > 0));
+                    declarations.Add("@" + reader.GetString(0) + " " + reader.GetString(1)
+                        + this.FormatTypeLength(reader.GetString(1), Convert.ToInt32(reader.GetValue(2)), Convert.ToInt32(reader.GetValue(3)), Convert.ToInt32(reader.GetValue(4))));
+                }
+            }
+        }
+        List<int> keys = Enumerable.Range(0, columns.Count).Where(index => columns[index].Value).DefaultIfEmpty(0).ToList();
+        string table = "\"" + details.Tag + "\".\"" + details.Title + "\"";
+        string where = string.Join(" AND ", keys.Select(index => "\"" + columns[index].Key + "\" = @" + columns[index].Key));
+        string allIfNull = string.Join(" AND ", keys.Select(index => "(@" + columns[index].Key + " IS NULL OR \"" + columns[index].Key + "\" = @" + columns[index].Key + ")"));
+        string names = string.Join(", ", columns.Select(column => "\"" + column.Key + "\""));
+        Func<string, string> fill = text => text.Replace("{table}", table).Replace("{columns}", names)
+            .Replace("{values}", string.Join(", ", columns.Select(column => "@" + column.Key)))
+            .Replace("{set}", string.Join(", ", columns.Where(column => !column.Value).Select(column => "\"" + column.Key + "\" = @" + column.Key)));
+        string keyParameters = string.Join("," + Environment.NewLine, keys.Select(index => declarations[index]));
+        string allParameters = string.Join("," + Environment.NewLine, declarations);
+        string returnRow = Environment.NewLine + "SELECT " + names + " FROM " + table + " WHERE " + where;
+        Template template = LoadTemplate(null);
+        var script = new StringBuilder();
+        AppendProcedure(script, template.Select.Prefix + details.Title + template.Select.Suffix, template.Select.CreateSproc, keyParameters,
+            fill(template.Select.Template).Replace("{where}", template.Select.AllDataIfNullInput ? allIfNull : where));
+        AppendProcedure(script, template.Insert.Prefix + details.Title + template.Insert.Suffix, template.Insert.CreateSproc, allParameters,
+            fill(template.Insert.Template).Replace("{where}", where) + (template.Insert.ReturnRow ? returnRow : ""));
+        AppendProcedure(script, template.Update.Prefix + details.Title + template.Update.Suffix, template.Update.CreateSproc, allParameters,
+            fill(template.Update.Template).Replace("{where}", where) + (template.Update.ReturnRow ? returnRow : ""));
+        AppendProcedure(script, template.Delete.Prefix + details.Title + template.Delete.Suffix, template.Delete.CreateSproc, keyParameters,
+            fill(template.Delete.Template).Replace("{where}", where));
+        return serviceHost.f(script.ToString(), details.ConnectionInfo);
+    }
+
+    /// <summary>A procedure of the body, or the body alone without CreateSproc; GO after each.</summary>
+    private static void AppendProcedure(StringBuilder script, string name, bool createSproc, string parameters, string body)
+    {
+        if (createSproc)
+            script.AppendLine("CREATE PROCEDURE " + name).AppendLine(parameters).AppendLine("AS").AppendLine("BEGIN");
+        script.AppendLine(body);
+        if (createSproc)
+            script.AppendLine("END");
+        script.AppendLine("GO").AppendLine();
     }
 
     #endregion

@@ -110,10 +110,11 @@ public class Template
 		return new XElement("root",
 			new XAttribute("Name", TemplateName),
 			new XAttribute("CreatedOn", CreatedOn),
-			Select.ToXml(),
-			Insert.ToXml(),
-			Update.ToXml(),
-			Delete.ToXml());
+			// Each part's elements go under the part's own name, which LoadXml reads.
+			new XElement("select", Select.ToXml().Elements()),
+			new XElement("insert", Insert.ToXml().Elements()),
+			new XElement("update", Update.ToXml().Elements()),
+			new XElement("delete", Delete.ToXml().Elements()));
 	}
 
 	public void LoadXml(XElement element)

@@ -56,8 +56,8 @@ sealed partial class ErrorDialog : Form
     {
         if (e.Button == MouseButtons.Left)
         {
-            Match2.e();
-            Match2.c(Handle, IntConstants.fm(144), IntConstants.fm(4), 0);
+            Match2.ReleaseCapture();
+            Match2.SendMessage(Handle, IntConstants.fm(144), IntConstants.fm(4), 0);
         }
     }
 
@@ -120,7 +120,7 @@ sealed partial class ErrorDialog : Form
         this._buttonResetNewQuery.TabIndex = 0;
         this._buttonResetNewQuery.Text = "Ok";
         this._buttonResetNewQuery.UseVisualStyleBackColor = true;
-        this._buttonResetNewQuery.Click += new System.EventHandler(this._buttonResetNewQuery_Click);
+        this._buttonResetNewQuery.Click += new System.EventHandler(this._buttonCancel_Click);
         // 
         // _buttonCancel
         // 
@@ -137,7 +137,7 @@ sealed partial class ErrorDialog : Form
         this._buttonCancel.TabIndex = 1;
         this._buttonCancel.Text = "Cancel";
         this._buttonCancel.UseVisualStyleBackColor = false;
-        this._buttonCancel.Click += new System.EventHandler(this._buttonCancel_Click);
+        this._buttonCancel.Click += new System.EventHandler(this._buttonResetNewQuery_Click);
         // 
         // _panelAll
         // 

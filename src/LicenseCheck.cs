@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Xml.Linq;
 using System.Runtime.InteropServices;
 using SSMSToolsPackFeatures.Licensing;
 
@@ -28,7 +31,27 @@ public class LicenseCheck : Quadruple
 
     internal DateTime lastCheckTime;
 
-    public override System.Configuration.ApplicationSettingsBase Context => LicensingSettings.GetSettings();
+    public override System.Configuration.ApplicationSettingsBase Settings => LicensingSettings.GetSettings();
+
+    /// <summary>
+    /// Reads the licence information file (the attributes of its root: ProductName, ProductCode,
+    /// InstalledVersion, LastCheckTime) and, when it names an installed version, shows the
+    /// upgrade reminder that is due.
+    /// </summary>
+    public LicenseCheck()
+    {
+        xmlFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Assembly.GetExecutingAssembly().GetName().Name, "License.xml");
+        versionDetails = File.Exists(xmlFilePath)
+            ? XElement.Load(xmlFilePath).Attributes().ToDictionary(attribute => attribute.Name.LocalName, attribute => attribute.Value)
+            : new Dictionary<string, string>();
+        if (!versionDetails.ContainsKey("InstalledVersion"))
+            return;
+        versionDetails.TryGetValue("ProductName", out productName);
+        versionDetails.TryGetValue("ProductCode", out productCode);
+        installedVersion = Version.Parse(versionDetails["InstalledVersion"]);
+        lastCheckTime = DateTime.Parse(versionDetails["LastCheckTime"], CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal);
+        ShowLicenseReminder();
+    }
 
     internal void GetFirst()
     {
@@ -129,6 +152,13 @@ public class LicenseCheck : Quadruple
         LicensingSettings.GetSettings().LicenseExpiredLastShown = utcNow.Ticks;
         LicensingSettings.GetSettings().Save();
         licenseInformation.ShowDialog();
+    }
+
+    private bool ShowAbout()
+    {
+        using (AboutForm about = new AboutForm())
+            about.ShowDialog(Host.MainWindow);
+        return true;
     }
 
     private bool ShowActivationForm()

@@ -7,6 +7,11 @@ internal sealed class ResourceResolver
     private string _name;
     private string _value;
 
+    public ResourceResolver(string name)
+    {
+        _name = name;
+    }
+
     public string Describe()
     {
         return (string)MethodDispatcher.p(7978761, null, this, null);

@@ -33,6 +33,33 @@ sealed partial class PageSelectionForm : System.Windows.Forms.Form
     private System.Windows.Forms.RadioButton monitorRadioButton;
     private System.Windows.Forms.CheckBox cascadeCheckBox;
 
+    /// <summary>
+    /// The trace flags typed for the session, or, with showFlagList, chosen from a list.
+    /// </summary>
+    public PageSelectionForm(bool showFlagList)
+    {
+        this.showFlagList = showFlagList;
+        this.InitializeComponent();
+        this.InitializeMode();
+    }
+
+    /// <summary>
+    /// Lists, to check, the trace flags that the session's text names.
+    /// </summary>
+    private void FillFlagList()
+    {
+        foreach (string flag in this.flagsTextBox.Text.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            this.flagListBox.Items.Add(new Column(false, "flag", flag.Trim()));
+        }
+    }
+
+    /// <summary>The statement that the preview shows.</summary>
+    public string GetCommandPreview()
+    {
+        return this.commandPreviewTextBox.Text;
+    }
+
     private void InitializeMode()
     {
         this.selectedItems = new List<Column>();
@@ -192,7 +219,7 @@ sealed partial class PageSelectionForm : System.Windows.Forms.Form
     }
     private void UpdateCommandPreview()
     {
-        commandPreviewTextBox.Text = "DBCC TRACEON (" + numberTextBox.Text + "," + flagsTextBox.Text;
+        commandPreviewTextBox.Text = "DBCC TRACEON (" + numberTextBox.Text + "," + flagsTextBox.Text + ")";
     }
     private void NumberTextBox_TextChanged(object sender, EventArgs e)
     {
@@ -200,7 +227,7 @@ sealed partial class PageSelectionForm : System.Windows.Forms.Form
     }
     private void OpenTraceFlagGuiButton_Click(object sender, EventArgs e)
     {
-        using (InsertStatementsDialog dialog = new InsertStatementsDialog())
+        using (SettingsDialog dialog = new SettingsDialog(SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a()))
         {
             dialog.ShowDialog();
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Reflection;
 
 internal sealed class DelegateInvoker : InvokerBase
 {

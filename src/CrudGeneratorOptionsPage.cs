@@ -190,13 +190,13 @@ public partial class CrudGeneratorOptionsPage : Quadruple
             }
         }
         List<int> keys = Enumerable.Range(0, columns.Count).Where(index => columns[index].Value).DefaultIfEmpty(0).ToList();
-        string table = "\"" + details.Tag + "\".\"" + details.Title + "\"";
-        string where = string.Join(" AND ", keys.Select(index => "\"" + columns[index].Key + "\" = @" + columns[index].Key));
-        string allIfNull = string.Join(" AND ", keys.Select(index => "(@" + columns[index].Key + " IS NULL OR \"" + columns[index].Key + "\" = @" + columns[index].Key + ")"));
-        string names = string.Join(", ", columns.Select(column => "\"" + column.Key + "\""));
+        string table = DbCommandExtensions.QuoteName(details.Tag) + "." + DbCommandExtensions.QuoteName(details.Title);
+        string where = string.Join(" AND ", keys.Select(index => DbCommandExtensions.QuoteName(columns[index].Key) + " = @" + columns[index].Key));
+        string allIfNull = string.Join(" AND ", keys.Select(index => "(@" + columns[index].Key + " IS NULL OR " + DbCommandExtensions.QuoteName(columns[index].Key) + " = @" + columns[index].Key + ")"));
+        string names = string.Join(", ", columns.Select(column => DbCommandExtensions.QuoteName(column.Key)));
         Func<string, string> fill = text => text.Replace("{table}", table).Replace("{columns}", names)
             .Replace("{values}", string.Join(", ", columns.Select(column => "@" + column.Key)))
-            .Replace("{set}", string.Join(", ", columns.Where(column => !column.Value).Select(column => "\"" + column.Key + "\" = @" + column.Key)));
+            .Replace("{set}", string.Join(", ", columns.Where(column => !column.Value).Select(column => DbCommandExtensions.QuoteName(column.Key) + " = @" + column.Key)));
         string keyParameters = string.Join("," + Environment.NewLine, keys.Select(index => declarations[index]));
         string allParameters = string.Join("," + Environment.NewLine, declarations);
         string returnRow = Environment.NewLine + "SELECT " + names + " FROM " + table + " WHERE " + where;

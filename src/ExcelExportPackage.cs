@@ -96,7 +96,7 @@ public class ExcelExportPackage : Quadruple
                 return true;
             ExportItemSource item = ExportItemSource.u;
             string sql = columns
-                ? "SELECT " + string.Join(", ", form.GetSelectedItems().Select(column => Quote(column.ToString()))) + " FROM " + Quote(item.v()) + "." + Quote(item.x())
+                ? "SELECT " + string.Join(", ", form.GetSelectedItems().Select(column => DbCommandExtensions.QuoteName(column.ToString()))) + " FROM " + DbCommandExtensions.QuoteName(item.v()) + "." + DbCommandExtensions.QuoteName(item.x())
                 : form.BodyText;
             UIConnectionInfo connection = columns ? this.Host.Shell.SelectionConnectionInfo : this.Host.Ide.CurrentConnection;
             string fileName = (columns ? item.x() : "Query") + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss");
@@ -116,8 +116,6 @@ public class ExcelExportPackage : Quadruple
         }
         return true;
     }
-
-    private static string Quote(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
 
     /// <summary>
     /// Runs an export behind the please-wait window while ClosePleaseWait is set, else straight

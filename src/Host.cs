@@ -89,6 +89,10 @@ public sealed class Host
 
         public Window GetActiveWindow() => host.DTE.ActiveWindow;
 
+        /// <summary>Opens a new query window on a connection, holding a text.</summary>
+        public void OpenNewWindow(UIConnectionInfo connection, string text) =>
+            host.GetTextDocument(host.Shell.OpenQueryWindow(connection)).StartPoint.CreateEditPoint().Insert(text);
+
         /// <summary>Opens a new query window on the current connection.</summary>
         public Window OpenNewWindow()
         {

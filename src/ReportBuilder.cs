@@ -1028,7 +1028,7 @@ public partial class ReportBuilder : Quadruple
     private bool ShowDataSyncScript(Triple worker)
     {
         ConnectionBuilder builder = (ConnectionBuilder)worker.State;
-        this.Host.GetTextDocument(this.Host.Shell.OpenQueryWindow(builder.ConnectionInfo)).StartPoint.CreateEditPoint().Insert(builder.Buffer.ToString());
+        this.Host.Ide.OpenNewWindow(builder.ConnectionInfo, builder.Buffer.ToString());
         return true;
     }
 

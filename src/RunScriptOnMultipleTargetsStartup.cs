@@ -58,7 +58,7 @@ public class RunScriptOnMultipleTargetsStartup : Quadruple
 		settings.Save();
 		List<string> pieces = list.CheckedItems.Cast<string>().Select(database => new ScriptBuilder(connection.ServerName, database).BuildScript(query, true, true)).ToList();
 		foreach (string script in settings.ScriptInNewWindowForEveryDb != 0 ? pieces : new List<string> { string.Concat(pieces) })
-			Host.GetTextDocument(Host.Shell.OpenQueryWindow(connection)).StartPoint.CreateEditPoint().Insert(script);
+			Host.Ide.OpenNewWindow(connection, script);
 		return true;
 	}
 
@@ -74,7 +74,7 @@ public class RunScriptOnMultipleTargetsStartup : Quadruple
 			if (dialog.ShowDialog(Host.MainWindow) != DialogResult.OK)
 				return true;
 			var entry = new CustomScriptEntry(dialog.EnteredText);
-			Host.GetTextDocument(Host.Shell.OpenQueryWindow(Host.Ide.CurrentConnection)).StartPoint.CreateEditPoint().Insert(entry.GetScriptSql());
+			Host.Ide.OpenNewWindow(Host.Ide.CurrentConnection, entry.GetScriptSql());
 			if (entry.GetRunScript())
 				Host.DTE.ExecuteCommand("Query.Execute", "");
 		}

@@ -82,12 +82,12 @@ internal class BatchScriptBase
     protected void c(GridControl grid, int index, StringBuilder script, Triple worker, long done, long total)
     {
         var storage = (StorageViewBase)grid.GridStorage;
-        string columns = string.Join(", ", Enumerable.Range(0, storage.NumColumns()).Select(column => "\"" + storage.GetColumnInfo(column).GetName() + "\""));
+        string columns = string.Join(", ", Enumerable.Range(0, storage.NumColumns()).Select(column => DbCommandExtensions.QuoteName(storage.GetColumnInfo(column).GetName())));
         for (long row = 0; row < storage.NumRows() && !worker.CancellationPending; row++)
         {
             string values = string.Join(", ", Enumerable.Range(0, storage.NumColumns())
                 .Select(column => this.Literal(storage.GetCellData(row, column), storage.GetColumnInfo(column).GetDataTypeName())));
-            script.AppendLine("INSERT INTO \"Results" + index + "\" (" + columns + ") VALUES (" + values + ");");
+            script.AppendLine("INSERT INTO " + DbCommandExtensions.QuoteName("Results" + index) + " (" + columns + ") VALUES (" + values + ");");
             worker.ReportProgress((int)((done + row + 1) * 100 / Math.Max(total, 1)));
         }
     }
@@ -346,7 +346,7 @@ internal sealed partial class InsertScriptGenerator :
             SchemaName = node.Context.Schema,
             ConnectionInfo = this.Host.Shell.SelectionConnectionInfo,
         };
-        context.CommandText = "select * from \"" + context.SchemaName + "\".\"" + context.TableName + "\"";
+        context.CommandText = "select * from " + DbCommandExtensions.QuoteName(context.SchemaName) + "." + DbCommandExtensions.QuoteName(context.TableName);
         var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a();
         bool toFile = Mode != IntConstants.fm(8) && Mode != IntConstants.fm(7);
         TextWriter writer = toFile
@@ -360,9 +360,9 @@ internal sealed partial class InsertScriptGenerator :
             command.CommandText = context.CommandText;
             using (DbDataReader reader = command.ExecuteReader())
             {
-                var table = new ItemTracker(reader.FieldCount, "\"" + context.SchemaName + "\".\"" + context.TableName + "\"");
+                var table = new ItemTracker(reader.FieldCount, DbCommandExtensions.QuoteName(context.SchemaName) + "." + DbCommandExtensions.QuoteName(context.TableName));
                 for (int column = 0; column < reader.FieldCount; column++)
-                    table.AddItem("\"" + reader.GetName(column) + "\"", false);
+                    table.AddItem(DbCommandExtensions.QuoteName(reader.GetName(column)), false);
                 ulong batch = 1;
                 if (reader.Read())
                 {

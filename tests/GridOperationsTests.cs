@@ -42,6 +42,8 @@ public class GridOperationsTests
                 Assert.Equal("Grid 2 of " + ssms.Query.Caption, StandIn.All(record).OfType<Label>().Single().Text);
 
                 second.CurrentCell = second[1, 0];
+                // The window's strip comes in the background; the pane reads its colour.
+                StandIn.WaitFor(() => ssms.Query.Controls.OfType<LabelBarControl>().Any(bar => bar.Visible));
                 ssms.App.RunCommand("UpdatePaneWithContinue");
                 Control pane = (Control)ssms.App.Dte.Windows.Item("Following the grid of " + ssms.Query.Caption).Object;
                 Label header = StandIn.All(pane).OfType<Label>().First();

@@ -4,7 +4,7 @@ namespace SSMSToolsPackFeatures.CrudGenerator
     /// The CRUD generator's settings, kept per user: its templates (each as Template.ToXml writes
     /// it, under a Templates element) and the one the generator uses.
     /// </summary>
-    internal sealed class CRUDGeneratorSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class CRUDGeneratorSettings : global::AddinSettings
     {
         private static CRUDGeneratorSettings defaultInstance = ((CRUDGeneratorSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new CRUDGeneratorSettings())));
 

@@ -1,7 +1,7 @@
 namespace SSMSToolsPackFeatures.DatabaseCache
 {
     /// <summary>The database cache's settings, kept per user.</summary>
-    internal sealed class DbCacheSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class DbCacheSettings : global::AddinSettings
     {
         private static DbCacheSettings defaultInstance = ((DbCacheSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new DbCacheSettings())));
 

@@ -1,7 +1,7 @@
 namespace SSMSToolsPackFeatures.EdPlus
 {
     /// <summary>The editor features' settings, kept per user.</summary>
-    internal sealed class EdPlusSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class EdPlusSettings : global::AddinSettings
     {
         public static EdPlusSettings Instance { get; } = ((EdPlusSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new EdPlusSettings())));
 

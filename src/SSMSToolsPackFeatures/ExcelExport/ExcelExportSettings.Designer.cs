@@ -1,7 +1,7 @@
 namespace SSMSToolsPackFeatures.ExcelExport
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed partial class ExcelExportSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed partial class ExcelExportSettings : global::AddinSettings
     {
         private static ExcelExportSettings defaultInstance = ((ExcelExportSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new ExcelExportSettings())));
 

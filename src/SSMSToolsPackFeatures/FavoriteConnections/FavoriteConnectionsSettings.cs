@@ -2,7 +2,7 @@ namespace SSMSToolsPackFeatures.FavoriteConnections {
     
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "17.14.0.0")]
-    internal sealed class FavoriteConnectionsSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed class FavoriteConnectionsSettings : global::AddinSettings {
         
         /// <summary>
         /// One synchronized instance shared by every caller, so access from several threads goes

@@ -4,7 +4,7 @@ namespace SSMSToolsPackFeatures.GridDataOperations
     /// The grid panes' settings, kept per user: whether they are on, and the decimal places of
     /// their numbers (-1: as many as a number has).
     /// </summary>
-    internal sealed class GridDataOperationsSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class GridDataOperationsSettings : global::AddinSettings
     {
         private static GridDataOperationsSettings defaultInstance = ((GridDataOperationsSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new GridDataOperationsSettings())));
 

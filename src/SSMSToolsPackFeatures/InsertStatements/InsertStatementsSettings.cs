@@ -4,7 +4,7 @@ namespace SSMSToolsPackFeatures.InsertStatements
     /// The INSERT scripts' settings, kept per user: how the batches are written, how many rows a
     /// batch holds, and the folder and encoding of a script written to a file.
     /// </summary>
-    internal sealed class InsertStatementsSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class InsertStatementsSettings : global::AddinSettings
     {
         private static InsertStatementsSettings defaultInstance = ((InsertStatementsSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new InsertStatementsSettings())));
 

@@ -3,7 +3,7 @@ namespace SSMSToolsPackFeatures.Licensing {
 
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed partial class LicensingSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class LicensingSettings : global::AddinSettings {
         
         private static LicensingSettings defaultInstance = ((LicensingSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new LicensingSettings())));
 

@@ -1,7 +1,7 @@
 namespace SSMSToolsPackFeatures.NewQueryTemplate
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed partial class NewQueryTemplateSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed partial class NewQueryTemplateSettings : global::AddinSettings
     {
         private static NewQueryTemplateSettings defaultInstance = ((NewQueryTemplateSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new NewQueryTemplateSettings())));
         

@@ -1,7 +1,7 @@
 namespace SSMSToolsPackFeatures.OeCustomFolders
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.10.0.0")]
-    internal sealed partial class OeCustomFoldersSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed partial class OeCustomFoldersSettings : global::AddinSettings
     {
         private static OeCustomFoldersSettings defaultInstance = ((OeCustomFoldersSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new OeCustomFoldersSettings())));
         

@@ -4,7 +4,7 @@ namespace SSMSToolsPackFeatures.RunCustomScript
     /// The custom scripts, kept per user in parallel lists: each script's name, whether it runs
     /// when opened, whether it is external, its nodes, its SQL and its position.
     /// </summary>
-    internal sealed class RunCustomScriptSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class RunCustomScriptSettings : global::AddinSettings
     {
         private static RunCustomScriptSettings defaultInstance = ((RunCustomScriptSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new RunCustomScriptSettings())));
 

@@ -5,7 +5,7 @@ using System.Configuration;
 namespace SSMSToolsPackFeatures.RunScriptOnMultipleTargets
 {
 	[GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.10.0.0")]
-	internal sealed class RunScriptOnMultipleTargetsSettings : ApplicationSettingsBase
+	internal sealed class RunScriptOnMultipleTargetsSettings : AddinSettings
 	{
 			[UserScopedSetting]
 			[DefaultSettingValue("True")]

@@ -21,7 +21,7 @@ namespace SSMSToolsPackFeatures.Search
 
     /// <summary>The search in results' settings, kept per user: the words searched for, and the
     /// search type chosen last.</summary>
-    internal sealed class SearchTabPageSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class SearchTabPageSettings : global::AddinSettings
     {
         private static SearchTabPageSettings defaultInstance = ((SearchTabPageSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new SearchTabPageSettings())));
 

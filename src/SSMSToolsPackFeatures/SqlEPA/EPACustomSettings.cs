@@ -4,7 +4,7 @@ namespace SSMSToolsPackFeatures.SqlEPA
     /// The execution plan analysis's settings, kept per user: the limits of its rules and the start
     /// of its findings view.
     /// </summary>
-    internal sealed class EPACustomSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class EPACustomSettings : global::AddinSettings
     {
         private static EPACustomSettings defaultInstance = ((EPACustomSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new EPACustomSettings())));
 

@@ -4,7 +4,7 @@ namespace SSMSToolsPackFeatures.SqlHistory
     /// The query history's settings, kept per user. The history database is named by DbSaveServer
     /// and DbSaveDatabase, with the login DbSaveUser and DbSavePassword.
     /// </summary>
-    internal sealed class ActionLoggerSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class ActionLoggerSettings : global::AddinSettings
     {
         private static ActionLoggerSettings defaultInstance = ((ActionLoggerSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new ActionLoggerSettings())));
 

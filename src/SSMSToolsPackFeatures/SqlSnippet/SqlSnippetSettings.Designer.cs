@@ -3,7 +3,7 @@ namespace SSMSToolsPackFeatures.SqlSnippet {
     
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "17.14.0.0")]
-    internal sealed partial class SqlSnippetSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class SqlSnippetSettings : global::AddinSettings {
         
         private static SqlSnippetSettings defaultInstance = ((SqlSnippetSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new SqlSnippetSettings())));
         

@@ -1,7 +1,7 @@
 namespace SSMSToolsPackFeatures.TextFormat
 {
     /// <summary>The text formatting settings, kept per user.</summary>
-    internal sealed class TextFormatSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class TextFormatSettings : global::AddinSettings
     {
         private static TextFormatSettings defaultInstance = ((TextFormatSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new TextFormatSettings())));
 

@@ -4,7 +4,7 @@ namespace SSMSToolsPackFeatures.WindowColoring
     /// The window coloring rules, kept per user: the lists hold one entry a rule each, at the same
     /// index.
     /// </summary>
-    internal sealed class WindowColoringSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class WindowColoringSettings : global::AddinSettings
     {
         public static WindowColoringSettings Default { get; } = ((WindowColoringSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new WindowColoringSettings())));
 

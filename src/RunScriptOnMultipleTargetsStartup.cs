@@ -81,6 +81,14 @@ public class RunScriptOnMultipleTargetsStartup : Quadruple
 		return true;
 	}
 
+	/// <summary>Opens the custom scripts' settings, where the scripts are made.</summary>
+	private bool ShowCustomScriptSettings()
+	{
+		using (var dialog = new SettingsDialog(RunCustomScriptSettings.a()))
+			dialog.ShowDialog(Host.MainWindow);
+		return true;
+	}
+
 	/// <summary>SQL Server's own databases.</summary>
 	private static readonly string[] SystemDatabases = { "master", "model", "msdb", "tempdb" };
 

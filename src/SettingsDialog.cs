@@ -1,6 +1,9 @@
 using System;
 using System.ComponentModel;
+using System.Collections.Specialized;
+using System.ComponentModel.Design;
 using System.Configuration;
+using System.Drawing.Design;
 using System.Windows.Forms;
 
 /// <summary>
@@ -9,6 +12,11 @@ using System.Windows.Forms;
 /// </summary>
 public sealed class SettingsDialog : Form
 {
+    /// <summary>A list of texts is edited as its lines, with the framework's own editor, which the
+    /// property grid does not pick for <see cref="StringCollection"/> by itself.</summary>
+    static SettingsDialog() => TypeDescriptor.AddAttributes(typeof(StringCollection),
+        new EditorAttribute("System.Windows.Forms.Design.StringCollectionEditor, " + typeof(ComponentDesigner).Assembly.FullName, typeof(UITypeEditor)));
+
     /// <summary>A dialog of the settings; saved runs after they are saved.</summary>
     public SettingsDialog(ApplicationSettingsBase settings, Action saved = null)
     {

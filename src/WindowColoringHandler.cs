@@ -247,6 +247,14 @@ public partial class WindowColoringHandler : Quadruple
             _sortedStrips.Add(serverName.ToUpper(), strip);
         }
 
+        // A rule removed from the lists leaves behind the entries that were filled in for it past
+        // the last server name; they are dropped, so that the lists keep one length and a rule
+        // added later takes none of them.
+        settings = WindowColoringSettings.Default;
+        foreach (System.Collections.Specialized.StringCollection list in new[] { settings.StripIsRegex, settings.ColoringEnabled, settings.StripDock, settings.StripColor, settings.CustomText, settings.CustomTextColor })
+            while (list.Count > settings.ServerName.Count)
+                list.RemoveAt(list.Count - 1);
+
         // Windows are repainted only after the full list is rebuilt, so no window sees a
         // half-filled list.
         UpdateAllWindows(null);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
@@ -67,16 +66,23 @@ public class ScriptsAcrossServersTests
     public void ACustomScriptLoadsBackByItsNameWithItsText()
     {
         RunCustomScriptSettings settings = RunCustomScriptSettings.a();
-        settings.ScriptNames = new StringCollection { "first", "count" };
-        settings.RunScript = new StringCollection { "False", "True" };
-        settings.External = new StringCollection { "False", "False" };
-        settings.ScriptNodes = new StringCollection { "0", "0" };
-        settings.ScriptSQL = new StringCollection { "select 0", "select 2 as two" };
-        settings.ScriptPosition = new StringCollection { "1" };
         try
         {
             using (var ssms = new StandIn())
             {
+                // The positions are left empty, as a user leaves them.
+                ssms.RunWithDialog("ShowCustomScriptSettings", dialog =>
+                {
+                    StandIn.EditList(dialog, "ScriptNames", "first", "count");
+                    StandIn.EditList(dialog, "RunScript", "False", "True");
+                    StandIn.EditList(dialog, "External", "False", "False");
+                    StandIn.EditList(dialog, "ScriptNodes", "0", "0");
+                    StandIn.EditList(dialog, "ScriptSQL", "select 0", "select 2 as two");
+                    dialog.DialogResult = DialogResult.OK;
+                });
+                settings.Reload();
+                Assert.Equal(new[] { "first", "count" }, settings.ScriptNames.Cast<string>());
+
                 ssms.RunWithDialog("RunCustomScript", dialog =>
                 {
                     StandIn.All(dialog).OfType<ComboBox>().Single().Text = "count";

@@ -73,6 +73,23 @@ public sealed class StandIn : IDisposable
         }
     }
 
+    /// <summary>Sets a list of a settings dialog as the user does: the list's "..." button opens
+    /// its editor, which takes the list's lines.</summary>
+    public static void EditList(Form dialog, string setting, params string[] lines)
+    {
+        PropertyGrid grid = ((SettingsDialog)dialog).Grid;
+        GridItem root = grid.SelectedGridItem;
+        while (root.Parent != null)
+            root = root.Parent;
+        grid.SelectedGridItem = root.GridItems.Cast<GridItem>().SelectMany(category => category.GridItems.Cast<GridItem>()).Single(item => item.Label == setting);
+        Application.DoEvents();
+        WithDialog(All(grid).OfType<Button>().Single(button => button.Visible).PerformClick, editor =>
+        {
+            All(editor).OfType<TextBox>().Single().Text = string.Join(Environment.NewLine, lines);
+            All(editor).OfType<Button>().Single(button => button.Text == "OK").PerformClick();
+        });
+    }
+
     /// <summary>Lets the windows work, for up to ten seconds, until done says so.</summary>
     public static void WaitFor(Func<bool> done)
     {

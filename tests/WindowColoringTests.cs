@@ -38,14 +38,27 @@ public class WindowColoringTests
         return strip;
     }
 
+    /// <summary>Sets the rules' lists in the options, as the user does, and saves them.</summary>
+    private static void EditRules(StandIn ssms, string[] servers, string[] isRegex, Color[] colors, DockStyle[] docks) =>
+        ssms.RunWithDialog("ShowOptions", dialog =>
+        {
+            StandIn.EditList(dialog, "ServerName", servers);
+            StandIn.EditList(dialog, "StripIsRegex", isRegex);
+            StandIn.EditList(dialog, "StripColor", colors.Select(color => color.ToArgb().ToString()).ToArray());
+            StandIn.EditList(dialog, "StripDock", docks.Select(dock => ((int)dock).ToString()).ToArray());
+            dialog.DialogResult = DialogResult.OK;
+        });
+
     [Fact]
-    public void QueryWindowsGetTheStripOfTheirServersRuleAndItsMenuMovesIt()
+    public void RulesMadeInTheOptionsGiveQueryWindowsTheirStripAndItsMenuMovesIt()
     {
-        WindowColoringSettings settings = Rules();
+        WindowColoringSettings settings = WindowColoringSettings.Default;
         try
         {
             using (var ssms = new StandIn())
             {
+                EditRules(ssms, new[] { "LOCALHOST", @"^localhost,\d+$" }, new[] { "False", "True" }, new[] { Color.Red, Color.Green }, new[] { DockStyle.Top, DockStyle.Right });
+                ssms.App.RunCommand("File.NewQuery");
                 LabelBarControl strip = Strip(ssms);
                 Assert.Equal(Color.Red.ToArgb(), strip.GetEffectiveBackColor().ToArgb());
                 Assert.Equal(DockStyle.Top, strip.Dock);
@@ -56,7 +69,16 @@ public class WindowColoringTests
             }
             settings.Reload();
             using (var ssms = new StandIn())
+            {
                 Assert.Equal(DockStyle.Left, Strip(ssms).Dock);
+
+                EditRules(ssms, new[] { @"^localhost,\d+$" }, new[] { "True" }, new[] { Color.Green }, new[] { DockStyle.Right });
+                Assert.True(WindowColorHelper.GetConnectionColor(StandIn.Connection).IsEmpty);
+                Assert.All(new[] { settings.StripIsRegex, settings.ColoringEnabled, settings.StripDock, settings.StripColor, settings.CustomText, settings.CustomTextColor },
+                    list => Assert.Equal(1, list.Count));
+            }
+            settings.Reload();
+            Assert.Equal(new[] { @"^localhost,\d+$" }, settings.ServerName.Cast<string>());
         }
         finally
         {

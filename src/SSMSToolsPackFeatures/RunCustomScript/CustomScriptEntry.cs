@@ -49,9 +49,9 @@ namespace SSMSToolsPackFeatures.RunCustomScript
                 }
                 this.scriptSql = RunCustomScriptSettings.a().ScriptSQL[index];
                 // Only entries whose position list is shorter than the other lists get a new
-                // position; the appended value lands at this index only when the position list is
-                // exactly one short.
-                if (index >= RunCustomScriptSettings.a().ScriptPosition.Count)
+                // position; the list is filled up to this index, each new position one past the
+                // highest.
+                while (index >= RunCustomScriptSettings.a().ScriptPosition.Count)
                 {
                     IEnumerable<string> source2 = RunCustomScriptSettings.a().ScriptPosition.OfType<string>();
                     // Unparseable stored positions count as 0 here, so they never raise the next

@@ -22,6 +22,11 @@ internal sealed class CrudGeneratorDialog : Form
         ClientSize = new Size(640, 600);
         StartPosition = FormStartPosition.CenterParent;
         var parts = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 2 };
+        for (int half = 0; half < 2; half++)
+        {
+            parts.RowStyles.Add(new RowStyle(SizeType.Percent, 50));
+            parts.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
+        }
         parts.Controls.AddRange(new Control[] { select, insert, update, delete });
         var load = new Button { Text = "Load", Dock = DockStyle.Right };
         var save = new Button { Text = "Save", Dock = DockStyle.Right };

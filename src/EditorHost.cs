@@ -52,6 +52,9 @@ public class EditorHost: Commander
         {
             foreach (GridControl grid in Host.Shell.GetGrids(Host.DTE.ActiveWindow))
                 grid.ContextMenuStrip = new CellContextMenu();
+            TextBoxBase messages = Host.Shell.GetMessages(Host.DTE.ActiveWindow);
+            if (messages != null)
+                messages.ContextMenuStrip = new CellContextMenu();
         };
     }
 

@@ -185,7 +185,7 @@ sealed partial class ErrorDialog : Form
         this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         this.BackColor = System.Drawing.SystemColors.Control;
-        this.CancelButton = this._buttonResetNewQuery;
+        this.CancelButton = this._buttonCancel;
         this.ClientSize = new System.Drawing.Size(155, 454);
         this.Controls.Add(this._panelAll);
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;

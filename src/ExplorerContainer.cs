@@ -26,6 +26,8 @@ internal sealed class ExplorerContainer : UserControl
             var tile = (ServerInfoPanel)e.Data.GetData(typeof(ServerInfoPanel));
             Control target = tiles.GetChildAtPoint(tiles.PointToClient(new Point(e.X, e.Y)));
             tiles.Controls.SetChildIndex(tile, target == null ? tiles.Controls.Count - 1 : tiles.Controls.GetChildIndex(target));
+            // Mono hands the drop on after DoDragDrop has returned, so the order is kept here.
+            this.e();
         };
         g();
     }

@@ -13,7 +13,7 @@ public class GridHighlighter : UserControl
 {
     private readonly Label header = new Label { Dock = DockStyle.Top, Height = 24, TextAlign = ContentAlignment.MiddleLeft };
     private readonly TextBox statistics = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
-    private readonly Panel view = new Panel { Dock = DockStyle.Bottom, Height = 120 };
+    private readonly Panel view = new Panel { Dock = DockStyle.Right, Width = 240 };
     private GridControl followed;
 
     public GridHighlighter()
@@ -37,7 +37,9 @@ public class GridHighlighter : UserControl
     /// <summary>Shows the grid and the statistics of its current column as they are now.</summary>
     public void DockingViewFocusResetChangeColor(int index, string caption, GridControl grid, Color color)
     {
-        header.Text = string.Format(SSMSToolsPackFeatures.GridDataOperations.Resources.GridName, index, caption);
+        // The pane's caption already names the grid; the header names the query window, as the
+        // focus record does.
+        header.Text = string.Format(SSMSToolsPackFeatures.GridDataOperations.Resources.GridName, index, Host.Current.DTE.ActiveWindow.Caption);
         header.BackColor = color;
         ShowStatistics(grid);
     }

@@ -202,6 +202,7 @@ public sealed class Host
                         grid.Rows[(int)row].Cells[column].Style.BackColor = System.Drawing.Color.Yellow;
                     }
                 }
+                grid.Invalidate();
             }
             return found;
         }
@@ -216,6 +217,7 @@ public sealed class Host
                     foreach (DataGridViewCell cell in row.Cells)
                         cell.Style.BackColor = System.Drawing.Color.Empty;
                 }
+                grid.Invalidate();
             }
         }
     }

@@ -70,8 +70,13 @@ public partial class ImageExporter : Quadruple
             return null;
         List<Control> findings = plan.Controls.OfType<GroupedBarChart>().Concat<Control>(plan.Controls.OfType<SearchBox>()).ToList();
         findings.ForEach(control => control.Visible = withFindings);
+        // The plan is taken from the screen as it shows there: DrawToBitmap draws no child
+        // controls under Mono.
+        plan.Refresh();
+        Application.DoEvents();
         var image = new Bitmap(plan.Width, plan.Height);
-        plan.DrawToBitmap(image, new Rectangle(Point.Empty, plan.Size));
+        using (Graphics graphics = Graphics.FromImage(image))
+            graphics.CopyFromScreen(plan.PointToScreen(Point.Empty), Point.Empty, plan.Size);
         findings.ForEach(control => control.Visible = true);
         return image;
     }

@@ -129,9 +129,9 @@ internal sealed partial class RefreshHost
 				{
 					if (node.Parent != null)
 						continue;
-					string server = node.Text.Split(' ')[0].ToUpper();
-					DisplayOptions strip;
-					if (_parent.GetPageEntries().TryGetValue(server, out strip) && strip.IsVisible())
+					// The node's server is matched as a query window's is, by text or by regex.
+					DisplayOptions strip = WindowColorHelper.FindRule(new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = node.Text.Split(' ')[0], DatabaseName = "" });
+					if (strip != null)
 					{
 						using (var brush = new System.Drawing.SolidBrush(strip.GetBorderColor()))
 							e.Graphics.FillRectangle(brush, 0, node.Bounds.Top, Width, node.Bounds.Height);

@@ -1012,6 +1012,7 @@ public partial class ReportBuilder : Quadruple
             progress.Name = nameof(SyncServerGroup);
             progress.Text = this.syncWorker.Message + " " + this.syncWorker.Status + " " + e.ProgressPercentage + "%";
         };
+        this.syncWorker.RunWorkerCompleted += (sender, e) => this.Host.Shell.StatusBar.Items.RemoveByKey(nameof(SyncServerGroup));
         this.syncWorker.RunWorkerAsync();
         return true;
     }

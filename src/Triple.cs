@@ -1,9 +1,11 @@
 using System;
 using System.ComponentModel;
+using System.Windows.Forms;
 
 /// <summary>
 /// The worker that a module's work and completion pair runs on: the work method runs in the
-/// background and, when it returns true, the completion method runs after it.
+/// background and, when it returns true, the completion method runs after it. A work that
+/// throws shows its error as a command that throws does.
 /// </summary>
 public class Triple : BackgroundWorker
 {
@@ -18,7 +20,9 @@ public class Triple : BackgroundWorker
         DoWork += (sender, e) => e.Result = work(this);
         RunWorkerCompleted += (sender, e) =>
         {
-            if ((bool)e.Result)
+            if (e.Error != null)
+                Application.OnThreadException(e.Error);
+            else if ((bool)e.Result)
                 completion(this);
         };
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
@@ -57,8 +58,11 @@ internal sealed class WindowColorHelper
 
         var databaseName = UIConnectionInfoUtil.GetDatabaseName(uci).ToUpper();
 
-        // The settings lists are read in parallel by index, so they must all hold the same count.
-        for (int i = 0; i < WindowColoringSettings.Default.ServerName.Count; i++)
+        // The settings lists are read in parallel by index. A rule whose entries are not all in
+        // the lists yet, as while the options dialog edits them, is left out.
+        WindowColoringSettings settings = WindowColoringSettings.Default;
+        int count = new[] { settings.ServerName.Count, settings.StripIsRegex.Count, settings.ColoringEnabled.Count, settings.StripColor.Count }.Min();
+        for (int i = 0; i < count; i++)
         {
             var rg = new DisplayOptions(WindowColoringSettings.Default.ServerName[i], Convert.ToBoolean(WindowColoringSettings.Default.StripIsRegex[i]),
                     Convert.ToBoolean(WindowColoringSettings.Default.ColoringEnabled[i]),

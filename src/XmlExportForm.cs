@@ -8,12 +8,13 @@ using System.Xml;
 
 internal sealed partial class XmlExportForm : Form {
     /// <summary>
-    /// The column map of the given columns, each used and corresponding to itself.
+    /// The column map of the given columns, each used and corresponding to itself ("0" in Use
+    /// is what WriteColumns writes a corresponding name for).
     /// </summary>
     public XmlExportForm(IEnumerable<string> columnNames) {
         InitializeComponent();
         foreach (string name in columnNames) {
-            RecordsGrid.Rows.Add("1", name, name);
+            RecordsGrid.Rows.Add("0", name, name);
         }
     }
 

@@ -136,6 +136,7 @@ public class ExcelExportTests
                 XElement map = XElement.Load(Path.Combine(folder, "ColumnMap.xml"));
                 Assert.Equal("a;b", (string)map.Element("Separator"));
                 Assert.Equal(new[] { "a", "b" }, map.Element("Columns").Elements().Select(column => column.Name.LocalName));
+                Assert.Equal(new[] { "a", "b" }, map.Element("Columns").Elements().Select(column => column.Value));
             }
         }
         finally

@@ -47,7 +47,7 @@ public class GridOperationsTests
                 ssms.App.RunCommand("UpdatePaneWithContinue");
                 Control pane = (Control)ssms.App.Dte.Windows.Item("Following the grid of " + ssms.Query.Caption).Object;
                 Label header = StandIn.All(pane).OfType<Label>().First();
-                Assert.Equal("Grid 2 of Following the grid of " + ssms.Query.Caption, header.Text);
+                Assert.Equal("Grid 2 of " + ssms.Query.Caption, header.Text);
                 Assert.Equal(Color.Red.ToArgb(), header.BackColor.ToArgb());
                 TextBox statistics = StandIn.All(pane).OfType<TextBox>().Single();
                 Assert.Contains("min one two", statistics.Text);

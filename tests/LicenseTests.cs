@@ -21,10 +21,18 @@ public class LicenseTests
         try
         {
             string message = null;
+            DialogResult escaped = DialogResult.None;
             StandIn ssms = null;
-            StandIn.WithDialog(() => ssms = new StandIn(), dialog => message = string.Join("|", StandIn.All(dialog).OfType<Label>().Select(label => label.Text)));
+            StandIn.WithDialog(() => ssms = new StandIn(), dialog =>
+            {
+                message = string.Join("|", StandIn.All(dialog).OfType<Label>().Select(label => label.Text));
+                // Escape only closes the reminder; a box that a failed visit of the site shows is closed.
+                StandIn.WithDialog(((Button)dialog.CancelButton).PerformClick, box => { });
+                escaped = dialog.DialogResult;
+            });
             ssms.Dispose();
             Assert.Contains("The licence of version 3 is checked again in 80 days.", message);
+            Assert.Equal(DialogResult.Cancel, escaped);
 
             message = null;
             StandIn.WithDialog(() => ssms = new StandIn(), dialog => message = dialog.Text);

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using SSMSToolsPackFeatures.RunCustomScript;
 using SSMSToolsPackFeatures.RunScriptOnMultipleTargets;
@@ -25,6 +26,23 @@ public class ScriptsAcrossServersTests
             Assert.Null(completed.Error);
             Assert.False((bool)completed.Result);
             Assert.Single(ssms.App.MainWindow.Queries);
+
+            // Run to its end, the work stops at a hidden table name: the error shows as a
+            // command's does, and the progress ends.
+            Exception shown = null;
+            ThreadExceptionEventHandler show = (sender, e) => shown = e.Exception;
+            Application.ThreadException += show;
+            try
+            {
+                ssms.App.RunCommand("SyncServerGroup");
+                StandIn.WaitFor(() => shown != null);
+            }
+            finally
+            {
+                Application.ThreadException -= show;
+            }
+            Assert.NotNull(shown);
+            Assert.Null(ssms.App.MainWindow.StatusBar.Items["SyncServerGroup"]);
         }
     }
 

@@ -49,6 +49,16 @@ public class WindowColoringTests
             dialog.DialogResult = DialogResult.OK;
         });
 
+    /// <summary>The colour that the Object Explorer's side panel marks the server's node with.</summary>
+    private static Color ServerMark(StandIn ssms)
+    {
+        Control marks = StandIn.All(ssms.App.MainWindow).Single(control => control.GetType().Name == "TreePanel");
+        var image = new Bitmap(marks.Width, marks.Height);
+        marks.DrawToBitmap(image, new Rectangle(Point.Empty, marks.Size));
+        Rectangle node = ssms.App.MainWindow.ObjectExplorer.Nodes[0].Bounds;
+        return image.GetPixel(marks.Width / 2, node.Top + node.Height / 2);
+    }
+
     [Fact]
     public void RulesMadeInTheOptionsGiveQueryWindowsTheirStripAndItsMenuMovesIt()
     {
@@ -57,7 +67,8 @@ public class WindowColoringTests
         {
             using (var ssms = new StandIn())
             {
-                EditRules(ssms, new[] { "LOCALHOST", @"^localhost,\d+$" }, new[] { "False", "True" }, new[] { Color.Red, Color.Green }, new[] { DockStyle.Top, DockStyle.Right });
+                // Of two rules that match, the later one gives the strip.
+                EditRules(ssms, new[] { "^local", "LOCALHOST" }, new[] { "True", "False" }, new[] { Color.Green, Color.Red }, new[] { DockStyle.Right, DockStyle.Top });
                 ssms.App.RunCommand("File.NewQuery");
                 LabelBarControl strip = Strip(ssms);
                 Assert.Equal(Color.Red.ToArgb(), strip.GetEffectiveBackColor().ToArgb());
@@ -72,13 +83,14 @@ public class WindowColoringTests
             {
                 Assert.Equal(DockStyle.Left, Strip(ssms).Dock);
 
-                EditRules(ssms, new[] { @"^localhost,\d+$" }, new[] { "True" }, new[] { Color.Green }, new[] { DockStyle.Right });
-                Assert.True(WindowColorHelper.GetConnectionColor(StandIn.Connection).IsEmpty);
+                EditRules(ssms, new[] { "^local" }, new[] { "True" }, new[] { Color.Green }, new[] { DockStyle.Right });
+                Assert.Equal(Color.Green.ToArgb(), WindowColorHelper.GetConnectionColor(StandIn.Connection).ToArgb());
+                Assert.Equal(Color.Green.ToArgb(), ServerMark(ssms).ToArgb());
                 Assert.All(new[] { settings.StripIsRegex, settings.ColoringEnabled, settings.StripDock, settings.StripColor, settings.CustomText, settings.CustomTextColor },
                     list => Assert.Equal(1, list.Count));
             }
             settings.Reload();
-            Assert.Equal(new[] { @"^localhost,\d+$" }, settings.ServerName.Cast<string>());
+            Assert.Equal(new[] { "^local" }, settings.ServerName.Cast<string>());
         }
         finally
         {

@@ -55,6 +55,9 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
         /// <summary>The result grids of a query window's last run.</summary>
         public abstract IList<GridControl> GetGrids(Window window);
 
+        /// <summary>The box that shows what a query window's last run reported.</summary>
+        public abstract TextBoxBase GetMessages(Window window);
+
         /// <summary>The error of a query window's last run, or null when it ran.</summary>
         public abstract string GetExecutionError(Window window);
 

@@ -159,6 +159,7 @@ namespace Ssms
         public override IVsWindowFrame GetWindowFrame(Window window) => (window?.Object as QueryWindow)?.Frame;
         public override IList<GridControl> GetGrids(Window window) => (window?.Object as QueryWindow)?.Grids ?? new List<GridControl>();
 
+        public override TextBoxBase GetMessages(Window window) => (window?.Object as QueryWindow)?.MessagesBox;
         public override string GetExecutionError(Window window) => (window?.Object as QueryWindow)?.LastError;
         public override UIConnectionGroupInfo GetConnectionGroup(Window window) => null;
 

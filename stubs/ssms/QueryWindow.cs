@@ -23,7 +23,8 @@ namespace Ssms
             Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false,
         };
 
-        private readonly TextBox messages = new TextBox { Multiline = true, ReadOnly = true, Dock = DockStyle.Bottom, Height = 60 };
+        // A rich text box, as Mono's plain one shows its own menu in place of a ContextMenuStrip.
+        private readonly RichTextBox messages = new RichTextBox { ReadOnly = true, Dock = DockStyle.Bottom, Height = 60 };
 
         public QueryWindow(SsmsApp app, UIConnectionInfo connection, string fileName, string text)
         {
@@ -82,6 +83,8 @@ namespace Ssms
 
         /// <summary>The text that the last run reported.</summary>
         public string Messages => messages.Text;
+
+        public RichTextBox MessagesBox => messages;
 
         /// <summary>Runs the selection, or the whole text, batch by batch ("GO" lines part them),
         /// and shows each result set in a grid.</summary>

@@ -224,7 +224,7 @@ namespace Ssms
         public override Document Document => null;
         public override object Object => pane;
         public override bool Visible { get => app.MainWindow.IsToolVisible(pane); set => app.MainWindow.ShowTool(pane, value); }
-        public override void Activate() => pane.Focus();
+        public override void Activate() => app.MainWindow.ActivateTool(pane);
     }
 
     public sealed class StandInWindows : WindowsBase

@@ -167,6 +167,15 @@ namespace Ssms
             tools.Visible = tools.TabPages.Count > 0;
         }
 
+        /// <summary>Shows a tool pane and brings it to the front.</summary>
+        public void ActivateTool(Control pane)
+        {
+            ShowTool(pane, true);
+            if (pane != ObjectExplorer)
+                tools.SelectedTab = (TabPage)pane;
+            pane.Focus();
+        }
+
         /// <summary>Lists the tables of the connection's database, with their columns.</summary>
         public void LoadObjectExplorer(UIConnectionInfo connection)
         {

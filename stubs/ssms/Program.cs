@@ -119,10 +119,21 @@ namespace Ssms
             }
         }
 
+        /// <summary>Runs the command line's commands; one that fails shows its error as the Add-in
+        /// menu's commands do, and the next one runs.</summary>
         public void RunStartCommands()
         {
             foreach (string command in startCommands)
-                RunCommand(command);
+            {
+                try
+                {
+                    RunCommand(command);
+                }
+                catch (Exception e)
+                {
+                    Application.OnThreadException(e);
+                }
+            }
         }
     }
 

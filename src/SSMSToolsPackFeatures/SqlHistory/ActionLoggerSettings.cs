@@ -29,11 +29,13 @@ namespace SSMSToolsPackFeatures.SqlHistory
             set { this[nameof(FileSaveInterval)] = value; }
         }
 
+        /// <summary>The history's folder; a relative one is under the user's application data,
+        /// beside the licence file.</summary>
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("SqlHistory")]
         public string FileSaveMainPath
         {
-            get { return ((string)(this[nameof(FileSaveMainPath)])); }
+            get { return global::System.IO.Path.Combine(global::System.Environment.GetFolderPath(global::System.Environment.SpecialFolder.ApplicationData), typeof(ActionLoggerSettings).Assembly.GetName().Name, (string)(this[nameof(FileSaveMainPath)])); }
             set { this[nameof(FileSaveMainPath)] = value; }
         }
 

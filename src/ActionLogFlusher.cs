@@ -42,7 +42,10 @@ internal sealed partial class ActionLogFlusher
     {
         if (ActionLoggerSettings.a().DbSaveEnabled)
         {
-            window_history_files_save_path_pair_queue.Enqueue(info);
+            lock (queue_lock)
+            {
+                window_history_files_save_path_pair_queue.Enqueue(info);
+            }
 
             // The interval is compared first so an unchanged setting does not reassign it, and a
             // changed setting takes effect on the next enqueue.

@@ -43,7 +43,10 @@ internal sealed class ActionLogWriter
             return;
         }
 
-        m_queue.Enqueue(entry);
+        lock (m_lock)
+        {
+            m_queue.Enqueue(entry);
+        }
 
         if (ActionLoggerSettings.a().FileSaveInterval > 0)
         {
@@ -55,7 +58,10 @@ internal sealed class ActionLogWriter
         else
         {
             // An interval of zero or less means write at once instead of on the timer.
-            TimerTick();
+            lock (m_lock)
+            {
+                TimerTick();
+            }
             m_timer.Enabled = false;
         }
     }
@@ -63,7 +69,10 @@ internal sealed class ActionLogWriter
     public void StopAndFlush()
     {
         m_timer.Enabled = false;
-        TimerTick();
+        lock (m_lock)
+        {
+            TimerTick();
+        }
     }
 
     private void InnerTimerTick(object sender, ElapsedEventArgs e)

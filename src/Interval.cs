@@ -34,7 +34,7 @@ public abstract class Interval
  {
   get
   {
-   return this.Start - this.End;
+   return this.End - this.Start;
   }
  }
  

@@ -85,7 +85,7 @@ public partial class QueryHistoryLogger : Quadruple
                 text = text.Insert( index, "{{{" );
             }
             if ( ch == '\'' )
-                text = text.Insert( index, "&apos;" );
+                text = text.Remove( index, 1 ).Insert( index, "&apos;" );
         }
         return text;
     }
@@ -201,7 +201,7 @@ public partial class QueryHistoryLogger : Quadruple
         {
             cnxServer = currentConnectionInfo.ServerName + "/" + ( UIConnectionInfoUtil.GetDatabaseName( currentConnectionInfo ) ?? "" );
         }
-        else if ( connectionGroup != null && connectionGroup.Count > 1 )
+        else if ( connectionGroup != null && connectionGroup.Count > 0 )
         {
             cnxServer = connectionGroup.Name + "/" + ( UIConnectionInfoUtil.GetDatabaseName( connectionGroup.First<UIConnectionInfo>() ) ?? "" );
         }
@@ -214,14 +214,12 @@ public partial class QueryHistoryLogger : Quadruple
             ServerName = Environment.MachineName + "\\" + cnxServer,
             TabColor = WindowColorHelper.GetControlColor( this.Host.Helper.ActiveControl )
         };
+        entry.ExecutingTime = DateTime.Now;
         // The per-window history gets the entry before the exclusion check, so excluded selections
         // still appear there but are not written to file or database.
         if ( ActionLoggerSettings.a().CurrentWindowHistoryEnabled )
         {
             entry.WindowHandle = activeWindow.HWnd;
-            // The timestamp is set only when window history is enabled. Otherwise ExecutingTime
-            // keeps its default, and that value is what gets stored in lastExecutionTimes.
-            entry.ExecutingTime = DateTime.Now;
             this.historyWindowHost.AppendEntry( entry );
         }
 

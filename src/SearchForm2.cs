@@ -65,7 +65,7 @@ internal sealed class SearchForm2 : Form
 
   private void DragForm_MouseDown(object sender, MouseEventArgs e)
   {
-    if (e.Button == MouseButtons.Right)
+    if (e.Button == MouseButtons.Left)
     {
       // Releases mouse capture before sending the caption-hit message, so the system starts a
       // window drag.
@@ -94,15 +94,15 @@ internal sealed class SearchForm2 : Form
       else if (e.KeyCode == Keys.Up)
         s = "{UP}";
       else if (e.KeyCode == Keys.Subtract)
-        s = "-";
+        s = "{SUBTRACT}";
       else if (e.KeyCode == Keys.Add)
-        s = "+";
+        s = "{ADD}";
       // Captured before Focus, because focusing the grid can make a cell current; with no current
       // cell the key is not forwarded, so the first arrow press only moves focus.
       bool flag = this.resultDataGrid.CurrentCell == null;
       this.resultDataGrid.Focus();
       if (!flag)
-        SendKeys.SendWait($"%{s}");
+        SendKeys.SendWait(s);
       (sender as TextBox).Focus();
       e.Handled = true;
     }
@@ -112,12 +112,14 @@ internal sealed class SearchForm2 : Form
 
   private void HandleKey(KeyEventArgs e)
   {
-    // The value is taken only when exactly one row is selected; otherwise the last stored value
-    // stays, which is null if none was ever set.
+    // The value is taken only when exactly one row is selected; otherwise there is none, and Return
+    // leaves the form open.
     if (this.resultDataGrid.SelectedRows.Count == 1)
       this.SetSelectedValue(this.resultDataGrid.SelectedRows[0].Cells[0].Value.ToString());
+    else
+      this.SetSelectedValue(null);
     // Both operands test the same key, so only Return closes the form.
-    if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return)
+    if ((e.KeyCode == Keys.Return || e.KeyCode == Keys.Return) && this.selectedValue != null)
     {
       this.DialogResult = DialogResult.OK;
       this.Close();

@@ -237,8 +237,9 @@ public class SnippetImportForm : Form
             _suppressCheckAll = true;
             chkAll.Checked = false;
             _suppressCheckAll = false;
-            // This pairs with the check in dgvSnippets_CellClick.
-            _skipNextClick = true;
+            // This pairs with the check in dgvSnippets_CellClick: Space raises a click only on a
+            // checkbox cell.
+            _skipNextClick = dgv.CurrentCell != null && dgv.CurrentCell.ColumnIndex == 0;
         }
     }
 

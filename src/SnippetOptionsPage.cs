@@ -441,13 +441,13 @@ public class SnippetOptionsPage : Quadruple
         try
         {
           
+            // The order matters: the base import runs before the conversion call.
+            base.LoadFromXml(node);
+
             // Blanking the XML first makes SfSaveSnippet take its conversion branch, so the lists
             // restored by the import are turned back into XML and then cleared.
             SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippets = string.Empty;
             SfSaveSnippet();
-
-            // The order matters: the base import runs after the conversion call.
-            base.LoadFromXml(node);
             
            
         }

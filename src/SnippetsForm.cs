@@ -118,7 +118,7 @@ public class SnippetsForm : Form
         richTextBox_Snippet.DataBindings.Clear();
         // The grid and these text boxes bind to the same table, so the previews follow the row
         // selected in the grid.
-        richTextBox_Snippet.DataBindings.Add("Text", dataTable, "Shortcut");
+        richTextBox_Snippet.DataBindings.Add("Text", dataTable, "SqlSnippet");
         textBox_Description.DataBindings.Clear();
         textBox_Description.DataBindings.Add("Text", dataTable, "Description");
         int count = dataTable.Rows.Count;
@@ -212,8 +212,9 @@ public class SnippetsForm : Form
         _ignoreMarks = true;
         checkBox_Execute.Checked = false;
         _ignoreMarks = false;
-        // Makes the next checkbox-column click skip its toggle, per the check in CellClick.
-        _ignoreNextCellClick = true;
+        // Space on a checkbox cell also raises a click on it, which the check in CellClick then
+        // skips; on another cell it raises none.
+        _ignoreNextCellClick = dataGridView.CurrentCell != null && dataGridView.CurrentCell.ColumnIndex == 0;
     }
 
     private void checkBox_Execute_CheckedChanged(object sender, EventArgs e)

@@ -57,6 +57,11 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 
 	private void SetStripDock(DockStyle dock)
 	{
+		// A server name that is not in the saved list has no entry to change.
+		if (serverIndex < 0)
+		{
+			return;
+		}
 		StringCollection stripDock = WindowColoringSettings.Default.StripDock;
 		int dockValue = (int)dock;
 		stripDock[serverIndex] = dockValue.ToString();
@@ -73,6 +78,10 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 
 	private void StripColor_Click(object sender, EventArgs e)
 	{
+		if (serverIndex < 0)
+		{
+			return;
+		}
 		using (ColorDialog dialog = new ColorDialog())
 		{
 			dialog.AllowFullOpen = true;
@@ -104,7 +113,10 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 			dialog.FullOpen = true;
 			dialog.SolidColorOnly = false;
 			dialog.AnyColor = true;
-			dialog.Color = Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default.StripColor[serverIndex]));
+			if (serverIndex >= 0)
+			{
+				dialog.Color = Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default.StripColor[serverIndex]));
+			}
 			if (dialog.ShowDialog() != DialogResult.OK)
 			{
 				return;
@@ -152,6 +164,11 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 		// The preview is drawn once with the colored band along the top edge and then rotated for
 		// each dock item, so each copy shows the band on its own side.
 		Bitmap image = this.CreateStripImage(color);
+		// The images of the last call are released before they are replaced.
+		foreach (ToolStripMenuItem item in new[] { aaa, aab, aac, aad })
+		{
+			item.Image?.Dispose();
+		}
 		aaa.Image = image.Clone() as Bitmap;
 		// Each item gets its own clone so that rotating one copy leaves the others and the
 		// original untouched; the original is disposed at the end.

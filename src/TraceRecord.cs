@@ -38,7 +38,7 @@ public class TraceRecord
         this.interval = interval;
         // The message is built from the constructor arguments, not the properties, so it does not
         // depend on the order of these assignments.
-        Message = string.Format("Database Database: {0}, ID: {1}, Name: {2}", name, priority, source);
+        Message = string.Format("Database Database: {0}, ID: {1}, Name: {2}", source, priority, name);
         Source = source;
         Priority = priority;
     }

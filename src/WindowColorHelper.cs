@@ -88,12 +88,11 @@ internal sealed class WindowColorHelper
             }
             else
             {
-                // Exact rules compare against upper-cased names, so their text must be upper case
-                // to match.
-                if (serverName != rg.GetCode())
+                // Exact rules compare without regard to case, as the regex rules do.
+                if (!string.Equals(serverName, rg.GetCode(), StringComparison.OrdinalIgnoreCase))
                     continue;
 
-                if (databaseName != rg.GetLabel())
+                if (!string.Equals(databaseName, rg.GetLabel(), StringComparison.OrdinalIgnoreCase))
                     if (rg.GetLabel() != "")
                         continue;
 

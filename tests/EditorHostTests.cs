@@ -55,8 +55,12 @@ public class EditorHostTests
             {
                 DataGridView windows = StandIn.All(dialog).OfType<DataGridView>().Single();
                 listed = windows.Rows.Cast<DataGridViewRow>().Select(row => (string)row.Cells[0].Value).ToArray();
+                Button export = StandIn.All(dialog).OfType<Button>().Single(button => button.Text == "Export");
+                windows.ClearSelection();
+                export.PerformClick();
+                Assert.Equal(DialogResult.None, dialog.DialogResult);
                 windows.Rows[0].Selected = true;
-                StandIn.All(dialog).OfType<Button>().Single(button => button.Text == "Export").PerformClick();
+                export.PerformClick();
             });
             Assert.Equal("Object Explorer", listed[0]);
             Assert.DoesNotContain(ssms.Query.Caption, listed);

@@ -55,7 +55,7 @@ public class GridOperationsTests
 
                 // The numbers' view stops at its hidden layout (DockStyle IntConstants 25), after the text.
                 Assert.Throws<System.ComponentModel.InvalidEnumArgumentException>(() => second.CurrentCell = second[0, 0]);
-                Assert.Equal(new[] { "ticks 1", "max_ticks 4", "bytes 3", "delta_ticks -3", "min 1", "max 5", "2: 2", "1: 1", "5: 1", "sum 10.00", "mean 2.50", "median 2.00", "standard deviation 1.73" },
+                Assert.Equal(new[] { "ticks 1", "max_ticks 4", "bytes 3", "delta_ticks 3", "min 1", "max 5", "2: 2", "1: 1", "5: 1", "sum 10.00", "mean 2.50", "median 2.00", "standard deviation 1.73" },
                     statistics.Lines.Where(line => line != ""));
             }
         }

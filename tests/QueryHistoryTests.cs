@@ -104,6 +104,28 @@ public class QueryHistoryTests : IDisposable
     }
 
     [Fact]
+    public void TheFileHasTheExecutionTimeWithoutTheWindowHistory()
+    {
+        settings.FileSaveInterval = 0;
+        settings.CurrentWindowHistoryEnabled = false;
+        try
+        {
+            using (var ssms = new StandIn())
+            {
+                ssms.Query.Editor.Text = "select 1";
+                ssms.App.RunCommand("Query.Execute");
+                StandIn.WaitFor(() => Records().Count == 1);
+                Assert.StartsWith(DateTime.Today.ToString("yyyy-MM-dd"), Records()[0]["Executing"]);
+            }
+        }
+        finally
+        {
+            settings.CurrentWindowHistoryEnabled = true;
+        }
+        Assert.Equal("it&apos;s", QueryHistoryLogger.EscapeBrackets("it's"));
+    }
+
+    [Fact]
     public void TheWriterWritesAtOnceOnTheTimerOrNotAtAll()
     {
         settings.FileSaveInterval = 0;

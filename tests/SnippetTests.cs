@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -62,6 +63,8 @@ public class SnippetTests : IDisposable
             ssms.RunWithDialog("ExportSnippets", dialog =>
             {
                 StandIn.All(dialog).OfType<TextBox>().Single(box => box.Name == "textBox_ScriptFile").Text = file;
+                var current = (DataRowView)dialog.BindingContext[StandIn.All(dialog).OfType<DataGridView>().Single().DataSource].Current;
+                Assert.Equal(current["SqlSnippet"], StandIn.All(dialog).OfType<RichTextBox>().Single().Text);
                 Click(dialog, "OK");
             });
             Assert.Equal(stored, XDocument.Load(file).Root.Elements("item").Count());
@@ -87,8 +90,12 @@ public class SnippetTests : IDisposable
             SqlSnippetSettings.Default().Reset();
             var document = new XmlDocument();
             document.LoadXml(export.ToString());
+            // An older export holds the three lists alone.
+            XmlNode stored = document.SelectSingleNode("//SqlSnippets");
+            stored.ParentNode.RemoveChild(stored);
             page.LoadFromXml(document);
 
+            Assert.Empty(SqlSnippetSettings.Default().SqlSnippetShortCut);
             Assert.Contains(XDocument.Parse(SqlSnippetSettings.Default().SqlSnippets).Root.Elements("snippet"), snippet => snippet.Element("shortcut").Value == "MINE");
         }
     }

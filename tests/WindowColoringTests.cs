@@ -67,8 +67,8 @@ public class WindowColoringTests
         {
             using (var ssms = new StandIn())
             {
-                // Of two rules that match, the later one gives the strip.
-                EditRules(ssms, new[] { "^local", "LOCALHOST" }, new[] { "True", "False" }, new[] { Color.Green, Color.Red }, new[] { DockStyle.Right, DockStyle.Top });
+                // Of two rules that match, the later one gives the strip; a name matches in any case.
+                EditRules(ssms, new[] { "^local", "LocalHost" }, new[] { "True", "False" }, new[] { Color.Green, Color.Red }, new[] { DockStyle.Right, DockStyle.Top });
                 ssms.App.RunCommand("File.NewQuery");
                 LabelBarControl strip = Strip(ssms);
                 Assert.Equal(Color.Red.ToArgb(), strip.GetEffectiveBackColor().ToArgb());
@@ -77,6 +77,11 @@ public class WindowColoringTests
                 strip.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "Dock left").PerformClick();
                 StandIn.WaitFor(() => strip.Dock == DockStyle.Left);
                 Assert.Equal(DockStyle.Left, strip.Dock);
+
+                // A server name that the saved rules don't hold has no entry for the menu to change.
+                ((TabColorContextMenu)strip.ContextMenuStrip).RememberServerIndex("elsewhere");
+                strip.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "Dock top").PerformClick();
+                Assert.Equal(((int)DockStyle.Left).ToString(), settings.StripDock[1]);
             }
             settings.Reload();
             using (var ssms = new StandIn())

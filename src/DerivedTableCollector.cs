@@ -95,13 +95,13 @@ internal sealed class DerivedTableCollector : FragmentPositionVisitor
             queryfield.PlainAlias = "";
         }
 
-        // Explicit column renames come first; the SELECT names are appended after them, so both
-        // can appear in one list.
+        // Explicit column renames, when given, are the columns; the SELECT names are read only
+        // when there are none.
         queryfield.ColumnNames = this.CTE.Columns.Select(this.Quote).ToList();
 
         this.GetResults().Add(queryfield);
 
-        foreach (SelectElement selectElement in node.SelectElements)
+        foreach (SelectElement selectElement in node.SelectElements.Where(element => this.CTE.Columns.Count == 0))
         {
             if (selectElement is SelectScalarExpression)
             {

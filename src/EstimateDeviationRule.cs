@@ -18,10 +18,10 @@ internal sealed class EstimateDeviationRule : ItemProcessor
 
         if (op.GetPages().ContainsKey("ActualRows") && op.GetPages().ContainsKey("EstimateRows"))
         {
-            // Only a decimal point is allowed, so a value with a sign, thousands separator or
-            // exponent throws a FormatException.
-            decimal actualRows = Decimal.Parse(op.GetPages()["ActualRows"], System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.CurrentCulture);
-            decimal estimatedRows = Decimal.Parse(op.GetPages()["EstimateRows"], System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.CurrentCulture);
+            // The plan writes its numbers in the invariant form, with a decimal point and an
+            // exponent for large ones (1e+006), whatever the machine's culture.
+            decimal actualRows = Decimal.Parse(op.GetPages()["ActualRows"], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+            decimal estimatedRows = Decimal.Parse(op.GetPages()["EstimateRows"], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
             // The setting is a percentage; 25 becomes 0.25.
             decimal allowedDiffForEstimatedActualRows = (decimal)EPACustomSettings.Default().DiffBetweenActualAndEstimatedForAnyOperator / 100; //Convert percentage to decimal
 

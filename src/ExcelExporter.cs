@@ -23,16 +23,16 @@ public partial class ExcelExporter
     private Triple _worker;
 
     /// <summary>
-    /// Builds spreadsheet column letters in order: A..Z first, then AA..ZZ. Only the first 564 are
-    /// kept, so index 0 is "A", index 26 is "AA" and the last is "UR". Rows or tables with more
-    /// than 564 columns go past the end of this list.
+    /// Builds spreadsheet column letters in order: A..Z first, then AA..ZZ, then AAA on. The first
+    /// 16384, a sheet's most columns, are kept, so index 0 is "A", index 26 is "AA" and the last
+    /// is "XFD".
     /// </summary>
     static ExcelExporter()
     {
         char[] source = "ABCDEFGHIJKLMNOPQRSTUVWXYZ".ToCharArray();
         ExcelExporter.ColumnNames = source.Select(c1 => c1.ToString()).OrderBy(s => s)
             .Concat(source.SelectMany(c1 => source.Select(c2 => "" + c1 + c2)).OrderBy(s => s)).
-            Concat(source.SelectMany(c1 => source.SelectMany(c2 => source.Select(c3 => "" + c1 + c2 + c3))).OrderBy(s => s)).Take(450 + 114).ToList();
+            Concat(source.SelectMany(c1 => source.SelectMany(c2 => source.Select(c3 => "" + c1 + c2 + c3))).OrderBy(s => s)).Take(16384).ToList();
     }
 
     public ExcelExporter(string folderPath, int fileNumber)
@@ -237,9 +237,11 @@ public partial class ExcelExporter
             string key = SecurityElement.Escape(columnInfo1.GetName());
             // Excel tables need unique column names, so repeated names get a counter suffix
             // starting at 2. For example, Id, Id, Id becomes Id, Id2, Id3. The counting uses the
-            // escaped name.
+            // escaped name. A column without a name is named by its place, such as Column2.
             if (ExcelExportSettings.Default().CreateExcelTable)
             {
+                if (key == "")
+                    key = "Column" + (column + 1);
                 if (dictionary.ContainsKey(key))
                     dictionary[key] = dictionary[key] + 1;
                 else
@@ -272,10 +274,12 @@ public partial class ExcelExporter
             columnInfo.ExcelType = this.CreateFieldTypeString(typeof(string));
             columnInfo.SourceType = columnInfo1.GetDataTypeName().ToLower();
             string key = SecurityElement.Escape(columnInfo1.GetName());
-            // Same duplicate-name suffixing as the selected-cells overload, applied to every
-            // storage column.
+            // Same naming and duplicate-name suffixing as the selected-cells overload, applied to
+            // every storage column.
             if (ExcelExportSettings.Default().CreateExcelTable)
             {
+                if (key == "")
+                    key = "Column" + (index + 1);
                 if (dictionary.ContainsKey(key))
                     dictionary[key] = dictionary[key] + 1;
                 else
@@ -309,9 +313,12 @@ public partial class ExcelExporter
             string key = SecurityElement.Escape(dataReader.GetName(i));
             columnInfo.SourceType = dataReader.GetDataTypeName(i).ToLower();
             columnInfo.ExcelType = this.CreateFieldTypeString(typeof(string));
-            // Same duplicate-name suffixing as for grids, so table column names stay unique.
+            // Same naming and duplicate-name suffixing as for grids, so table column names are
+            // there and stay unique.
             if (ExcelExportSettings.Default().CreateExcelTable)
             {
+                if (key == "")
+                    key = "Column" + (i + 1);
                 if (dictionary.ContainsKey(key))
                     dictionary[key] = dictionary[key] + 1;
                 else
@@ -494,9 +501,9 @@ public partial class ExcelExporter
     }
 
     /// <summary>
-    /// Control characters other than tab, LF and CR are written as numeric character references.
-    /// Everything else is written unchanged, so the caller must have XML-escaped markup characters
-    /// already.
+    /// Control characters other than tab, LF and CR, which XML cannot hold, are written in the
+    /// sheet's own escaped form, such as _x000B_. Everything else is written unchanged, so the
+    /// caller must have XML-escaped markup characters already.
     /// </summary>
     private void EscapeText(StreamWriter writer, string value)
     {
@@ -512,7 +519,7 @@ public partial class ExcelExporter
                     writer.Write(ch);
                     continue;
                 }
-                writer.Write("&#x" + num.ToString("x") + ";");
+                writer.Write("_x" + num.ToString("X4") + "_");
             }
         }
         finally

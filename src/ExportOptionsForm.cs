@@ -71,6 +71,8 @@ public partial class ExportOptionsForm : Form
 	{
 		if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return)
 		{
+			// The box is checked as on leaving it, since the dialog may close without that.
+			this.NumberTextBox_Leave(sender, e);
 			this.Export();
 		}
 	}

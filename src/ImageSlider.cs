@@ -153,7 +153,8 @@ internal sealed partial class ImageSlider : UserControl
         if (this.GetDisplayMode() != 4)
         {
             var senderPanel = sender as Panel;
-            this.markerPosition = e.X;
+            // Kept within 0 to Width - 1 as while dragging, when released outside the panel.
+            this.markerPosition = Math.Min(Math.Max(e.X, 0), senderPanel.Width - 1);
             this.SetValue((double)this.markerPosition * 1 / senderPanel.Width);
             this.OnValueChanged();
             this.Refresh();
@@ -165,7 +166,6 @@ internal sealed partial class ImageSlider : UserControl
         if (this.isDragging && this.GetDisplayMode() != 4)
         {
             var senderPanel = sender as Panel;
-            this.SetValue((double)this.markerPosition * 1 / senderPanel.Width);
             // Keep the marker within 0 to Width - 1 while the pointer is outside the panel.
             if (e.X < 0)
             {
@@ -179,6 +179,7 @@ internal sealed partial class ImageSlider : UserControl
             {
                 this.markerPosition = e.X;
             }
+            this.SetValue((double)this.markerPosition * 1 / senderPanel.Width);
             this.Refresh();
         }
     }

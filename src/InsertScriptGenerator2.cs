@@ -171,9 +171,9 @@ internal sealed class InsertScriptGenerator2 : BatchScriptBase
 
         if (type == typeof(float) || type == typeof(double))
         {
-            // Both float and double go through double with invariant culture, so the decimal
-            // separator is always a dot.
-            return Convert.ToDouble(value).ToString(CultureInfo.InvariantCulture);
+            // Each is written in its own precision with invariant culture, so the decimal
+            // separator is always a dot and a float is not widened to double's digits.
+            return ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture);
         }
 
         if (type == typeof(decimal))
@@ -186,7 +186,7 @@ internal sealed class InsertScriptGenerator2 : BatchScriptBase
             return bool.TrueString.ToLower();
         }
 
-        if (type == typeof(short) || type == typeof(int) || (type == typeof(long) || type == typeof(ushort)) ||
+        if (type == typeof(byte) || type == typeof(short) || type == typeof(int) || (type == typeof(long) || type == typeof(ushort)) ||
             (type == typeof(uint) || type == typeof(ulong)))
         {
             return value.ToString();

@@ -32,6 +32,7 @@ internal sealed class ItemsPanel : UserControl
 
 	public void LoadItems(IList<InvoiceLine> items)
 	{
+		panel1.Controls.Cast<Control>().ToList().ForEach(control => control.Dispose());
 		panel1.Controls.Clear();
 
 		var num = _panel2.Height + 4;
@@ -53,6 +54,15 @@ internal sealed class ItemsPanel : UserControl
 	{
 		Hide();
 		Dispose();
+	}
+
+	protected override void Dispose(bool disposing)
+	{
+		if (disposing && components != null)
+		{
+			components.Dispose();
+		}
+		base.Dispose(disposing);
 	}
 
 	private void InitializeComponent()
@@ -91,7 +101,7 @@ internal sealed class ItemsPanel : UserControl
 		_cancelButton.FlatAppearance.BorderSize = 0;
 		_cancelButton.FlatStyle = FlatStyle.Flat;
 		_cancelButton.Image = Resources.GetBitmap4();
-		_cancelButton.Location = new Point(350, 4);
+		_cancelButton.Location = new Point(321, 4);
 		_cancelButton.Name = "button1";
 		_cancelButton.Size = new Size(27, 27);
 		_cancelButton.TabIndex = 0;

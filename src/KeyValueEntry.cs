@@ -22,8 +22,7 @@ sealed class KeyValueEntry : FolderCondition
     {
         get
         {
-            // The closing quote after the name is not added.
-            return "OnlyWhen \"" + matchString + "\" in value = \"" + name;
+            return "OnlyWhen \"" + matchString + "\" in value = \"" + name + "\"";
         }
     }
     public override string GetDescription()

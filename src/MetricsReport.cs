@@ -32,7 +32,7 @@ using System.Web;
                           {"stmtQ",Start},
                           {"queryHash",End },
                           {"queryPlanHash",Difference },
-                          {"compileTime",Offset + Math.Sign(Difference) },
+                          {"compileTime",Offset },
                           {"compileCpu",Second},
                           {"compileMemory",First},
                  {

@@ -23,7 +23,7 @@ public class ObjectSummary : FrequencyTracker<object>
             {"DataPopulation", Start},
             {StringLookup.Get(30126), End},
             {StringLookup.Get(30143), Difference},
-            {"GroupSize", Offset + Math.Sign(Difference)},
+            {"GroupSize", Offset},
             {"MaxValue", Second},
             {"MinValue", base.First},
         };

@@ -97,11 +97,11 @@ internal sealed class RadioGroupPanel : UserControl
 		Bitmap bitmap = new Bitmap(source.Width, source.Height);
 		Graphics graphics = Graphics.FromImage(bitmap);
 		graphics.TranslateTransform(source.Width / 2f, source.Height / 2f);
-		// A 360-degree turn draws the image back unchanged, so repeated clicks return the same
-		// orientation.
-		graphics.RotateTransform(360f);
+		// A half turn flips the arrow, so each click shows the other state.
+		graphics.RotateTransform(180f);
 		graphics.TranslateTransform((float)(-source.Width) / 2f, (float)(-source.Height) / 2f);
 		graphics.DrawImage(source, new Point(0, 0));
+		graphics.Dispose();
 		return bitmap;
 	}
 

@@ -20,14 +20,14 @@ internal sealed class SortRowsRule : ItemProcessor
             if (cache.GetPages().ContainsKey(StringLookup.fi(61672)))
             {
                 // The direct row count takes precedence over the per-execution value.
-                rows = Convert.ToDouble(cache.GetPages()[StringLookup.fi(61672)], CultureInfo.CurrentCulture);
+                rows = Convert.ToDouble(cache.GetPages()[StringLookup.fi(61672)], CultureInfo.InvariantCulture);
             }
             else if (cache.GetPages().ContainsKey(StringLookup.fi(61669)))
             {
-                rows = Convert.ToDouble(cache.GetPages()[StringLookup.fi(61669)], CultureInfo.CurrentCulture);
+                rows = Convert.ToDouble(cache.GetPages()[StringLookup.fi(61669)], CultureInfo.InvariantCulture);
                 if (cache.GetPages().ContainsKey(StringLookup.fi(61680)))
                 {
-                    double factor = Convert.ToDouble(cache.GetPages()[StringLookup.fi(61680)], CultureInfo.CurrentCulture);
+                    double factor = Convert.ToDouble(cache.GetPages()[StringLookup.fi(61680)], CultureInfo.InvariantCulture);
                     // The multiplier applies only above the same starting value, so small factors
                     // leave rows unchanged.
                     if (factor > IntConstants.fp(2))

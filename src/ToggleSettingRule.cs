@@ -21,9 +21,10 @@ internal sealed class ToggleSettingRule : ItemProcessor
             return breakdown;
         }
 
-        // Convert.ToBoolean throws a FormatException unless the value is "True" or "False",
-        // ignoring case; other text such as a reason description fails here.
-        if (Convert.ToBoolean(xmlAttributes.GetPages()["NonParallelPlanReason"]))
+        // The attribute holds the reason the plan is not parallel, such as MaxDOPSetToOne, which
+        // is reported; a value of True or False (any case) is read as a flag.
+        bool flag;
+        if (!bool.TryParse(xmlAttributes.GetPages()["NonParallelPlanReason"], out flag) || flag)
         {
             InvoiceLine line = new InvoiceLine();
             line.SetAmount(IntConstants.fp(14));

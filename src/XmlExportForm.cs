@@ -85,7 +85,7 @@ internal sealed partial class XmlExportForm : Form {
         } else {
             resultsLog.ForeColor = Color.White;
             resultsLog.BackColor = Color.DarkRed;
-            resultsLog.Text = "Column Map accepted!";
+            resultsLog.Text = "Separator required!";
         }
         return isValid;
     }
@@ -119,10 +119,9 @@ internal sealed partial class XmlExportForm : Form {
     }
 
     private void ColumnMapFormKeyUp(object sender, KeyEventArgs e) {
-        // Return closes with Cancel, skipping validation and saving.
+        // Return confirms as the OK button does, with its validation and saving.
         if (e.KeyCode == Keys.Return) {
-            DialogResult = DialogResult.Cancel;
-            Close();
+            OkayButtonOnClick(sender, e);
         }
     }
 }

@@ -199,7 +199,9 @@ internal sealed partial class SearchBox
             return;
         }
         // Any other key drops the bold style, so bold marks only text that has been applied.
+        Font font = textBox.Font;
         textBox.Font = new Font(textBox.Font.FontFamily, textBox.Font.Size, FontStyle.Regular);
+        font.Dispose();
     }
 
     private void ApplySearch(TextBox textBox)

@@ -24,6 +24,9 @@ public class ExcelExportTests
         }
     }
 
+    private static void KeyUp(Control control, Keys key) =>
+        typeof(Control).GetMethod("OnKeyUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
+
     private static string NewFolder()
     {
         string folder = Path.Combine(Path.GetTempPath(), "excel-export-" + Guid.NewGuid().ToString("N"));
@@ -73,6 +76,17 @@ public class ExcelExportTests
                     ((Button)StandIn.All(form).Single(control => control.Name == "bo_export")).PerformClick();
                 });
                 Assert.Equal(new[] { "n", "1", "2" }, Read(Directory.GetFiles(folder).Single())[0].Select(row => row[0]));
+
+                // Enter in the Top box exports at once; text that is no number counts as 1.
+                Array.ForEach(Directory.GetFiles(folder), File.Delete);
+                ssms.RunWithDialog("ExportQueryResults", form =>
+                {
+                    StandIn.All(form).Single(control => control.Name == "bo_sql15").Text = "select generate_series(1, 5) as n";
+                    Control top = StandIn.All(form).Single(control => control.Name == "bo_router15");
+                    top.Text = "x";
+                    KeyUp(top, Keys.Return);
+                });
+                Assert.Equal(new[] { "n", "1" }, Read(Directory.GetFiles(folder).Single())[0].Select(row => row[0]));
             }
         }
         finally
@@ -117,6 +131,36 @@ public class ExcelExportTests
     }
 
     [Fact]
+    public void AColumnWithoutANameAndControlCharactersGiveAValidTable()
+    {
+        ExcelExportSettings settings = ExcelExportSettings.Default();
+        string folder = NewFolder();
+        settings.CreateExcelTable = true;
+        try
+        {
+            var table = new System.Data.DataTable();
+            foreach (System.Data.DataColumn column in new[] { table.Columns.Add("id", typeof(int)), table.Columns.Add("t", typeof(string)) })
+                column.ExtendedProperties["DataTypeName"] = column.ColumnName;
+            table.Columns[1].Caption = "";
+            table.Rows.Add(1, "a\0b\vc");
+            var exporter = new ExcelExporter(folder, 1);
+            exporter.ExportAllGrids(new[] { new Microsoft.SqlServer.Management.UI.Grid.GridControl(table) }, true);
+
+            using (Package package = Package.Open(exporter.ExportedPaths.Single(), FileMode.Open, FileAccess.Read))
+            {
+                XDocument Part(string uri) => XDocument.Load(package.GetPart(new Uri(uri, UriKind.Relative)).GetStream());
+                Assert.Equal(new[] { "id", "Column2", "1", "a_x0000_b_x000B_c" }, Part("/xl/worksheets/sheet1.xml").Descendants(Main + "c").Select(cell => cell.Value));
+                Assert.Equal(new[] { "id", "Column2" }, Part("/xl/tables/table1.xml").Descendants(Main + "tableColumn").Select(column => (string)column.Attribute("name")));
+            }
+        }
+        finally
+        {
+            settings.Reset();
+            Directory.Delete(folder, true);
+        }
+    }
+
+    [Fact]
     public void TheColumnMapOfTheResultsIsSavedInTheExportFolder()
     {
         ExcelExportSettings settings = ExcelExportSettings.Default();
@@ -135,8 +179,26 @@ public class ExcelExportTests
                 });
                 XElement map = XElement.Load(Path.Combine(folder, "ColumnMap.xml"));
                 Assert.Equal("a;b", (string)map.Element("Separator"));
+
+                // Enter confirms the map as OK does.
+                File.Delete(Path.Combine(folder, "ColumnMap.xml"));
+                ssms.RunWithDialog("EditColumnMap", form =>
+                {
+                    StandIn.All(form).Single(control => control.Name == "resultsLog").Text = "a;b";
+                    KeyUp(form, Keys.Return);
+                });
+                map = XElement.Load(Path.Combine(folder, "ColumnMap.xml"));
                 Assert.Equal(new[] { "a", "b" }, map.Element("Columns").Elements().Select(column => column.Name.LocalName));
                 Assert.Equal(new[] { "a", "b" }, map.Element("Columns").Elements().Select(column => column.Value));
+
+                // Without a separator the map is refused, and the box says so.
+                string refused = null;
+                ssms.RunWithDialog("EditColumnMap", form =>
+                {
+                    ((Button)StandIn.All(form).Single(control => control.Name == "OkBtn")).PerformClick();
+                    refused = StandIn.All(form).Single(control => control.Name == "resultsLog").Text;
+                });
+                Assert.Equal("Separator required!", refused);
             }
         }
         finally

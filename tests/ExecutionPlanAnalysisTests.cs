@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -60,6 +62,8 @@ public class ExecutionPlanAnalysisTests
             Raise(StandIn.All(tiles[1]).OfType<PictureBox>().Single(), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
             ItemsPanel items = plan.Controls.OfType<ItemsPanel>().Single();
             Assert.Contains("Update statistics on query tables.", StandIn.All(items).OfType<StatusIndicator2>().Single().Text);
+            Control close = StandIn.All(items).OfType<Button>().Single();
+            Assert.InRange(close.Right, close.Width, close.Parent.ClientSize.Width);
 
             Clipboard.Clear();
             ssms.App.RunCommand("CopyImageToClipboard");
@@ -80,6 +84,11 @@ public class ExecutionPlanAnalysisTests
         Raise(slider, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, slider.Width / 2, 1, 0));
         Assert.False(tiles[0].Visible);
         Assert.True(tiles[1].Visible);
+
+        double released = -1;
+        ((ImageSlider)slider.Parent).AddValueChangedHandler((sender, e) => released = e.GetAmount());
+        Raise(slider, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, slider.Width * 2, 1, 0));
+        Assert.InRange(released, 0, 1);
     }
 
     [Fact]
@@ -88,6 +97,7 @@ public class ExecutionPlanAnalysisTests
         Assert.Single(new ToggleSettingRule().Process(Page(1, "NonParallelPlanReason", "True")));
         Assert.Empty(new ToggleSettingRule().Process(Page(1, "NonParallelPlanReason", "false")));
         Assert.Empty(new ToggleSettingRule().Process(Page(1)));
+        Assert.Single(new ToggleSettingRule().Process(Page(1, "NonParallelPlanReason", "MaxDOPSetToOne")));
 
         Assert.Single(new BooleanSettingRule().Process(Page(1, "OutdatedStats", "true", "StatsRowModCtr", "")));
         Assert.Empty(new BooleanSettingRule().Process(Page(1, "OutdatedStats", "true", "StatsRowModCtr", "12")));
@@ -98,6 +108,21 @@ public class ExecutionPlanAnalysisTests
 
         Assert.Single(new EstimateDeviationRule().Process(Page(1, "ActualRows", "100", "EstimateRows", "10")));
         Assert.Empty(new EstimateDeviationRule().Process(Page(1, "ActualRows", "12", "EstimateRows", "10")));
+        Assert.Single(new EstimateDeviationRule().Process(Page(1, "ActualRows", "10", "EstimateRows", "1e+006")));
+
+        // The plan's numbers are read alike under a culture whose decimal separator is a comma.
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Empty(new EstimateDeviationRule().Process(Page(1, "ActualRows", "12", "EstimateRows", "10.5")));
+            int sortRows = SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Default().MaxRowsForSort;
+            Assert.Empty(new SortRowsRule().Process(Page(1, StringLookup.fi(61464), "", StringLookup.fi(61672), (sortRows / 10) + ".5")));
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -72,6 +72,7 @@ public class ExpandStarTests
 
         DerivedTableInfo derived = Tables("select * from (select id as k, name from t1) d").Single();
         Assert.Equal(new[] { "k", "name" }, derived.ColumnNames);
+        Assert.Equal(new[] { "x", "y" }, Tables("select * from (select id, name from t1) d (x, y)").Single().ColumnNames);
 
         Assert.Equal(new[] { "x", "y" }, Tables("with c (x, y) as (select 1, 2) select * from c").Single().ColumnNames);
         Assert.Equal(new[] { "x" }, Tables("with c as (select a as x from t1 union select b from t2) select * from c").Single().ColumnNames);

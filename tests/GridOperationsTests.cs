@@ -84,9 +84,11 @@ public class GridOperationsTests
             new[] { texts.Bounds, texts.Limit, texts.Window, texts.Span });
         Assert.Equal(13 / 3.0, texts.Average, 10);
         Assert.Equal(1.0, texts.Spread);
+        Assert.Equal(texts.Offset, texts.ToDictionary()["compileTime"]);
 
         var objects = (ObjectSummary)new StringSummarizer().Summarize(new List<object> { 10, 9, true, 10 }, 0);
         Assert.Equal(new object[] { "10", "True", 3L, 2L }, new object[] { objects.First, objects.Second, objects.Offset, objects.Counts["10"] });
+        Assert.Equal(objects.Offset, objects.ToDictionary()["GroupSize"]);
     }
 
     [Fact]

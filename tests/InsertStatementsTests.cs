@@ -76,6 +76,7 @@ public class InsertStatementsTests
     {
         string quote = StringLookup.fi(27397);
         Assert.Equal("42", Literal(42));
+        Assert.Equal("7", Literal((byte)7));
         Assert.Equal("1.5", Literal(1.5));
         Assert.Equal("2.25", Literal(2.25m));
         Assert.Equal("true", Literal(true));

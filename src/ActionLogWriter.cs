@@ -58,10 +58,7 @@ internal sealed class ActionLogWriter
         else
         {
             // An interval of zero or less means write at once instead of on the timer.
-            lock (m_lock)
-            {
-                TimerTick();
-            }
+            TimerTick();
             m_timer.Enabled = false;
         }
     }
@@ -69,10 +66,7 @@ internal sealed class ActionLogWriter
     public void StopAndFlush()
     {
         m_timer.Enabled = false;
-        lock (m_lock)
-        {
-            TimerTick();
-        }
+        TimerTick();
     }
 
     private void InnerTimerTick(object sender, ElapsedEventArgs e)
@@ -85,13 +79,17 @@ internal sealed class ActionLogWriter
 
     private void TimerTick()
     {
-        while (m_queue.Count > 0)
+        // Every flush drains the queue under the lock, whichever thread runs it.
+        lock (m_lock)
         {
-            // Peek before save and dequeue after, so an entry whose save throws stays at the head
-            // of the queue and is retried on the next flush.
-            var entry = m_queue.Peek();
-            SaveAction(entry);
-            m_queue.Dequeue();
+            while (m_queue.Count > 0)
+            {
+                // Peek before save and dequeue after, so an entry whose save throws stays at the
+                // head of the queue and is retried on the next flush.
+                var entry = m_queue.Peek();
+                SaveAction(entry);
+                m_queue.Dequeue();
+            }
         }
     }
 

@@ -1,4 +1,4 @@
-/// <summary>The bases of the reflection records in utils.cs, which nothing else uses.</summary>
+/// <summary>The bases of the reflection records in ReflectionRecords.cs, which nothing else uses.</summary>
 internal abstract class InvokerBase
 {
 }

@@ -1,24 +1,4 @@
 using System.Collections.Generic;
-using System.Data.SqlClient;
-using System.Security.Cryptography;
-
-using System.Web;
-
-
-using EnvDTE;
-using Microsoft.VisualStudio.Shell.Interop;
-using System.Windows.Forms;
-using System.Linq;
-
-using EnvDTE80;
-using System.Windows;
-
-using Microsoft.Win32;
-using Microsoft.Win32.SafeHandles;
-
-
-
-
 
 public class TraceRecord
 {
@@ -78,16 +58,16 @@ public class TraceRecord
         {
             // A new dictionary is built on every read, so callers may change it without touching
             // this record.
-            Dictionary<string, object> x = new Dictionary<string, object>();
-            x.Add("Database_Name", this.Source);
-            foreach(var z in this.interval.ToDictionary())
+            Dictionary<string, object> properties = new Dictionary<string, object>();
+            properties.Add("Database_Name", this.Source);
+            foreach(var entry in this.interval.ToDictionary())
             {
                 // Dictionary.Add throws ArgumentException if the interval's entries repeat a key
                 // already present, including "Database_Name".
-                x.Add(z.Key, z.Value);
+                properties.Add(entry.Key, entry.Value);
             }
 
-            return x;
+            return properties;
 
         }
 

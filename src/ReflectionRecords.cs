@@ -24,8 +24,7 @@ internal sealed class DelegateInvoker : InvokerBase
 	{
 		get
 		{
-			bool ready = true;
-			return ready;
+			return true;
 		}
 	}
 
@@ -49,8 +48,7 @@ internal sealed class DelegateInvoker : InvokerBase
 
 	public object Invoke(object instance, object[] args)
 	{
-		object result = handler.DynamicInvoke(args);
-		return result;
+		return handler.DynamicInvoke(args);
 	}
 }
 
@@ -80,8 +78,7 @@ internal sealed class AttributeRecord : AttributeBase
 
 	public bool IsAsync()
 	{
-		bool result = (flags & 32) == 32;
-		return result;
+		return (flags & 32) == 32;
 	}
 
 	public void SetAsync(bool value)
@@ -98,8 +95,7 @@ internal sealed class AttributeRecord : AttributeBase
 
 	public bool IsVirtual()
 	{
-		bool result = (flags & 64) == 64;
-		return result;
+		return (flags & 64) == 64;
 	}
 
 	public void SetVirtual(bool value)
@@ -116,8 +112,7 @@ internal sealed class AttributeRecord : AttributeBase
 
 	public bool IsNoInlining()
 	{
-		bool result = (flags & 16) == 16;
-		return result;
+		return (flags & 16) == 16;
 	}
 
 	public void SetNoInlining(bool value)
@@ -134,8 +129,7 @@ internal sealed class AttributeRecord : AttributeBase
 
 	public bool IsSynchronized()
 	{
-		bool result = (flags & 256) == 256;
-		return result;
+		return (flags & 256) == 256;
 	}
 
 	public void SetSynchronized(bool value)
@@ -152,8 +146,7 @@ internal sealed class AttributeRecord : AttributeBase
 
 	public bool IsPinned()
 	{
-		bool result = (flags & 512) == 512;
-		return result;
+		return (flags & 512) == 512;
 	}
 
 	public void SetPinned(bool value)
@@ -170,8 +163,7 @@ internal sealed class AttributeRecord : AttributeBase
 
 	public bool IsSerializable()
 	{
-		bool result = (flags & 128) == 128;
-		return result;
+		return (flags & 128) == 128;
 	}
 
 	public void SetSerializable(bool value)
@@ -199,8 +191,7 @@ internal sealed class CompactMember : MemberBase
 	{
 		get
 		{
-			int count = 3;
-			return count;
+			return 3;
 		}
 	}
 
@@ -208,8 +199,7 @@ internal sealed class CompactMember : MemberBase
 	{
 		get
 		{
-			bool sealedMember = true;
-			return sealedMember;
+			return true;
 		}
 	}
 
@@ -217,8 +207,7 @@ internal sealed class CompactMember : MemberBase
 	{
 		get
 		{
-			string text = base.Description + StringResources.dl("", 58500);
-			return text;
+			return base.Description + StringResources.dl("", 58500);
 		}
 	}
 

@@ -16,7 +16,7 @@ internal sealed class Column
 
     /// <summary>1 for a column of the key, 0 for another, so that a sum counts the key's
     /// columns.</summary>
-    public int a() => key ? 1 : 0;
+    public int KeyCount() => key ? 1 : 0;
 
     public override string ToString() => name;
 }

@@ -155,7 +155,7 @@ internal sealed partial class CommandFilter
 				});
 			}
 			MessageDialog dialog = new MessageDialog(IntConstants.fm(392), true);
-			dialog.c(message);
+			dialog.SetMessage(message);
 			dialog.Show(this.host.MainWindow);
 			return false;
 		}
@@ -264,7 +264,7 @@ internal sealed partial class CommandFilter
 		});
 
 		MessageDialog dialog = new MessageDialog(IntConstants.fm(586));
-		dialog.c(text);
+		dialog.SetMessage(text);
 		dialog.Show(this.host.MainWindow);
 	}
 

@@ -210,7 +210,7 @@ public partial class CrudGeneratorOptionsPage : Quadruple
             fill(template.Update.Template).Replace("{where}", where) + (template.Update.ReturnRow ? returnRow : ""));
         AppendProcedure(script, template.Delete.Prefix + details.Title + template.Delete.Suffix, template.Delete.CreateSproc, keyParameters,
             fill(template.Delete.Template).Replace("{where}", where));
-        return serviceHost.f(script.ToString(), details.ConnectionInfo);
+        return serviceHost.FillTemplate(script.ToString(), details.ConnectionInfo);
     }
 
     /// <summary>A procedure of the body, or the body alone without CreateSproc; GO after each.</summary>

@@ -139,11 +139,11 @@ public partial class CustomFoldersForm : Form
         // reach nodes out of view.
         if (clientPoint.Y + IntConstants.Get(22) > tvNodes.Height)
         {
-            Match2.SendMessage(tvNodes.Handle, (uint) IntConstants.Get(23), (IntPtr) 1, IntPtr.Zero);
+            NativeMethods.SendMessage(tvNodes.Handle, (uint) IntConstants.Get(23), (IntPtr) 1, IntPtr.Zero);
         }
         else if (clientPoint.Y < IntConstants.Get(22))
         {
-            Match2.SendMessage(tvNodes.Handle, (uint) IntConstants.Get(23), (IntPtr) 0, IntPtr.Zero);
+            NativeMethods.SendMessage(tvNodes.Handle, (uint) IntConstants.Get(23), (IntPtr) 0, IntPtr.Zero);
         }
     }
 

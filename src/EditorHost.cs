@@ -181,7 +181,7 @@ public class EditorHost: Commander
                 bool formattingEnabled = WindowColorHelper.IsFormattingEnabled();
                 // The two flags are always opposite: formatting on enables extract text with the
                 // first flag, off sets only the second.
-                Host.EditorsSetting.EnableExtractText(formattingEnabled, !formattingEnabled);
+                Host.Editors.EnableFormatCommand(formattingEnabled, !formattingEnabled);
             }
         }
         return true;

@@ -56,8 +56,8 @@ sealed partial class ErrorDialog : Form
     {
         if (e.Button == MouseButtons.Left)
         {
-            Match2.ReleaseCapture();
-            Match2.SendMessage(Handle, IntConstants.fm(144), IntConstants.fm(4), 0);
+            NativeMethods.ReleaseCapture();
+            NativeMethods.SendMessage(Handle, IntConstants.fm(144), IntConstants.fm(4), 0);
         }
     }
 

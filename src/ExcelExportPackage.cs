@@ -121,7 +121,7 @@ public class ExcelExportPackage : Quadruple
     /// Runs an export behind the please-wait window while ClosePleaseWait is set, else straight
     /// away, then opens the files it wrote when OpenExportedExcelFiles is set.
     /// </summary>
-    private void Run(ExcelExporter exporter, fw.vv work, bool option)
+    private void Run(ExcelExporter exporter, PleaseWait.Work work, bool option)
     {
         const string message = "Exporting to Excel...";
         if (ExcelExportSettings.Default().ClosePleaseWait)

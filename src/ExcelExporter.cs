@@ -191,12 +191,12 @@ public partial class ExcelExporter
     {
         StorageViewBase storageView = (StorageViewBase)gridControl.GridStorage;
         List<Union> selectedCells = gridControl.SelectedCells.Cast<System.Windows.Forms.DataGridViewCell>()
-            .Select(cell => new Union { a = cell.RowIndex, b = cell.ColumnIndex + 1 }).ToList();
+            .Select(cell => new Union { Row = cell.RowIndex, Column = cell.ColumnIndex + 1 }).ToList();
         this._ci = allCells ? this.CreateColumnInfo(storageView) : this.CreateColumnInfo(storageView, selectedCells);
         List<int> columns = allCells ? Enumerable.Range(0, storageView.NumColumns()).ToList()
-            : selectedCells.Select(cell => cell.b - 1).Distinct().OrderBy(column => column).ToList();
+            : selectedCells.Select(cell => cell.Column - 1).Distinct().OrderBy(column => column).ToList();
         IEnumerable<long> rowIndexes = allCells ? Enumerable.Range(0, (int)storageView.NumRows()).Select(row => (long)row)
-            : selectedCells.Select(cell => cell.a).Distinct().OrderBy(row => row);
+            : selectedCells.Select(cell => cell.Row).Distinct().OrderBy(row => row);
         return this.RowsFromStorage(storageView, columns, rowIndexes);
     }
 
@@ -224,7 +224,7 @@ public partial class ExcelExporter
     {
         // Selected cell column numbers are shifted down by one before they are used as storage
         // view columns. Duplicate cells collapse, and columns are written in ascending order.
-        List<int> columns = selectedCells.Select(cell => cell.b - 1).Distinct().OrderBy(column => column).ToList();
+        List<int> columns = selectedCells.Select(cell => cell.Column - 1).Distinct().OrderBy(column => column).ToList();
         ExcelExporter.ExportTable columnsInfo = new ExcelExporter.ExportTable();
         columnsInfo.HasHeader = true;
         Dictionary<string, int> dictionary = new Dictionary<string, int>();

@@ -37,7 +37,7 @@ public class FavoritesWindowPane : Quadruple
 
     public override System.Configuration.ApplicationSettingsBase Settings => FavoriteConnectionsSettings.Instance();
 
-    public override void GetFirst()
+    public override void Shutdown()
     {
         // Save that the window is visible on startup
         FavoriteConnectionsSettings.Instance().IsVisibleOnStartup = window.Visible;

@@ -28,10 +28,10 @@ public sealed class Host
         Ide = new IdeServices(this);
         TextViews = new TextViewServices(Shell);
         Helper = new EditorHelper(this);
-        EditorsSetting = new EditorSettings(this);
+        Editors = new EditorSettings(this);
         DbCache = new DbCache();
         ResultsPane = new ResultsPaneServices(this);
-        VsFunctionReplaceTextLineIndex = new TextLineFunctions(this);
+        TextLines = new TextLineFunctions(this);
         Current = this;
     }
 
@@ -53,7 +53,7 @@ public sealed class Host
 
     public EditorHelper Helper { get; }
 
-    public EditorSettings EditorsSetting { get; }
+    public EditorSettings Editors { get; }
 
     /// <summary>The objects and columns of the connections' databases.</summary>
     public DbCache DbCache { get; }
@@ -62,7 +62,7 @@ public sealed class Host
     public ResultsPaneServices ResultsPane { get; }
 
     /// <summary>Edits of the lines of a query window's editor.</summary>
-    public TextLineFunctions VsFunctionReplaceTextLineIndex { get; }
+    public TextLineFunctions TextLines { get; }
 
     /// <summary>The owner of the add-in's windows.</summary>
     public IWin32Window MainWindow => Shell.MainWindow;
@@ -120,7 +120,7 @@ public sealed class Host
         }
 
         /// <summary>Deletes the word that ends at the editor's caret; false when there is none.</summary>
-        public bool DeleteTextView(IVsTextView textView)
+        public bool DeleteWordBeforeCaret(IVsTextView textView)
         {
             int length = GetWordBeforeCaret(textView).Length;
             if (length == 0)
@@ -133,7 +133,7 @@ public sealed class Host
         }
 
         /// <summary>Deletes the selected text of an editor; false when nothing is selected.</summary>
-        public bool DeleteTextActiveWindow(IVsTextView textView)
+        public bool DeleteSelection(IVsTextView textView)
         {
             TextSelection selection = host.GetTextDocument(host.Helper.GetDocument(textView)).Selection;
             if (selection.IsEmpty)
@@ -314,7 +314,7 @@ public sealed class Host
 
         /// <summary>Enables or disables, and shows or hides, the command that reworks the editor's
         /// text.</summary>
-        public void EnableExtractText(bool enabled, bool hidden)
+        public void EnableFormatCommand(bool enabled, bool hidden)
         {
             foreach (DesignerVerb verb in host.MenuCommands.Verbs.Cast<DesignerVerb>().Where(verb => verb.Text == "FormatActiveDocument"))
             {

@@ -56,12 +56,12 @@ internal sealed partial class InsertGenerationWorker : BatchScriptBase
         {
             try
             {
-                Host.EditorsSetting.EnableExtractText(false, false);
+                Host.Editors.EnableFormatCommand(false, false);
                 base.InsertText(worker.State.ToString());
             }
             finally
             {
-                Host.EditorsSetting.EnableExtractText(true, false);
+                Host.Editors.EnableFormatCommand(true, false);
             }
         }
         else if (Mode == IntConstants.fm(7))

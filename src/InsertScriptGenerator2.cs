@@ -100,12 +100,12 @@ internal sealed class InsertScriptGenerator2 : BatchScriptBase
         {
             try
             {
-                Host.EditorsSetting.EnableExtractText(false, false);
+                Host.Editors.EnableFormatCommand(false, false);
                 base.InsertText(script);
             }
             finally
             {
-                Host.EditorsSetting.EnableExtractText(true, false);
+                Host.Editors.EnableFormatCommand(true, false);
             }
         }
         else

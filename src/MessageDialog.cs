@@ -24,7 +24,7 @@ internal sealed class MessageDialog : Form
         Controls.Add(text);
     }
 
-    public void c(string message)
+    public void SetMessage(string message)
     {
         text.Text = message;
     }

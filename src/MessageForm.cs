@@ -31,8 +31,8 @@ public class MessageForm : Form
 		{
 			// Capture is released first so the form's window, not the label, receives the drag
 			// started below.
-			Match2.ReleaseCapture();
-			Match2.SendMessage(Handle, 161, 2, 0);
+			NativeMethods.ReleaseCapture();
+			NativeMethods.SendMessage(Handle, 161, 2, 0);
 		}
 	}
 

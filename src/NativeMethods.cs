@@ -7,7 +7,7 @@ using System.Windows.Forms;
 /// WM_NCLBUTTONDOWN on the caption do, in WinForms: the form follows the mouse until its button is
 /// released; and what WM_VSCROLL does to a tree view.
 /// </summary>
-internal static class Match2
+internal static class NativeMethods
 {
     private const int WM_NCLBUTTONDOWN = 0xA1;
     private const int HTCAPTION = 2;

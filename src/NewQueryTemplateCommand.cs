@@ -75,7 +75,7 @@ public class NewQueryTemplateCommand : Quadruple
         EditPoint startPoint = textDocument.StartPoint.CreateEditPoint();
         string template = settings.NewQueryTemplate;
         UIConnectionInfo connectionInfo = base.Host.Ide.CurrentConnection;
-        template = _serviceHost.f(template, connectionInfo);
+        template = _serviceHost.FillTemplate(template, connectionInfo);
         startPoint.Insert(template);
 
         EditPoint caretPoint = textDocument.EndPoint.CreateEditPoint();

@@ -1,6 +1,6 @@
 internal sealed class PleaseWaitForm : System.Windows.Forms.Form
 {
-	private fw.vv work;
+	private PleaseWait.Work work;
 	private string message;
 	private bool option;
 	private System.ComponentModel.IContainer components;
@@ -14,7 +14,7 @@ internal sealed class PleaseWaitForm : System.Windows.Forms.Form
 	/// Stores the message and flag before InitializeComponent so the label text can be set after
 	/// it.
 	/// </summary>
-	public PleaseWaitForm(fw.vv action, string text, bool flag)
+	public PleaseWaitForm(PleaseWait.Work action, string text, bool flag)
 	{
 		message = text;
 		work = action;
@@ -54,10 +54,10 @@ internal sealed class PleaseWaitForm : System.Windows.Forms.Form
 		containerPanel.SuspendLayout();
 		SuspendLayout();
 		containerPanel.BorderStyle = (System.Windows.Forms.BorderStyle)IntConstants.fm(1);
-		containerPanel.Controls.Add((System.Windows.Forms.Control)infoLabel);
-		containerPanel.Controls.Add((System.Windows.Forms.Control)messageLabel);
-		containerPanel.Controls.Add((System.Windows.Forms.Control)titleLabel);
-		containerPanel.Controls.Add((System.Windows.Forms.Control)accentPanel);
+		containerPanel.Controls.Add(infoLabel);
+		containerPanel.Controls.Add(messageLabel);
+		containerPanel.Controls.Add(titleLabel);
+		containerPanel.Controls.Add(accentPanel);
 		containerPanel.Dock = (System.Windows.Forms.DockStyle)IntConstants.fm(25);
 		containerPanel.Location = new System.Drawing.Point(IntConstants.fm(0), IntConstants.fm(0));
 		containerPanel.Name = StringLookup.fi(107504);
@@ -101,7 +101,7 @@ internal sealed class PleaseWaitForm : System.Windows.Forms.Form
 		AutoScaleDimensions = new System.Drawing.SizeF(IntConstants.fo(7), IntConstants.fo(8));
 		AutoScaleMode = (System.Windows.Forms.AutoScaleMode)IntConstants.fm(1);
 		ClientSize = new System.Drawing.Size(IntConstants.fm(288), IntConstants.fm(91));
-		Controls.Add((System.Windows.Forms.Control)containerPanel);
+		Controls.Add(containerPanel);
 		FormBorderStyle = (System.Windows.Forms.FormBorderStyle)IntConstants.fm(0);
 		Name = StringLookup.fi(107264);
 		ShowIcon = IntConstants.fm(0) != 0;

@@ -46,7 +46,7 @@ public abstract class Quadruple
     public virtual ApplicationSettingsBase Settings => null;
 
     /// <summary>The shutdown hook: the start calls it when the host closes.</summary>
-    public virtual void GetFirst()
+    public virtual void Shutdown()
     {
     }
 

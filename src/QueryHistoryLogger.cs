@@ -90,7 +90,7 @@ public partial class QueryHistoryLogger : Quadruple
         return text;
     }
 
-    public override void GetFirst()
+    public override void Shutdown()
     {
         // Shutdown order: stop and flush the writer, halt the flusher, save the tab contents and
         // window visibility, then persist the settings.

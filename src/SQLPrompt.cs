@@ -456,12 +456,12 @@ internal sealed partial class InsertScriptGenerator :
                     // so the editor is never left in the state set by the first call.
                     try
                     {
-                        Host.EditorsSetting.EnableExtractText(false, false);
+                        Host.Editors.EnableFormatCommand(false, false);
                         base.InsertText(worker.State.ToString());
                     }
                     finally
                     {
-                        Host.EditorsSetting.EnableExtractText(true, false);
+                        Host.Editors.EnableFormatCommand(true, false);
                     }
                 }
                 else if (Mode == IntConstants.fm(7))
@@ -725,7 +725,7 @@ internal sealed partial class InsertScriptGenerator :
 
         internal int CountColumns( Column column )
         {
-            return column.a();
+            return column.KeyCount();
         }
 
         internal int Identity( int value )

@@ -69,8 +69,8 @@ internal sealed class SearchForm2 : Form
     {
       // Releases mouse capture before sending the caption-hit message, so the system starts a
       // window drag.
-      Match2.ReleaseCapture();
-      Match2.SendMessage(this.Handle, 0xA1, 2, 0);
+      NativeMethods.ReleaseCapture();
+      NativeMethods.SendMessage(this.Handle, 0xA1, 2, 0);
     }
   }
 

@@ -9,7 +9,7 @@ using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 /// </summary>
 public sealed class ServiceHost
 {
-    public string f(string template, UIConnectionInfo connection)
+    public string FillTemplate(string template, UIConnectionInfo connection)
     {
         return Regex.Replace(template, @"<\s*([^<>,]+?)\s*,\s*[^<>,]*?,\s*([^<>]*?)\s*>", match =>
         {

@@ -54,7 +54,7 @@ internal sealed class SnippetDialog : Form
         CancelButton = cancel;
         IVsTextView view = ActiveView;
         if (view != null)
-            vfModificaByTextSelection(host.VsFunctionReplaceTextLineIndex.GetWordBeforeCaret(view));
+            vfModificaByTextSelection(host.TextLines.GetWordBeforeCaret(view));
     }
 
     private IVsTextView ActiveView => host.Helper.GetTextView(host.DTE.ActiveWindow);
@@ -81,9 +81,9 @@ internal sealed class SnippetDialog : Form
         IVsTextView view = ActiveView;
         if (view == null)
             return;
-        if (string.Compare(host.VsFunctionReplaceTextLineIndex.GetWordBeforeCaret(view), shortcut.Text, true) == 0)
-            host.VsFunctionReplaceTextLineIndex.DeleteTextView(view);
-        host.GetTextDocument(host.DTE.ActiveWindow).Selection.Insert(serviceHost.f(text.Text, host.Ide.CurrentConnection), 0);
+        if (string.Compare(host.TextLines.GetWordBeforeCaret(view), shortcut.Text, true) == 0)
+            host.TextLines.DeleteWordBeforeCaret(view);
+        host.GetTextDocument(host.DTE.ActiveWindow).Selection.Insert(serviceHost.FillTemplate(text.Text, host.Ide.CurrentConnection), 0);
     }
 
     /// <summary>Keeps the snippet of the shortcut, new or changed, in the store.</summary>

@@ -184,7 +184,7 @@ public class SnippetOptionsPage : Quadruple
        
         try
         {
-            return base.Host.VsFunctionReplaceTextLineIndex.DeleteTextActiveWindow(textView);
+            return base.Host.TextLines.DeleteSelection(textView);
 
         }
         catch (Exception exception)
@@ -199,7 +199,7 @@ public class SnippetOptionsPage : Quadruple
   
         try
         {
-            return base.Host.VsFunctionReplaceTextLineIndex.DeleteTextView(textView);
+            return base.Host.TextLines.DeleteWordBeforeCaret(textView);
 
         }
         catch (Exception exception)

@@ -160,7 +160,7 @@ public partial class SqlTextFormatter : Quadruple
 				if (dialog.ShowDialog() == DialogResult.OK)
 				{
 					bool flag = WindowColorHelper.IsFormattingEnabled();
-					this.Host.EditorsSetting.EnableExtractText(flag, !flag);
+					this.Host.Editors.EnableFormatCommand(flag, !flag);
 				}
 			}
 			result = true;

@@ -15,16 +15,16 @@ public sealed class Startup
             .Where(type => typeof(Quadruple).IsAssignableFrom(type) && !type.IsAbstract)
             .Select(type => (Quadruple)Activator.CreateInstance(type))
             .ToList();
-        Host.DTE.Events.DTEEvents.OnBeginShutdown += Shutdown;
+        Host.DTE.Events.DTEEvents.OnBeginShutdown += OnBeginShutdown;
     }
 
     public Host Host { get; }
 
     public IList<Quadruple> Modules { get; }
 
-    private void Shutdown()
+    private void OnBeginShutdown()
     {
         foreach (Quadruple module in Modules)
-            module.GetFirst();
+            module.Shutdown();
     }
 }

@@ -27,29 +27,29 @@ internal sealed class ExplorerContainer : UserControl
             Control target = tiles.GetChildAtPoint(tiles.PointToClient(new Point(e.X, e.Y)));
             tiles.Controls.SetChildIndex(tile, target == null ? tiles.Controls.Count - 1 : tiles.Controls.GetChildIndex(target));
             // Mono hands the drop on after DoDragDrop has returned, so the order is kept here.
-            this.e();
+            this.SaveFavorites();
         };
-        g();
+        LoadFavorites();
     }
 
     /// <summary>Adds a favorite's tile, and keeps the list.</summary>
-    public void c(ConnectionHolder connection)
+    public void AddFavorite(ConnectionHolder connection)
     {
         connection.Id = Guid.NewGuid();
         connection.Timestamp = DateTime.Now;
         tiles.Controls.Add(new ServerInfoPanel(connection));
-        e();
+        SaveFavorites();
     }
 
     /// <summary>Takes a favorite's tile away, and keeps the list.</summary>
-    public void d(ConnectionHolder connection)
+    public void RemoveFavorite(ConnectionHolder connection)
     {
         tiles.Controls.Remove(tiles.Controls.OfType<ServerInfoPanel>().Single(tile => tile.GetConnection().Id == connection.Id));
-        e();
+        SaveFavorites();
     }
 
     /// <summary>Keeps the favorites in the tiles' order.</summary>
-    public void e()
+    public void SaveFavorites()
     {
         var list = new XElement("FavoriteConnections", tiles.Controls.OfType<ServerInfoPanel>().Select((tile, order) =>
         {
@@ -66,7 +66,7 @@ internal sealed class ExplorerContainer : UserControl
     }
 
     /// <summary>Shows the tiles of the kept favorites.</summary>
-    public void g()
+    public void LoadFavorites()
     {
         tiles.Controls.Clear();
         foreach (XElement element in XElement.Parse(FavoriteConnectionsSettings.Instance().ConnList).Elements("Connection").OrderBy(element => (int)element.Attribute("Order")))

@@ -22,9 +22,6 @@ public class FavoritesWindowPane : Quadruple
     }
 
     /// <summary>
-    /// Gets the settings bag for this pane.
-    /// </summary>
-    /// <summary>
     /// Makes the favorites' tool window, shown when it was shown at the last shutdown.
     /// </summary>
     public FavoritesWindowPane()
@@ -47,7 +44,7 @@ public class FavoritesWindowPane : Quadruple
 
     public override void RefreshView()
     {
-        (explorer as ExplorerContainer).g();
+        (explorer as ExplorerContainer).LoadFavorites();
     }
 
     internal bool TryRestoreVisibility()
@@ -70,7 +67,7 @@ public class FavoritesWindowPane : Quadruple
         if (color != Color.Empty)
             holder.Color = color;
 
-        (explorer as ExplorerContainer).c(holder);
+        (explorer as ExplorerContainer).AddFavorite(holder);
         return true;
     }
 }

@@ -46,7 +46,7 @@ public partial class ServerInfoPanel : UserControl
 	}
 
 	/// <summary>The tile's default action: a new query window on its connection.</summary>
-	private void o()
+	private void RunDefaultAction()
 	{
 		this.OpenNewQuery();
 	}
@@ -79,7 +79,7 @@ public partial class ServerInfoPanel : UserControl
 			{
 				this.colorPanel.Width += 5;
 				this.DoDragDrop(this, DragDropEffects.Move);
-				(this.Parent.Parent as ExplorerContainer).e();
+				(this.Parent.Parent as ExplorerContainer).SaveFavorites();
 			}
 			finally
 			{
@@ -124,7 +124,7 @@ public partial class ServerInfoPanel : UserControl
 
 	private void DefaultActionMenuItem_Click(object sender, EventArgs e)
 	{
-		this.o();
+		this.RunDefaultAction();
 	}
 
 	private void DeleteMenuItem_Click(object sender, EventArgs e)
@@ -134,7 +134,7 @@ public partial class ServerInfoPanel : UserControl
 
 	private void DefaultActionButton_Click(object sender, EventArgs e)
 	{
-		this.o();
+		this.RunDefaultAction();
 	}
 
 	private void NewQueryButton_Click(object sender, EventArgs e)
@@ -164,7 +164,7 @@ public partial class ServerInfoPanel : UserControl
 	{
 		if (this.GetConnection().Connection != null)
 		{
-			ConnectionActions.j(this.GetConnection().Connection);
+			ConnectionActions.ShowInObjectExplorer(this.GetConnection().Connection);
 		}
 	}
 
@@ -172,7 +172,7 @@ public partial class ServerInfoPanel : UserControl
 	{
 		if (MessageBox.Show("Only selected servers will be shown in the corresponding fields:\n * Server\n * Database\n * Login\n\nProceed with deletion?", "Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 		{
-			(this.Parent.Parent as ExplorerContainer).d(this.GetConnection());
+			(this.Parent.Parent as ExplorerContainer).RemoveFavorite(this.GetConnection());
 		}
 	}
 

@@ -12,7 +12,7 @@ using SSMSToolsPackFeatures.Properties;
 [ComVisible(false)]
 public partial class CustomFolderTree : FeatureBase
 {
-    Dictionary<string, ItemGroup> nodes;
+    Dictionary<string, ItemGroup> groups;
     public static string SettingsKey;
 
     static CustomFolderTree()
@@ -31,7 +31,7 @@ public partial class CustomFolderTree : FeatureBase
         tree.ContextMenuStrip = tree.ContextMenuStrip ?? new ContextMenuStrip();
         tree.ContextMenuStrip.Items.Add("Custom folders...", null, (sender, e) => ShowFolderDialog(tree.SelectedNode?.Name));
         if (OeCustomFoldersSettings.Instance().Enabled)
-            To();
+            ReloadFolders();
     }
 
     public override System.Configuration.ApplicationSettingsBase Settings { 
@@ -43,7 +43,7 @@ public partial class CustomFolderTree : FeatureBase
         {
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-               To();
+               ReloadFolders();
             }
         }
         // Returns true whether the dialog was accepted or cancelled. Folders are reloaded only on
@@ -61,24 +61,24 @@ public partial class CustomFolderTree : FeatureBase
         return element == null ? null : ItemGroup.FromXml(element.ToString());
     }
 
-    void To()
+    void ReloadFolders()
     {
         // Rebuilt on every reload, so folders removed from settings drop out. When two elements
         // share a name, the later one wins.
-        nodes = new Dictionary<string, ItemGroup>();
+        groups = new Dictionary<string, ItemGroup>();
         foreach (XElement element in XDocument.Parse(OeCustomFoldersSettings.Instance().CustomFolders)
                            .Root.Elements(StringLookup.Get(11332)))
         {
-            ItemGroup ni = ItemGroup.FromXml(element.ToString());
-            if (ni != null) 
-                nodes[ni.GetName()] = ni;
+            ItemGroup group = ItemGroup.FromXml(element.ToString());
+            if (group != null) 
+                groups[group.GetName()] = group;
         }
-        // Flattens every item of every folder into one list of distinct page sizes, so each size
+        // Flattens every item of every folder into one list of distinct icon numbers, so each number
         // reaches ApplyFolders once.
-        List<int> ano = nodes.Values.Select(s => s.GetItems().Select(b => b.GetPageSize()))
+        List<int> iconNumbers = groups.Values.Select(s => s.GetItems().Select(b => b.GetIconNumber()))
             .SelectMany(b => b).Distinct().ToList();
-        var bjr = base.Host.Shell.ObjectExplorer;
-        ApplyFolders(ano, bjr);
+        var tree = base.Host.Shell.ObjectExplorer;
+        ApplyFolders(iconNumbers, tree);
     }
     public static bool IsInSameContext(INavigableItem item)
     {
@@ -112,13 +112,13 @@ public partial class CustomFolderTree : FeatureBase
         {
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                To();
+                ReloadFolders();
 
                 // Refresh is non-public and is found by reflection. If the node type has none, the
                 // folders are still reloaded but the node is not redrawn.
-                MethodInfo mi = node.GetType().GetMethod("Refresh", BindingFlags.NonPublic | BindingFlags.Instance);
-                if (mi != null)
-                    mi.Invoke(node, null);
+                MethodInfo refresh = node.GetType().GetMethod("Refresh", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (refresh != null)
+                    refresh.Invoke(node, null);
             }
         }
     }
@@ -131,24 +131,24 @@ public partial class CustomFolderTree : FeatureBase
         {
             treeView.Invoke((System.Windows.Forms.MethodInvoker)delegate ()
             {
-                HierarchyTreeNode sas = e.Node as HierarchyTreeNode;
+                HierarchyTreeNode node = e.Node as HierarchyTreeNode;
 
-                RefreshFolderNode(sas);
+                RefreshFolderNode(node);
                 treeView.Refresh();
             });
         }
         else
         {
-            HierarchyTreeNode sas = e.Node as HierarchyTreeNode;
+            HierarchyTreeNode node = e.Node as HierarchyTreeNode;
 
-            RefreshFolderNode(sas);
+            RefreshFolderNode(node);
             treeView.Refresh();
         }
     }
 
-    internal static void AddFolderNodes(TreeNode tn, List<TreeNode> list, ItemGroup rule)
+    internal static void AddFolderNodes(TreeNode parent, List<TreeNode> list, ItemGroup group)
     {
-        InsertFolderNodes(tn, list, rule, "Items");
+        InsertFolderNodes(parent, list, group, "Items");
     }
 
     /// <summary>
@@ -173,14 +173,14 @@ public partial class CustomFolderTree : FeatureBase
     /// Gives the tree one folder image per icon key and sorts each node into its folders as it is
     /// expanded.
     /// </summary>
-    void ApplyFolders(List<int> sizes, TreeView tree)
+    void ApplyFolders(List<int> iconNumbers, TreeView tree)
     {
         if (tree.ImageList == null)
             tree.ImageList = new ImageList();
-        foreach (int size in sizes)
+        foreach (int iconNumber in iconNumbers)
         {
-            if (!tree.ImageList.Images.ContainsKey(SettingsKey + size))
-                tree.ImageList.Images.Add(SettingsKey + size, Resources.GetBitmap18());
+            if (!tree.ImageList.Images.ContainsKey(SettingsKey + iconNumber))
+                tree.ImageList.Images.Add(SettingsKey + iconNumber, Resources.GetBitmap18());
         }
         tree.AfterExpand -= HandleNodeEvent;
         tree.AfterExpand += HandleNodeEvent;
@@ -192,7 +192,7 @@ public partial class CustomFolderTree : FeatureBase
     void RefreshFolderNode(HierarchyTreeNode node)
     {
         ItemGroup group;
-        if (node == null || nodes == null || !nodes.TryGetValue(GetTagId(node), out group))
+        if (node == null || groups == null || !groups.TryGetValue(GetTagId(node), out group))
             return;
         InsertFolderNodes(node, GetObjectNodes(node), group, SettingsKey);
     }
@@ -201,46 +201,46 @@ public partial class CustomFolderTree : FeatureBase
     /// Rebuilds the node's children: a node per folder (named key), in the folders' order, holding
     /// the objects that its conditions match, then the objects that no folder matches.
     /// </summary>
-    internal static void InsertFolderNodes(TreeNode tn, List<TreeNode> list, ItemGroup rule, string key)
+    internal static void InsertFolderNodes(TreeNode parent, List<TreeNode> list, ItemGroup group, string key)
     {
-        rule.SortItems();
-        tn.Nodes.Clear();
+        group.SortItems();
+        parent.Nodes.Clear();
         var folders = new Dictionary<ReportModel, ModelNode>();
-        foreach (ReportModel folder in rule.GetItems())
+        foreach (ReportModel folder in group.GetItems())
         {
             var folderNode = new ModelNode(folder) { Name = key };
             // Without the group's icon flag a folder shows the icon of the node it stands under.
-            if (!rule.GetFlag())
+            if (!group.GetUseIcon())
             {
-                folderNode.ImageKey = tn.ImageKey;
-                folderNode.SelectedImageKey = tn.ImageKey;
+                folderNode.ImageKey = parent.ImageKey;
+                folderNode.SelectedImageKey = parent.ImageKey;
             }
             folders[folder] = folderNode;
-            tn.Nodes.Add(folderNode);
+            parent.Nodes.Add(folderNode);
         }
         foreach (TreeNode item in list)
         {
-            ReportModel folder = rule.FindItem((item as ExplorerNode2)?.GetLabel() ?? item as INavigableItem);
+            ReportModel folder = group.FindItem((item as ItemNode)?.GetNavigableItem() ?? item as INavigableItem);
             item.Remove();
-            (folder == null ? tn : folders[folder]).Nodes.Add(item);
+            (folder == null ? parent : folders[folder]).Nodes.Add(item);
         }
         foreach (ModelNode folderNode in folders.Values)
         {
-            ((ExplorerNode)folderNode).RefreshText();
-            if (folderNode.RefreshText().GetPageIndex() != 0)
+            folderNode.RefreshText();
+            if (folderNode.GetModel().GetExpanded() != 0)
                 folderNode.Expand();
         }
-        (tn as ExplorerNode)?.RefreshText();
+        (parent as ExplorerNode)?.RefreshText();
     }
 
     /// <summary>
     /// Rebuilds the node's children and selects the folder with the given description.
     /// </summary>
-    internal static void AddFolderNodesAndSelect(TreeNode tn, List<TreeNode> list, ItemGroup rule, string description)
+    internal static void AddFolderNodesAndSelect(TreeNode parent, List<TreeNode> list, ItemGroup group, string description)
     {
-        AddFolderNodes(tn, list, rule);
-        ModelNode folderNode = tn.Nodes.OfType<ModelNode>().FirstOrDefault(n => n.RefreshText().GetDescription() == description);
+        AddFolderNodes(parent, list, group);
+        ModelNode folderNode = parent.Nodes.OfType<ModelNode>().FirstOrDefault(n => n.GetModel().GetDescription() == description);
         if (folderNode != null)
-            tn.TreeView.SelectedNode = folderNode;
+            parent.TreeView.SelectedNode = folderNode;
     }
 }

@@ -15,7 +15,7 @@ public partial class CustomFoldersForm : Form
     /// Tree root; its owner holds the folder definitions that are edited, rebuilt into the tree and
     /// saved.
     /// </summary>
-    private ExplorerNode2 _rootNode;
+    private ItemNode _rootNode;
     private List<TreeNode> _deleted;
     private int _conditionValueWidth;
     private int _deleteColumnIndex;
@@ -99,7 +99,7 @@ public partial class CustomFoldersForm : Form
     private void chkUseIcon_CheckedChanged(object sender, EventArgs e)
     {
         // Changing the flag alters how folder nodes are built, so the tree is rebuilt right after.
-        _rootNode.GetOwner().SetFlag((sender as CheckBox).Checked);
+        _rootNode.GetOwner().SetUseIcon((sender as CheckBox).Checked);
         CustomFolderTree.AddFolderNodes(_rootNode, _deleted, _rootNode.GetOwner());
     }
 
@@ -165,7 +165,7 @@ public partial class CustomFoldersForm : Form
                                         ? (FolderCondition)
                                           new KeyValueEntry(txtConditionValue.Text,
                                                             txtConditionValueExtension.Text)
-                                        : new FolderCondition2(
+                                        : new QueryCondition(
                                               (ConditionTypeEnum)
                                               Enum.Parse(typeof (ConditionTypeEnum),
                                                          ddlConditionType.SelectedItem.ToString()),
@@ -248,12 +248,12 @@ public partial class CustomFoldersForm : Form
             return null;
         }
         _selectedFolder.SetTitle(txtConditionVariable.Text);
-        _selectedFolder.SetRetryCount(Convert.ToInt32(nudIconSize.Value));
-        _selectedFolder.SetPageIndex(chkUseConnectionPool.Checked ? 1 : 0);
-        _selectedFolder.SetIsEnabled(chkPoolUnusedConnections.Checked);
-        // Icons are cached in the tree's image list under one key per page size, so each image is
+        _selectedFolder.SetOrder(Convert.ToInt32(nudIconSize.Value));
+        _selectedFolder.SetExpanded(chkUseConnectionPool.Checked ? 1 : 0);
+        _selectedFolder.SetMatchCase(chkPoolUnusedConnections.Checked);
+        // Icons are cached in the tree's image list under one key per icon number, so each image is
         // only added once.
-        string iconName = CustomFolderTree.SettingsKey + _selectedFolder.GetPageSize().ToString();
+        string iconName = CustomFolderTree.SettingsKey + _selectedFolder.GetIconNumber().ToString();
         if (!treeNodes.ImageList.Images.ContainsKey(iconName))
         {
             treeNodes.ImageList.Images.Add(iconName,
@@ -271,9 +271,9 @@ public partial class CustomFoldersForm : Form
             if (conditions[index].ToBeDeleted)
                 conditions.RemoveAt(index);
         }
-        // A page index of 1 means the pooling box was checked; the selected node is expanded or
+        // An expanded value of 1 means the pooling box was checked; the selected node is expanded or
         // collapsed to match.
-        if (_selectedFolder.GetPageIndex() != 0)
+        if (_selectedFolder.GetExpanded() != 0)
             treeNodes.SelectedNode.Expand();
         else
             treeNodes.SelectedNode.Collapse();
@@ -301,7 +301,7 @@ public partial class CustomFoldersForm : Form
 
     private void treeNodes_ItemDrag(object sender, ItemDragEventArgs e)
     {
-        if (e.Item is ExplorerNode2 && e.Button == MouseButtons.Left)
+        if (e.Item is ItemNode && e.Button == MouseButtons.Left)
         {
             DoDragDrop(e.Item, DragDropEffects.Move);
         }
@@ -327,9 +327,9 @@ public partial class CustomFoldersForm : Form
         }
         var node = e.Node as ModelNode;
         // Nodes without a folder leave the edit group disabled.
-        if (node != null && node.RefreshText() != null)
+        if (node != null && node.GetModel() != null)
         {
-            _selectedFolder = node.RefreshText();
+            _selectedFolder = node.GetModel();
             SetAddButtonState(false);
             FillLeftPanel(_selectedFolder);
             dgVariables.DataSource = _selectedFolder.GetItems();
@@ -383,17 +383,17 @@ public partial class CustomFoldersForm : Form
         INavigableItem item = node as INavigableItem;
         string tagId = CustomFolderTree.GetTagId(item);
         ItemGroup owner = CustomFolderTree.FindFolder(tagId) ?? new ItemGroup(tagId, node.Text, false);
-        _rootNode = new ExplorerNode2(node.Text, item, owner);
+        _rootNode = new ItemNode(node.Text, item, owner);
         CopyNodeImage(node, _rootNode);
         _deleted = new List<TreeNode>();
         foreach (TreeNode child in CustomFolderTree.GetObjectNodes(node))
         {
-            var objectNode = new ExplorerNode2(child.Text, child as INavigableItem, owner);
+            var objectNode = new ItemNode(child.Text, child as INavigableItem, owner);
             CopyNodeImage(child, objectNode);
             _deleted.Add(objectNode);
         }
         treeNodes.Nodes.Add(_rootNode);
-        chkUseIcon.Checked = owner.GetFlag();
+        chkUseIcon.Checked = owner.GetUseIcon();
         CustomFolderTree.AddFolderNodes(_rootNode, _deleted, owner);
         _rootNode.Expand();
         treeNodes.SelectedNode = _rootNode;
@@ -405,9 +405,9 @@ public partial class CustomFoldersForm : Form
     private void FillLeftPanel(ReportModel folder)
     {
         txtConditionVariable.Text = folder == null ? "" : folder.GetTitle();
-        nudIconSize.Value = folder == null ? 0 : folder.GetRetryCount();
-        chkUseConnectionPool.Checked = folder != null && folder.GetPageIndex() != 0;
-        chkPoolUnusedConnections.Checked = folder != null && folder.GetIsEnabled();
+        nudIconSize.Value = folder == null ? 0 : folder.GetOrder();
+        chkUseConnectionPool.Checked = folder != null && folder.GetExpanded() != 0;
+        chkPoolUnusedConnections.Checked = folder != null && folder.GetMatchCase();
     }
 
     /// <summary>
@@ -415,12 +415,12 @@ public partial class CustomFoldersForm : Form
     /// </summary>
     private void treeNodes_DragDrop(object sender, DragEventArgs e)
     {
-        var dropped = e.Data.GetData(typeof(ExplorerNode2)) as ExplorerNode2;
+        var dropped = e.Data.GetData(typeof(ItemNode)) as ItemNode;
         var folderNode = treeNodes.SelectedNode as ModelNode;
-        if (dropped == null || folderNode == null || dropped.GetLabel() == null)
+        if (dropped == null || folderNode == null || dropped.GetNavigableItem() == null)
             return;
-        ReportModel folder = folderNode.RefreshText();
-        folder.AddItem(new FolderCondition2(ConditionTypeEnum.Equal, dropped.GetLabel().Context.Name));
+        ReportModel folder = folderNode.GetModel();
+        folder.AddItem(new QueryCondition(ConditionTypeEnum.Equal, dropped.GetNavigableItem().Context.Name));
         CustomFolderTree.AddFolderNodesAndSelect(_rootNode, _deleted, _rootNode.GetOwner(), folder.GetDescription());
     }
 
@@ -440,7 +440,7 @@ public partial class CustomFoldersForm : Form
             if (_selectedFolder == null || dialog.ShowDialog(this) != DialogResult.OK)
                 return;
             btnIconBrowse.BackgroundImage = Image.FromFile(dialog.FileName);
-            _selectedFolder.SetPageSize(treeNodes.ImageList.Images.Count + 1);
+            _selectedFolder.SetIconNumber(treeNodes.ImageList.Images.Count + 1);
         }
     }
 

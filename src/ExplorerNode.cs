@@ -25,10 +25,10 @@ internal class ExplorerNode : TreeNode, Microsoft.SqlServer.Management.UI.VSInte
     /// their text is refreshed as a side effect. Example: three children, one a model node holding
     /// two others, gives 2 + 2 = 4.
     /// </summary>
-    int CountItems(ExplorerNode a)
+    int CountItems(ExplorerNode parent)
     {
-        var total = a.Nodes.Count;
-        var modelNodes = a.Nodes.OfType<ExplorerNode>().Where((ExplorerNode node) => node is IModelNode).ToList();
+        var total = parent.Nodes.Count;
+        var modelNodes = parent.Nodes.OfType<ExplorerNode>().Where((ExplorerNode node) => node is IModelNode).ToList();
         var count = total - modelNodes.Count;
 
         foreach (ExplorerNode child in modelNodes)
@@ -46,9 +46,9 @@ internal class ExplorerNode : TreeNode, Microsoft.SqlServer.Management.UI.VSInte
     {
         return label;
     }
-    void SetLabel(string a)
+    void SetLabel(string value)
     {
-        label = a;
+        label = value;
     }
 
     public System.Drawing.Icon Icon => null;

@@ -27,7 +27,7 @@ abstract class FolderCondition
             ConditionTypeEnum conditionType = (ConditionTypeEnum)Enum.Parse(typeof(ConditionTypeEnum), element.Attribute("ConditionType").Value);
             string conditionValue = element.Attribute("ConditionValue").Value;
 
-            return new FolderCondition2(conditionType, conditionValue);
+            return new QueryCondition(conditionType, conditionValue);
         }
 
         else

@@ -8,72 +8,72 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 sealed class ItemGroup
 {
     /// <summary>
-    /// Shared instance with empty table names and the flag off.
+    /// Shared instance with an empty name and title and the icon flag off.
     /// </summary>
-    public static readonly ItemGroup Instance = new ItemGroup("", "", false);
+    public static readonly ItemGroup Empty = new ItemGroup("", "", false);
 
-    private BindingList<ReportModel> m_lstMappedColumns;
-    private string m_strSourceTableName;
-    private bool m_blnAllowMappingOnColumnsWithNullValues;
-    private string m_strDestTableName;
+    private BindingList<ReportModel> folders;
+    private string name;
+    private bool useIcon;
+    private string title;
 
-    public ItemGroup(string strSourceTableName, string strDestTableName,
-        bool blnAllowMappingOnColumnsWithNullValues)
+    public ItemGroup(string name, string title,
+        bool useIcon)
     {
-        SetName(strSourceTableName);
+        SetName(name);
 
-        SetTitle(strDestTableName);
+        SetTitle(title);
 
-        SetFlag(blnAllowMappingOnColumnsWithNullValues);
+        SetUseIcon(useIcon);
 
-        m_lstMappedColumns = new BindingList<ReportModel>();
+        folders = new BindingList<ReportModel>();
     }
 
     public string GetName()
     {
-        return m_strSourceTableName;
+        return name;
     }
 
     private void SetName(string value)
     {
-        m_strSourceTableName = value;
+        name = value;
     }
 
-    public bool GetFlag()
+    public bool GetUseIcon()
     {
-        return m_blnAllowMappingOnColumnsWithNullValues;
+        return useIcon;
     }
 
-    public void SetFlag(bool value)
+    public void SetUseIcon(bool value)
     {
-        m_blnAllowMappingOnColumnsWithNullValues = value;
+        useIcon = value;
     }
 
     public string GetTitle()
     {
-        return m_strDestTableName;
+        return title;
     }
 
     private void SetTitle(string value)
     {
-        m_strDestTableName = value;
+        title = value;
     }
 
-    public void Update(string strSourceTableName, string strDestTableName)
+    public void Update(string name, string title)
     {
-        SetName(strSourceTableName);
-        SetTitle(strDestTableName);
+        SetName(name);
+        SetTitle(title);
     }
 
-    public void AddItem(ReportModel a_objMappedColumn)
+    public void AddItem(ReportModel folder)
     {
         // Null is ignored, and Contains uses ReportModel's equality, so an equal item is never
         // added twice.
-        if (a_objMappedColumn is null == false)
+        if (folder is null == false)
         {
-            if (!m_lstMappedColumns.Contains(a_objMappedColumn))
+            if (!folders.Contains(folder))
             {
-                m_lstMappedColumns.Add(a_objMappedColumn);
+                folders.Add(folder);
             }
         }
     }
@@ -82,105 +82,105 @@ sealed class ItemGroup
     {
         // SortItems replaces the list with a new BindingList, so a list obtained earlier from
         // GetItems no longer sees later changes.
-        m_lstMappedColumns = new BindingList<ReportModel>(m_lstMappedColumns.OrderBy(a => a.GetRetryCount()).ToList());
+        folders = new BindingList<ReportModel>(folders.OrderBy(folder => folder.GetOrder()).ToList());
     }
 
-    public ReportModel FindItem(INavigableItem a_intSourceColumn)
+    public ReportModel FindItem(INavigableItem item)
     {
         // Returns the first match in list order, so calling SortItems changes which duplicate
         // match wins.
-        foreach(ReportModel strMappedColumn in m_lstMappedColumns)
+        foreach(ReportModel folder in folders)
         {
-            if (strMappedColumn.HasMatchingItem(a_intSourceColumn) == true)
+            if (folder.HasMatchingItem(item) == true)
             {
-                return strMappedColumn;
+                return folder;
             }
         }
 
         return null;
     }
 
-    public ReportModel FindByName(string a_strDestColumnName)
+    public ReportModel FindByDescription(string description)
     {
         // Returns the first mapping whose description equals the name exactly, or null if none
         // does.
-        ReportModel objMappedColumn = m_lstMappedColumns.Where(a => a.GetDescription() == a_strDestColumnName)
+        ReportModel folder = folders.Where(candidate => candidate.GetDescription() == description)
             .FirstOrDefault();
 
-        return objMappedColumn;
+        return folder;
     }
 
     public BindingList<ReportModel> GetItems()
     {
-        return m_lstMappedColumns;
+        return folders;
     }
 
-    public void RemoveItem(ReportModel a_objMappedColumns)
+    public void RemoveItem(ReportModel folder)
     {
-        if (a_objMappedColumns is null == false)
+        if (folder is null == false)
         {
-            m_lstMappedColumns.Remove(a_objMappedColumns);
+            folders.Remove(folder);
         }
     }
 
     public string ToXml()
     {
-        // Table names are escaped so quotes, ampersands and angle brackets cannot break the
+        // The name and title are escaped so quotes, ampersands and angle brackets cannot break the
         // attribute; item XML is appended as returned, unescaped.
-        string strXmlDocString = string.Format("<datalink source=\"{0}\" dest=\"{1}\" blnAllowMappingOnColumnsWithNullValues=\"{2}\">",
+        string xml = string.Format("<datalink source=\"{0}\" dest=\"{1}\" blnAllowMappingOnColumnsWithNullValues=\"{2}\">",
             SecurityElement.Escape(GetName()),
             SecurityElement.Escape(GetTitle()),
-            GetFlag());
+            GetUseIcon());
 
-        foreach (ReportModel item in m_lstMappedColumns) // Loop through List with foreach
+        foreach (ReportModel item in folders) // Loop through List with foreach
         {
-            strXmlDocString += item.ToXml();
+            xml += item.ToXml();
         }
 
-        strXmlDocString += "</datalink>";
+        xml += "</datalink>";
 
-        return strXmlDocString;
+        return xml;
     }
 
-    public static ItemGroup FromXml(string a_strXmlDocumentString)
+    public static ItemGroup FromXml(string xml)
     {
         // Parse the xml document
-        XDocument objXDocument = XDocument.Parse(a_strXmlDocumentString);
+        XDocument document = XDocument.Parse(xml);
 
         // Attribute(...).Value throws if "source" is absent; only a present but blank or
         // whitespace name yields null.
-        string strDatalinkSource = objXDocument.Root.Attribute("source").Value;
-        if (string.IsNullOrWhiteSpace(strDatalinkSource))
+        string name = document.Root.Attribute("source").Value;
+        if (string.IsNullOrWhiteSpace(name))
         {
             return null;
         }
 
-        string strDatalinkDest = objXDocument.Root.Attribute("dest").Value;
-        if (string.IsNullOrWhiteSpace(strDatalinkDest))
+        string title = document.Root.Attribute("dest").Value;
+        if (string.IsNullOrWhiteSpace(title))
         {
             return null;
         }
 
         // bool.Parse accepts only "True" or "False" in any case, matching what ToXml writes via
         // bool.ToString; any other text throws FormatException.
-        bool blnAllowMappingOnColumnsWithNullValues = bool.Parse(objXDocument.Root.Attribute("blnAllowMappingOnColumnsWithNullValues").Value);
+        bool useIcon = bool.Parse(document.Root.Attribute("blnAllowMappingOnColumnsWithNullValues").Value);
 
-        ItemGroup objDatalinkSQL = new ItemGroup(strDatalinkSource, strDatalinkDest, blnAllowMappingOnColumnsWithNullValues);
+        ItemGroup group = new ItemGroup(name, title, useIcon);
 
         // Parse all mappings in the document
-        foreach (XElement objMappingItem in objXDocument.Root.Elements())
+        foreach (XElement element in document.Root.Elements())
         {
             // Child elements with any other name are skipped silently.
-            if (objMappingItem.Name == "mapping")
+            if (element.Name == "mapping")
             {
-                ReportModel objMappedColumn = ReportModel.ParseMappingXElement(objMappingItem);
+                ReportModel folder = ReportModel.ParseMappingXElement(element);
 
                 // AddItem drops null results and duplicates already in the list, so the loaded
                 // list may be shorter than the mapping elements.
-                objDatalinkSQL.AddItem(objMappedColumn);
+                group.AddItem(folder);
             }
         }
 
-        return objDatalinkSQL;
+        return group;
     }
 }

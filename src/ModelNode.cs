@@ -5,23 +5,23 @@ internal sealed class ModelNode : ExplorerNode, IModelNode
     {
     }
 
-    public ModelNode(ReportModel a) : base(a.GetTitle())
+    public ModelNode(ReportModel model) : base(model.GetTitle())
     {
-        SetModel(a);
-        // Both image keys join the settings key with the model's page size, so equal page sizes
+        SetModel(model);
+        // Both image keys join the settings key with the model's icon number, so equal icon numbers
         // share an image.
-        SelectedImageKey = CustomFolderTree.SettingsKey + RefreshText().GetPageSize().ToString();
-        ImageKey = CustomFolderTree.SettingsKey + RefreshText().GetPageSize().ToString();
+        SelectedImageKey = CustomFolderTree.SettingsKey + GetModel().GetIconNumber().ToString();
+        ImageKey = CustomFolderTree.SettingsKey + GetModel().GetIconNumber().ToString();
         // The tooltip is the model's joined names.
-        ToolTipText = RefreshText().JoinNames();
+        ToolTipText = GetModel().JoinNames();
     }
 
-    public new ReportModel RefreshText()
+    public ReportModel GetModel()
     {
         return model;
     }
-    void SetModel(ReportModel a)
+    void SetModel(ReportModel value)
     {
-        model = a;
+        model = value;
     }
 }

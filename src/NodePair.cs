@@ -5,6 +5,6 @@ using System.Runtime.CompilerServices;
 /// </summary>
 internal sealed class NodePair
 {
-    internal TreeNode2 First;
-    internal TreeNode2 Second;
+    internal RedBlackNode First;
+    internal RedBlackNode Second;
 }

@@ -6,13 +6,13 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 
 internal sealed class ReportModel
 {
-    private BindingList<FolderCondition> myLogins;
-    private string privilegeDifferencesFormatted;
-    private int problemLogins;
-    private string subPrivilegeDifferences;
-    private int farPrivilegeDifferences;
-    private int totalLogins;
-    private bool isEnabled;
+    private BindingList<FolderCondition> conditions;
+    private string title;
+    private int iconNumber;
+    private string description;
+    private int expanded;
+    private int order;
+    private bool matchCase;
 
     /// <summary>
     /// A new folder with the given title, no conditions and a description of its own that keeps
@@ -20,91 +20,91 @@ internal sealed class ReportModel
     /// </summary>
     public ReportModel(string title)
     {
-        myLogins = new BindingList<FolderCondition>();
+        conditions = new BindingList<FolderCondition>();
         SetTitle(title);
         SetDescription(System.Guid.NewGuid().ToString());
     }
 
     public string GetTitle()
     {
-        return privilegeDifferencesFormatted;
+        return title;
     }
 
     public void SetTitle(string value)
     {
-        privilegeDifferencesFormatted = value;
+        title = value;
     }
 
-    public int GetPageSize()
+    public int GetIconNumber()
     {
-        return problemLogins;
+        return iconNumber;
     }
 
-    public void SetPageSize(int value)
+    public void SetIconNumber(int value)
     {
-        problemLogins = value;
+        iconNumber = value;
     }
 
     public string GetDescription()
     {
-        return subPrivilegeDifferences;
+        return description;
     }
 
     private void SetDescription(string value)
     {
-        subPrivilegeDifferences = value;
+        description = value;
     }
 
-    public int GetPageIndex()
+    public int GetExpanded()
     {
-        return farPrivilegeDifferences;
+        return expanded;
     }
 
-    public void SetPageIndex(int value)
+    public void SetExpanded(int value)
     {
-        farPrivilegeDifferences = value;
+        expanded = value;
     }
 
-    public int GetRetryCount()
+    public int GetOrder()
     {
-        return totalLogins;
+        return order;
     }
 
-    public void SetRetryCount(int value)
+    public void SetOrder(int value)
     {
-        totalLogins = value;
+        order = value;
     }
 
-    public bool GetIsEnabled()
+    public bool GetMatchCase()
     {
-        return isEnabled;
+        return matchCase;
     }
 
-    public void SetIsEnabled(bool value)
+    public void SetMatchCase(bool value)
     {
-        isEnabled = value;
+        matchCase = value;
     }
 
     public BindingList<FolderCondition> GetItems()
     {
-        return myLogins;
+        return conditions;
     }
 
     public void AddItem(FolderCondition value)
     {
         // Null values are ignored, so the list never holds a null entry.
         if (value != null)
-            myLogins.Add(value);
+            conditions.Add(value);
     }
 
     public void RemoveItem(FolderCondition value)
     {
-        myLogins.Remove(value);
+        conditions.Remove(value);
     }
 
     public void ClearItems()
     {
-        myLogins.Clear();
+        conditions.Clear();
     }
 
     public string ToXml()
@@ -112,11 +112,11 @@ internal sealed class ReportModel
         // Only the title and the description are escaped, since they are the only free text; the
         // numbers and the flag cannot carry markup.
         string result = $"<mapping Title=\"{SecurityElement.Escape(GetTitle())}\" Description=\"{SecurityElement.Escape(GetDescription())}\"" +
-                        $" PageSize=\"{GetPageSize()}\" PageIndex=\"{GetPageIndex()}\" RetryCount=\"{GetRetryCount()}\" IsEnabled=\"{GetIsEnabled()}\">";
+                        $" PageSize=\"{GetIconNumber()}\" PageIndex=\"{GetExpanded()}\" RetryCount=\"{GetOrder()}\" IsEnabled=\"{GetMatchCase()}\">";
         // Each condition's description is appended as-is inside the element, so any markup or
         // escaping in it comes from the condition itself, unlike the title.
-        foreach (FolderCondition login in myLogins)
-            result += login.GetDescription();
+        foreach (FolderCondition condition in conditions)
+            result += condition.GetDescription();
         result += "</mapping>";
         return result;
     }
@@ -129,10 +129,10 @@ internal sealed class ReportModel
     {
         ReportModel model = new ReportModel((string)element.Attribute("Title"));
         model.SetDescription((string)element.Attribute("Description"));
-        model.SetPageSize((int)element.Attribute("PageSize"));
-        model.SetPageIndex((int)element.Attribute("PageIndex"));
-        model.SetRetryCount((int)element.Attribute("RetryCount"));
-        model.SetIsEnabled((bool)element.Attribute("IsEnabled"));
+        model.SetIconNumber((int)element.Attribute("PageSize"));
+        model.SetExpanded((int)element.Attribute("PageIndex"));
+        model.SetOrder((int)element.Attribute("RetryCount"));
+        model.SetMatchCase((bool)element.Attribute("IsEnabled"));
         foreach (XElement condition in element.Elements("Condition"))
             model.AddItem(FolderCondition.Create(condition));
         return model;
@@ -141,13 +141,13 @@ internal sealed class ReportModel
     /// <summary>
     /// Returns on the first match; an empty list gives false.
     /// </summary>
-    public bool HasMatchingItem(INavigableItem Item)
+    public bool HasMatchingItem(INavigableItem item)
     {
-        foreach (FolderCondition QualLogin in myLogins)
+        foreach (FolderCondition condition in conditions)
         {
             // Conditions flagged for deletion stay in the list but never count as a match; the
-            // model's enabled flag is passed on to each condition's own test.
-            if (!QualLogin.ToBeDeleted && QualLogin.Matches(Item, GetIsEnabled()))
+            // model's match-case flag is passed on to each condition's own test.
+            if (!condition.ToBeDeleted && condition.Matches(item, GetMatchCase()))
                 return true;
         }
 
@@ -160,9 +160,9 @@ internal sealed class ReportModel
     /// </summary>
     public string JoinNames()
     {
-        string detailListing = "";
-        foreach (FolderCondition QualLogin in myLogins)
-            detailListing += $"{QualLogin.Label}{System.Environment.NewLine}";
-        return detailListing;
+        string names = "";
+        foreach (FolderCondition condition in conditions)
+            names += $"{condition.Label}{System.Environment.NewLine}";
+        return names;
     }
 }

@@ -10,7 +10,7 @@ public class CustomFoldersTests
     private static ReportModel Folder(string title, int order, params FolderCondition[] conditions)
     {
         var folder = new ReportModel(title);
-        folder.SetRetryCount(order);
+        folder.SetOrder(order);
         foreach (FolderCondition condition in conditions)
             folder.AddItem(condition);
         return folder;
@@ -27,7 +27,7 @@ public class CustomFoldersTests
             using (var ssms = new StandIn())
             {
                 var group = new ItemGroup("tables", "Tables", true);
-                group.AddItem(Folder("A", 0, new FolderCondition2(ConditionTypeEnum.StartsWith, "a_")));
+                group.AddItem(Folder("A", 0, new QueryCondition(ConditionTypeEnum.StartsWith, "a_")));
                 ItemGroup saved = ItemGroup.FromXml(group.ToXml());
 
                 TreeNode tables = ssms.App.MainWindow.ObjectExplorer.Nodes[0].Nodes[0].Nodes[0];
@@ -41,7 +41,7 @@ public class CustomFoldersTests
                 // Sorting again takes the tables out of the folders first: a folder that now
                 // matches b_one only takes it.
                 saved.GetItems()[0].ClearItems();
-                saved.GetItems()[0].AddItem(new FolderCondition2(ConditionTypeEnum.Equal, "b_one"));
+                saved.GetItems()[0].AddItem(new QueryCondition(ConditionTypeEnum.Equal, "b_one"));
                 CustomFolderTree.AddFolderNodes(tables, CustomFolderTree.GetObjectNodes(tables), saved);
                 Assert.Equal("A (1)", tables.Nodes[0].Text);
                 Assert.Contains("public.a_one", tables.Nodes.Cast<TreeNode>().Select(node => node.Text));
@@ -57,13 +57,13 @@ public class CustomFoldersTests
     public void EachConditionKindTestsTheObjectsName()
     {
         INavigableItem item = Table("Orders_2024");
-        Assert.True(new FolderCondition2(ConditionTypeEnum.StartsWith, "orders").Matches(item, false));
-        Assert.False(new FolderCondition2(ConditionTypeEnum.StartsWith, "orders").Matches(item, true));
-        Assert.True(new FolderCondition2(ConditionTypeEnum.EndsWith, "_2024").Matches(item, false));
-        Assert.True(new FolderCondition2(ConditionTypeEnum.Contains, "RS_2").Matches(item, false));
-        Assert.False(new FolderCondition2(ConditionTypeEnum.Equal, "Orders").Matches(item, false));
-        Assert.True(new FolderCondition2(ConditionTypeEnum.Regex, @"^orders_\d+$").Matches(item, false));
-        Assert.False(new FolderCondition2(ConditionTypeEnum.DynamicSQL, "Orders_2024").Matches(item, false));
+        Assert.True(new QueryCondition(ConditionTypeEnum.StartsWith, "orders").Matches(item, false));
+        Assert.False(new QueryCondition(ConditionTypeEnum.StartsWith, "orders").Matches(item, true));
+        Assert.True(new QueryCondition(ConditionTypeEnum.EndsWith, "_2024").Matches(item, false));
+        Assert.True(new QueryCondition(ConditionTypeEnum.Contains, "RS_2").Matches(item, false));
+        Assert.False(new QueryCondition(ConditionTypeEnum.Equal, "Orders").Matches(item, false));
+        Assert.True(new QueryCondition(ConditionTypeEnum.Regex, @"^orders_\d+$").Matches(item, false));
+        Assert.False(new QueryCondition(ConditionTypeEnum.DynamicSQL, "Orders_2024").Matches(item, false));
         Assert.True(new KeyValueEntry("ord%_2_2_", "").Matches(item, false));
         Assert.False(new KeyValueEntry("ord%", "").Matches(item, true));
         Assert.False(new KeyValueEntry("Orders.2024", "").Matches(item, false));
@@ -73,8 +73,8 @@ public class CustomFoldersTests
     public void TheFirstFolderInOrderTakesAnObjectAndDeletedConditionsMatchNothing()
     {
         var group = new ItemGroup("tables", "Tables", true);
-        ReportModel later = Folder("Later", 2, new FolderCondition2(ConditionTypeEnum.Contains, "o"));
-        ReportModel first = Folder("First", 1, new FolderCondition2(ConditionTypeEnum.Contains, "n"));
+        ReportModel later = Folder("Later", 2, new QueryCondition(ConditionTypeEnum.Contains, "o"));
+        ReportModel first = Folder("First", 1, new QueryCondition(ConditionTypeEnum.Contains, "n"));
         group.AddItem(later);
         group.AddItem(first);
         var root = new ExplorerNode("Tables");
@@ -92,18 +92,18 @@ public class CustomFoldersTests
     public void FoldersAndTheirConditionsComeBackFromTheirXml()
     {
         var group = new ItemGroup("Server/Database[@Name='x']/Tables", "Tables <all>", true);
-        ReportModel folder = Folder("A & \"B\"", 3, new FolderCondition2(ConditionTypeEnum.Regex, "^a'<"), new KeyValueEntry("a%", "x&y"));
-        folder.SetPageSize(4);
-        folder.SetPageIndex(1);
-        folder.SetIsEnabled(true);
+        ReportModel folder = Folder("A & \"B\"", 3, new QueryCondition(ConditionTypeEnum.Regex, "^a'<"), new KeyValueEntry("a%", "x&y"));
+        folder.SetIconNumber(4);
+        folder.SetExpanded(1);
+        folder.SetMatchCase(true);
         group.AddItem(folder);
 
         ItemGroup read = ItemGroup.FromXml(group.ToXml());
 
-        Assert.Equal(new object[] { group.GetName(), group.GetTitle(), true }, new object[] { read.GetName(), read.GetTitle(), read.GetFlag() });
+        Assert.Equal(new object[] { group.GetName(), group.GetTitle(), true }, new object[] { read.GetName(), read.GetTitle(), read.GetUseIcon() });
         ReportModel back = read.GetItems().Single();
         Assert.Equal(new object[] { folder.GetTitle(), folder.GetDescription(), 4, 1, 3, true },
-            new object[] { back.GetTitle(), back.GetDescription(), back.GetPageSize(), back.GetPageIndex(), back.GetRetryCount(), back.GetIsEnabled() });
+            new object[] { back.GetTitle(), back.GetDescription(), back.GetIconNumber(), back.GetExpanded(), back.GetOrder(), back.GetMatchCase() });
         Assert.Equal(folder.JoinNames(), back.JoinNames());
     }
 }

@@ -3,12 +3,12 @@ using System.Runtime.CompilerServices;
 /// <summary>
 /// Node record holding a red flag, a level and two child links.
 /// </summary>
-internal sealed class TreeNode2
+internal sealed class RedBlackNode
 {
     internal bool IsRed;
     internal ushort Level;
-    internal TreeNode2 Left;
-    internal TreeNode2 Right;
+    internal RedBlackNode Left;
+    internal RedBlackNode Right;
 
     /// <summary>
     /// Maps a fixed set of codes to fixed negative numbers.

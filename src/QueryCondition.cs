@@ -7,14 +7,14 @@ using SSMSToolsPackFeatures.OeCustomFolders;
 /// <summary>
 /// Immutable after construction; both setters are private.
 /// </summary>
-sealed class FolderCondition2 : FolderCondition
+sealed class QueryCondition : FolderCondition
 {
     private ConditionTypeEnum conditionType;
     private string text;
 
     #region Constructors
 
-    public FolderCondition2(ConditionTypeEnum conditionType, string text)
+    public QueryCondition(ConditionTypeEnum conditionType, string text)
     {
         SetText(text);
         SetConditionType(conditionType);

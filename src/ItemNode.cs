@@ -3,41 +3,41 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 /// <summary>
 /// Node that also carries a browsable item, a context flag and an owning group.
 /// </summary>
-internal sealed class ExplorerNode2 : ExplorerNode
+internal sealed class ItemNode : ExplorerNode
 {
     private ItemGroup owner;
-    private bool loaded;
+    private bool inSameContext;
     private INavigableItem navigableItem;
 
-    public ExplorerNode2()
+    public ItemNode()
     {
     }
 
-    public ExplorerNode2(string name, INavigableItem item) : base(name)
+    public ItemNode(string name, INavigableItem item) : base(name)
     {
         // The flag is fixed at construction from the tree's current context and only changes
-        // through SetLoaded.
-        this.SetLoaded(CustomFolderTree.IsInSameContext(item));
+        // through SetInSameContext.
+        this.SetInSameContext(CustomFolderTree.IsInSameContext(item));
         this.SetNavigableItem(item);
     }
 
-    public ExplorerNode2(string name, INavigableItem item, ItemGroup group) : this(name, item)
+    public ItemNode(string name, INavigableItem item, ItemGroup group) : this(name, item)
     {
         // Runs after the two-argument constructor, so item and flag are already set.
         this.owner = group;
     }
 
-    public bool RefreshText()
+    public bool IsInSameContext()
     {
-        return (loaded);
+        return (inSameContext);
     }
 
-    protected void SetLoaded(bool value)
+    protected void SetInSameContext(bool value)
     {
-        loaded = value;
+        inSameContext = value;
     }
 
-    public INavigableItem GetLabel()
+    public INavigableItem GetNavigableItem()
     {
         return (navigableItem);
     }
@@ -50,7 +50,7 @@ internal sealed class ExplorerNode2 : ExplorerNode
     public ItemGroup GetOwner()
     {
         // A null owner falls back to the shared default group, so callers never get null.
-        return (owner ?? ItemGroup.Instance);
+        return (owner ?? ItemGroup.Empty);
     }
 
     public void SetOwner(ItemGroup group)

@@ -20,18 +20,18 @@ public partial class ReportBuilder : Quadruple
 {
     /// <summary>
     /// Runs the whole sync on the worker and returns true only when the script was built to the
-    /// end. On true, pObj.State holds a ConnectionBuilder in place of the ConnectionSettings it
+    /// end. On true, worker.State holds a ConnectionBuilder in place of the ConnectionSettings it
     /// came in with. A cancel at any check point returns false and leaves State untouched.
     /// </summary>
-    private bool ExecuteDataSync(Triple pObj)
+    private bool ExecuteDataSync(Triple worker)
     {
         var __aspect_args = new global::PostSharp.Aspects.Internals.Arguments<Triple>();
-        __aspect_args.Arg0 = pObj;
+        __aspect_args.Arg0 = worker;
         var __aspect_meargs = new global::PostSharp.Aspects.MethodExecutionArgs(null, __aspect_args);
         MethodCacheHolder62.ExecuteDataSyncAspect.OnEntry(__aspect_meargs);
         try
         {
-            ConnectionSettings settings = pObj.State as ConnectionSettings;
+            ConnectionSettings settings = worker.State as ConnectionSettings;
             StringBuilder script = new StringBuilder(IntConstants.Get(288));
             if (settings.IsEnabled)
             {
@@ -58,30 +58,30 @@ public partial class ReportBuilder : Quadruple
                 int total = server.Group.Servers.Count;
                 // Start-of-server percentage, using integer arithmetic on the servers finished so
                 // far. For example, with 4 servers the third one reports 100 * 2 / 4 = 50. The
-                // value never reaches 100 inside the loop, so line 107 reports completion.
+                // value never reaches 100 inside the loop, so the end reports completion.
                 int progress = 100 * (current - 1) / total;
-                pObj.Message = string.Concat(
+                worker.Message = string.Concat(
                     StringLookup.Get(62886), current.ToString(),
                     StringLookup.Get(62903), settings.Group.Servers.Count.ToString(),
                     StringLookup.Get(62901), settings.Group.GroupName,
                     StringLookup.Get(62856), server.ServerName,
                     StringLookup.Get(62860));
-                pObj.Status = StringLookup.Get(62942);
-                pObj.ReportProgress(progress);
+                worker.Status = StringLookup.Get(62942);
+                worker.ReportProgress(progress);
                 // Cancel is checked both before and after each server. A request made during the
                 // long filter or perform step then stops the loop before the counter advances.
-                if (pObj.CancellationPending)
+                if (worker.CancellationPending)
                 {
                     return false;
                 }
 
-                FilterChangesDataTables(server, pObj);
-                if (PerformChanges(server, script, pObj, progress))
+                FilterChangesDataTables(server, worker);
+                if (PerformChanges(server, script, worker, progress))
                 {
                     hasChanges = true;
                 }
 
-                if (pObj.CancellationPending)
+                if (worker.CancellationPending)
                 {
                     return false;
                 }
@@ -92,7 +92,7 @@ public partial class ReportBuilder : Quadruple
             // The builder is created before the final cancel check but is only published to State
             // after it. A late cancel therefore leaves no partial result behind.
             ConnectionBuilder builder = new ConnectionBuilder { ConnectionInfo = settings.Group.ConnectionInfo };
-            if (pObj.CancellationPending)
+            if (worker.CancellationPending)
             {
                 return false;
             }
@@ -128,8 +128,8 @@ public partial class ReportBuilder : Quadruple
             }
 
             builder.Buffer.AppendLine();
-            pObj.State = builder;
-            pObj.ReportProgress(100);
+            worker.State = builder;
+            worker.ReportProgress(100);
             return true;
         }
         catch (global::System.Exception __aspect_exception)
@@ -493,11 +493,11 @@ public partial class ReportBuilder : Quadruple
                 string converted = "";
                 // The numeric codes match those returned by GetColumnType. A code that matches no
                 // branch leaves converted empty, yet the column is still listed.
-                if (colType == 4)
+                if (colType == (int)ChangeTypes.Date)
                 {
                     converted = string.Concat(StringLookup.Get(64432), colName, StringLookup.Get(64410), fromTable, StringLookup.Get(64107));
                 }
-                else if (colType == 8)
+                else if (colType == (int)ChangeTypes.Image)
                 {
                     converted = string.Concat(StringLookup.Get(64432), colName, StringLookup.Get(64120), fromTable, StringLookup.Get(64107));
                 }
@@ -505,11 +505,11 @@ public partial class ReportBuilder : Quadruple
                 {
                     converted = string.Concat(StringLookup.Get(64117), colName, StringLookup.Get(64120), fromTable, StringLookup.Get(64107));
                 }
-                else if (colType == 2)
+                else if (colType == (int)ChangeTypes.Text)
                 {
                     converted = string.Concat(StringLookup.Get(64093), colName, StringLookup.Get(64120), fromTable, StringLookup.Get(64107));
                 }
-                else if (colType == IntConstants.Get(30) || colType == 1)
+                else if (colType == IntConstants.Get(30) || colType == (int)ChangeTypes.Number)
                 {
                     converted = string.Concat(StringLookup.Get(64038), colName, StringLookup.Get(64036), fromTable, StringLookup.Get(64107));
                 }
@@ -726,17 +726,17 @@ public partial class ReportBuilder : Quadruple
     /// Writes one marker line carrying the given text and database. The fixed -1 and the current
     /// local time fill the value and date slots.
     /// </summary>
-    private void AppendGoLineToSqlScript(string outputText, string database, System.Text.StringBuilder chageCommand)
+    private void AppendGoLineToSqlScript(string outputText, string database, System.Text.StringBuilder script)
     {
         var __aspect_args = new global::PostSharp.Aspects.Internals.Arguments<string, string, StringBuilder>();
         __aspect_args.Arg0 = outputText;
         __aspect_args.Arg1 = database;
-        __aspect_args.Arg2 = chageCommand;
+        __aspect_args.Arg2 = script;
         var __aspect_meargs = new global::PostSharp.Aspects.MethodExecutionArgs(null, __aspect_args);
         MethodCacheHolder62.AppendGoLineToSqlScriptAspect.OnEntry(__aspect_meargs);
         try
         {
-            chageCommand.Append(StringLookup.Get(65496)).Append(outputText)
+            script.Append(StringLookup.Get(65496)).Append(outputText)
                 .Append(StringLookup.Get(65494)).Append(database)
                 .Append(StringLookup.Get(65466))
                 .Append(StringLookup.Get(65420)).Append(StringLookup.Get(65408))
@@ -784,24 +784,24 @@ public partial class ReportBuilder : Quadruple
         {
             if (fullName.IndexOf("int", System.StringComparison.OrdinalIgnoreCase) >= 0 || fullName.IndexOf("money", System.StringComparison.OrdinalIgnoreCase) >= 0 || fullName.IndexOf("numeric", System.StringComparison.OrdinalIgnoreCase) >= 0)
             {
-                return 1;
+                return (int)ChangeTypes.Number;
             }
 
             // Every name containing "nchar", "varchar" or "nvarchar" already contains "char", so
             // those later tests never change the result.
             if (fullName.IndexOf("bit", System.StringComparison.OrdinalIgnoreCase) >= 0 || fullName.IndexOf("char", System.StringComparison.OrdinalIgnoreCase) >= 0 || fullName.IndexOf("text", System.StringComparison.OrdinalIgnoreCase) >= 0 || fullName.IndexOf("nchar", System.StringComparison.OrdinalIgnoreCase) >= 0 || fullName.IndexOf("varchar", System.StringComparison.OrdinalIgnoreCase) >= 0 || fullName.IndexOf("nvarchar", System.StringComparison.OrdinalIgnoreCase) >= 0)
             {
-                return 2;
+                return (int)ChangeTypes.Text;
             }
 
             if (fullName.IndexOf("date", System.StringComparison.OrdinalIgnoreCase) >= 0 || fullName.IndexOf("time", System.StringComparison.OrdinalIgnoreCase) >= 0)
             {
-                return 4;
+                return (int)ChangeTypes.Date;
             }
 
             if (fullName.IndexOf("image", System.StringComparison.OrdinalIgnoreCase) >= 0)
             {
-                return 8;
+                return (int)ChangeTypes.Image;
             }
 
             if (fullName.IndexOf("float", System.StringComparison.OrdinalIgnoreCase) >= 0)
@@ -814,7 +814,7 @@ public partial class ReportBuilder : Quadruple
                 return IntConstants.Get(43);
             }
 
-            return 1;
+            return (int)ChangeTypes.Number;
         }
         catch (global::System.Exception __aspect_exception)
         {
@@ -902,7 +902,7 @@ public partial class ReportBuilder : Quadruple
         MethodCacheHolder62.GetTableScriptTableAspect.OnEntry(__aspect_meargs);
         try
         {
-            DataTable getTableScriptTable = new DataTable
+            return new DataTable
             {
                 Columns =
     {
@@ -915,8 +915,6 @@ public partial class ReportBuilder : Quadruple
         { "ChangeDate", typeof (DateTime) }
     }
             };
-
-            return getTableScriptTable;
         }
         catch (global::System.Exception __aspect_exception)
         {

@@ -68,7 +68,7 @@ public class RunScriptOnMultipleTargetsStartup : Quadruple
 	/// </summary>
 	private bool RunCustomScript()
 	{
-		List<string> names = RunCustomScriptSettings.a().ScriptNames.Cast<string>().ToList();
+		List<string> names = RunCustomScriptSettings.Instance().ScriptNames.Cast<string>().ToList();
 		using (var dialog = new ItemLookupDialog(names.FirstOrDefault() ?? "", names) { Text = "Custom script" })
 		{
 			if (dialog.ShowDialog(Host.MainWindow) != DialogResult.OK)
@@ -84,7 +84,7 @@ public class RunScriptOnMultipleTargetsStartup : Quadruple
 	/// <summary>Opens the custom scripts' settings, where the scripts are made.</summary>
 	private bool ShowCustomScriptSettings()
 	{
-		using (var dialog = new SettingsDialog(RunCustomScriptSettings.a()))
+		using (var dialog = new SettingsDialog(RunCustomScriptSettings.Instance()))
 			dialog.ShowDialog(Host.MainWindow);
 		return true;
 	}

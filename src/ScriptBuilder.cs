@@ -3,48 +3,48 @@ using SSMSToolsPackFeatures.RunScriptOnMultipleTargets;
 
 internal sealed class ScriptBuilder
 {
-	private string label;
-	private string query;
-	private string target;
+	private string serverLabel;
+	private string databaseLabel;
+	private string database;
 
-	public string GetLabel()
+	public string GetServerLabel()
 	{
-		return label;
+		return serverLabel;
 	}
 
-	private void SetLabel(string value)
+	private void SetServerLabel(string value)
 	{
-		label = value;
+		serverLabel = value;
 	}
 
-	public string GetQuery()
+	public string GetDatabaseLabel()
 	{
-		return query;
+		return databaseLabel;
 	}
 
-	private void SetQuery(string value)
+	private void SetDatabaseLabel(string value)
 	{
-		query = value;
+		databaseLabel = value;
 	}
 
-	public string GetTarget()
+	public string GetDatabase()
 	{
-		return target;
+		return database;
 	}
 
-	private void SetTarget(string value)
+	private void SetDatabase(string value)
 	{
-		target = value;
+		database = value;
 	}
 
 	/// <summary>
-	/// Label and query wrap the given names in the same lookup strings; target keeps the bare name.
+	/// Both labels wrap the given names in the same lookup strings; the database keeps its bare name.
 	/// </summary>
-	public ScriptBuilder(string labelName, string targetName)
+	public ScriptBuilder(string serverName, string databaseName)
 	{
-		SetLabel(StringLookup.fi(4274) + labelName + StringLookup.fi(4272));
-		SetQuery(StringLookup.fi(4274) + targetName + StringLookup.fi(4272));
-		SetTarget(targetName);
+		SetServerLabel(StringLookup.fi(4274) + serverName + StringLookup.fi(4272));
+		SetDatabaseLabel(StringLookup.fi(4274) + databaseName + StringLookup.fi(4272));
+		SetDatabase(databaseName);
 	}
 
 	public string BuildScript(string script, bool addHeader, bool useDbNameSetting)
@@ -54,11 +54,11 @@ internal sealed class ScriptBuilder
 		// does the saved AddUseDbName setting decide.
 		if (!useDbNameSetting || RunScriptOnMultipleTargetsSettings.GetInstance().AddUseDbName)
 		{
-			useStatement = StringLookup.fi(4278) + GetQuery() + Environment.NewLine + StringLookup.fi(4233) + Environment.NewLine;
+			useStatement = StringLookup.fi(4278) + GetDatabaseLabel() + Environment.NewLine + StringLookup.fi(4233) + Environment.NewLine;
 		}
 
 		string header = addHeader
-			? StringLookup.fi(4238) + Environment.NewLine + StringLookup.fi(5965) + GetQuery() + StringLookup.fi(5924) + Environment.NewLine
+			? StringLookup.fi(4238) + Environment.NewLine + StringLookup.fi(5965) + GetDatabaseLabel() + StringLookup.fi(5924) + Environment.NewLine
 			: "";
 
 		// Every built script ends with the same fixed lines and a blank line, so scripts for
@@ -76,6 +76,6 @@ internal sealed class ScriptBuilder
 
 	public override string ToString()
 	{
-		return GetQuery();
+		return GetDatabaseLabel();
 	}
 }

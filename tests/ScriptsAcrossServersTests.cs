@@ -83,7 +83,7 @@ public class ScriptsAcrossServersTests
     [Fact]
     public void ACustomScriptLoadsBackByItsNameWithItsText()
     {
-        RunCustomScriptSettings settings = RunCustomScriptSettings.a();
+        RunCustomScriptSettings settings = RunCustomScriptSettings.Instance();
         try
         {
             using (var ssms = new StandIn())

@@ -22,7 +22,7 @@ namespace SSMSToolsPackFeatures.RunCustomScript
             this.runScript = true;
             this.scriptName = itemName;
             // The name is set before loading so it survives when no saved entry matches.
-            this.Load(RunCustomScriptSettings.a().ScriptNames.IndexOf(itemName));
+            this.Load(RunCustomScriptSettings.Instance().ScriptNames.IndexOf(itemName));
         }
 
         private void Load(int index)
@@ -30,47 +30,47 @@ namespace SSMSToolsPackFeatures.RunCustomScript
             // All five parallel settings lists must reach this index; otherwise nothing loads and
             // the defaults from the constructor stay, including when the name is not found (index
             // -1).
-            if ((index >= 0) && ((RunCustomScriptSettings.a().ScriptNames.Count > index) && ((RunCustomScriptSettings.a().RunScript.Count > index) && ((RunCustomScriptSettings.a().External.Count > index) && ((RunCustomScriptSettings.a().ScriptNodes.Count > index) && (RunCustomScriptSettings.a().ScriptSQL.Count > index))))))
+            if ((index >= 0) && ((RunCustomScriptSettings.Instance().ScriptNames.Count > index) && ((RunCustomScriptSettings.Instance().RunScript.Count > index) && ((RunCustomScriptSettings.Instance().External.Count > index) && ((RunCustomScriptSettings.Instance().ScriptNodes.Count > index) && (RunCustomScriptSettings.Instance().ScriptSQL.Count > index))))))
             {
-                this.scriptName = RunCustomScriptSettings.a().ScriptNames[index];
+                this.scriptName = RunCustomScriptSettings.Instance().ScriptNames[index];
                 // TryParse writes false into the field on failure, so the fallback must reset the
                 // field to true afterwards.
-                if (!bool.TryParse(RunCustomScriptSettings.a().RunScript[index], out this.runScript))
+                if (!bool.TryParse(RunCustomScriptSettings.Instance().RunScript[index], out this.runScript))
                 {
                     this.runScript = true;
                 }
-                if (!bool.TryParse(RunCustomScriptSettings.a().External[index], out this.external))
+                if (!bool.TryParse(RunCustomScriptSettings.Instance().External[index], out this.external))
                 {
                     this.external = false;
                 }
-                if (!long.TryParse(RunCustomScriptSettings.a().ScriptNodes[index], out this.scriptNodes))
+                if (!long.TryParse(RunCustomScriptSettings.Instance().ScriptNodes[index], out this.scriptNodes))
                 {
                     this.scriptNodes = 0;
                 }
-                this.scriptSql = RunCustomScriptSettings.a().ScriptSQL[index];
+                this.scriptSql = RunCustomScriptSettings.Instance().ScriptSQL[index];
                 // Only entries whose position list is shorter than the other lists get a new
                 // position; the list is filled up to this index, each new position one past the
                 // highest.
-                while (index >= RunCustomScriptSettings.a().ScriptPosition.Count)
+                while (index >= RunCustomScriptSettings.Instance().ScriptPosition.Count)
                 {
-                    IEnumerable<string> source2 = RunCustomScriptSettings.a().ScriptPosition.OfType<string>();
+                    IEnumerable<string> storedPositions = RunCustomScriptSettings.Instance().ScriptPosition.OfType<string>();
                     // Unparseable stored positions count as 0 here, so they never raise the next
                     // number; e.g. stored "2", "x", "5" gives 5 and appends "6".
-                    List<int> source = source2.Select<string, int>(s =>
+                    List<int> positions = storedPositions.Select<string, int>(s =>
                     {
                         int parsed;
                         int.TryParse(s, out parsed);
                         return parsed;
                     }).ToList<int>();
-                    int num = 0;
-                    if (source.Count > 0)
+                    int highest = 0;
+                    if (positions.Count > 0)
                     {
-                        num = source.Max();
+                        highest = positions.Max();
                     }
-                    RunCustomScriptSettings.a().ScriptPosition.Add((num + 1).ToString());
+                    RunCustomScriptSettings.Instance().ScriptPosition.Add((highest + 1).ToString());
                 }
                 // A stored position that is not a number falls back to 1.
-                if (!int.TryParse(RunCustomScriptSettings.a().ScriptPosition[index], out this.position))
+                if (!int.TryParse(RunCustomScriptSettings.Instance().ScriptPosition[index], out this.position))
                 {
                     this.position = 1;
                 }

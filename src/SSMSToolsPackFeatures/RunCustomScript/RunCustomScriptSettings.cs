@@ -8,7 +8,7 @@ namespace SSMSToolsPackFeatures.RunCustomScript
     {
         private static RunCustomScriptSettings defaultInstance = ((RunCustomScriptSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new RunCustomScriptSettings())));
 
-        public static RunCustomScriptSettings a()
+        public static RunCustomScriptSettings Instance()
         {
             return defaultInstance;
         }

@@ -17,7 +17,7 @@ namespace SSMSToolsPackFeatures.RunScriptOnMultipleTargets
 				}
 				set
 				{
-					this["Enabled"] = (object)value;
+					this["Enabled"] = value;
 				}
 			}
 
@@ -32,7 +32,7 @@ namespace SSMSToolsPackFeatures.RunScriptOnMultipleTargets
 				}
 				set
 				{
-					this["DBSaves"] = (object)value;
+					this["DBSaves"] = value;
 				}
 			}
 
@@ -46,7 +46,7 @@ namespace SSMSToolsPackFeatures.RunScriptOnMultipleTargets
 				}
 				set
 				{
-					this["AddProgressTracking"] = (object)value;
+					this["AddProgressTracking"] = value;
 				}
 			}
 
@@ -60,7 +60,7 @@ namespace SSMSToolsPackFeatures.RunScriptOnMultipleTargets
 				}
 				set
 				{
-					this["ScriptInNewWindowForEveryDb"] = (object)value;
+					this["ScriptInNewWindowForEveryDb"] = value;
 				}
 			}
 
@@ -74,7 +74,7 @@ namespace SSMSToolsPackFeatures.RunScriptOnMultipleTargets
 				}
 				set
 				{
-					this["ExecuteScriptOption"] = (object)value;
+					this["ExecuteScriptOption"] = value;
 				}
 			}
 
@@ -88,7 +88,7 @@ namespace SSMSToolsPackFeatures.RunScriptOnMultipleTargets
 				}
 				set
 				{
-					this["ShowSystemDbs"] = (object)value;
+					this["ShowSystemDbs"] = value;
 				}
 			}
 
@@ -102,7 +102,7 @@ namespace SSMSToolsPackFeatures.RunScriptOnMultipleTargets
 				}
 				set
 				{
-					this["LastSelectedGroup"] = (object)value;
+					this["LastSelectedGroup"] = value;
 				}
 			}
 
@@ -116,7 +116,7 @@ namespace SSMSToolsPackFeatures.RunScriptOnMultipleTargets
 				}
 				set
 				{
-					this["AddUseDbName"] = (object)value;
+					this["AddUseDbName"] = value;
 				}
 			}
 

@@ -29,9 +29,9 @@ public partial class CrudGeneratorOptionsPage : Quadruple
 
         public UIConnectionInfo ConnectionInfo;
 
-        public string Title;
+        public string Table;
 
-        public string Tag;
+        public string Schema;
     }
 
     #endregion
@@ -145,7 +145,7 @@ public partial class CrudGeneratorOptionsPage : Quadruple
         INodeInformation table = (base.Host.Shell.ObjectExplorer.SelectedNode as INavigableItem)?.Context;
         if (table?.Schema == null)
             return false;
-        var details = new ConnectionDetails { ConnectionInfo = base.Host.Shell.SelectionConnectionInfo, Title = table.Name, Tag = table.Schema };
+        var details = new ConnectionDetails { ConnectionInfo = base.Host.Shell.SelectionConnectionInfo, Table = table.Name, Schema = table.Schema };
         new Triple(this.ProcessInBackground, this.InsertIntoActiveDocument) { State = details }.RunWorkerAsync();
         return true;
     }
@@ -177,8 +177,8 @@ public partial class CrudGeneratorOptionsPage : Quadruple
                 + " on k.constraint_name = t.constraint_name and k.table_schema = t.table_schema and k.table_name = t.table_name"
                 + " where t.constraint_type = 'PRIMARY KEY' and t.table_schema = c.table_schema and t.table_name = c.table_name and k.column_name = c.column_name)"
                 + " from information_schema.columns c where c.table_schema = @schema and c.table_name = @table order by c.ordinal_position";
-            command.AddParameter("@schema", details.Tag);
-            command.AddParameter("@table", details.Title);
+            command.AddParameter("@schema", details.Schema);
+            command.AddParameter("@table", details.Table);
             using (DbDataReader reader = command.ExecuteReader())
             {
                 while (reader.Read())
@@ -190,7 +190,7 @@ public partial class CrudGeneratorOptionsPage : Quadruple
             }
         }
         List<int> keys = Enumerable.Range(0, columns.Count).Where(index => columns[index].Value).DefaultIfEmpty(0).ToList();
-        string table = DbCommandExtensions.QuoteName(details.Tag) + "." + DbCommandExtensions.QuoteName(details.Title);
+        string table = DbCommandExtensions.QuoteName(details.Schema) + "." + DbCommandExtensions.QuoteName(details.Table);
         string where = string.Join(" AND ", keys.Select(index => DbCommandExtensions.QuoteName(columns[index].Key) + " = @" + columns[index].Key));
         string allIfNull = string.Join(" AND ", keys.Select(index => "(@" + columns[index].Key + " IS NULL OR " + DbCommandExtensions.QuoteName(columns[index].Key) + " = @" + columns[index].Key + ")"));
         string names = string.Join(", ", columns.Select(column => DbCommandExtensions.QuoteName(column.Key)));
@@ -202,13 +202,13 @@ public partial class CrudGeneratorOptionsPage : Quadruple
         string returnRow = Environment.NewLine + "SELECT " + names + " FROM " + table + " WHERE " + where;
         Template template = LoadTemplate(null);
         var script = new StringBuilder();
-        AppendProcedure(script, template.Select.Prefix + details.Title + template.Select.Suffix, template.Select.CreateSproc, keyParameters,
+        AppendProcedure(script, template.Select.Prefix + details.Table + template.Select.Suffix, template.Select.CreateSproc, keyParameters,
             fill(template.Select.Template).Replace("{where}", template.Select.AllDataIfNullInput ? allIfNull : where));
-        AppendProcedure(script, template.Insert.Prefix + details.Title + template.Insert.Suffix, template.Insert.CreateSproc, allParameters,
+        AppendProcedure(script, template.Insert.Prefix + details.Table + template.Insert.Suffix, template.Insert.CreateSproc, allParameters,
             fill(template.Insert.Template).Replace("{where}", where) + (template.Insert.ReturnRow ? returnRow : ""));
-        AppendProcedure(script, template.Update.Prefix + details.Title + template.Update.Suffix, template.Update.CreateSproc, allParameters,
+        AppendProcedure(script, template.Update.Prefix + details.Table + template.Update.Suffix, template.Update.CreateSproc, allParameters,
             fill(template.Update.Template).Replace("{where}", where) + (template.Update.ReturnRow ? returnRow : ""));
-        AppendProcedure(script, template.Delete.Prefix + details.Title + template.Delete.Suffix, template.Delete.CreateSproc, keyParameters,
+        AppendProcedure(script, template.Delete.Prefix + details.Table + template.Delete.Suffix, template.Delete.CreateSproc, keyParameters,
             fill(template.Delete.Template).Replace("{where}", where));
         return serviceHost.FillTemplate(script.ToString(), details.ConnectionInfo);
     }

@@ -17,7 +17,7 @@ public class Template
 
 	private TemplateOptions update = new TemplateOptions();
 
-	private SprocSettings2 delete = new SprocSettings2();
+	private DeleteSprocSettings delete = new DeleteSprocSettings();
 
 	private bool toBeDeleted;
 
@@ -81,7 +81,7 @@ public class Template
 		}
 	}
 
-	public SprocSettings2 Delete
+	public DeleteSprocSettings Delete
 	{
 		get
 		{

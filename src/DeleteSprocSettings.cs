@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.Xml.Linq;
 
-public class SprocSettings2
+public class DeleteSprocSettings
 {
     private string _prefix;
     private string _suffix;
@@ -59,7 +59,7 @@ public class SprocSettings2
     /// <summary>
     /// Text fields start empty rather than null so ToXml writes empty elements.
     /// </summary>
-    public SprocSettings2()
+    public DeleteSprocSettings()
     {
         _prefix = "";
         _suffix = "";

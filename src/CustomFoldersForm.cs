@@ -16,7 +16,7 @@ public partial class CustomFoldersForm : Form
     /// saved.
     /// </summary>
     private ItemNode _rootNode;
-    private List<TreeNode> _deleted;
+    private List<TreeNode> _objectNodes;
     private int _conditionValueWidth;
     private int _deleteColumnIndex;
     private ReportModel _selectedFolder;
@@ -100,7 +100,7 @@ public partial class CustomFoldersForm : Form
     {
         // Changing the flag alters how folder nodes are built, so the tree is rebuilt right after.
         _rootNode.GetOwner().SetUseIcon((sender as CheckBox).Checked);
-        CustomFolderTree.AddFolderNodes(_rootNode, _deleted, _rootNode.GetOwner());
+        CustomFolderTree.AddFolderNodes(_rootNode, _objectNodes, _rootNode.GetOwner());
     }
 
     private void dgVariables_CellClick(object sender, DataGridViewCellEventArgs e)
@@ -125,7 +125,7 @@ public partial class CustomFoldersForm : Form
         }
     }
 
-    private void dlgFolderItemTargetControl_DragOver(object sender, DragEventArgs e)
+    private void treeNodes_DragOver(object sender, DragEventArgs e)
     {
         var tvNodes = sender as TreeView;
         Point clientPoint = tvNodes.PointToClient(new Point(e.X, e.Y));
@@ -179,14 +179,14 @@ public partial class CustomFoldersForm : Form
     }
 
     /// <summary>
-    /// GetSelectedNode validates and commits the edits; the tree is rebuilt only when that
+    /// CommitSelectedFolder validates and commits the edits; the tree is rebuilt only when that
     /// succeeds.
     /// </summary>
     private void btnRename_Click(object sender, EventArgs e)
     {
-        if (GetSelectedNode() != null)
+        if (CommitSelectedFolder() != null)
         {
-            CustomFolderTree.AddFolderNodes(_rootNode, _deleted, _rootNode.GetOwner());
+            CustomFolderTree.AddFolderNodes(_rootNode, _objectNodes, _rootNode.GetOwner());
             // Clearing first makes reselecting the root raise AfterSelect even if it was already
             // selected.
             treeNodes.SelectedNode = null;
@@ -196,9 +196,9 @@ public partial class CustomFoldersForm : Form
 
     private void btnColSelect_Click(object sender, EventArgs e)
     {
-        ReportModel folder = GetSelectedNode();
+        ReportModel folder = CommitSelectedFolder();
         if (folder != null)
-            CustomFolderTree.AddFolderNodesAndSelect(_rootNode, _deleted, _rootNode.GetOwner(), folder.GetDescription());
+            CustomFolderTree.AddFolderNodesAndSelect(_rootNode, _objectNodes, _rootNode.GetOwner(), folder.GetDescription());
     }
 
     private void btnSave_Click(object sender, EventArgs e)
@@ -236,7 +236,7 @@ public partial class CustomFoldersForm : Form
     /// Copies the form fields into the selected folder and adds it to the owner; returns null with
     /// no change when nothing is selected or the name clashes.
     /// </summary>
-    private ReportModel GetSelectedNode()
+    private ReportModel CommitSelectedFolder()
     {
         if (_selectedFolder == null || _rootNode == null || _rootNode.GetOwner() == null)
             return null;
@@ -280,23 +280,22 @@ public partial class CustomFoldersForm : Form
         return _selectedFolder;
     }
 
-    private void UpdateAddButtonState(object sender, EventArgs e)
+    private void ddlConditionType_SelectionChangeCommitted(object sender, EventArgs e)
     {
-        // The same handler serves the condition type combo; a cleared selection hides the
-        // extension panel and restores the width.
-        var dlg = sender as ComboBox;
-        if (dlg.SelectedItem == null)
+        // A cleared selection hides the extension panel and restores the width.
+        var combo = sender as ComboBox;
+        if (combo.SelectedItem == null)
         {
             pnFunctionCriteria.Visible = false;
             txtConditionValue.Width = _conditionValueWidth;
             return;
         }
-        bool b = dlg.SelectedItem.ToString() ==
+        bool isDynamicSql = combo.SelectedItem.ToString() ==
                  Enum.GetName(typeof(ConditionTypeEnum), ConditionTypeEnum.DynamicSQL);
-        txtConditionValue.Width = b
+        txtConditionValue.Width = isDynamicSql
                                       ? txtConditionValueExtension.Width
                                       : _conditionValueWidth;
-        pnFunctionCriteria.Visible = b;
+        pnFunctionCriteria.Visible = isDynamicSql;
     }
 
     private void treeNodes_ItemDrag(object sender, ItemDragEventArgs e)
@@ -354,7 +353,7 @@ public partial class CustomFoldersForm : Form
         if (_selectedFolder != null)
         {
             _rootNode.GetOwner().RemoveItem(_selectedFolder);
-            CustomFolderTree.AddFolderNodes(_rootNode, _deleted, _rootNode.GetOwner());
+            CustomFolderTree.AddFolderNodes(_rootNode, _objectNodes, _rootNode.GetOwner());
             treeNodes.SelectedNode = null;
             treeNodes.SelectedNode = _rootNode;
         }
@@ -385,16 +384,16 @@ public partial class CustomFoldersForm : Form
         ItemGroup owner = CustomFolderTree.FindFolder(tagId) ?? new ItemGroup(tagId, node.Text, false);
         _rootNode = new ItemNode(node.Text, item, owner);
         CopyNodeImage(node, _rootNode);
-        _deleted = new List<TreeNode>();
+        _objectNodes = new List<TreeNode>();
         foreach (TreeNode child in CustomFolderTree.GetObjectNodes(node))
         {
             var objectNode = new ItemNode(child.Text, child as INavigableItem, owner);
             CopyNodeImage(child, objectNode);
-            _deleted.Add(objectNode);
+            _objectNodes.Add(objectNode);
         }
         treeNodes.Nodes.Add(_rootNode);
         chkUseIcon.Checked = owner.GetUseIcon();
-        CustomFolderTree.AddFolderNodes(_rootNode, _deleted, owner);
+        CustomFolderTree.AddFolderNodes(_rootNode, _objectNodes, owner);
         _rootNode.Expand();
         treeNodes.SelectedNode = _rootNode;
     }
@@ -421,7 +420,7 @@ public partial class CustomFoldersForm : Form
             return;
         ReportModel folder = folderNode.GetModel();
         folder.AddItem(new QueryCondition(ConditionTypeEnum.Equal, dropped.GetNavigableItem().Context.Name));
-        CustomFolderTree.AddFolderNodesAndSelect(_rootNode, _deleted, _rootNode.GetOwner(), folder.GetDescription());
+        CustomFolderTree.AddFolderNodesAndSelect(_rootNode, _objectNodes, _rootNode.GetOwner(), folder.GetDescription());
     }
 
     private void btnChangeNodeName_Click(object sender, EventArgs e)
@@ -574,7 +573,7 @@ public partial class CustomFoldersForm : Form
         this.treeNodes.NodeMouseClick += new TreeNodeMouseClickEventHandler(this.treeNodes_NodeMouseClick);
         this.treeNodes.DragDrop += new DragEventHandler(this.treeNodes_DragDrop);
         this.treeNodes.DragEnter += new DragEventHandler(this.treeNodes_DragEnter);
-        this.treeNodes.DragOver += new DragEventHandler(this.dlgFolderItemTargetControl_DragOver);
+        this.treeNodes.DragOver += new DragEventHandler(this.treeNodes_DragOver);
         // 
         // chkUseIcon
         // 
@@ -840,7 +839,7 @@ public partial class CustomFoldersForm : Form
         this.ddlConditionType.Name = "ddlConditionType";
         this.ddlConditionType.Size = new System.Drawing.Size(IntConstants.Get(66), IntConstants.Get(56));
         this.ddlConditionType.TabIndex = IntConstants.Get(44);
-        this.ddlConditionType.SelectionChangeCommitted += new EventHandler(this.UpdateAddButtonState);
+        this.ddlConditionType.SelectionChangeCommitted += new EventHandler(this.ddlConditionType_SelectionChangeCommitted);
         // 
         // btnAdd
         // 

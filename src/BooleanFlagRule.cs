@@ -7,16 +7,16 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed class BooleanFlagRule : ItemProcessor
 {
-    public override IList<InvoiceLine> Process(PageCache cache)
+    public override IList<PlanFinding> Process(PageCache cache)
     {
-        List<InvoiceLine> list = new List<InvoiceLine>();
+        List<PlanFinding> list = new List<PlanFinding>();
         if (cache.GetPages().ContainsKey(StringLookup.fi(62301)))
         {
             // Convert.ToBoolean throws unless the text reads as true or false.
             if (!Convert.ToBoolean(cache.GetPages()[StringLookup.fi(62301)]))
             {
-                InvoiceLine line = new InvoiceLine();
-                line.SetAmount(IntConstants.fp(0));
+                PlanFinding line = new PlanFinding();
+                line.SetWeight(IntConstants.fp(0));
                 line.SetLabel(StringLookup.fi(62250));
                 line.SetCategory(StringLookup.fi(62418));
                 list.Add(line);

@@ -11,9 +11,9 @@ internal sealed class BooleanSettingRule : ItemProcessor
     /// </summary>
     /// <param name="xmlAttributes">Operator attributes.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public override IList<InvoiceLine> Process(PageCache xmlAttributes)
+    public override IList<PlanFinding> Process(PageCache xmlAttributes)
     {
-        List<InvoiceLine> breakdown = new List<InvoiceLine>();
+        List<PlanFinding> breakdown = new List<PlanFinding>();
         // Both attributes must be present; a missing one means no finding rather than an
         // exception.
         if (!xmlAttributes.GetPages().ContainsKey("OutdatedStats"))
@@ -30,8 +30,8 @@ internal sealed class BooleanSettingRule : ItemProcessor
         // such as "1".
         if (Convert.ToBoolean(xmlAttributes.GetPages()["OutdatedStats"]) && xmlAttributes.GetPages()["StatsRowModCtr"].ToUpper() == "")
         {
-            InvoiceLine line = new InvoiceLine();
-            line.SetAmount(IntConstants.fp(13));
+            PlanFinding line = new PlanFinding();
+            line.SetWeight(IntConstants.fp(13));
             line.SetLabel("");
             line.SetCategory("Update statistics on query tables.");
             breakdown.Add(line);

@@ -8,16 +8,16 @@ using SSMSToolsPackFeatures.SqlEPA;
 /// </summary>
 internal sealed class CompileMemoryRule : ItemProcessor
 {
-    public override IList<InvoiceLine> Process(PageCache cache)
+    public override IList<PlanFinding> Process(PageCache cache)
     {
-        List<InvoiceLine> list = new List<InvoiceLine>();
+        List<PlanFinding> list = new List<PlanFinding>();
         if (cache.GetPages().ContainsKey(StringLookup.fi(61146)))
         {
             // Convert.ToInt32 throws on non-numeric text or values beyond Int32 range.
             if (Convert.ToInt32(cache.GetPages()[StringLookup.fi(61146)]) > EPACustomSettings.Default().MaxCompileMemory)
             {
-                InvoiceLine line = new InvoiceLine();
-                line.SetAmount(IntConstants.fp(16));
+                PlanFinding line = new PlanFinding();
+                line.SetWeight(IntConstants.fp(16));
                 line.SetLabel(StringLookup.fi(61140) + EPACustomSettings.Default().MaxCompileMemory.ToString() + StringLookup.fi(61085));
                 line.SetCategory(StringLookup.fi(60799));
                 list.Add(line);

@@ -11,9 +11,9 @@ internal sealed class ContainsValueRule : ItemProcessor
     /// </summary>
     /// <param name="xmlAttributes">Operator attributes.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public override IList<InvoiceLine> Process(PageCache xmlAttributes)
+    public override IList<PlanFinding> Process(PageCache xmlAttributes)
     {
-        List<InvoiceLine> breakdown = new List<InvoiceLine>();
+        List<PlanFinding> breakdown = new List<PlanFinding>();
         // A missing attribute means no finding, so the indexer below cannot throw
         // KeyNotFoundException.
         if (!xmlAttributes.GetPages().ContainsKey(""))
@@ -24,8 +24,8 @@ internal sealed class ContainsValueRule : ItemProcessor
         // Contains is an ordinal, case-sensitive substring test.
         if (xmlAttributes.GetPages()[""].Contains(""))
         {
-            InvoiceLine line = new InvoiceLine();
-            line.SetAmount(IntConstants.fp(15));
+            PlanFinding line = new PlanFinding();
+            line.SetWeight(IntConstants.fp(15));
             line.SetLabel("");
             line.SetCategory("");
             breakdown.Add(line);

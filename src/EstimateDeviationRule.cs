@@ -12,9 +12,9 @@ internal sealed class EstimateDeviationRule : ItemProcessor
     /// </summary>
     /// <param name="op">Operator attribute list.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public override IList<InvoiceLine> Process(PageCache op)
+    public override IList<PlanFinding> Process(PageCache op)
     {
-        List<InvoiceLine> breakdown = new List<InvoiceLine>();
+        List<PlanFinding> breakdown = new List<PlanFinding>();
 
         if (op.GetPages().ContainsKey("ActualRows") && op.GetPages().ContainsKey("EstimateRows"))
         {
@@ -28,8 +28,8 @@ internal sealed class EstimateDeviationRule : ItemProcessor
             //Significant diff between actual and estimated row count
             if (actualRows < estimatedRows * (1 - allowedDiffForEstimatedActualRows) || actualRows > estimatedRows * (1 + allowedDiffForEstimatedActualRows))
             {
-                InvoiceLine line = new InvoiceLine();
-                line.SetAmount(IntConstants.fp(12));
+                PlanFinding line = new PlanFinding();
+                line.SetWeight(IntConstants.fp(12));
                 line.SetLabel(string.Format("Operator has actual row count ({0}) and estimated row count ({1}) that differ by more than " + EPACustomSettings.Default().DiffBetweenActualAndEstimatedForAnyOperator.ToString("") + "%.", actualRows, estimatedRows));
                 line.SetCategory("This could be because statistics are out of date." + Environment.NewLine + "Consider rebuilding table indexes or statistics.");
                 breakdown.Add(line);

@@ -30,15 +30,15 @@ internal sealed class ItemsPanel : UserControl
 		_toolTip.SetToolTip(label1, label1.Text);
 	}
 
-	public void LoadItems(IList<InvoiceLine> items)
+	public void LoadItems(IList<PlanFinding> items)
 	{
 		panel1.Controls.Cast<Control>().ToList().ForEach(control => control.Dispose());
 		panel1.Controls.Clear();
 
 		var num = _panel2.Height + 4;
-		foreach (var item in items.OrderBy(line => line.GetAmount()))
+		foreach (var item in items.OrderBy(line => line.GetWeight()))
 		{
-			var indicator = new StatusIndicator2(item.GetAmount(), item.GetLabel(), item.GetCategory());
+			var indicator = new StatusIndicator2(item.GetWeight(), item.GetLabel(), item.GetCategory());
 			// Dock Top stacks each newly added row above the earlier ones.
 			indicator.Dock = DockStyle.Top;
 			panel1.Controls.Add(indicator);

@@ -4,9 +4,9 @@ using System.Globalization;
 
 internal sealed class ParameterListParser : ItemProcessor
 {
-	public override IList<InvoiceLine> Process(PageCache pageCache)
+	public override IList<PlanFinding> Process(PageCache pageCache)
 	{
-		List<InvoiceLine> list = new List<InvoiceLine>();
+		List<PlanFinding> list = new List<PlanFinding>();
 		if (!pageCache.GetPages().ContainsKey("XmlData"))
 		{
 			return list;
@@ -42,8 +42,8 @@ internal sealed class ParameterListParser : ItemProcessor
 		// When no option is switched off, an empty list is returned.
 		if (text2 != "")
 		{
-			InvoiceLine item2 = new InvoiceLine();
-			item2.SetAmount(12.0);
+			PlanFinding item2 = new PlanFinding();
+			item2.SetWeight(12.0);
 			item2.SetLabel(text2);
 			item2.SetCategory("Trimming spaces, tab, breaks from beginning and end.");
 			list.Add(item2);

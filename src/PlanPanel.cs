@@ -19,7 +19,7 @@ internal abstract class PlanPanel : Quadruple
     /// <summary>
     /// The findings by operator (its NodeId), and those on the whole plan under -1.
     /// </summary>
-    public abstract IDictionary<long, IList<InvoiceLine>> ProcessAll(IList<PageCache> pages);
+    public abstract IDictionary<long, IList<PlanFinding>> ProcessAll(IList<PageCache> pages);
 
     /// <summary>
     /// One page per operator (RelOp) of a showplan: its NodeId, its PhysicalOp, and the attributes

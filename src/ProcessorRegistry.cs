@@ -23,25 +23,25 @@ internal sealed class ProcessorRegistry : PlanPanel
     }
 
     [global::PostSharp.Patterns.Diagnostics.Log(AttributeExclude = true)]
-    public override IDictionary<long, IList<InvoiceLine>> ProcessAll(IList<PageCache> pages)
+    public override IDictionary<long, IList<PlanFinding>> ProcessAll(IList<PageCache> pages)
     {
-        Dictionary<long, IList<InvoiceLine>> result = new Dictionary<long, IList<InvoiceLine>>();
+        Dictionary<long, IList<PlanFinding>> result = new Dictionary<long, IList<PlanFinding>>();
         // Key -1 collects the rule results that span all pages. It is always present, even when
         // empty.
-        result[-1L] = new List<InvoiceLine>();
+        result[-1L] = new List<PlanFinding>();
 
         foreach (AnalysisRuleBase rule in _rules)
         {
-            IList<InvoiceLine> lines = rule.Analyze(pages);
+            IList<PlanFinding> lines = rule.Analyze(pages);
             if (lines.Count > 0)
-                (result[-1L] as List<InvoiceLine>).AddRange(lines);
+                (result[-1L] as List<PlanFinding>).AddRange(lines);
         }
 
         // A page whose processors produce no lines gets no entry. Pages are keyed by GetCount(),
         // so two pages with the same count keep only the later page's lines.
         foreach (PageCache page in pages)
         {
-            IList<InvoiceLine> lines = ProcessPage(page);
+            IList<PlanFinding> lines = ProcessPage(page);
             if (lines.Count <= 0)
                 continue;
             result[page.GetCount()] = lines;
@@ -49,9 +49,9 @@ internal sealed class ProcessorRegistry : PlanPanel
         return result;
     }
 
-    private IList<InvoiceLine> ProcessPage(PageCache page)
+    private IList<PlanFinding> ProcessPage(PageCache page)
     {
-        List<InvoiceLine> lines = new List<InvoiceLine>();
+        List<PlanFinding> lines = new List<PlanFinding>();
         // Lines are appended in the order the processors were found during the type scan.
         foreach (ItemProcessor processor in _processors)
         {

@@ -7,9 +7,9 @@ using System.Globalization;
 /// </summary>
 internal sealed class RatioRule : ItemProcessor
 {
-    public override IList<InvoiceLine> Process(PageCache cache)
+    public override IList<PlanFinding> Process(PageCache cache)
     {
-        List<InvoiceLine> list = new List<InvoiceLine>();
+        List<PlanFinding> list = new List<PlanFinding>();
         // Steps whose property equals this excluded value are never checked.
         if (cache.GetPages().ContainsKey(StringLookup.fi(61741)) && cache.GetPages()[StringLookup.fi(61741)] != StringLookup.fi(61754))
         {
@@ -24,8 +24,8 @@ internal sealed class RatioRule : ItemProcessor
                 // Flags when above the upper bound or below the lower bound.
                 if (ratio > IntConstants.fp(5) || ratio < IntConstants.fp(13))
                 {
-                    InvoiceLine line = new InvoiceLine();
-                    line.SetAmount(IntConstants.fp(16));
+                    PlanFinding line = new PlanFinding();
+                    line.SetWeight(IntConstants.fp(16));
                     line.SetLabel(StringLookup.fi(61930));
                     line.SetCategory(StringLookup.fi(61550) + Environment.NewLine + StringLookup.fi(61534));
                     list.Add(line);

@@ -6,9 +6,9 @@ using System.Text.RegularExpressions;
 /// </summary>
 internal sealed class RegexPatternRule : ItemProcessor
 {
-    public override IList<InvoiceLine> Process(PageCache cache)
+    public override IList<PlanFinding> Process(PageCache cache)
     {
-        List<InvoiceLine> list = new List<InvoiceLine>();
+        List<PlanFinding> list = new List<PlanFinding>();
         if (cache.GetPages().ContainsKey(StringLookup.fi(62196)))
         {
             foreach (string expression in cache.GetPages()[StringLookup.fi(62196)].Split(new char[] { (char)IntConstants.fm(43) }))
@@ -21,8 +21,8 @@ internal sealed class RegexPatternRule : ItemProcessor
                     // or after it must contain the given substrings.
                     if (match.Index > IntConstants.fm(0) && (expression.Substring(IntConstants.fm(0), match.Index).Contains(StringLookup.fi(62169)) || expression.Substring(match.Index + match.Length).Contains(StringLookup.fi(62175))))
                     {
-                        InvoiceLine line = new InvoiceLine();
-                        line.SetAmount(IntConstants.fp(12));
+                        PlanFinding line = new PlanFinding();
+                        line.SetWeight(IntConstants.fp(12));
                         // The label quotes the whole part, so one part with several hits produces
                         // several lines.
                         line.SetLabel(StringLookup.fi(62173) + expression + StringLookup.fi(62140));

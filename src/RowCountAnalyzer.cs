@@ -13,10 +13,10 @@ internal sealed partial class RowCountAnalyzer : AnalysisRuleBase
     /// </summary>
     /// <param name="rows">List of each plan operators attributes.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public override IList<InvoiceLine> Analyze(IList<PageCache> rows)
+    public override IList<PlanFinding> Analyze(IList<PageCache> rows)
     {
         RowRangeFilter filter = new RowRangeFilter();
-        List<InvoiceLine> breakdown = new List<InvoiceLine>();
+        List<PlanFinding> breakdown = new List<PlanFinding>();
         filter.IsEnabled = false;
         // Each row is paired with each of its attributes, so a row with several matching
         // attributes appears in Rows more than once.
@@ -40,8 +40,8 @@ internal sealed partial class RowCountAnalyzer : AnalysisRuleBase
         }
 
         // All rows in range go into a single line, each on its own line of the label.
-        InvoiceLine line = new InvoiceLine();
-        line.SetAmount(IntConstants.fp(10));
+        PlanFinding line = new PlanFinding();
+        line.SetWeight(IntConstants.fp(10));
         line.SetLabel("");
         line.SetCategory("");
         foreach (PageCache row in between)

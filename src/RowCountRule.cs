@@ -9,9 +9,9 @@ internal sealed class RowCountRule : ItemProcessor
     /// Uses one row property when present, otherwise a product of two; only with neither does the
     /// rule stay silent.
     /// </summary>
-    public override IList<InvoiceLine> Process(PageCache cache)
+    public override IList<PlanFinding> Process(PageCache cache)
     {
-        List<InvoiceLine> list = new List<InvoiceLine>();
+        List<PlanFinding> list = new List<PlanFinding>();
         // Without this gate property no row test runs, whatever row properties exist.
         if (!cache.GetPages().ContainsKey(StringLookup.fi(60915)))
             return list;
@@ -33,8 +33,8 @@ internal sealed class RowCountRule : ItemProcessor
         }
         if (flag)
         {
-            InvoiceLine line = new InvoiceLine();
-            line.SetAmount(IntConstants.fp(16));
+            PlanFinding line = new PlanFinding();
+            line.SetWeight(IntConstants.fp(16));
             line.SetLabel(StringLookup.fi(60837) + EPACustomSettings.Default().HighNumberOfRows.ToString() + StringLookup.fi(60812));
             line.SetCategory(StringLookup.fi(60831));
             list.Add(line);

@@ -8,9 +8,9 @@ using SSMSToolsPackFeatures.SqlEPA;
 /// </summary>
 internal sealed class SortRowsRule : ItemProcessor
 {
-    public override IList<InvoiceLine> Process(PageCache cache)
+    public override IList<PlanFinding> Process(PageCache cache)
     {
-        List<InvoiceLine> list = new List<InvoiceLine>();
+        List<PlanFinding> list = new List<PlanFinding>();
         // Sort steps carrying this excluded value are skipped entirely.
         if (cache.GetPages().ContainsKey(StringLookup.fi(61464)) && cache.GetPages()[StringLookup.fi(61464)] != StringLookup.fi(61461))
         {
@@ -36,8 +36,8 @@ internal sealed class SortRowsRule : ItemProcessor
             }
             if (rows > EPACustomSettings.Default().MaxRowsForSort)
             {
-                InvoiceLine line = new InvoiceLine();
-                line.SetAmount(IntConstants.fp(17));
+                PlanFinding line = new PlanFinding();
+                line.SetWeight(IntConstants.fp(17));
                 line.SetLabel(StringLookup.fi(61637) + EPACustomSettings.Default().MaxRowsForSort.ToString() + StringLookup.fi(61608));
                 line.SetCategory(StringLookup.fi(63347));
                 list.Add(line);

@@ -8,12 +8,12 @@ using System.Windows.Forms;
 /// </summary>
 internal sealed class StatusIndicator2 : Label
 {
-    internal StatusIndicator2(double amount, string label, string category)
+    internal StatusIndicator2(double weight, string label, string category)
     {
         AutoSize = false;
         BorderStyle = BorderStyle.FixedSingle;
         Padding = new Padding(4);
-        Text = amount + "  " + label + Environment.NewLine + category;
+        Text = weight + "  " + label + Environment.NewLine + category;
         FitHeight();
     }
 

@@ -12,20 +12,20 @@ internal sealed class SummaryBuilder : AnalysisRuleBase
     /// </summary>
     /// <param name="pages">Collected pages</param>
     /// <returns>Findings</returns>
-    public override IList<InvoiceLine> Analyze(IList<PageCache> pages)
+    public override IList<PlanFinding> Analyze(IList<PageCache> pages)
     {
         double total = (from page in pages
                         from entry in page.GetPages()
                         where entry.Key == StringLookup.fi(60175)
                         select Convert.ToDouble(entry.Value)).Sum();
 
-        var result = new List<InvoiceLine>();
+        var result = new List<PlanFinding>();
 
         if (total <= IntConstants.fp(9))
             return result;
 
-        var line = new InvoiceLine();
-        line.SetAmount(IntConstants.fp(7));
+        var line = new PlanFinding();
+        line.SetWeight(IntConstants.fp(7));
         line.SetLabel(string.Concat(
             StringLookup.fi(58419),
             (total * IntConstants.fp(8)).ToString(StringLookup.fi(58605)),

@@ -11,10 +11,10 @@ internal sealed class ToggleSettingRule : ItemProcessor
     /// </summary>
     /// <param name="xmlAttributes">Operator attribute list.</param>
     /// <returns>List of breakdowns found when running rule.</returns>
-    public override IList<InvoiceLine> Process(PageCache xmlAttributes)
+    public override IList<PlanFinding> Process(PageCache xmlAttributes)
     {
            
-        List<InvoiceLine> breakdown = new List<InvoiceLine>();
+        List<PlanFinding> breakdown = new List<PlanFinding>();
         // A missing attribute means no finding.
         if (!xmlAttributes.GetPages().ContainsKey("NonParallelPlanReason"))
         {
@@ -26,8 +26,8 @@ internal sealed class ToggleSettingRule : ItemProcessor
         bool flag;
         if (!bool.TryParse(xmlAttributes.GetPages()["NonParallelPlanReason"], out flag) || flag)
         {
-            InvoiceLine line = new InvoiceLine();
-            line.SetAmount(IntConstants.fp(14));
+            PlanFinding line = new PlanFinding();
+            line.SetWeight(IntConstants.fp(14));
             line.SetLabel("");
             line.SetCategory("Parallelism can be inhibitor for optimal performance.");
             breakdown.Add(line);

@@ -39,10 +39,10 @@ public class ExecutionPlanAnalysisTests
         return page;
     }
 
-    private static InvoiceLine Line(double amount)
+    private static PlanFinding Line(double amount)
     {
-        var line = new InvoiceLine();
-        line.SetAmount(amount);
+        var line = new PlanFinding();
+        line.SetWeight(amount);
         return line;
     }
 
@@ -76,7 +76,7 @@ public class ExecutionPlanAnalysisTests
     {
         var tiles = new[] { new PictureTooltipControl(null, 1, 0, "light"), new PictureTooltipControl(null, 2, 0, "heavy") };
         var chart = new GroupedBarChart(tiles);
-        chart.SetGroups(new Dictionary<long, IList<InvoiceLine>> { { 1, new[] { Line(0.2) } }, { 2, new[] { Line(0.1), Line(0.7) } } });
+        chart.SetGroups(new Dictionary<long, IList<PlanFinding>> { { 1, new[] { Line(0.2) } }, { 2, new[] { Line(0.1), Line(0.7) } } });
         Assert.All(tiles, tile => Assert.True(tile.Visible));
         Assert.EndsWith("70%", tiles[1].GetTooltipText());
 
@@ -144,7 +144,7 @@ public class ExecutionPlanAnalysisTests
         using (var ssms = new StandIn())
         {
             ProcessorRegistry registry = ssms.App.Addin.Modules.OfType<ProcessorRegistry>().Single();
-            IDictionary<long, IList<InvoiceLine>> findings = registry.ProcessAll(new[] { Page(4, "NonParallelPlanReason", "true"), Page(9) });
+            IDictionary<long, IList<PlanFinding>> findings = registry.ProcessAll(new[] { Page(4, "NonParallelPlanReason", "true"), Page(9) });
             Assert.Equal(new[] { -1L, 4L }, findings.Keys.OrderBy(key => key));
             Assert.Empty(findings[-1]);
             Assert.Single(findings[4]);

@@ -1,7 +1,7 @@
 /// <summary>
 /// A single finding produced by an analysis rule
 /// </summary>
-internal sealed class InvoiceLine
+internal sealed class PlanFinding
 {
     /// <summary>
     /// Text shown for the finding
@@ -16,12 +16,12 @@ internal sealed class InvoiceLine
     /// <summary>
     /// Weight of the finding
     /// </summary>
-    private double _amount;
+    private double _weight;
 
     /// <summary>
     /// Constructor
     /// </summary>
-    internal InvoiceLine()
+    internal PlanFinding()
     {
     }
 
@@ -65,17 +65,17 @@ internal sealed class InvoiceLine
     /// Gets the weight of the finding
     /// </summary>
     /// <returns>Weight</returns>
-    public double GetAmount()
+    public double GetWeight()
     {
-        return _amount;
+        return _weight;
     }
 
     /// <summary>
     /// Sets the weight of the finding
     /// </summary>
-    /// <param name="amount">Weight</param>
-    internal void SetAmount(double amount)
+    /// <param name="weight">Weight</param>
+    internal void SetWeight(double weight)
     {
-        _amount = amount;
+        _weight = weight;
     }
 }

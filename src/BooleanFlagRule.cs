@@ -7,13 +7,13 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed class BooleanFlagRule : ItemProcessor
 {
-    public override IList<PlanFinding> Process(PageCache cache)
+    public override IList<PlanFinding> Process(PlanOperator op)
     {
         List<PlanFinding> list = new List<PlanFinding>();
-        if (cache.GetPages().ContainsKey(StringLookup.fi(62301)))
+        if (op.GetAttributes().ContainsKey(StringLookup.fi(62301)))
         {
             // Convert.ToBoolean throws unless the text reads as true or false.
-            if (!Convert.ToBoolean(cache.GetPages()[StringLookup.fi(62301)]))
+            if (!Convert.ToBoolean(op.GetAttributes()[StringLookup.fi(62301)]))
             {
                 PlanFinding line = new PlanFinding();
                 line.SetWeight(IntConstants.fp(0));

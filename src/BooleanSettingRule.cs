@@ -11,24 +11,24 @@ internal sealed class BooleanSettingRule : ItemProcessor
     /// </summary>
     /// <param name="xmlAttributes">Operator attributes.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public override IList<PlanFinding> Process(PageCache xmlAttributes)
+    public override IList<PlanFinding> Process(PlanOperator xmlAttributes)
     {
         List<PlanFinding> breakdown = new List<PlanFinding>();
         // Both attributes must be present; a missing one means no finding rather than an
         // exception.
-        if (!xmlAttributes.GetPages().ContainsKey("OutdatedStats"))
+        if (!xmlAttributes.GetAttributes().ContainsKey("OutdatedStats"))
         {
             return breakdown;
         }
 
-        if (!xmlAttributes.GetPages().ContainsKey("StatsRowModCtr"))
+        if (!xmlAttributes.GetAttributes().ContainsKey("StatsRowModCtr"))
         {
             return breakdown;
         }
         
         // Convert.ToBoolean accepts only "True" or "False" in any case and throws on other text
         // such as "1".
-        if (Convert.ToBoolean(xmlAttributes.GetPages()["OutdatedStats"]) && xmlAttributes.GetPages()["StatsRowModCtr"].ToUpper() == "")
+        if (Convert.ToBoolean(xmlAttributes.GetAttributes()["OutdatedStats"]) && xmlAttributes.GetAttributes()["StatsRowModCtr"].ToUpper() == "")
         {
             PlanFinding line = new PlanFinding();
             line.SetWeight(IntConstants.fp(13));

@@ -8,13 +8,13 @@ using SSMSToolsPackFeatures.SqlEPA;
 /// </summary>
 internal sealed class CompileMemoryRule : ItemProcessor
 {
-    public override IList<PlanFinding> Process(PageCache cache)
+    public override IList<PlanFinding> Process(PlanOperator op)
     {
         List<PlanFinding> list = new List<PlanFinding>();
-        if (cache.GetPages().ContainsKey(StringLookup.fi(61146)))
+        if (op.GetAttributes().ContainsKey(StringLookup.fi(61146)))
         {
             // Convert.ToInt32 throws on non-numeric text or values beyond Int32 range.
-            if (Convert.ToInt32(cache.GetPages()[StringLookup.fi(61146)]) > EPACustomSettings.Default().MaxCompileMemory)
+            if (Convert.ToInt32(op.GetAttributes()[StringLookup.fi(61146)]) > EPACustomSettings.Default().MaxCompileMemory)
             {
                 PlanFinding line = new PlanFinding();
                 line.SetWeight(IntConstants.fp(16));

@@ -11,18 +11,18 @@ internal sealed class ContainsValueRule : ItemProcessor
     /// </summary>
     /// <param name="xmlAttributes">Operator attributes.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public override IList<PlanFinding> Process(PageCache xmlAttributes)
+    public override IList<PlanFinding> Process(PlanOperator xmlAttributes)
     {
         List<PlanFinding> breakdown = new List<PlanFinding>();
         // A missing attribute means no finding, so the indexer below cannot throw
         // KeyNotFoundException.
-        if (!xmlAttributes.GetPages().ContainsKey(""))
+        if (!xmlAttributes.GetAttributes().ContainsKey(""))
         {
             return breakdown;
         }
 
         // Contains is an ordinal, case-sensitive substring test.
-        if (xmlAttributes.GetPages()[""].Contains(""))
+        if (xmlAttributes.GetAttributes()[""].Contains(""))
         {
             PlanFinding line = new PlanFinding();
             line.SetWeight(IntConstants.fp(15));

@@ -12,16 +12,16 @@ internal sealed class EstimateDeviationRule : ItemProcessor
     /// </summary>
     /// <param name="op">Operator attribute list.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public override IList<PlanFinding> Process(PageCache op)
+    public override IList<PlanFinding> Process(PlanOperator op)
     {
         List<PlanFinding> breakdown = new List<PlanFinding>();
 
-        if (op.GetPages().ContainsKey("ActualRows") && op.GetPages().ContainsKey("EstimateRows"))
+        if (op.GetAttributes().ContainsKey("ActualRows") && op.GetAttributes().ContainsKey("EstimateRows"))
         {
             // The plan writes its numbers in the invariant form, with a decimal point and an
             // exponent for large ones (1e+006), whatever the machine's culture.
-            decimal actualRows = Decimal.Parse(op.GetPages()["ActualRows"], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
-            decimal estimatedRows = Decimal.Parse(op.GetPages()["EstimateRows"], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+            decimal actualRows = Decimal.Parse(op.GetAttributes()["ActualRows"], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+            decimal estimatedRows = Decimal.Parse(op.GetAttributes()["EstimateRows"], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
             // The setting is a percentage; 25 becomes 0.25.
             decimal allowedDiffForEstimatedActualRows = (decimal)EPACustomSettings.Default().DiffBetweenActualAndEstimatedForAnyOperator / 100; //Convert percentage to decimal
 

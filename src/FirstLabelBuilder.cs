@@ -7,14 +7,14 @@ using System.Linq;
 internal sealed class FirstLabelBuilder : AnalysisRuleBase
 {
     /// <summary>
-    /// Builds the findings for the given pages
+    /// Builds the findings for the given operators
     /// </summary>
-    /// <param name="pages">Collected pages</param>
+    /// <param name="operators">The plan's operators</param>
     /// <returns>Findings</returns>
-    public override IList<PlanFinding> Analyze(IList<PageCache> pages)
+    public override IList<PlanFinding> Analyze(IList<PlanOperator> operators)
     {
-        string value = (from page in pages
-                        from entry in page.GetPages()
+        string value = (from op in operators
+                        from entry in op.GetAttributes()
                         where entry.Key == StringLookup.fi(59982)
                         select entry.Value).FirstOrDefault();
 

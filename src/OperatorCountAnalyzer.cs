@@ -11,7 +11,7 @@ internal sealed class OperatorCountAnalyzer : AnalysisRuleBase
     /// </summary>
     /// <param name="xmlAttributes">List of each plan operators attributes.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public override IList<PlanFinding> Analyze(IList<PageCache> xmlAttributes)
+    public override IList<PlanFinding> Analyze(IList<PlanOperator> xmlAttributes)
     {
 
         // An empty result list, not null, means the rule found nothing.

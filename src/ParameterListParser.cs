@@ -4,14 +4,14 @@ using System.Globalization;
 
 internal sealed class ParameterListParser : ItemProcessor
 {
-	public override IList<PlanFinding> Process(PageCache pageCache)
+	public override IList<PlanFinding> Process(PlanOperator op)
 	{
 		List<PlanFinding> list = new List<PlanFinding>();
-		if (!pageCache.GetPages().ContainsKey("XmlData"))
+		if (!op.GetAttributes().ContainsKey("XmlData"))
 		{
 			return list;
 		}
-		string text = pageCache.GetPages()["XmlData"];
+		string text = op.GetAttributes()["XmlData"];
 		text = text.Replace("xml:space=\"preserve\"", "");
 		string text2 = "";
 		// Entries are split on semicolons, whatever the machine's list separator.

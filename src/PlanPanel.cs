@@ -19,16 +19,16 @@ internal abstract class PlanPanel : Quadruple
     /// <summary>
     /// The findings by operator (its NodeId), and those on the whole plan under -1.
     /// </summary>
-    public abstract IDictionary<long, IList<PlanFinding>> ProcessAll(IList<PageCache> pages);
+    public abstract IDictionary<long, IList<PlanFinding>> ProcessAll(IList<PlanOperator> operators);
 
     /// <summary>
-    /// One page per operator (RelOp) of a showplan: its NodeId, its PhysicalOp, and the attributes
+    /// One entry per operator (RelOp) of a showplan: its NodeId, its PhysicalOp, and the attributes
     /// of the operator and of its own elements, not those of the operators under it; the first of
     /// a name wins.
     /// </summary>
-    internal static IList<PageCache> ReadOperators(string showPlanXml)
+    internal static IList<PlanOperator> ReadOperators(string showPlanXml)
     {
-        var pages = new List<PageCache>();
+        var operators = new List<PlanOperator>();
         foreach (XElement op in XDocument.Parse(showPlanXml).Descendants().Where(e => e.Name.LocalName == "RelOp"))
         {
             var attributes = new Dictionary<string, string>();
@@ -38,24 +38,24 @@ internal abstract class PlanPanel : Quadruple
                 if (!attributes.ContainsKey(attribute.Name.LocalName))
                     attributes[attribute.Name.LocalName] = attribute.Value;
             }
-            var page = new PageCache();
-            page.SetPages(attributes);
-            page.SetCount((long)op.Attribute("NodeId"));
-            page.SetName((string)op.Attribute("PhysicalOp"));
-            pages.Add(page);
+            var planOperator = new PlanOperator();
+            planOperator.SetAttributes(attributes);
+            planOperator.SetNodeId((long)op.Attribute("NodeId"));
+            planOperator.SetName((string)op.Attribute("PhysicalOp"));
+            operators.Add(planOperator);
         }
-        return pages;
+        return operators;
     }
 
     private void ShowFindings(Control planWindow, string showPlanXml)
     {
-        IList<PageCache> pages = ReadOperators(showPlanXml);
-        List<PictureTooltipControl> tiles = pages
-            .Select(page => new PictureTooltipControl(Resources.GetBitmap16(), page.GetCount(), 0, page.GetName())).ToList();
+        IList<PlanOperator> operators = ReadOperators(showPlanXml);
+        List<PictureTooltipControl> tiles = operators
+            .Select(op => new PictureTooltipControl(Resources.GetBitmap16(), op.GetNodeId(), 0, op.GetName())).ToList();
         var chart = new GroupedBarChart(tiles);
         tiles.ForEach(tile => tile.AddClickHandler((sender, e) => ShowItems(chart, tile)));
         planWindow.Controls.Add(chart);
-        chart.SetGroups(ProcessAll(pages));
+        chart.SetGroups(ProcessAll(operators));
         var search = new SearchBox { Dock = DockStyle.Top };
         string property = null;
         search.AddChanged((sender, e) =>
@@ -66,8 +66,8 @@ internal abstract class PlanPanel : Quadruple
             chart.ResetEntries();
             if (e.GetIndex() != 2)
                 return;
-            List<PictureTooltipControl> found = tiles.Where(tile => tile.Visible && pages.Any(page => page.GetCount() == tile.GetIndex()
-                && property != null && page.GetPages().ContainsKey(property) && page.GetPages()[property].Contains(e.GetTitle()))).ToList();
+            List<PictureTooltipControl> found = tiles.Where(tile => tile.Visible && operators.Any(op => op.GetNodeId() == tile.GetIndex()
+                && property != null && op.GetAttributes().ContainsKey(property) && op.GetAttributes()[property].Contains(e.GetTitle()))).ToList();
             found.ForEach(chart.ShowEntry);
             search.SetStatusText(found.Count.ToString());
         });

@@ -23,39 +23,39 @@ internal sealed class ProcessorRegistry : PlanPanel
     }
 
     [global::PostSharp.Patterns.Diagnostics.Log(AttributeExclude = true)]
-    public override IDictionary<long, IList<PlanFinding>> ProcessAll(IList<PageCache> pages)
+    public override IDictionary<long, IList<PlanFinding>> ProcessAll(IList<PlanOperator> operators)
     {
         Dictionary<long, IList<PlanFinding>> result = new Dictionary<long, IList<PlanFinding>>();
-        // Key -1 collects the rule results that span all pages. It is always present, even when
+        // Key -1 collects the rule results that span all operators. It is always present, even when
         // empty.
         result[-1L] = new List<PlanFinding>();
 
         foreach (AnalysisRuleBase rule in _rules)
         {
-            IList<PlanFinding> lines = rule.Analyze(pages);
+            IList<PlanFinding> lines = rule.Analyze(operators);
             if (lines.Count > 0)
                 (result[-1L] as List<PlanFinding>).AddRange(lines);
         }
 
-        // A page whose processors produce no lines gets no entry. Pages are keyed by GetCount(),
-        // so two pages with the same count keep only the later page's lines.
-        foreach (PageCache page in pages)
+        // An operator whose processors produce no lines gets no entry. Operators are keyed by
+        // GetNodeId(), so two operators with the same NodeId keep only the later one's lines.
+        foreach (PlanOperator op in operators)
         {
-            IList<PlanFinding> lines = ProcessPage(page);
+            IList<PlanFinding> lines = ProcessOperator(op);
             if (lines.Count <= 0)
                 continue;
-            result[page.GetCount()] = lines;
+            result[op.GetNodeId()] = lines;
         }
         return result;
     }
 
-    private IList<PlanFinding> ProcessPage(PageCache page)
+    private IList<PlanFinding> ProcessOperator(PlanOperator op)
     {
         List<PlanFinding> lines = new List<PlanFinding>();
         // Lines are appended in the order the processors were found during the type scan.
         foreach (ItemProcessor processor in _processors)
         {
-            lines.AddRange(processor.Process(page));
+            lines.AddRange(processor.Process(op));
         }
         return lines;
     }

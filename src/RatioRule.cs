@@ -7,17 +7,17 @@ using System.Globalization;
 /// </summary>
 internal sealed class RatioRule : ItemProcessor
 {
-    public override IList<PlanFinding> Process(PageCache cache)
+    public override IList<PlanFinding> Process(PlanOperator op)
     {
         List<PlanFinding> list = new List<PlanFinding>();
         // Steps whose property equals this excluded value are never checked.
-        if (cache.GetPages().ContainsKey(StringLookup.fi(61741)) && cache.GetPages()[StringLookup.fi(61741)] != StringLookup.fi(61754))
+        if (op.GetAttributes().ContainsKey(StringLookup.fi(61741)) && op.GetAttributes()[StringLookup.fi(61741)] != StringLookup.fi(61754))
         {
-            if (cache.GetPages().ContainsKey(StringLookup.fi(61757)) && cache.GetPages().ContainsKey(StringLookup.fi(61706)) && cache.GetPages().ContainsKey(StringLookup.fi(61701)))
+            if (op.GetAttributes().ContainsKey(StringLookup.fi(61757)) && op.GetAttributes().ContainsKey(StringLookup.fi(61706)) && op.GetAttributes().ContainsKey(StringLookup.fi(61701)))
             {
-                double value = Convert.ToDouble(cache.GetPages()[StringLookup.fi(61757)], CultureInfo.CurrentCulture);
-                double firstFactor = Convert.ToDouble(cache.GetPages()[StringLookup.fi(61706)], CultureInfo.CurrentCulture);
-                double secondFactor = Convert.ToDouble(cache.GetPages()[StringLookup.fi(61701)], CultureInfo.CurrentCulture);
+                double value = Convert.ToDouble(op.GetAttributes()[StringLookup.fi(61757)], CultureInfo.CurrentCulture);
+                double firstFactor = Convert.ToDouble(op.GetAttributes()[StringLookup.fi(61706)], CultureInfo.CurrentCulture);
+                double secondFactor = Convert.ToDouble(op.GetAttributes()[StringLookup.fi(61701)], CultureInfo.CurrentCulture);
                 // With value 50 and factors 10 and 2 the ratio is 2.5; a zero product gives
                 // Infinity or NaN, and NaN fails both comparisons.
                 double ratio = value / (firstFactor * secondFactor);

@@ -6,12 +6,12 @@ using System.Text.RegularExpressions;
 /// </summary>
 internal sealed class RegexPatternRule : ItemProcessor
 {
-    public override IList<PlanFinding> Process(PageCache cache)
+    public override IList<PlanFinding> Process(PlanOperator op)
     {
         List<PlanFinding> list = new List<PlanFinding>();
-        if (cache.GetPages().ContainsKey(StringLookup.fi(62196)))
+        if (op.GetAttributes().ContainsKey(StringLookup.fi(62196)))
         {
-            foreach (string expression in cache.GetPages()[StringLookup.fi(62196)].Split(new char[] { (char)IntConstants.fm(43) }))
+            foreach (string expression in op.GetAttributes()[StringLookup.fi(62196)].Split(new char[] { (char)IntConstants.fm(43) }))
             {
                 // The pattern object is rebuilt for every part; each match can add its own
                 // finding.

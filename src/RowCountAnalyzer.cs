@@ -13,7 +13,7 @@ internal sealed partial class RowCountAnalyzer : AnalysisRuleBase
     /// </summary>
     /// <param name="rows">List of each plan operators attributes.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public override IList<PlanFinding> Analyze(IList<PageCache> rows)
+    public override IList<PlanFinding> Analyze(IList<PlanOperator> rows)
     {
         RowRangeFilter filter = new RowRangeFilter();
         List<PlanFinding> breakdown = new List<PlanFinding>();
@@ -21,7 +21,7 @@ internal sealed partial class RowCountAnalyzer : AnalysisRuleBase
         // Each row is paired with each of its attributes, so a row with several matching
         // attributes appears in Rows more than once.
         filter.Rows = rows
-            .SelectMany(row => row.GetPages(), (row, pair) => new Partner<PageCache, KeyValuePair<string, string>>(row, pair))
+            .SelectMany(row => row.GetAttributes(), (row, pair) => new Partner<PlanOperator, KeyValuePair<string, string>>(row, pair))
             .Where(filter.Matches)
             .Select(match => match.GetFirst());
 
@@ -33,7 +33,7 @@ internal sealed partial class RowCountAnalyzer : AnalysisRuleBase
 
         // Both bounds are strict and selected rows are excluded, so with selected counts 10 and 50
         // a row of 30 is reported but rows of 10 or 50 are not.
-        IEnumerable<PageCache> between = rows.Where(filter.IsWithinRange).Except(filter.Rows);
+        IEnumerable<PlanOperator> between = rows.Where(filter.IsWithinRange).Except(filter.Rows);
         if (between.Count() == 0)
         {
             return breakdown;
@@ -44,9 +44,9 @@ internal sealed partial class RowCountAnalyzer : AnalysisRuleBase
         line.SetWeight(IntConstants.fp(10));
         line.SetLabel("");
         line.SetCategory("");
-        foreach (PageCache row in between)
+        foreach (PlanOperator row in between)
         {
-            line.SetLabel(line.GetLabel() + Environment.NewLine + row.GetCount().ToString() + "" + row.GetName());
+            line.SetLabel(line.GetLabel() + Environment.NewLine + row.GetNodeId().ToString() + "" + row.GetName());
         }
         breakdown.Add(line);
         return breakdown;
@@ -55,9 +55,9 @@ internal sealed partial class RowCountAnalyzer : AnalysisRuleBase
     private sealed partial class RowRangeFilter
     {
         public bool IsEnabled;
-        public IEnumerable<PageCache> Rows;
+        public IEnumerable<PlanOperator> Rows;
 
-        internal bool Matches(Partner<PageCache, KeyValuePair<string, string>> match)
+        internal bool Matches(Partner<PlanOperator, KeyValuePair<string, string>> match)
         {
             // A row is selected by each of its attributes that reads as a flag equal to IsEnabled.
             bool flag;
@@ -67,9 +67,9 @@ internal sealed partial class RowCountAnalyzer : AnalysisRuleBase
         /// <summary>
         /// Determines if the row count lies strictly between the lowest and highest row count of the selected rows.
         /// </summary>
-        internal bool IsWithinRange(PageCache row)
+        internal bool IsWithinRange(PlanOperator row)
         {
-            return row.GetCount() > Rows.Min(r => r.GetCount()) && row.GetCount() < Rows.Max(r => r.GetCount());
+            return row.GetNodeId() > Rows.Min(r => r.GetNodeId()) && row.GetNodeId() < Rows.Max(r => r.GetNodeId());
         }
     }
 }

@@ -9,26 +9,26 @@ internal sealed class RowCountRule : ItemProcessor
     /// Uses one row property when present, otherwise a product of two; only with neither does the
     /// rule stay silent.
     /// </summary>
-    public override IList<PlanFinding> Process(PageCache cache)
+    public override IList<PlanFinding> Process(PlanOperator op)
     {
         List<PlanFinding> list = new List<PlanFinding>();
         // Without this gate property no row test runs, whatever row properties exist.
-        if (!cache.GetPages().ContainsKey(StringLookup.fi(60915)))
+        if (!op.GetAttributes().ContainsKey(StringLookup.fi(60915)))
             return list;
         bool flag = IntConstants.fm(0) != 0;
         // The single property wins even when the two-factor pair is also present.
-        if (cache.GetPages().ContainsKey(StringLookup.fi(60872)))
+        if (op.GetAttributes().ContainsKey(StringLookup.fi(60872)))
         {
             // Parsing follows the current culture, so decimal separators depend on the machine's
             // locale.
-            if (Convert.ToDouble(cache.GetPages()[StringLookup.fi(60872)], CultureInfo.CurrentCulture) > EPACustomSettings.Default().HighNumberOfRows)
+            if (Convert.ToDouble(op.GetAttributes()[StringLookup.fi(60872)], CultureInfo.CurrentCulture) > EPACustomSettings.Default().HighNumberOfRows)
                 flag = IntConstants.fm(1) != 0;
         }
-        else if (cache.GetPages().ContainsKey(StringLookup.fi(60869)) && cache.GetPages().ContainsKey(StringLookup.fi(60880)))
+        else if (op.GetAttributes().ContainsKey(StringLookup.fi(60869)) && op.GetAttributes().ContainsKey(StringLookup.fi(60880)))
         {
             // Product of two values, so 2,000 times 500 gives 1,000,000 compared against
             // HighNumberOfRows.
-            if (Convert.ToDouble(cache.GetPages()[StringLookup.fi(60869)], CultureInfo.CurrentCulture) * Convert.ToDouble(cache.GetPages()[StringLookup.fi(60880)], CultureInfo.CurrentCulture) > EPACustomSettings.Default().HighNumberOfRows)
+            if (Convert.ToDouble(op.GetAttributes()[StringLookup.fi(60869)], CultureInfo.CurrentCulture) * Convert.ToDouble(op.GetAttributes()[StringLookup.fi(60880)], CultureInfo.CurrentCulture) > EPACustomSettings.Default().HighNumberOfRows)
                 flag = IntConstants.fm(1) != 0;
         }
         if (flag)

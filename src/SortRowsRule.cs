@@ -8,26 +8,26 @@ using SSMSToolsPackFeatures.SqlEPA;
 /// </summary>
 internal sealed class SortRowsRule : ItemProcessor
 {
-    public override IList<PlanFinding> Process(PageCache cache)
+    public override IList<PlanFinding> Process(PlanOperator op)
     {
         List<PlanFinding> list = new List<PlanFinding>();
         // Sort steps carrying this excluded value are skipped entirely.
-        if (cache.GetPages().ContainsKey(StringLookup.fi(61464)) && cache.GetPages()[StringLookup.fi(61464)] != StringLookup.fi(61461))
+        if (op.GetAttributes().ContainsKey(StringLookup.fi(61464)) && op.GetAttributes()[StringLookup.fi(61464)] != StringLookup.fi(61461))
         {
             // Starting value used when neither row property exists, so normally no finding
             // follows.
             double rows = IntConstants.fp(2);
-            if (cache.GetPages().ContainsKey(StringLookup.fi(61672)))
+            if (op.GetAttributes().ContainsKey(StringLookup.fi(61672)))
             {
                 // The direct row count takes precedence over the per-execution value.
-                rows = Convert.ToDouble(cache.GetPages()[StringLookup.fi(61672)], CultureInfo.InvariantCulture);
+                rows = Convert.ToDouble(op.GetAttributes()[StringLookup.fi(61672)], CultureInfo.InvariantCulture);
             }
-            else if (cache.GetPages().ContainsKey(StringLookup.fi(61669)))
+            else if (op.GetAttributes().ContainsKey(StringLookup.fi(61669)))
             {
-                rows = Convert.ToDouble(cache.GetPages()[StringLookup.fi(61669)], CultureInfo.InvariantCulture);
-                if (cache.GetPages().ContainsKey(StringLookup.fi(61680)))
+                rows = Convert.ToDouble(op.GetAttributes()[StringLookup.fi(61669)], CultureInfo.InvariantCulture);
+                if (op.GetAttributes().ContainsKey(StringLookup.fi(61680)))
                 {
-                    double factor = Convert.ToDouble(cache.GetPages()[StringLookup.fi(61680)], CultureInfo.InvariantCulture);
+                    double factor = Convert.ToDouble(op.GetAttributes()[StringLookup.fi(61680)], CultureInfo.InvariantCulture);
                     // The multiplier applies only above the same starting value, so small factors
                     // leave rows unchanged.
                     if (factor > IntConstants.fp(2))

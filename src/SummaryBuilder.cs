@@ -3,19 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
-/// Sums a numeric reading over all pages and reports a finding when it exceeds a limit
+/// Sums a numeric reading over all operators and reports a finding when it exceeds a limit
 /// </summary>
 internal sealed class SummaryBuilder : AnalysisRuleBase
 {
     /// <summary>
-    /// Builds the findings for the given pages
+    /// Builds the findings for the given operators
     /// </summary>
-    /// <param name="pages">Collected pages</param>
+    /// <param name="operators">The plan's operators</param>
     /// <returns>Findings</returns>
-    public override IList<PlanFinding> Analyze(IList<PageCache> pages)
+    public override IList<PlanFinding> Analyze(IList<PlanOperator> operators)
     {
-        double total = (from page in pages
-                        from entry in page.GetPages()
+        double total = (from op in operators
+                        from entry in op.GetAttributes()
                         where entry.Key == StringLookup.fi(60175)
                         select Convert.ToDouble(entry.Value)).Sum();
 

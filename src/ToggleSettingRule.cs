@@ -11,12 +11,12 @@ internal sealed class ToggleSettingRule : ItemProcessor
     /// </summary>
     /// <param name="xmlAttributes">Operator attribute list.</param>
     /// <returns>List of breakdowns found when running rule.</returns>
-    public override IList<PlanFinding> Process(PageCache xmlAttributes)
+    public override IList<PlanFinding> Process(PlanOperator xmlAttributes)
     {
            
         List<PlanFinding> breakdown = new List<PlanFinding>();
         // A missing attribute means no finding.
-        if (!xmlAttributes.GetPages().ContainsKey("NonParallelPlanReason"))
+        if (!xmlAttributes.GetAttributes().ContainsKey("NonParallelPlanReason"))
         {
             return breakdown;
         }
@@ -24,7 +24,7 @@ internal sealed class ToggleSettingRule : ItemProcessor
         // The attribute holds the reason the plan is not parallel, such as MaxDOPSetToOne, which
         // is reported; a value of True or False (any case) is read as a flag.
         bool flag;
-        if (!bool.TryParse(xmlAttributes.GetPages()["NonParallelPlanReason"], out flag) || flag)
+        if (!bool.TryParse(xmlAttributes.GetAttributes()["NonParallelPlanReason"], out flag) || flag)
         {
             PlanFinding line = new PlanFinding();
             line.SetWeight(IntConstants.fp(14));

@@ -30,12 +30,12 @@ public class ExecutionPlanAnalysisTests
     private static void Raise(Control control, string method, EventArgs e) =>
         control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
 
-    private static PageCache Page(long nodeId, params string[] attributes)
+    private static PlanOperator Page(long nodeId, params string[] attributes)
     {
-        var page = new PageCache();
-        page.SetCount(nodeId);
+        var page = new PlanOperator();
+        page.SetNodeId(nodeId);
         page.SetName("Op" + nodeId);
-        page.SetPages(Enumerable.Range(0, attributes.Length / 2).ToDictionary(i => attributes[2 * i], i => attributes[2 * i + 1]));
+        page.SetAttributes(Enumerable.Range(0, attributes.Length / 2).ToDictionary(i => attributes[2 * i], i => attributes[2 * i + 1]));
         return page;
     }
 

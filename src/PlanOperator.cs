@@ -7,36 +7,36 @@ using SSMSToolsPack.Aspects;
 /// bypass the tracing aspect.
 /// </summary>
 [TraceMethodCalls]
-internal sealed class PageCache
+internal sealed class PlanOperator
 {
-	private Dictionary<string, string> mPages;
+	private Dictionary<string, string> mAttributes;
 
-	private long mCount;
+	private long mNodeId;
 
 	private string mName;
 
-	public Dictionary<string, string> GetPages()
+	public Dictionary<string, string> GetAttributes()
 	{
-		return mPages;
+		return mAttributes;
 	}
 
 	/// <summary>
 	/// Stores the caller's dictionary as is, so later changes the caller makes to it show through
-	/// GetPages.
+	/// GetAttributes.
 	/// </summary>
-	public void SetPages(Dictionary<string, string> pages)
+	public void SetAttributes(Dictionary<string, string> attributes)
 	{
-		mPages = pages;
+		mAttributes = attributes;
 	}
 
-	public long GetCount()
+	public long GetNodeId()
 	{
-		return mCount;
+		return mNodeId;
 	}
 
-	public void SetCount(long count)
+	public void SetNodeId(long nodeId)
 	{
-		mCount = count;
+		mNodeId = nodeId;
 	}
 
 	public string GetName()
@@ -49,7 +49,7 @@ internal sealed class PageCache
 		mName = name;
 	}
 
-	public PageCache()
+	public PlanOperator()
 	{
 	}
 }

@@ -134,8 +134,8 @@ public class ExecutionPlanAnalysisTests
 
         // Operators flagged false at 1 and 5 enclose 3, which is reported; 7 lies outside.
         var pages = new[] { Page(1, "Parallel", "false"), Page(3, "Parallel", "true"), Page(5, "Parallel", "false"), Page(7) };
-        Assert.Equal(Environment.NewLine + "3Op3", new RowCountAnalyzer().Analyze(pages).Single().GetLabel());
-        Assert.Empty(new RowCountAnalyzer().Analyze(new[] { Page(1), Page(3) }));
+        Assert.Equal(Environment.NewLine + "3Op3", new NodeRangeAnalyzer().Analyze(pages).Single().GetLabel());
+        Assert.Empty(new NodeRangeAnalyzer().Analyze(new[] { Page(1), Page(3) }));
     }
 
     [Fact]

@@ -38,11 +38,11 @@ internal sealed class ItemsPanel : UserControl
 		var num = _panel2.Height + 4;
 		foreach (var item in items.OrderBy(line => line.GetWeight()))
 		{
-			var indicator = new StatusIndicator2(item.GetWeight(), item.GetLabel(), item.GetCategory());
+			var row = new FindingLabel(item.GetWeight(), item.GetLabel(), item.GetCategory());
 			// Dock Top stacks each newly added row above the earlier ones.
-			indicator.Dock = DockStyle.Top;
-			panel1.Controls.Add(indicator);
-			num += indicator.Height;
+			row.Dock = DockStyle.Top;
+			panel1.Controls.Add(row);
+			num += row.Height;
 		}
 
 		// Header height plus 4 plus each row's height, capped at 300; past that the fill panel

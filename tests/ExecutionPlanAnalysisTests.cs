@@ -61,7 +61,7 @@ public class ExecutionPlanAnalysisTests
 
             Raise(StandIn.All(tiles[1]).OfType<PictureBox>().Single(), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
             ItemsPanel items = plan.Controls.OfType<ItemsPanel>().Single();
-            Assert.Contains("Update statistics on query tables.", StandIn.All(items).OfType<StatusIndicator2>().Single().Text);
+            Assert.Contains("Update statistics on query tables.", StandIn.All(items).OfType<FindingLabel>().Single().Text);
             Control close = StandIn.All(items).OfType<Button>().Single();
             Assert.InRange(close.Right, close.Width, close.Parent.ClientSize.Width);
 

@@ -6,9 +6,9 @@ using System.Windows.Forms;
 /// One finding in a tile's findings list: its weight and text, and its category under them; the
 /// row is as high as its text in the list's font.
 /// </summary>
-internal sealed class StatusIndicator2 : Label
+internal sealed class FindingLabel : Label
 {
-    internal StatusIndicator2(double weight, string label, string category)
+    internal FindingLabel(double weight, string label, string category)
     {
         AutoSize = false;
         BorderStyle = BorderStyle.FixedSingle;

@@ -10,12 +10,12 @@ using Label = System.Windows.Forms.Label;
 internal sealed class ItemsPanel : UserControl
 {
 	private Point _mousePosition;
-	private Panel panel1;
-	private Panel _panel2;
+	private Panel _listPanel;
+	private Panel _headerPanel;
 	private Button _cancelButton;
 	private ToolTip _toolTip;
 	private IContainer components;
-	private Label label1;
+	private Label _titleLabel;
 
 	public ItemsPanel()
 	{
@@ -26,28 +26,28 @@ internal sealed class ItemsPanel : UserControl
 	public void SetTitle(string title)
 	{
 		// Both quote kinds become ’ in the title and its tooltip.
-		label1.Text = title.Replace('\'', '’').Replace('"', '’');
-		_toolTip.SetToolTip(label1, label1.Text);
+		_titleLabel.Text = title.Replace('\'', '’').Replace('"', '’');
+		_toolTip.SetToolTip(_titleLabel, _titleLabel.Text);
 	}
 
 	public void LoadItems(IList<PlanFinding> items)
 	{
-		panel1.Controls.Cast<Control>().ToList().ForEach(control => control.Dispose());
-		panel1.Controls.Clear();
+		_listPanel.Controls.Cast<Control>().ToList().ForEach(control => control.Dispose());
+		_listPanel.Controls.Clear();
 
-		var num = _panel2.Height + 4;
+		var totalHeight = _headerPanel.Height + 4;
 		foreach (var item in items.OrderBy(line => line.GetWeight()))
 		{
 			var row = new FindingLabel(item.GetWeight(), item.GetLabel(), item.GetCategory());
 			// Dock Top stacks each newly added row above the earlier ones.
 			row.Dock = DockStyle.Top;
-			panel1.Controls.Add(row);
-			num += row.Height;
+			_listPanel.Controls.Add(row);
+			totalHeight += row.Height;
 		}
 
 		// Header height plus 4 plus each row's height, capped at 300; past that the fill panel
 		// scrolls.
-		Height = Math.Min(num, 300);
+		Height = Math.Min(totalHeight, 300);
 	}
 
 	public void Close()
@@ -68,33 +68,33 @@ internal sealed class ItemsPanel : UserControl
 	private void InitializeComponent()
 	{
 		components = new System.ComponentModel.Container();
-		this.panel1 = new Panel();
-		this._panel2 = new Panel();
+		this._listPanel = new Panel();
+		this._headerPanel = new Panel();
 		this._cancelButton = new Button();
-		this.label1 = new Label();
+		this._titleLabel = new Label();
 		this._toolTip = new ToolTip(this.components);
-		_panel2.SuspendLayout();
+		_headerPanel.SuspendLayout();
 
 		SuspendLayout();
 
-		panel1.AutoScroll = true;
-		panel1.BackColor = SystemColors.Control;
-		panel1.Dock = DockStyle.Fill;
-		panel1.Location = new Point(0, 92);
-		panel1.Name = "panel1";
-		panel1.Size = new Size(352, 301);
-		panel1.TabIndex = 8;
+		_listPanel.AutoScroll = true;
+		_listPanel.BackColor = SystemColors.Control;
+		_listPanel.Dock = DockStyle.Fill;
+		_listPanel.Location = new Point(0, 92);
+		_listPanel.Name = "panel1";
+		_listPanel.Size = new Size(352, 301);
+		_listPanel.TabIndex = 8;
 
-		_panel2.BackColor = Color.LightGray;
-		_panel2.Location = new Point(0, 0);
-		_panel2.Size = new Size(352, 92);
-		_panel2.Name = "panel2";
-		_panel2.TabIndex = 4;
-		_panel2.MouseDown += new MouseEventHandler(panel2_MouseDown);
-		_panel2.MouseMove += new MouseEventHandler(panel2_MouseMove);
-		_panel2.Controls.Add(_cancelButton);
-		_panel2.Controls.Add(label1);
-		_panel2.Dock = DockStyle.Top;
+		_headerPanel.BackColor = Color.LightGray;
+		_headerPanel.Location = new Point(0, 0);
+		_headerPanel.Size = new Size(352, 92);
+		_headerPanel.Name = "panel2";
+		_headerPanel.TabIndex = 4;
+		_headerPanel.MouseDown += new MouseEventHandler(Header_MouseDown);
+		_headerPanel.MouseMove += new MouseEventHandler(Header_MouseMove);
+		_headerPanel.Controls.Add(_cancelButton);
+		_headerPanel.Controls.Add(_titleLabel);
+		_headerPanel.Dock = DockStyle.Top;
 
 		_cancelButton.Anchor = AnchorStyles.Top|AnchorStyles.Right;
 		_cancelButton.BackColor = Color.White;
@@ -106,34 +106,34 @@ internal sealed class ItemsPanel : UserControl
 		_cancelButton.Size = new Size(27, 27);
 		_cancelButton.TabIndex = 0;
 		_cancelButton.UseVisualStyleBackColor = false;
-		_cancelButton.Click += new EventHandler(button1_Click);
+		_cancelButton.Click += new EventHandler(CancelButton_Click);
 
-		label1.Anchor = AnchorStyles.Left|AnchorStyles.Right;
-		label1.AutoEllipsis = true;
-		label1.ForeColor = SystemColors.ControlText;
-		label1.Location = new Point(1, 8);
-		label1.Name = "label1";
-		label1.Size = new Size(164, 31);
-		label1.TabIndex = 1;
-		label1.Text = "Printing Exact Query Working without Selection";
-		label1.TextAlign = ContentAlignment.BottomCenter;
-		label1.MouseDown += new MouseEventHandler(panel2_MouseDown);
-		label1.MouseMove += new MouseEventHandler(panel2_MouseMove);
+		_titleLabel.Anchor = AnchorStyles.Left|AnchorStyles.Right;
+		_titleLabel.AutoEllipsis = true;
+		_titleLabel.ForeColor = SystemColors.ControlText;
+		_titleLabel.Location = new Point(1, 8);
+		_titleLabel.Name = "label1";
+		_titleLabel.Size = new Size(164, 31);
+		_titleLabel.TabIndex = 1;
+		_titleLabel.Text = "Printing Exact Query Working without Selection";
+		_titleLabel.TextAlign = ContentAlignment.BottomCenter;
+		_titleLabel.MouseDown += new MouseEventHandler(Header_MouseDown);
+		_titleLabel.MouseMove += new MouseEventHandler(Header_MouseMove);
 
 		BackColor = Color.White;
 		BorderStyle = BorderStyle.FixedSingle;
-		Controls.Add(panel1);
-		Controls.Add(_panel2);
+		Controls.Add(_listPanel);
+		Controls.Add(_headerPanel);
 		Font = new Font("Segoe UI", 10f, FontStyle.Regular, GraphicsUnit.Point, 0);
 		Name = "ListItemToast";
 		Size = new Size(352, 352);
-		MouseDown += new MouseEventHandler(panel2_MouseDown);
-		MouseMove += new MouseEventHandler(panel2_MouseMove);
-		_panel2.ResumeLayout(false);
+		MouseDown += new MouseEventHandler(Header_MouseDown);
+		MouseMove += new MouseEventHandler(Header_MouseMove);
+		_headerPanel.ResumeLayout(false);
 		ResumeLayout(false);
 	}
 
-	private void panel2_MouseDown(object sender, MouseEventArgs e)
+	private void Header_MouseDown(object sender, MouseEventArgs e)
 	{
 		if (e.Button != MouseButtons.Left)
 		{
@@ -143,7 +143,7 @@ internal sealed class ItemsPanel : UserControl
 		_mousePosition = e.Location;
 	}
 
-	private void panel2_MouseMove(object sender, MouseEventArgs e)
+	private void Header_MouseMove(object sender, MouseEventArgs e)
 	{
 		if (e.Button != MouseButtons.Left)
 		{
@@ -157,7 +157,7 @@ internal sealed class ItemsPanel : UserControl
 		Top = e.Y + Top - _mousePosition.Y;
 	}
 
-	private void button1_Click(object sender, EventArgs e)
+	private void CancelButton_Click(object sender, EventArgs e)
 	{
 		Close();
 	}

@@ -9,7 +9,7 @@ internal sealed partial class StatusIndicator : UserControl
   private double level;
   private IContainer components;
   private PictureBox picIcon;
-  private Panel panel1;
+  private Panel levelPanel;
   private ToolTip toolTip;
 
   internal StatusIndicator()
@@ -22,15 +22,15 @@ internal sealed partial class StatusIndicator : UserControl
     return this.level;
   }
 
-  private void SetLevelValue(double a)
+  private void SetLevelValue(double value)
   {
-    this.level = a;
+    this.level = value;
   }
 
-  internal void SetLevel(double a)
+  internal void SetLevel(double value)
   {
     // Stored before the display refresh, so the refresh always runs after the new level is set.
-    this.SetLevelValue(a);
+    this.SetLevelValue(value);
     this.UpdateLevelDisplay();
   }
 
@@ -39,19 +39,19 @@ internal sealed partial class StatusIndicator : UserControl
     return this.toolTipText;
   }
 
-  internal void SetToolTipText(string a)
+  internal void SetToolTipText(string text)
   {
-    this.toolTipText = a;
+    this.toolTipText = text;
     // The same text goes on the icon, the panel and the control itself, so hovering anywhere over
     // the indicator shows one tooltip.
     this.toolTip.SetToolTip(this.picIcon, this.toolTipText);
-    this.toolTip.SetToolTip(this.panel1, this.toolTipText);
+    this.toolTip.SetToolTip(this.levelPanel, this.toolTipText);
     this.toolTip.SetToolTip(this, this.toolTipText);
   }
 
-  internal void SetIconState(bool a)
+  internal void SetIconState(bool hasFindings)
   {
-    if (a)
+    if (hasFindings)
       this.picIcon.Image = Resources.GetBitmap16();
     else
       this.picIcon.Image = Resources.GetBitmap17();
@@ -62,22 +62,22 @@ internal sealed partial class StatusIndicator : UserControl
   /// </summary>
   private void UpdateLevelDisplay()
   {
-    this.panel1.BackColor = this.level <= 33.0 ? Color.DarkGreen : this.level <= 66.0 ? Color.DarkOrange : Color.DarkRed;
+    this.levelPanel.BackColor = this.level <= 33.0 ? Color.DarkGreen : this.level <= 66.0 ? Color.DarkOrange : Color.DarkRed;
   }
 
-  protected override void Dispose(bool a)
+  protected override void Dispose(bool disposing)
   {
     // The tooltip was created with this container, so disposing the container also releases it.
-    if (a && this.components != null)
+    if (disposing && this.components != null)
       this.components.Dispose();
-    base.Dispose(a);
+    base.Dispose(disposing);
   }
 
   private void InitializeComponent()
   {
     this.components = new Container();
     this.picIcon = new PictureBox();
-    this.panel1 = new Panel();
+    this.levelPanel = new Panel();
     this.toolTip = new ToolTip(this.components);
     ((ISupportInitialize) this.picIcon).BeginInit();
     this.SuspendLayout();
@@ -89,17 +89,17 @@ internal sealed partial class StatusIndicator : UserControl
     this.picIcon.SizeMode = PictureBoxSizeMode.StretchImage;
     this.picIcon.TabIndex = 1;
     this.picIcon.TabStop = false;
-    this.panel1.Anchor = AnchorStyles.Bottom;
-    this.panel1.BackColor = Color.White;
-    this.panel1.BorderStyle = BorderStyle.FixedSingle;
-    this.panel1.Location = new Point(113, 8);
-    this.panel1.Name = "Panel1";
-    this.panel1.Size = new Size(33, 22);
-    this.panel1.TabIndex = 8;
+    this.levelPanel.Anchor = AnchorStyles.Bottom;
+    this.levelPanel.BackColor = Color.White;
+    this.levelPanel.BorderStyle = BorderStyle.FixedSingle;
+    this.levelPanel.Location = new Point(113, 8);
+    this.levelPanel.Name = "Panel1";
+    this.levelPanel.Size = new Size(33, 22);
+    this.levelPanel.TabIndex = 8;
     this.AutoScaleMode = AutoScaleMode.None;
     this.BackColor = Color.White;
     this.CausesValidation = false;
-    this.Controls.Add(this.panel1);
+    this.Controls.Add(this.levelPanel);
     this.Controls.Add(this.picIcon);
     this.DoubleBuffered = true;
     this.Name = "LicenseStatus";

@@ -12,16 +12,15 @@ internal sealed partial class SearchBox
     internal void AddChanged(EventHandler<PageEventArgs> handler)
     {
         var current = this.changed;
-        var obj = current;
         while (true)
         {
-            var expected = obj;
+            var expected = current;
             var value = (EventHandler<PageEventArgs>)Delegate.Combine(expected, handler);
             // Lock-free add: if another thread changed the field between the read and the swap,
             // CompareExchange returns that newer value and the loop retries the combine against
             // it.
-            obj = Interlocked.CompareExchange(ref this.changed, value, expected);
-            if (obj == expected)
+            current = Interlocked.CompareExchange(ref this.changed, value, expected);
+            if (current == expected)
             {
                 break;
             }
@@ -30,15 +29,15 @@ internal sealed partial class SearchBox
 
     internal void RemoveChanged(EventHandler<PageEventArgs> handler)
     {
-        EventHandler<PageEventArgs> eventHandler = this.changed;
-        EventHandler<PageEventArgs> obj2;
+        EventHandler<PageEventArgs> current = this.changed;
+        EventHandler<PageEventArgs> value;
         while (true)
         {
-            EventHandler<PageEventArgs> obj = eventHandler;
-            obj2 = (EventHandler<PageEventArgs>)Delegate.Remove(obj, handler);
+            EventHandler<PageEventArgs> expected = current;
+            value = (EventHandler<PageEventArgs>)Delegate.Remove(expected, handler);
             // Same retry loop as AddChanged, so a concurrent add or remove is never lost.
-            eventHandler = Interlocked.CompareExchange<EventHandler<PageEventArgs>>(ref this.changed, obj2, obj);
-            if (eventHandler == obj)
+            current = Interlocked.CompareExchange<EventHandler<PageEventArgs>>(ref this.changed, value, expected);
+            if (current == expected)
             {
                 break;
             }
@@ -62,9 +61,7 @@ internal sealed partial class SearchBox
 
     internal string GetStatusText()
     {
-        string text;
-        text = this.statusLabel.Text;
-        return text;
+        return this.statusLabel.Text;
     }
 
     internal void SetStatusText(string text)
@@ -81,20 +78,16 @@ internal sealed partial class SearchBox
 
     internal string GetQueryText()
     {
-        string text;
-        text = this.searchTextBox.Text;
-        return text;
+        return this.searchTextBox.Text;
     }
 
     /// <summary>
     /// Returns the mode: -1 before any button is clicked, 0 options, 1 edit, 2 clear, 3 after the
     /// text box loses focus.
     /// </summary>
-    internal int GetMatchCount()
+    internal int GetSearchMode()
     {
-        int num;
-        num = this.searchMode;
-        return num;
+        return this.searchMode;
     }
 
     private void OnOptionSelected(object sender, PageEventArgs e)

@@ -25,7 +25,7 @@ internal sealed partial class ImageSlider : UserControl
         this.markerPosition = Convert.ToInt32(this.panel.Width * this.GetValue());
         this.isDragging = false;
         this.SetDisplayMode(1);
-        this.h();
+        this.InitPresetValues();
     }
 
     internal void AddValueChangedHandler(EventHandler<SampleEventArgs> handler)
@@ -72,7 +72,7 @@ internal sealed partial class ImageSlider : UserControl
         // follow the new value.
         if (this.GetDisplayMode() == 4)
         {
-            this.panel.BackgroundImage = NumberFormatter.e(this.GetValue());
+            this.panel.BackgroundImage = NumberFormatter.DrawPresetBar(this.GetValue());
         }
         this.Refresh();
     }
@@ -84,7 +84,7 @@ internal sealed partial class ImageSlider : UserControl
     {
         if (this.GetDisplayMode() == 4)
         {
-            this.toolTip.SetToolTip(this.panel, NumberFormatter.a(this.GetValue()));
+            this.toolTip.SetToolTip(this.panel, NumberFormatter.FormatPercent(this.GetValue()));
         }
         else if (this.GetDisplayMode() == 1)
         {
@@ -134,7 +134,7 @@ internal sealed partial class ImageSlider : UserControl
                 }
             }
             this.SetValue(this.presetValues[this.presetIndex]);
-            this.panel.BackgroundImage = NumberFormatter.e(this.GetValue());
+            this.panel.BackgroundImage = NumberFormatter.DrawPresetBar(this.GetValue());
             this.OnValueChanged();
         }
         else
@@ -237,7 +237,7 @@ internal sealed partial class ImageSlider : UserControl
     /// <summary>
     /// The values that the preset mode steps through, starting at the first.
     /// </summary>
-    private void h()
+    private void InitPresetValues()
     {
         this.presetValues = new List<double> { 0, 0.25, 0.5, 0.75, 1 };
         this.presetIndex = 0;

@@ -8,16 +8,15 @@ internal sealed class NumberFormatter
     {
         // Convert.ToInt32 rounds halves to even and throws OverflowException outside int range;
         // 2.5 gives "250".
-        int intCurrency = System.Convert.ToInt32(dblInput * 100);
+        int percent = System.Convert.ToInt32(dblInput * 100);
 
-        string txtResult = intCurrency.ToString();
-        return txtResult;
+        return percent.ToString();
     }
 
     /// <summary>
     /// The text of a preset value of the slider, in percent.
     /// </summary>
-    internal static string a(double value)
+    internal static string FormatPercent(double value)
     {
         return FormatScaled(value) + "%";
     }
@@ -25,7 +24,7 @@ internal sealed class NumberFormatter
     /// <summary>
     /// The bar of a preset value of the slider: white up to the value, grey after it.
     /// </summary>
-    internal static System.Drawing.Image e(double value)
+    internal static System.Drawing.Image DrawPresetBar(double value)
     {
         var image = new System.Drawing.Bitmap(100, 8);
         using (var graphics = System.Drawing.Graphics.FromImage(image))

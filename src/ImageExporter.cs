@@ -11,31 +11,31 @@ public partial class ImageExporter : Quadruple
 {
     private bool CopyImageWithOptionToClipboard()
     {
-        this.EngagedOI(true, true);
+        this.ExportImage(true, true);
         return true;
     }
     private bool CopyImageToClipboard()
     {
-        this.EngagedOI(false, true);
+        this.ExportImage(false, true);
         return true;
     }
     private bool SaveImageWithOptionToFile()
     {
-        this.EngagedOI(true, false);
+        this.ExportImage(true, false);
         return true;
     }
     private bool SaveImageToFile()
     {
-        this.EngagedOI(false, false);
+        this.ExportImage(false, false);
         return true;
     }
     /// <summary>
-    /// Shared path for the four commands: doWhat is passed to GetImage to pick the image variant,
-    /// toThis chooses clipboard (true) or file (false).
+    /// Shared path for the four commands: withFindings is passed to GetImage to pick the image
+    /// variant, toClipboard chooses clipboard (true) or file (false).
     /// </summary>
-    private void EngagedOI(bool doWhat, bool toThis)
+    private void ExportImage(bool withFindings, bool toClipboard)
     {
-        var image = this.GetImage(doWhat);
+        var image = this.GetImage(withFindings);
         // A null image stops here after the message, so neither the clipboard nor the save dialog
         // is reached.
         if (image == null)
@@ -44,7 +44,7 @@ public partial class ImageExporter : Quadruple
             return;
         }
 
-        if (toThis)
+        if (toClipboard)
         {
             Clipboard.SetImage(image);
             return;

@@ -1,40 +1,39 @@
 /// <summary>
-/// Field names differ from their accessors: Value backs GetScale/SetScale and Currency backs
-/// GetLabel/SetLabel. Setters store input unchecked, including null.
+/// A tile with its scale and its label. Setters store input unchecked, including null.
 /// </summary>
 internal sealed class DocumentState
 {
-    private PictureTooltipControl Document;
-    private double Value;
-    private string Currency;
+    private PictureTooltipControl _document;
+    private double _scale;
+    private string _label;
 
     internal PictureTooltipControl GetDocument()
     {
-        return Document;
+        return _document;
     }
 
     internal void SetDocument(PictureTooltipControl document)
     {
-        Document = document;
+        _document = document;
     }
 
     internal double GetScale()
     {
-        return Value;
+        return _scale;
     }
 
     internal void SetScale(double value)
     {
-        Value = value;
+        _scale = value;
     }
 
     internal string GetLabel()
     {
-        return Currency;
+        return _label;
     }
 
     internal void SetLabel(string label)
     {
-        Currency = label;
+        _label = label;
     }
 }

@@ -42,19 +42,19 @@ internal sealed partial class GroupedBarChart : UserControl
 
     private void OnSliderValueChanged(object sender, SampleEventArgs e)
     {
-        // The event's count picks the handler: 1 sets the percentage, 2 the threshold, 3 the
+        // The event's mode picks the handler: 1 sets the percentage, 2 the threshold, 3 the
         // slicer state. The summary is refreshed after any of them.
-        if (e.GetCount() == 2)
+        if (e.GetMode() == 2)
         {
-            this.OnThresholdChanged(e.GetAmount());
+            this.OnThresholdChanged(e.GetPercent());
         }
-        else if (e.GetCount() == 1)
+        else if (e.GetMode() == 1)
         {
-            this.OnSliderPercentageChanged(e.GetAmount());
+            this.OnSliderPercentageChanged(e.GetPercent());
         }
-        else if (e.GetCount() == 3)
+        else if (e.GetMode() == 3)
         {
-            this.OnSlicerStateChanged(e.GetAmount());
+            this.OnSlicerStateChanged(e.GetPercent());
         }
 
         this.UpdateSummary();
@@ -244,7 +244,7 @@ internal sealed partial class GroupedBarChart : UserControl
         return string.Join(Environment.NewLine, texts.ToArray());
     }
 
-    private void resizeTheIfNeed(object sender, EventArgs e)
+    private void GroupedBarChart_SizeChanged(object sender, EventArgs e)
     {
         this.UpdateWidthIfNeeded();
     }
@@ -332,7 +332,7 @@ internal sealed partial class GroupedBarChart : UserControl
         this.DoubleBuffered = true;
         this.Name = "EPAMultipleBucketMenu";
         this.Size = new Size(240, 344);
-        this.SizeChanged += new EventHandler(this.resizeTheIfNeed);
+        this.SizeChanged += new EventHandler(this.GroupedBarChart_SizeChanged);
         this.ResumeLayout(false);
     }
 }

@@ -4,21 +4,21 @@ using System;
 internal sealed class SampleEventArgs : EventArgs
 {
     private double _percent;
-    private int _rows;
+    private int _mode;
 
-    internal SampleEventArgs(double PercentCompleted, int Rows) 
+    internal SampleEventArgs(double percentCompleted, int mode) 
     {
         // Stores the percentage rounded to four decimal places, so 12.345678 becomes 12.3457; the
-        // row count is stored unchanged.
-        SetAmount(Math.Round(PercentCompleted, 4));
-        SetCount(Rows);
+        // mode is stored unchanged.
+        SetPercent(Math.Round(percentCompleted, 4));
+        SetMode(mode);
     }
 
-    internal double GetAmount() { return _percent; }
+    internal double GetPercent() { return _percent; }
 
-    private void SetAmount(double value) { _percent = value; }
+    private void SetPercent(double value) { _percent = value; }
 
-    internal int GetCount() { return _rows; }
+    internal int GetMode() { return _mode; }
 
-    private void SetCount(int value) { _rows = value; }
+    private void SetMode(int value) { _mode = value; }
 }

@@ -86,7 +86,7 @@ public class ExecutionPlanAnalysisTests
         Assert.True(tiles[1].Visible);
 
         double released = -1;
-        ((ImageSlider)slider.Parent).AddValueChangedHandler((sender, e) => released = e.GetAmount());
+        ((ImageSlider)slider.Parent).AddValueChangedHandler((sender, e) => released = e.GetPercent());
         Raise(slider, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, slider.Width * 2, 1, 0));
         Assert.InRange(released, 0, 1);
     }

@@ -15,29 +15,29 @@ internal sealed class PictureTooltipControl: UserControl
     {
         // Lock-free add: retry until no other thread swapped the delegate between the read and the
         // CompareExchange, so no subscription is lost.
-        EventHandler<RangeEventArgs> eventHandler = this.clickHandlers;
-        EventHandler<RangeEventArgs> eventHandler2;
+        EventHandler<RangeEventArgs> current = this.clickHandlers;
+        EventHandler<RangeEventArgs> expected;
         do
         {
-            eventHandler2 = eventHandler;
-            EventHandler<RangeEventArgs> value = (EventHandler<RangeEventArgs>)Delegate.Combine(eventHandler2, handler);
-            eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler<RangeEventArgs>>(ref this.clickHandlers, value, eventHandler2);
+            expected = current;
+            EventHandler<RangeEventArgs> value = (EventHandler<RangeEventArgs>)Delegate.Combine(expected, handler);
+            current = System.Threading.Interlocked.CompareExchange<EventHandler<RangeEventArgs>>(ref this.clickHandlers, value, expected);
         }
-        while (eventHandler != eventHandler2);
+        while (current != expected);
     }
     internal void RemoveClickHandler(EventHandler<RangeEventArgs> handler)
     {
-        EventHandler<RangeEventArgs> eventHandler = this.clickHandlers;
-        EventHandler<RangeEventArgs> eventHandler2;
+        EventHandler<RangeEventArgs> current = this.clickHandlers;
+        EventHandler<RangeEventArgs> expected;
         do
         {
-            eventHandler2 = eventHandler;
+            expected = current;
             // Same retry loop as adding; removing a handler that is not subscribed leaves the list
             // unchanged.
-            EventHandler<RangeEventArgs> value = (EventHandler<RangeEventArgs>)Delegate.Remove(eventHandler2, handler);
-            eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler<RangeEventArgs>>(ref this.clickHandlers, value, eventHandler2);
+            EventHandler<RangeEventArgs> value = (EventHandler<RangeEventArgs>)Delegate.Remove(expected, handler);
+            current = System.Threading.Interlocked.CompareExchange<EventHandler<RangeEventArgs>>(ref this.clickHandlers, value, expected);
         }
-        while (eventHandler != eventHandler2);
+        while (current != expected);
     }
 
     // Create members
@@ -49,7 +49,7 @@ internal sealed class PictureTooltipControl: UserControl
     private bool highlighted;
 
     private IContainer components;
-    private PictureBox image_FileTypeImage;
+    private PictureBox iconPictureBox;
     private Panel iconPanel;
     private Panel barPanel;
     private Panel barBorderPanel;
@@ -61,7 +61,7 @@ internal sealed class PictureTooltipControl: UserControl
         Name = name;
 		
         SetLevel(level);
-        image_FileTypeImage.Image = image;
+        iconPictureBox.Image = image;
         SetIndex(index);
 
         SetHighlighted(false);
@@ -92,7 +92,7 @@ internal sealed class PictureTooltipControl: UserControl
         }
         // Set on every child because each panel shows its own tooltip and would otherwise show
         // nothing when hovered.
-        toolTip.SetToolTip(image_FileTypeImage, this.tooltipText);
+        toolTip.SetToolTip(iconPictureBox, this.tooltipText);
         toolTip.SetToolTip(barPanel, this.tooltipText);
         toolTip.SetToolTip(statusPanel, this.tooltipText);
         toolTip.SetToolTip(barBorderPanel, this.tooltipText);
@@ -246,30 +246,30 @@ internal sealed class PictureTooltipControl: UserControl
     private void InitializeComponent()
     {
         this.components = new Container();
-        this.image_FileTypeImage = new PictureBox();
+        this.iconPictureBox = new PictureBox();
         this.iconPanel = new Panel();
         this.statusPanel = new Panel();
         this.barPanel = new Panel();
         this.barBorderPanel = new Panel();
         this.toolTip = new ToolTip(this.components);
-        ((ISupportInitialize)this.image_FileTypeImage).BeginInit();
+        ((ISupportInitialize)this.iconPictureBox).BeginInit();
         this.iconPanel.SuspendLayout();
         this.barPanel.SuspendLayout();
         this.SuspendLayout();
-        // image_FileTypeImage
-        this.image_FileTypeImage.Anchor = AnchorStyles.Left;
-        this.image_FileTypeImage.BackColor = Color.White;
-        this.image_FileTypeImage.Location = new Point(3, 3);
-        this.image_FileTypeImage.Name = "image_FileTypeImage";
-        this.image_FileTypeImage.Size = new Size(22, 22);
-        this.image_FileTypeImage.SizeMode = PictureBoxSizeMode.StretchImage;
-        this.image_FileTypeImage.TabIndex = 0;
-        this.image_FileTypeImage.TabStop = false;
-        this.image_FileTypeImage.MouseClick += new MouseEventHandler(this.OnPictureMouseClick);
+        // iconPictureBox
+        this.iconPictureBox.Anchor = AnchorStyles.Left;
+        this.iconPictureBox.BackColor = Color.White;
+        this.iconPictureBox.Location = new Point(3, 3);
+        this.iconPictureBox.Name = "image_FileTypeImage";
+        this.iconPictureBox.Size = new Size(22, 22);
+        this.iconPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+        this.iconPictureBox.TabIndex = 0;
+        this.iconPictureBox.TabStop = false;
+        this.iconPictureBox.MouseClick += new MouseEventHandler(this.OnPictureMouseClick);
         // iconPanel
         this.iconPanel.BackColor = Color.White;
         this.iconPanel.Controls.Add(this.statusPanel);
-        this.iconPanel.Controls.Add(this.image_FileTypeImage);
+        this.iconPanel.Controls.Add(this.iconPictureBox);
         this.iconPanel.Dock = DockStyle.Left;
         this.iconPanel.Location = new Point(0, 0);
         this.iconPanel.Name = "iconPanel";
@@ -315,7 +315,7 @@ internal sealed class PictureTooltipControl: UserControl
         this.DoubleBuffered = true;
         this.Name = "PictureTooltipControl";
         this.Size = new Size(100, 28);
-        ((ISupportInitialize)this.image_FileTypeImage).EndInit();
+        ((ISupportInitialize)this.iconPictureBox).EndInit();
         this.iconPanel.ResumeLayout(false);
         this.barPanel.ResumeLayout(false);
         this.ResumeLayout(false);

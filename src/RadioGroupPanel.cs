@@ -37,32 +37,32 @@ internal sealed class RadioGroupPanel : UserControl
 
 	internal void AddSelectionChanged(EventHandler<PageEventArgs> handler)
 	{
-		EventHandler<PageEventArgs> eventHandler = selectionChanged;
-		EventHandler<PageEventArgs> eventHandler3;
-		EventHandler<PageEventArgs> eventHandler2;
+		EventHandler<PageEventArgs> current = selectionChanged;
+		EventHandler<PageEventArgs> expected;
+		EventHandler<PageEventArgs> updated;
 		do
 		{
-			eventHandler3 = eventHandler;
+			expected = current;
 			// Lock-free add: retries until no other thread has replaced the list between the read
 			// and the swap.
-			eventHandler2 = (EventHandler<PageEventArgs>)Delegate.Combine(eventHandler3, handler);
-			eventHandler = Interlocked.CompareExchange(ref selectionChanged, eventHandler2, eventHandler3);
+			updated = (EventHandler<PageEventArgs>)Delegate.Combine(expected, handler);
+			current = Interlocked.CompareExchange(ref selectionChanged, updated, expected);
 		}
-		while (eventHandler != eventHandler3);
+		while (current != expected);
 	}
 
 	internal void RemoveSelectionChanged(EventHandler<PageEventArgs> handler)
 	{
-		EventHandler<PageEventArgs> eventHandler = selectionChanged;
-		EventHandler<PageEventArgs> eventHandler3;
-		EventHandler<PageEventArgs> eventHandler2;
+		EventHandler<PageEventArgs> current = selectionChanged;
+		EventHandler<PageEventArgs> expected;
+		EventHandler<PageEventArgs> updated;
 		do
 		{
-			eventHandler3 = eventHandler;
-			eventHandler2 = (EventHandler<PageEventArgs>)Delegate.Remove(eventHandler3, handler);
-			eventHandler = Interlocked.CompareExchange(ref selectionChanged, eventHandler2, eventHandler3);
+			expected = current;
+			updated = (EventHandler<PageEventArgs>)Delegate.Remove(expected, handler);
+			current = Interlocked.CompareExchange(ref selectionChanged, updated, expected);
 		}
-		while (eventHandler != eventHandler3);
+		while (current != expected);
 	}
 
 	internal string GetSelectedText()
@@ -99,7 +99,7 @@ internal sealed class RadioGroupPanel : UserControl
 		graphics.TranslateTransform(source.Width / 2f, source.Height / 2f);
 		// A half turn flips the arrow, so each click shows the other state.
 		graphics.RotateTransform(180f);
-		graphics.TranslateTransform((float)(-source.Width) / 2f, (float)(-source.Height) / 2f);
+		graphics.TranslateTransform(-source.Width / 2f, -source.Height / 2f);
 		graphics.DrawImage(source, new Point(0, 0));
 		graphics.Dispose();
 		return bitmap;
@@ -225,7 +225,7 @@ internal sealed class RadioGroupPanel : UserControl
 		Controls.Add(expandButton);
 		Controls.Add(closePictureBox);
 		DoubleBuffered = true;
-		Font = new Font("Microsoft Sans Serif", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+		Font = new Font("Microsoft Sans Serif", 9.75f, FontStyle.Regular, GraphicsUnit.Point, 0);
 		Name = "_osr";
 		Size = new Size(330, 268);
 		MouseClick += RadioGroupPanel_MouseClick;

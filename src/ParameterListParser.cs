@@ -13,40 +13,40 @@ internal sealed class ParameterListParser : ItemProcessor
 		}
 		string text = op.GetAttributes()["XmlData"];
 		text = text.Replace("xml:space=\"preserve\"", "");
-		string text2 = "";
+		string switchedOff = "";
 		// Entries are split on semicolons, whatever the machine's list separator.
-		foreach (string item in text.Split(new string[]
+		foreach (string entry in text.Split(new string[]
 		{
 			";"
 		}, StringSplitOptions.RemoveEmptyEntries))
 		{
-			string[] array2 = item.Split(new char[]
+			string[] parts = entry.Split(new char[]
 			{
 				','
 			});
-			string text3 = array2[0];
+			string name = parts[0];
 			// Each entry must be "name,bool". A missing comma throws IndexOutOfRangeException, and
 			// a value other than True or False (any case) throws FormatException.
-			bool flag = Convert.ToBoolean(array2[1]);
-			if (text3 == "XmlStatement" && flag)
+			bool enabled = Convert.ToBoolean(parts[1]);
+			if (name == "XmlStatement" && enabled)
 			{
-				text2 += "";
+				switchedOff += "";
 			}
-			if (text3 != "XmlStatement" && !flag)
+			if (name != "XmlStatement" && !enabled)
 			{
 				// Each switched-off option adds a leading space. For example,
 				// "A,False;B,True;C,False" gives " A C".
-				text2 += " " + text3;
+				switchedOff += " " + name;
 			}
 		}
 		// When no option is switched off, an empty list is returned.
-		if (text2 != "")
+		if (switchedOff != "")
 		{
-			PlanFinding item2 = new PlanFinding();
-			item2.SetWeight(12.0);
-			item2.SetLabel(text2);
-			item2.SetCategory("Trimming spaces, tab, breaks from beginning and end.");
-			list.Add(item2);
+			PlanFinding finding = new PlanFinding();
+			finding.SetWeight(12.0);
+			finding.SetLabel(switchedOff);
+			finding.SetCategory("Trimming spaces, tab, breaks from beginning and end.");
+			list.Add(finding);
 		}
 		return list;
 	}

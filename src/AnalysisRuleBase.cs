@@ -8,5 +8,5 @@ internal abstract class AnalysisRuleBase
     /// <summary>
     /// The findings on the plan that belong to no one operator; none gives an empty list.
     /// </summary>
-    public abstract IList<PlanFinding> Analyze(IList<PlanOperator> operators);
+    public abstract IList<InvoiceLine> Analyze(IList<PageCache> operators);
 }

@@ -7,15 +7,15 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed class BooleanFlagRule : ItemProcessor
 {
-    public override IList<PlanFinding> Process(PlanOperator op)
+    public override IList<InvoiceLine> Process(PageCache op)
     {
-        List<PlanFinding> list = new List<PlanFinding>();
+        List<InvoiceLine> list = new List<InvoiceLine>();
         if (op.GetAttributes().ContainsKey(StringLookup.fi(62301)))
         {
             // Convert.ToBoolean throws unless the text reads as true or false.
             if (!Convert.ToBoolean(op.GetAttributes()[StringLookup.fi(62301)]))
             {
-                PlanFinding line = new PlanFinding();
+                InvoiceLine line = new InvoiceLine();
                 line.SetWeight(IntConstants.fp(0));
                 line.SetLabel(StringLookup.fi(62250));
                 line.SetCategory(StringLookup.fi(62418));

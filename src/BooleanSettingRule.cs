@@ -11,9 +11,9 @@ internal sealed class BooleanSettingRule : ItemProcessor
     /// </summary>
     /// <param name="xmlAttributes">Operator attributes.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public override IList<PlanFinding> Process(PlanOperator xmlAttributes)
+    public override IList<InvoiceLine> Process(PageCache xmlAttributes)
     {
-        List<PlanFinding> breakdown = new List<PlanFinding>();
+        List<InvoiceLine> breakdown = new List<InvoiceLine>();
         // Both attributes must be present; a missing one means no finding rather than an
         // exception.
         if (!xmlAttributes.GetAttributes().ContainsKey("OutdatedStats"))
@@ -30,7 +30,7 @@ internal sealed class BooleanSettingRule : ItemProcessor
         // such as "1".
         if (Convert.ToBoolean(xmlAttributes.GetAttributes()["OutdatedStats"]) && xmlAttributes.GetAttributes()["StatsRowModCtr"].ToUpper() == "")
         {
-            PlanFinding line = new PlanFinding();
+            InvoiceLine line = new InvoiceLine();
             line.SetWeight(IntConstants.fp(13));
             line.SetLabel("");
             line.SetCategory("Update statistics on query tables.");

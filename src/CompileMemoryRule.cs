@@ -8,15 +8,15 @@ using SSMSToolsPackFeatures.SqlEPA;
 /// </summary>
 internal sealed class CompileMemoryRule : ItemProcessor
 {
-    public override IList<PlanFinding> Process(PlanOperator op)
+    public override IList<InvoiceLine> Process(PageCache op)
     {
-        List<PlanFinding> list = new List<PlanFinding>();
+        List<InvoiceLine> list = new List<InvoiceLine>();
         if (op.GetAttributes().ContainsKey(StringLookup.fi(61146)))
         {
             // Convert.ToInt32 throws on non-numeric text or values beyond Int32 range.
             if (Convert.ToInt32(op.GetAttributes()[StringLookup.fi(61146)]) > EPACustomSettings.Default().MaxCompileMemory)
             {
-                PlanFinding line = new PlanFinding();
+                InvoiceLine line = new InvoiceLine();
                 line.SetWeight(IntConstants.fp(16));
                 line.SetLabel(StringLookup.fi(61140) + EPACustomSettings.Default().MaxCompileMemory.ToString() + StringLookup.fi(61085));
                 line.SetCategory(StringLookup.fi(60799));

@@ -11,9 +11,9 @@ internal sealed class ContainsValueRule : ItemProcessor
     /// </summary>
     /// <param name="xmlAttributes">Operator attributes.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public override IList<PlanFinding> Process(PlanOperator xmlAttributes)
+    public override IList<InvoiceLine> Process(PageCache xmlAttributes)
     {
-        List<PlanFinding> breakdown = new List<PlanFinding>();
+        List<InvoiceLine> breakdown = new List<InvoiceLine>();
         // A missing attribute means no finding, so the indexer below cannot throw
         // KeyNotFoundException.
         if (!xmlAttributes.GetAttributes().ContainsKey(""))
@@ -24,7 +24,7 @@ internal sealed class ContainsValueRule : ItemProcessor
         // Contains is an ordinal, case-sensitive substring test.
         if (xmlAttributes.GetAttributes()[""].Contains(""))
         {
-            PlanFinding line = new PlanFinding();
+            InvoiceLine line = new InvoiceLine();
             line.SetWeight(IntConstants.fp(15));
             line.SetLabel("");
             line.SetCategory("");

@@ -12,9 +12,9 @@ internal sealed class EstimateDeviationRule : ItemProcessor
     /// </summary>
     /// <param name="op">Operator attribute list.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public override IList<PlanFinding> Process(PlanOperator op)
+    public override IList<InvoiceLine> Process(PageCache op)
     {
-        List<PlanFinding> breakdown = new List<PlanFinding>();
+        List<InvoiceLine> breakdown = new List<InvoiceLine>();
 
         if (op.GetAttributes().ContainsKey("ActualRows") && op.GetAttributes().ContainsKey("EstimateRows"))
         {
@@ -28,7 +28,7 @@ internal sealed class EstimateDeviationRule : ItemProcessor
             //Significant diff between actual and estimated row count
             if (actualRows < estimatedRows * (1 - allowedDiffForEstimatedActualRows) || actualRows > estimatedRows * (1 + allowedDiffForEstimatedActualRows))
             {
-                PlanFinding line = new PlanFinding();
+                InvoiceLine line = new InvoiceLine();
                 line.SetWeight(IntConstants.fp(12));
                 line.SetLabel(string.Format("Operator has actual row count ({0}) and estimated row count ({1}) that differ by more than " + EPACustomSettings.Default().DiffBetweenActualAndEstimatedForAnyOperator.ToString("") + "%.", actualRows, estimatedRows));
                 line.SetCategory("This could be because statistics are out of date." + Environment.NewLine + "Consider rebuilding table indexes or statistics.");

@@ -11,18 +11,18 @@ internal sealed class FirstLabelBuilder : AnalysisRuleBase
     /// </summary>
     /// <param name="operators">The plan's operators</param>
     /// <returns>Findings</returns>
-    public override IList<PlanFinding> Analyze(IList<PlanOperator> operators)
+    public override IList<InvoiceLine> Analyze(IList<PageCache> operators)
     {
         string value = (from op in operators
                         from entry in op.GetAttributes()
                         where entry.Key == StringLookup.fi(59982)
                         select entry.Value).FirstOrDefault();
 
-        var result = new List<PlanFinding>();
+        var result = new List<InvoiceLine>();
 
         if (value != null && value == StringLookup.fi(60186))
         {
-            var line = new PlanFinding();
+            var line = new InvoiceLine();
             line.SetWeight(IntConstants.fp(1));
             line.SetLabel(StringLookup.fi(60177));
             line.SetCategory(StringLookup.fi(60323));

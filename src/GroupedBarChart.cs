@@ -11,7 +11,7 @@ internal sealed partial class GroupedBarChart : UserControl
 {
     private readonly List<PictureTooltipControl> _buttons;
     private StatusIndicator _statusIndicator;
-    private IDictionary<long, IList<PlanFinding>> _epaBuckets;
+    private IDictionary<long, IList<InvoiceLine>> _epaBuckets;
     private int _fullWidth;
     private int _lastButtonBottom;
     private int _numberOfBuckets;
@@ -21,15 +21,15 @@ internal sealed partial class GroupedBarChart : UserControl
     private ToolTip _toolTip;
     private ImageSlider _slider;
     private Label _emptyMessageLabel;
-    private IDictionary<long, IList<PlanFinding>> _percentageGroups;
-    private IDictionary<long, IList<PlanFinding>> _thresholdGroups;
+    private IDictionary<long, IList<InvoiceLine>> _percentageGroups;
+    private IDictionary<long, IList<InvoiceLine>> _thresholdGroups;
 
     internal GroupedBarChart(IEnumerable<PictureTooltipControl> buckets)
     {
         InitializeComponent();
         this._buttons = buckets.ToList();
         this._numberOfBuckets = this._buttons.Count;
-        this._epaBuckets = new Dictionary<long, IList<PlanFinding>>();
+        this._epaBuckets = new Dictionary<long, IList<InvoiceLine>>();
         this._statusIndicator = new StatusIndicator();
         this._statusIndicator.Location = new Point(3, 3);
         this._sliderPercentage = EPACustomSettings.Default().SliderStartingPercentage / 100.0;
@@ -70,7 +70,7 @@ internal sealed partial class GroupedBarChart : UserControl
             $"Full percentage buckets: {count}{Environment.NewLine}All buckets {_numberOfBuckets}");
     }
 
-    internal void SetGroups(IDictionary<long, IList<PlanFinding>> epaBuckets)
+    internal void SetGroups(IDictionary<long, IList<InvoiceLine>> epaBuckets)
     {
         this.ResetEntries();
         this._percentageGroups = epaBuckets;
@@ -101,7 +101,7 @@ internal sealed partial class GroupedBarChart : UserControl
         this.UpdateForThreshold(threshold, this._thresholdGroups);
     }
 
-    private void UpdateForPercentage(double percentage, IDictionary<long, IList<PlanFinding>> groups)
+    private void UpdateForPercentage(double percentage, IDictionary<long, IList<InvoiceLine>> groups)
     {
         this.SetUpButtonsStateBy(percentage, groups);
     }
@@ -110,10 +110,10 @@ internal sealed partial class GroupedBarChart : UserControl
     /// Keeps only the findings that weigh at least the threshold; an operator left with none loses
     /// its tile. The plan's own findings (key -1) stay as they are.
     /// </summary>
-    private void UpdateForThreshold(double threshold, IDictionary<long, IList<PlanFinding>> groups)
+    private void UpdateForThreshold(double threshold, IDictionary<long, IList<InvoiceLine>> groups)
     {
-        Dictionary<long, IList<PlanFinding>> kept = groups
-            .Select(pair => new KeyValuePair<long, IList<PlanFinding>>(pair.Key,
+        Dictionary<long, IList<InvoiceLine>> kept = groups
+            .Select(pair => new KeyValuePair<long, IList<InvoiceLine>>(pair.Key,
                 pair.Key == -1L ? pair.Value : pair.Value.Where(line => line.GetWeight() >= threshold).ToList()))
             .Where(pair => pair.Key == -1L || pair.Value.Count > 0)
             .ToDictionary(pair => pair.Key, pair => pair.Value);
@@ -139,7 +139,7 @@ internal sealed partial class GroupedBarChart : UserControl
         this.SetUpButtonsStateBy(percentage, this._epaBuckets);
     }
 
-    private void SetUpButtonsStateBy(double percentage, IDictionary<long, IList<PlanFinding>> epaBuckets)
+    private void SetUpButtonsStateBy(double percentage, IDictionary<long, IList<InvoiceLine>> epaBuckets)
     {
         if (epaBuckets == null)
         {
@@ -148,9 +148,9 @@ internal sealed partial class GroupedBarChart : UserControl
 
         // This query is lazy. Count() and the foreach below each run it again, re-reading _buttons
         // and epaBuckets.
-        IOrderedEnumerable<Partner<PictureTooltipControl, IList<PlanFinding>>> ordered = this._buttons
+        IOrderedEnumerable<Partner<PictureTooltipControl, IList<InvoiceLine>>> ordered = this._buttons
             .Where(b => epaBuckets.ContainsKey(b.GetIndex()))
-            .Select(b => new Partner<PictureTooltipControl, IList<PlanFinding>>(b, epaBuckets[b.GetIndex()]))
+            .Select(b => new Partner<PictureTooltipControl, IList<InvoiceLine>>(b, epaBuckets[b.GetIndex()]))
             .OrderByDescending(p => p.GetSecond().Max(line => line.GetWeight()));
         int count = ordered.Count();
 
@@ -177,7 +177,7 @@ internal sealed partial class GroupedBarChart : UserControl
         Point location = new Point(3, 3);
         // Key -1 holds the unassigned items shown on the status indicator; without it there are
         // none.
-        IList<PlanFinding> unassigned = epaBuckets.ContainsKey(-1L) ? epaBuckets[-1L] : new List<PlanFinding>();
+        IList<InvoiceLine> unassigned = epaBuckets.ContainsKey(-1L) ? epaBuckets[-1L] : new List<InvoiceLine>();
         if (unassigned.Count > 0)
         {
             this._statusIndicator.SetIconState(true);
@@ -192,7 +192,7 @@ internal sealed partial class GroupedBarChart : UserControl
             location = new Point(3, this._statusIndicator.Bottom + 7);
         }
 
-        foreach (Partner<PictureTooltipControl, IList<PlanFinding>> pair in ordered)
+        foreach (Partner<PictureTooltipControl, IList<InvoiceLine>> pair in ordered)
         {
             PictureTooltipControl button = pair.GetFirst();
             // The reading is updated before the check, so GetLoad reflects this bucket's largest
@@ -220,7 +220,7 @@ internal sealed partial class GroupedBarChart : UserControl
         this.Refresh();
     }
 
-    private string BuildItemsText(IList<PlanFinding> lines)
+    private string BuildItemsText(IList<InvoiceLine> lines)
     {
         string format = string.Concat(new[]
         {
@@ -232,7 +232,7 @@ internal sealed partial class GroupedBarChart : UserControl
         });
 
         List<string> texts = new List<string>(lines.Count);
-        foreach (PlanFinding line in lines.OrderByDescending(l => l.GetWeight()))
+        foreach (InvoiceLine line in lines.OrderByDescending(l => l.GetWeight()))
         {
             // The weight is a fraction. For example, 0.25 becomes "25%".
             double share = line.GetWeight() * 100.0;

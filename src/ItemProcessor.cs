@@ -8,5 +8,5 @@ internal abstract class ItemProcessor
     /// <summary>
     /// The findings on one operator, from its attributes; none gives an empty list.
     /// </summary>
-    public abstract IList<PlanFinding> Process(PlanOperator op);
+    public abstract IList<InvoiceLine> Process(PageCache op);
 }

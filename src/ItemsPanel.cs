@@ -30,7 +30,7 @@ internal sealed class ItemsPanel : UserControl
 		_toolTip.SetToolTip(_titleLabel, _titleLabel.Text);
 	}
 
-	public void LoadItems(IList<PlanFinding> items)
+	public void LoadItems(IList<InvoiceLine> items)
 	{
 		_listPanel.Controls.Cast<Control>().ToList().ForEach(control => control.Dispose());
 		_listPanel.Controls.Clear();

@@ -11,17 +11,17 @@ internal sealed class OperatorCountAnalyzer : AnalysisRuleBase
     /// </summary>
     /// <param name="xmlAttributes">List of each plan operators attributes.</param>
     /// <returns>List of breakdowns found after running rule.</returns>
-    public override IList<PlanFinding> Analyze(IList<PlanOperator> xmlAttributes)
+    public override IList<InvoiceLine> Analyze(IList<PageCache> xmlAttributes)
     {
 
         // An empty result list, not null, means the rule found nothing.
-        List<PlanFinding> breakdown = new List<PlanFinding>();
+        List<InvoiceLine> breakdown = new List<InvoiceLine>();
         int count = xmlAttributes.Count;
         // Strictly greater, so a plan with exactly the configured maximum of operators is not
         // reported.
         if (count > EPACustomSettings.Default().MaxNumberOfPlanOperators)
         {
-            PlanFinding line = new PlanFinding();
+            InvoiceLine line = new InvoiceLine();
             line.SetWeight(IntConstants.fp(11));
             // The label carries the actual operator count, for example "42 operators".
             line.SetLabel(""+count.ToString()+ " operators");

@@ -4,9 +4,9 @@ using System.Globalization;
 
 internal sealed class ParameterListParser : ItemProcessor
 {
-	public override IList<PlanFinding> Process(PlanOperator op)
+	public override IList<InvoiceLine> Process(PageCache op)
 	{
-		List<PlanFinding> list = new List<PlanFinding>();
+		List<InvoiceLine> list = new List<InvoiceLine>();
 		if (!op.GetAttributes().ContainsKey("XmlData"))
 		{
 			return list;
@@ -42,7 +42,7 @@ internal sealed class ParameterListParser : ItemProcessor
 		// When no option is switched off, an empty list is returned.
 		if (switchedOff != "")
 		{
-			PlanFinding finding = new PlanFinding();
+			InvoiceLine finding = new InvoiceLine();
 			finding.SetWeight(12.0);
 			finding.SetLabel(switchedOff);
 			finding.SetCategory("Trimming spaces, tab, breaks from beginning and end.");

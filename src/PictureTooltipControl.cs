@@ -42,7 +42,7 @@ internal sealed class PictureTooltipControl: UserControl
 
     // Create members
     private string tooltipText;
-    internal System.Collections.Generic.IList<PlanFinding> Entries;
+    internal System.Collections.Generic.IList<InvoiceLine> Entries;
     private Int64 index;
     private Int32 level;
     private double load;
@@ -67,7 +67,7 @@ internal sealed class PictureTooltipControl: UserControl
         SetHighlighted(false);
 		
         // Only this constructor creates the list; the parameterless one leaves Entries null.
-        this.Entries = new System.Collections.Generic.List<PlanFinding>();
+        this.Entries = new System.Collections.Generic.List<InvoiceLine>();
     }
 
     internal PictureTooltipControl()

@@ -19,16 +19,16 @@ internal abstract class PlanPanel : Quadruple
     /// <summary>
     /// The findings by operator (its NodeId), and those on the whole plan under -1.
     /// </summary>
-    public abstract IDictionary<long, IList<PlanFinding>> ProcessAll(IList<PlanOperator> operators);
+    public abstract IDictionary<long, IList<InvoiceLine>> ProcessAll(IList<PageCache> operators);
 
     /// <summary>
     /// One entry per operator (RelOp) of a showplan: its NodeId, its PhysicalOp, and the attributes
     /// of the operator and of its own elements, not those of the operators under it; the first of
     /// a name wins.
     /// </summary>
-    internal static IList<PlanOperator> ReadOperators(string showPlanXml)
+    internal static IList<PageCache> ReadOperators(string showPlanXml)
     {
-        var operators = new List<PlanOperator>();
+        var operators = new List<PageCache>();
         foreach (XElement op in XDocument.Parse(showPlanXml).Descendants().Where(e => e.Name.LocalName == "RelOp"))
         {
             var attributes = new Dictionary<string, string>();
@@ -38,7 +38,7 @@ internal abstract class PlanPanel : Quadruple
                 if (!attributes.ContainsKey(attribute.Name.LocalName))
                     attributes[attribute.Name.LocalName] = attribute.Value;
             }
-            var planOperator = new PlanOperator();
+            var planOperator = new PageCache();
             planOperator.SetAttributes(attributes);
             planOperator.SetNodeId((long)op.Attribute("NodeId"));
             planOperator.SetName((string)op.Attribute("PhysicalOp"));
@@ -49,7 +49,7 @@ internal abstract class PlanPanel : Quadruple
 
     private void ShowFindings(Control planWindow, string showPlanXml)
     {
-        IList<PlanOperator> operators = ReadOperators(showPlanXml);
+        IList<PageCache> operators = ReadOperators(showPlanXml);
         List<PictureTooltipControl> tiles = operators
             .Select(op => new PictureTooltipControl(Resources.GetBitmap16(), op.GetNodeId(), 0, op.GetName())).ToList();
         var chart = new GroupedBarChart(tiles);

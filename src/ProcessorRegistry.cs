@@ -23,25 +23,25 @@ internal sealed class ProcessorRegistry : PlanPanel
     }
 
     [global::PostSharp.Patterns.Diagnostics.Log(AttributeExclude = true)]
-    public override IDictionary<long, IList<PlanFinding>> ProcessAll(IList<PlanOperator> operators)
+    public override IDictionary<long, IList<InvoiceLine>> ProcessAll(IList<PageCache> operators)
     {
-        Dictionary<long, IList<PlanFinding>> result = new Dictionary<long, IList<PlanFinding>>();
+        Dictionary<long, IList<InvoiceLine>> result = new Dictionary<long, IList<InvoiceLine>>();
         // Key -1 collects the rule results that span all operators. It is always present, even when
         // empty.
-        result[-1L] = new List<PlanFinding>();
+        result[-1L] = new List<InvoiceLine>();
 
         foreach (AnalysisRuleBase rule in _rules)
         {
-            IList<PlanFinding> lines = rule.Analyze(operators);
+            IList<InvoiceLine> lines = rule.Analyze(operators);
             if (lines.Count > 0)
-                (result[-1L] as List<PlanFinding>).AddRange(lines);
+                (result[-1L] as List<InvoiceLine>).AddRange(lines);
         }
 
         // An operator whose processors produce no lines gets no entry. Operators are keyed by
         // GetNodeId(), so two operators with the same NodeId keep only the later one's lines.
-        foreach (PlanOperator op in operators)
+        foreach (PageCache op in operators)
         {
-            IList<PlanFinding> lines = ProcessOperator(op);
+            IList<InvoiceLine> lines = ProcessOperator(op);
             if (lines.Count <= 0)
                 continue;
             result[op.GetNodeId()] = lines;
@@ -49,9 +49,9 @@ internal sealed class ProcessorRegistry : PlanPanel
         return result;
     }
 
-    private IList<PlanFinding> ProcessOperator(PlanOperator op)
+    private IList<InvoiceLine> ProcessOperator(PageCache op)
     {
-        List<PlanFinding> lines = new List<PlanFinding>();
+        List<InvoiceLine> lines = new List<InvoiceLine>();
         // Lines are appended in the order the processors were found during the type scan.
         foreach (ItemProcessor processor in _processors)
         {

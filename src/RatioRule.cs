@@ -7,9 +7,9 @@ using System.Globalization;
 /// </summary>
 internal sealed class RatioRule : ItemProcessor
 {
-    public override IList<PlanFinding> Process(PlanOperator op)
+    public override IList<InvoiceLine> Process(PageCache op)
     {
-        List<PlanFinding> list = new List<PlanFinding>();
+        List<InvoiceLine> list = new List<InvoiceLine>();
         // Steps whose property equals this excluded value are never checked.
         if (op.GetAttributes().ContainsKey(StringLookup.fi(61741)) && op.GetAttributes()[StringLookup.fi(61741)] != StringLookup.fi(61754))
         {
@@ -24,7 +24,7 @@ internal sealed class RatioRule : ItemProcessor
                 // Flags when above the upper bound or below the lower bound.
                 if (ratio > IntConstants.fp(5) || ratio < IntConstants.fp(13))
                 {
-                    PlanFinding line = new PlanFinding();
+                    InvoiceLine line = new InvoiceLine();
                     line.SetWeight(IntConstants.fp(16));
                     line.SetLabel(StringLookup.fi(61930));
                     line.SetCategory(StringLookup.fi(61550) + Environment.NewLine + StringLookup.fi(61534));

@@ -6,9 +6,9 @@ using System.Text.RegularExpressions;
 /// </summary>
 internal sealed class RegexPatternRule : ItemProcessor
 {
-    public override IList<PlanFinding> Process(PlanOperator op)
+    public override IList<InvoiceLine> Process(PageCache op)
     {
-        List<PlanFinding> list = new List<PlanFinding>();
+        List<InvoiceLine> list = new List<InvoiceLine>();
         if (op.GetAttributes().ContainsKey(StringLookup.fi(62196)))
         {
             foreach (string expression in op.GetAttributes()[StringLookup.fi(62196)].Split(new char[] { (char)IntConstants.fm(43) }))
@@ -21,7 +21,7 @@ internal sealed class RegexPatternRule : ItemProcessor
                     // or after it must contain the given substrings.
                     if (match.Index > IntConstants.fm(0) && (expression.Substring(IntConstants.fm(0), match.Index).Contains(StringLookup.fi(62169)) || expression.Substring(match.Index + match.Length).Contains(StringLookup.fi(62175))))
                     {
-                        PlanFinding line = new PlanFinding();
+                        InvoiceLine line = new InvoiceLine();
                         line.SetWeight(IntConstants.fp(12));
                         // The label quotes the whole part, so one part with several hits produces
                         // several lines.

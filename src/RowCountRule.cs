@@ -9,9 +9,9 @@ internal sealed class RowCountRule : ItemProcessor
     /// Uses one row property when present, otherwise a product of two; only with neither does the
     /// rule stay silent.
     /// </summary>
-    public override IList<PlanFinding> Process(PlanOperator op)
+    public override IList<InvoiceLine> Process(PageCache op)
     {
-        List<PlanFinding> list = new List<PlanFinding>();
+        List<InvoiceLine> list = new List<InvoiceLine>();
         // Without this gate property no row test runs, whatever row properties exist.
         if (!op.GetAttributes().ContainsKey(StringLookup.fi(60915)))
             return list;
@@ -33,7 +33,7 @@ internal sealed class RowCountRule : ItemProcessor
         }
         if (flag)
         {
-            PlanFinding line = new PlanFinding();
+            InvoiceLine line = new InvoiceLine();
             line.SetWeight(IntConstants.fp(16));
             line.SetLabel(StringLookup.fi(60837) + EPACustomSettings.Default().HighNumberOfRows.ToString() + StringLookup.fi(60812));
             line.SetCategory(StringLookup.fi(60831));

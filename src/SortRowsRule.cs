@@ -8,9 +8,9 @@ using SSMSToolsPackFeatures.SqlEPA;
 /// </summary>
 internal sealed class SortRowsRule : ItemProcessor
 {
-    public override IList<PlanFinding> Process(PlanOperator op)
+    public override IList<InvoiceLine> Process(PageCache op)
     {
-        List<PlanFinding> list = new List<PlanFinding>();
+        List<InvoiceLine> list = new List<InvoiceLine>();
         // Sort steps carrying this excluded value are skipped entirely.
         if (op.GetAttributes().ContainsKey(StringLookup.fi(61464)) && op.GetAttributes()[StringLookup.fi(61464)] != StringLookup.fi(61461))
         {
@@ -36,7 +36,7 @@ internal sealed class SortRowsRule : ItemProcessor
             }
             if (rows > EPACustomSettings.Default().MaxRowsForSort)
             {
-                PlanFinding line = new PlanFinding();
+                InvoiceLine line = new InvoiceLine();
                 line.SetWeight(IntConstants.fp(17));
                 line.SetLabel(StringLookup.fi(61637) + EPACustomSettings.Default().MaxRowsForSort.ToString() + StringLookup.fi(61608));
                 line.SetCategory(StringLookup.fi(63347));

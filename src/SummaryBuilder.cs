@@ -12,19 +12,19 @@ internal sealed class SummaryBuilder : AnalysisRuleBase
     /// </summary>
     /// <param name="operators">The plan's operators</param>
     /// <returns>Findings</returns>
-    public override IList<PlanFinding> Analyze(IList<PlanOperator> operators)
+    public override IList<InvoiceLine> Analyze(IList<PageCache> operators)
     {
         double total = (from op in operators
                         from entry in op.GetAttributes()
                         where entry.Key == StringLookup.fi(60175)
                         select Convert.ToDouble(entry.Value)).Sum();
 
-        var result = new List<PlanFinding>();
+        var result = new List<InvoiceLine>();
 
         if (total <= IntConstants.fp(9))
             return result;
 
-        var line = new PlanFinding();
+        var line = new InvoiceLine();
         line.SetWeight(IntConstants.fp(7));
         line.SetLabel(string.Concat(
             StringLookup.fi(58419),

@@ -11,10 +11,10 @@ internal sealed class ToggleSettingRule : ItemProcessor
     /// </summary>
     /// <param name="xmlAttributes">Operator attribute list.</param>
     /// <returns>List of breakdowns found when running rule.</returns>
-    public override IList<PlanFinding> Process(PlanOperator xmlAttributes)
+    public override IList<InvoiceLine> Process(PageCache xmlAttributes)
     {
            
-        List<PlanFinding> breakdown = new List<PlanFinding>();
+        List<InvoiceLine> breakdown = new List<InvoiceLine>();
         // A missing attribute means no finding.
         if (!xmlAttributes.GetAttributes().ContainsKey("NonParallelPlanReason"))
         {
@@ -26,7 +26,7 @@ internal sealed class ToggleSettingRule : ItemProcessor
         bool flag;
         if (!bool.TryParse(xmlAttributes.GetAttributes()["NonParallelPlanReason"], out flag) || flag)
         {
-            PlanFinding line = new PlanFinding();
+            InvoiceLine line = new InvoiceLine();
             line.SetWeight(IntConstants.fp(14));
             line.SetLabel("");
             line.SetCategory("Parallelism can be inhibitor for optimal performance.");

@@ -30,18 +30,18 @@ public class ExecutionPlanAnalysisTests
     private static void Raise(Control control, string method, EventArgs e) =>
         control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
 
-    private static PlanOperator Page(long nodeId, params string[] attributes)
+    private static PageCache Page(long nodeId, params string[] attributes)
     {
-        var page = new PlanOperator();
+        var page = new PageCache();
         page.SetNodeId(nodeId);
         page.SetName("Op" + nodeId);
         page.SetAttributes(Enumerable.Range(0, attributes.Length / 2).ToDictionary(i => attributes[2 * i], i => attributes[2 * i + 1]));
         return page;
     }
 
-    private static PlanFinding Line(double amount)
+    private static InvoiceLine Line(double amount)
     {
-        var line = new PlanFinding();
+        var line = new InvoiceLine();
         line.SetWeight(amount);
         return line;
     }
@@ -76,7 +76,7 @@ public class ExecutionPlanAnalysisTests
     {
         var tiles = new[] { new PictureTooltipControl(null, 1, 0, "light"), new PictureTooltipControl(null, 2, 0, "heavy") };
         var chart = new GroupedBarChart(tiles);
-        chart.SetGroups(new Dictionary<long, IList<PlanFinding>> { { 1, new[] { Line(0.2) } }, { 2, new[] { Line(0.1), Line(0.7) } } });
+        chart.SetGroups(new Dictionary<long, IList<InvoiceLine>> { { 1, new[] { Line(0.2) } }, { 2, new[] { Line(0.1), Line(0.7) } } });
         Assert.All(tiles, tile => Assert.True(tile.Visible));
         Assert.EndsWith("70%", tiles[1].GetTooltipText());
 
@@ -134,8 +134,8 @@ public class ExecutionPlanAnalysisTests
 
         // Operators flagged false at 1 and 5 enclose 3, which is reported; 7 lies outside.
         var pages = new[] { Page(1, "Parallel", "false"), Page(3, "Parallel", "true"), Page(5, "Parallel", "false"), Page(7) };
-        Assert.Equal(Environment.NewLine + "3Op3", new NodeRangeAnalyzer().Analyze(pages).Single().GetLabel());
-        Assert.Empty(new NodeRangeAnalyzer().Analyze(new[] { Page(1), Page(3) }));
+        Assert.Equal(Environment.NewLine + "3Op3", new RowCountAnalyzer().Analyze(pages).Single().GetLabel());
+        Assert.Empty(new RowCountAnalyzer().Analyze(new[] { Page(1), Page(3) }));
     }
 
     [Fact]
@@ -144,7 +144,7 @@ public class ExecutionPlanAnalysisTests
         using (var ssms = new StandIn())
         {
             ProcessorRegistry registry = ssms.App.Addin.Modules.OfType<ProcessorRegistry>().Single();
-            IDictionary<long, IList<PlanFinding>> findings = registry.ProcessAll(new[] { Page(4, "NonParallelPlanReason", "true"), Page(9) });
+            IDictionary<long, IList<InvoiceLine>> findings = registry.ProcessAll(new[] { Page(4, "NonParallelPlanReason", "true"), Page(9) });
             Assert.Equal(new[] { -1L, 4L }, findings.Keys.OrderBy(key => key));
             Assert.Empty(findings[-1]);
             Assert.Single(findings[4]);

@@ -7,7 +7,7 @@ using SSMSToolsPack.Aspects;
 /// bypass the tracing aspect.
 /// </summary>
 [TraceMethodCalls]
-internal sealed class PlanOperator
+internal sealed class PageCache
 {
 	private Dictionary<string, string> mAttributes;
 
@@ -49,7 +49,7 @@ internal sealed class PlanOperator
 		mName = name;
 	}
 
-	public PlanOperator()
+	public PageCache()
 	{
 	}
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// A single finding produced by an analysis rule
 /// </summary>
-internal sealed class PlanFinding
+internal sealed class InvoiceLine
 {
     /// <summary>
     /// Text shown for the finding
@@ -21,7 +21,7 @@ internal sealed class PlanFinding
     /// <summary>
     /// Constructor
     /// </summary>
-    internal PlanFinding()
+    internal InvoiceLine()
     {
     }
 

@@ -28,7 +28,7 @@ public partial class SqlTextFormatter : Quadruple
 		AspectHost14.b.OnEntry(Post);
 		try
 		{
-			SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().Context[StringLookup.fi(37772)] = StringLookup.fi(37786);
+			SSMSToolsPackFeatures.TextFormat.TextFormatSettings.Instance().Context[StringLookup.fi(37772)] = StringLookup.fi(37786);
 		}
 		catch (Exception ex)
 		{
@@ -116,7 +116,7 @@ public partial class SqlTextFormatter : Quadruple
 			ApplicationSettingsBase result = null;
 			try
 			{
-				result = SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a();
+				result = SSMSToolsPackFeatures.TextFormat.TextFormatSettings.Instance();
 			}
 			catch (Exception ex)
 			{
@@ -159,8 +159,8 @@ public partial class SqlTextFormatter : Quadruple
 			{
 				if (dialog.ShowDialog() == DialogResult.OK)
 				{
-					bool flag = WindowColorHelper.IsFormattingEnabled();
-					this.Host.Editors.EnableFormatCommand(flag, !flag);
+					bool formattingEnabled = WindowColorHelper.IsFormattingEnabled();
+					this.Host.Editors.EnableFormatCommand(formattingEnabled, !formattingEnabled);
 				}
 			}
 			result = true;
@@ -201,7 +201,7 @@ public partial class SqlTextFormatter : Quadruple
 		{
 			// Returns false without touching the editor when formatting is disabled, when none of
 			// the three formatting options is on, or when there is no active document.
-			if (!TextFormatSettings.a().Enabled || (!TextFormatSettings.a().FormatDatabaseObjects && !TextFormatSettings.a().FormatKeywords && !TextFormatSettings.a().AddSemicolonsToStatements) || this.Host.DTE.ActiveDocument == null)
+			if (!TextFormatSettings.Instance().Enabled || (!TextFormatSettings.Instance().FormatDatabaseObjects && !TextFormatSettings.Instance().FormatKeywords && !TextFormatSettings.Instance().AddSemicolonsToStatements) || this.Host.DTE.ActiveDocument == null)
 			{
 				result = false;
 			}
@@ -217,23 +217,23 @@ public partial class SqlTextFormatter : Quadruple
 					string text = "";
 					int line = 0;
 					int offset = 0;
-					EditPoint editPoint;
-					EditPoint editPoint2;
+					EditPoint startPoint;
+					EditPoint endPoint;
 					// With a selection only the anchor-to-active range is formatted; otherwise the
 					// full document from start to end.
 					if (textDocument.Selection.Text.Length > 0)
 					{
-						editPoint = textDocument.Selection.AnchorPoint.CreateEditPoint();
-						editPoint2 = textDocument.Selection.ActivePoint.CreateEditPoint();
+						startPoint = textDocument.Selection.AnchorPoint.CreateEditPoint();
+						endPoint = textDocument.Selection.ActivePoint.CreateEditPoint();
 					}
 					else
 					{
-						editPoint = textDocument.StartPoint.CreateEditPoint();
-						editPoint2 = textDocument.EndPoint.CreateEditPoint();
+						startPoint = textDocument.StartPoint.CreateEditPoint();
+						endPoint = textDocument.EndPoint.CreateEditPoint();
 					}
 					// Math.Abs covers selections made bottom-up, where the active point sits above
 					// the anchor.
-					if (TextFormatSettings.a().ShowLongDurationWarning && Math.Abs(editPoint2.Line - editPoint.Line) > IntConstants.fm(104))
+					if (TextFormatSettings.Instance().ShowLongDurationWarning && Math.Abs(endPoint.Line - startPoint.Line) > IntConstants.fm(104))
 					{
 						string warning = StringLookup.fi(37525) + Environment.NewLine + StringLookup.fi(37209) + Environment.NewLine + StringLookup.fi(37178);
 						if (MessageBox.Show(warning, StringLookup.fi(37168), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes)
@@ -242,19 +242,19 @@ public partial class SqlTextFormatter : Quadruple
 							return result;
 						}
 					}
-					text = editPoint.GetText(editPoint2);
-					IList<ParseError> list = null;
-					text = this.f(text, out list);
+					text = startPoint.GetText(endPoint);
+					IList<ParseError> parseErrors = null;
+					text = this.FormatText(text, out parseErrors);
 					// Taken after formatting but before any edit, so these are the caret
 					// coordinates in the unformatted text.
 					line = textDocument.Selection.ActivePoint.Line;
 					offset = textDocument.Selection.ActivePoint.LineCharOffset;
 					// Any parse error blocks the edit entirely: nothing is replaced, and the
 					// method reports false whether or not the user jumps to the error.
-					if (list.Count > 0)
+					if (parseErrors.Count > 0)
 					{
 						string errors = "";
-						using (IEnumerator<ParseError> enumerator = list.GetEnumerator())
+						using (IEnumerator<ParseError> enumerator = parseErrors.GetEnumerator())
 						{
 							while (enumerator.MoveNext())
 							{
@@ -268,7 +268,7 @@ public partial class SqlTextFormatter : Quadruple
 							// Only the first error is navigated to; its line and column come from
 							// the parser and refer to the parsed text, which is the selection when
 							// there is one, not the whole document.
-							textDocument.Selection.MoveToLineAndOffset(list[0].Line, list[0].Column, false);
+							textDocument.Selection.MoveToLineAndOffset(parseErrors[0].Line, parseErrors[0].Column, false);
 						}
 						result = false;
 					}
@@ -283,7 +283,7 @@ public partial class SqlTextFormatter : Quadruple
 						this.Host.DTE.UndoContext.Open(StringLookup.fi(37304), false);
 						// The whole range from the first edit point to the second is replaced in a
 						// single call, inside the undo context opened above.
-						editPoint.ReplaceText(editPoint2, text, (int)vsEPReplaceTextOptions.vsEPReplaceTextAutoformat);
+						startPoint.ReplaceText(endPoint, text, (int)vsEPReplaceTextOptions.vsEPReplaceTextAutoformat);
 						// The caret position was read before the replacement; restoring it by line
 						// and offset can land elsewhere if formatting changed line lengths above
 						// it.
@@ -401,7 +401,7 @@ public partial class SqlTextFormatter : Quadruple
 		TSqlParserToken result = null;
 		try
 		{
-			if (!TextFormatSettings.a().FullyQualifyKeywords)
+			if (!TextFormatSettings.Instance().FullyQualifyKeywords)
 			{
 				result = token;
 			}
@@ -456,8 +456,8 @@ public partial class SqlTextFormatter : Quadruple
 		AspectHost14.z.OnEntry(Post);
 		try
 		{
-			this.keywordsByLetter = new Dictionary<char, List<string>>(TextFormatSettings.a().ActiveKeyWords.Count);
-			foreach (string text in TextFormatSettings.a().ActiveKeyWords)
+			this.keywordsByLetter = new Dictionary<char, List<string>>(TextFormatSettings.Instance().ActiveKeyWords.Count);
+			foreach (string text in TextFormatSettings.Instance().ActiveKeyWords)
 			{
 				// An empty keyword string throws IndexOutOfRangeException here.
 				char key = char.ToUpper(text[0]);
@@ -510,18 +510,18 @@ public partial class SqlTextFormatter : Quadruple
 	/// semicolon after each statement that has none, and the shortened keywords written out in full.
 	/// Text with parse errors comes back unchanged, with the errors.
 	/// </summary>
-	private string f(string text, out IList<ParseError> errors)
+	private string FormatText(string text, out IList<ParseError> errors)
 	{
 		TSqlFragment script = new TSql160Parser(true).Parse(new StringReader(text), out errors);
 		if (errors.Count > 0)
 			return text;
 		if (this.keywordsByLetter == null)
 			this.BuildKeywordIndex();
-		if (TextFormatSettings.a().FullyQualifyKeywords && this.tokenTypesByName.Count == 0)
+		if (TextFormatSettings.Instance().FullyQualifyKeywords && this.tokenTypesByName.Count == 0)
 			this.InitializeTokenTypes();
 		IList<TSqlParserToken> tokens = script.ScriptTokenStream;
 		var statements = new List<TSqlStatement>();
-		if (TextFormatSettings.a().AddSemicolonsToStatements)
+		if (TextFormatSettings.Instance().AddSemicolonsToStatements)
 		{
 			foreach (TSqlStatement statement in ((TSqlScript)script).Batches.SelectMany(batch => batch.Statements))
 				this.CollectStatements(statement, statements);
@@ -532,7 +532,7 @@ public partial class SqlTextFormatter : Quadruple
 		{
 			TSqlParserToken token = this.QualifyKeywordToken(tokens[i]);
 			string word = token.Text ?? "";
-			if (TextFormatSettings.a().FormatKeywords && (token.IsKeyword() || token.TokenType == TSqlTokenType.Identifier) && word.Length > 0
+			if (TextFormatSettings.Instance().FormatKeywords && (token.IsKeyword() || token.TokenType == TSqlTokenType.Identifier) && word.Length > 0
 				&& this.keywordsByLetter.TryGetValue(char.ToUpper(word[0]), out List<string> keywords) && keywords.Contains(word.ToUpper()))
 			{
 				word = word.ToUpper();

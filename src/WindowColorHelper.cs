@@ -113,7 +113,7 @@ internal sealed class WindowColorHelper
     {
         // && binds tighter than ||, so each feature counts only when its own Enabled flag is set.
         return 
-            TextFormatSettings.a().Enabled && TextFormatSettings.a().FormatDatabaseObjects ||
+            TextFormatSettings.Instance().Enabled && TextFormatSettings.Instance().FormatDatabaseObjects ||
             EdPlusSettings.Instance.Enabled  && (EdPlusSettings.Instance.EnableExpandStar > 0 || EdPlusSettings.Instance.EnableFindInOE);
     }
 }

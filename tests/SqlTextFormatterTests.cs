@@ -18,7 +18,7 @@ public class SqlTextFormatterTests
     [Fact]
     public void FormatsKeywordsAndEndsStatementsAndUndoTakesItBack()
     {
-        TextFormatSettings settings = TextFormatSettings.a();
+        TextFormatSettings settings = TextFormatSettings.Instance();
         settings.AddSemicolonsToStatements = true;
         try
         {

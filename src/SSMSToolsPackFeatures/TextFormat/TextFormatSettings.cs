@@ -5,7 +5,7 @@ namespace SSMSToolsPackFeatures.TextFormat
     {
         private static TextFormatSettings defaultInstance = ((TextFormatSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new TextFormatSettings())));
 
-        public static TextFormatSettings a()
+        public static TextFormatSettings Instance()
         {
             return defaultInstance;
         }

@@ -21,8 +21,8 @@ internal sealed partial class CommandFilter
 	public CommandFilter(Host host)
 	{
 		this.host = host;
-		host.TextViews.AddCommandHandler(this.a);
-		host.TextViews.AddCommandHandler(this.b);
+		host.TextViews.AddCommandHandler(this.CloseMessageDialogs);
+		host.TextViews.AddCommandHandler(this.ExpandStarOnKey);
 	}
 
 	/// <summary>
@@ -30,19 +30,19 @@ internal sealed partial class CommandFilter
 	/// or its columns in the database, each behind the table's alias when aliases are wanted. When
 	/// a table's columns are not known, the tables are listed instead and the text stays as it is.
 	/// </summary>
-	private bool c(IVsTextView textView, IVsTextLines lines, SelectStarExpression star, List<DerivedTableInfo> tables)
+	private bool ReplaceStar(IVsTextView textView, IVsTextLines lines, SelectStarExpression star, List<DerivedTableInfo> tables)
 	{
 		UIConnectionInfo connection = this.host.Shell.GetConnection(this.host.Shell.GetWindow(textView));
-		bool aliased = this.d(tables.Count);
+		bool aliased = this.UseAliases(tables.Count);
 		var columns = new List<string>();
 		foreach (DerivedTableInfo table in tables)
 		{
 			IEnumerable<string> names = table.ColumnNames.Count > 0 || connection == null
 				? table.ColumnNames
-				: this.host.DbCache.GetColumns(connection, table.SourceName, table.SourceAlias).Select(this.f);
+				: this.host.DbCache.GetColumns(connection, table.SourceName, table.SourceAlias).Select(this.QuoteName);
 			if (!names.Any())
 			{
-				this.e(tables, connection?.ServerName ?? "", connection == null ? "" : UIConnectionInfoUtil.GetDatabaseName(connection));
+				this.ShowUnknownTables(tables, connection?.ServerName ?? "", connection == null ? "" : UIConnectionInfoUtil.GetDatabaseName(connection));
 				return false;
 			}
 			columns.AddRange(names.Select(name => (aliased ? table.QuotedAlias : "") + name));
@@ -63,7 +63,7 @@ internal sealed partial class CommandFilter
 	/// <summary>
 	/// Closes any open message dialogs, ignoring errors, and never consumes the command.
 	/// </summary>
-	private bool a(VSConstants.VSStd2KCmdID cmdId, IVsTextView textView, IntPtr pvaIn)
+	private bool CloseMessageDialogs(VSConstants.VSStd2KCmdID cmdId, IVsTextView textView, IntPtr pvaIn)
 	{
 		try
 		{
@@ -79,7 +79,7 @@ internal sealed partial class CommandFilter
 		return false;
 	}
 
-	private bool b(VSConstants.VSStd2KCmdID cmdId, IVsTextView textView, IntPtr pvaIn)
+	private bool ExpandStarOnKey(VSConstants.VSStd2KCmdID cmdId, IVsTextView textView, IntPtr pvaIn)
 	{
 		if (!EdPlusSettings.Instance.Enabled
 			|| EdPlusSettings.Instance.EnableExpandStar == 0
@@ -128,7 +128,7 @@ internal sealed partial class CommandFilter
 		// The parse covers the whole buffer, from its start to the end of its last line; caret
 		// line and column are passed one-based, so convert from the zero-based values the view
 		// returns.
-		ParseSession session = EditorHost.k(startPoint as EditPoint, endPoint as EditPoint, line + 1, column + 1);
+		ParseSession session = EditorHost.ParseRange(startPoint as EditPoint, endPoint as EditPoint, line + 1, column + 1);
 		// A null fragment means the batch did not parse; the dialog reports the parser error
 		// position when one exists, and the command is not consumed.
 		if (session.GetFragment() == null)
@@ -175,20 +175,20 @@ internal sealed partial class CommandFilter
 			return false;
 		}
 
-		FromClauseVisitor fromVisitor = new FromClauseVisitor(line, column, session.GetBlocks());
+		FromClauseVisitor fromVisitor = new FromClauseVisitor(line, column, session.GetTableVariables());
 		fromClause.Accept(fromVisitor);
 		// The CTE pass runs over the whole statement so that table references found in the FROM
 		// clause can be resolved against common table expressions defined before the query.
 		CteColumnVisitor cteVisitor = new CteColumnVisitor(fromVisitor.GetResults(), line, column);
 		queryVisitor.GetStatement().Accept(cteVisitor);
-		return this.c(textView, lines, queryVisitor.GetSelectStar(), fromVisitor.GetResults());
+		return this.ReplaceStar(textView, lines, queryVisitor.GetSelectStar(), fromVisitor.GetResults());
 	}
 
 	/// <summary>
 	/// Aliases are always used for more than one table, never for zero, and for a single table only
 	/// when the setting asks for them.
 	/// </summary>
-	private bool d(int tableCount)
+	private bool UseAliases(int tableCount)
 	{
 		if (tableCount == 0)
 		{
@@ -204,7 +204,7 @@ internal sealed partial class CommandFilter
 	/// <summary>
 	/// Empty owner and prefix fall back to the supplied defaults; entries are numbered from 1.
 	/// </summary>
-	private void e(List<DerivedTableInfo> tables, string defaultOwner, string defaultPrefix)
+	private void ShowUnknownTables(List<DerivedTableInfo> tables, string defaultServer, string defaultDatabase)
 	{
 		if (tables.Count == 0)
 		{
@@ -222,7 +222,7 @@ internal sealed partial class CommandFilter
 			}
 			else
 			{
-				text = string.Concat(text, defaultOwner, StringLookup.fi(119359));
+				text = string.Concat(text, defaultServer, StringLookup.fi(119359));
 			}
 			if (table.Prefix != "")
 			{
@@ -230,7 +230,7 @@ internal sealed partial class CommandFilter
 			}
 			else
 			{
-				text = string.Concat(text, defaultPrefix, StringLookup.fi(119359));
+				text = string.Concat(text, defaultDatabase, StringLookup.fi(119359));
 			}
 			if (table.Qualifier != "")
 			{
@@ -272,7 +272,7 @@ internal sealed partial class CommandFilter
 	/// Returns the name unchanged when it is empty or already valid as written; otherwise wraps it
 	/// in delimiters.
 	/// </summary>
-	private string f(string name)
+	private string QuoteName(string name)
 	{
 		if (name == "")
 		{

@@ -76,7 +76,7 @@ public class EditorHost: Commander
     /// Parses the text between two points: the fragment, or the first parse error, with the table
     /// variables that the script declares. Line and column are the caret's, one-based.
     /// </summary>
-    internal static ParseSession k(EditPoint start, EditPoint end, int line, int column)
+    internal static ParseSession ParseRange(EditPoint start, EditPoint end, int line, int column)
     {
         var session = new ParseSession();
         TSqlFragment fragment = new TSql160Parser(true).Parse(new StringReader(start.GetText(end)), out IList<ParseError> errors);
@@ -88,12 +88,12 @@ public class EditorHost: Commander
         session.SetFragment(fragment);
         var variables = new TableVariableCollector(line - 1, column - 1);
         fragment.Accept(variables);
-        session.GetBlocks().AddRange(variables.GetTableVariables());
+        session.GetTableVariables().AddRange(variables.GetTableVariables());
         return session;
     }
 
     /// <summary>The editor of a window.</summary>
-    internal static IVsTextView l(Window window) => Host.Current.Helper.GetTextView(window);
+    internal static IVsTextView GetTextView(Window window) => Host.Current.Helper.GetTextView(window);
 
     /// <summary>
     /// Before a query runs, lists the statements of the selection, or of the whole text, that the

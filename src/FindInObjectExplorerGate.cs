@@ -12,7 +12,7 @@ internal sealed partial class FindInObjectExplorerGate
     /// Selects in the Object Explorer the table or view named under the editor's caret; false when
     /// there is no editor, no name there, or no such node.
     /// </summary>
-    private bool e(IVsTextView textView)
+    private bool SelectObjectUnderCaret(IVsTextView textView)
     {
         if (textView == null)
             return false;
@@ -44,14 +44,14 @@ internal sealed partial class FindInObjectExplorerGate
     }
 
     /// <summary>The editor of the query window that was active last.</summary>
-    private IVsTextView f() => EditorHost.l(Host.Current.DTE.ActiveDocument?.ActiveWindow);
+    private IVsTextView LastEditorView() => EditorHost.GetTextView(Host.Current.DTE.ActiveDocument?.ActiveWindow);
 
     private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes) =>
         nodes.Cast<TreeNode>().SelectMany(node => new[] { node }.Concat(Nodes(node.Nodes)));
 
     internal bool CanFindInActiveWindow()
     {
-        bool dj = false;
+        bool result = false;
         {
             PostSharp.Aspects.MethodExecutionArgs _ot_h = new PostSharp.Aspects.MethodExecutionArgs(null, PostSharp.Aspects.Arguments.Empty);
             AspectHolder28.h.OnEntry(_ot_h);
@@ -61,13 +61,13 @@ internal sealed partial class FindInObjectExplorerGate
                 // otherwise the result is false without touching the window.
                 if (!SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Instance.Enabled || !SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Instance.EnableFindInOE)
                 {
-                    dj = false;
+                    result = false;
                 }
                 else
                 {
-                    // The active window is resolved to its editor before the shared check e
+                    // The active window is resolved to its editor before the shared check
                     // decides.
-                    dj = this.e(EditorHost.l(Host.Current.DTE.ActiveWindow));
+                    result = this.SelectObjectUnderCaret(EditorHost.GetTextView(Host.Current.DTE.ActiveWindow));
                 }
             }
             catch (Exception _ot_ex)
@@ -76,7 +76,7 @@ internal sealed partial class FindInObjectExplorerGate
                 AspectHolder28.h.OnException(_ot_h);
                 switch (_ot_h.FlowBehavior)
                 {
-                    // If the aspect swallows an exception (Return or Continue), dj keeps whatever
+                    // If the aspect swallows an exception (Return or Continue), result keeps whatever
                     // it held, so the method can still return false or a value set before the
                     // failure.
                     case PostSharp.Aspects.FlowBehavior.Default:
@@ -98,12 +98,12 @@ internal sealed partial class FindInObjectExplorerGate
             }
             // Returning after the finally block ensures OnExit runs before the caller sees the
             // result.
-            return dj;
+            return result;
         }
     }
     internal bool CanFindInObjectExplorer()
     {
-        bool dj = false;
+        bool result = false;
         {
             PostSharp.Aspects.MethodExecutionArgs _ot_j = new PostSharp.Aspects.MethodExecutionArgs(null, PostSharp.Aspects.Arguments.Empty);
             AspectHolder28.j.OnEntry(_ot_j);
@@ -113,13 +113,13 @@ internal sealed partial class FindInObjectExplorerGate
                 // disabled together.
                 if (!SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Instance.Enabled || !SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Instance.EnableFindInOE)
                 {
-                    dj = false;
+                    result = false;
                 }
                 else
                 {
-                    // Uses the source from f instead of the active window, but runs the same check
-                    // e.
-                    dj = this.e(this.f());
+                    // Uses the source from LastEditorView instead of the active window, but runs the same check
+                    // SelectObjectUnderCaret.
+                    result = this.SelectObjectUnderCaret(this.LastEditorView());
                 }
             }
             catch (Exception _ot_ex)
@@ -145,7 +145,7 @@ internal sealed partial class FindInObjectExplorerGate
             {
                 AspectHolder28.j.OnExit(_ot_j);
             }
-            return dj;
+            return result;
         }
     }
     [global::PostSharp.Aspects.Internals.DebuggerAspectGeneratedCode]

@@ -51,10 +51,10 @@ public class ExpandStarTests
             ssms.Query.Editor.Text = sql;
             TextDocument document = ssms.Query.DteTextDocument;
             int star = sql.LastIndexOf('*');
-            ParseSession session = EditorHost.k(document.StartPoint.CreateEditPoint(), document.EndPoint.CreateEditPoint(), 1, star + 2);
+            ParseSession session = EditorHost.ParseRange(document.StartPoint.CreateEditPoint(), document.EndPoint.CreateEditPoint(), 1, star + 2);
             var query = new QueryTreeVisitor(0, star + 1);
             session.GetFragment().Accept(query);
-            var from = new FromClauseVisitor(0, star + 1, session.GetBlocks());
+            var from = new FromClauseVisitor(0, star + 1, session.GetTableVariables());
             query.GetFromClause().Accept(from);
             query.GetStatement().Accept(new CteColumnVisitor(from.GetResults(), 0, star + 1));
             return from.GetResults();

@@ -8,7 +8,7 @@ internal sealed class ParseSession
     /// </summary>
     private TSqlFragment fragment;
     private ParseError parseError;
-    private List<DerivedTableInfo> blocks;
+    private List<DerivedTableInfo> tableVariables;
 
     public TSqlFragment GetFragment()
     {
@@ -30,22 +30,22 @@ internal sealed class ParseSession
         parseError = value;
     }
 
-    public List<DerivedTableInfo> GetBlocks()
+    public List<DerivedTableInfo> GetTableVariables()
     {
-        return blocks;
+        return tableVariables;
     }
 
-    private void SetBlocks(List<DerivedTableInfo> value)
+    private void SetTableVariables(List<DerivedTableInfo> value)
     {
-        blocks = value;
+        tableVariables = value;
     }
 
     /// <summary>
-    /// Starts with an empty list so GetBlocks never returns null; callers add to this same list,
-    /// because SetBlocks is private.
+    /// Starts with an empty list so GetTableVariables never returns null; callers add to this same list,
+    /// because SetTableVariables is private.
     /// </summary>
     public ParseSession()
     {
-        blocks = new List<DerivedTableInfo>();
+        tableVariables = new List<DerivedTableInfo>();
     }
 }

@@ -123,14 +123,14 @@ public partial class QueryHistoryLogger : Quadruple
 
     private bool ShowHistoryViewer()
     {
-        HistoryViewerForm viewer = new HistoryViewerForm( this.Host, new Action<string>( this.tabContentSaver.k ) );
+        HistoryViewerForm viewer = new HistoryViewerForm( this.Host, new Action<string>( this.tabContentSaver.SaveActiveTabText ) );
         viewer.Show( this.Host.MainWindow );
         return true;
     }
 
     private bool ShowKeyCloseForm()
     {
-        KeyCloseForm form = new KeyCloseForm( this.Host, new Action<string>( this.tabContentSaver.k ) );
+        KeyCloseForm form = new KeyCloseForm( this.Host, new Action<string>( this.tabContentSaver.SaveActiveTabText ) );
         form.Show( this.Host.MainWindow );
         return true;
     }
@@ -143,7 +143,7 @@ public partial class QueryHistoryLogger : Quadruple
 
     private bool SendByMail()
     {
-        if ( this.tabContentSaver.e() )
+        if ( this.tabContentSaver.SaveOpenTabs() )
             MessageBox.Show( "You don't have Mail available to send from", "SSMS Tools Pack", MessageBoxButtons.OK, MessageBoxIcon.Hand );
         return true;
     }

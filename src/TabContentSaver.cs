@@ -36,7 +36,7 @@ internal sealed partial class TabContentSaver
     /// Saves the text of each open query tab whose text changed since it was saved, and starts the
     /// timer for the next save; true when the tabs were saved.
     /// </summary>
-    internal bool e()
+    internal bool SaveOpenTabs()
     {
         lock (lockObject)
         {
@@ -54,7 +54,7 @@ internal sealed partial class TabContentSaver
     /// <summary>
     /// A query tab's document, or null for one without text.
     /// </summary>
-    private DocumentEntry n(TextDocument document)
+    private DocumentEntry ReadEntry(TextDocument document)
     {
         string content = document.StartPoint.CreateEditPoint().GetText(document.EndPoint);
         if (content == "")
@@ -72,7 +72,7 @@ internal sealed partial class TabContentSaver
     /// <summary>
     /// Saves the active query tab's text under a name.
     /// </summary>
-    internal void k(string id)
+    internal void SaveActiveTabText(string id)
     {
         DocumentEntry entry = ActiveDocument();
         if (entry != null)
@@ -82,7 +82,7 @@ internal sealed partial class TabContentSaver
     /// <summary>
     /// Saves the server and database of the active query tab under a name, beside its text.
     /// </summary>
-    internal void l(string id)
+    internal void SaveActiveTabConnection(string id)
     {
         DocumentEntry entry = ActiveDocument();
         if (entry?.Connection != null)
@@ -92,7 +92,7 @@ internal sealed partial class TabContentSaver
     private DocumentEntry ActiveDocument()
     {
         TextDocument document = Host.Current.GetTextDocument(Host.Current.DTE.ActiveWindow);
-        return document == null ? null : n(document);
+        return document == null ? null : ReadEntry(document);
     }
 
     /// <summary>
@@ -126,14 +126,14 @@ internal sealed partial class TabContentSaver
             timer.Interval = interval;
         }
 
-        e();
+        SaveOpenTabs();
     }
 
     /// <summary>
     /// Returns list of opened and saved Sql windows.
     /// </summary>
     /// <returns>list</returns>
-    private List<DocumentEntry> GetOpenSqlDocuments() => Host.Current.DTE.Windows.OfType<Window>().Where(window => window != null).Select(window => Host.Current.GetTextDocument(window)).Where(document => document != null && document.Language.ToUpper().StartsWith(StringLookup.fi(53303))).Select(n).Where(entry => entry != null).ToList();
+    private List<DocumentEntry> GetOpenSqlDocuments() => Host.Current.DTE.Windows.OfType<Window>().Where(window => window != null).Select(window => Host.Current.GetTextDocument(window)).Where(document => document != null && document.Language.ToUpper().StartsWith(StringLookup.fi(53303))).Select(ReadEntry).Where(entry => entry != null).ToList();
 
     /// <summary>
     /// Returns calculated hash of string
@@ -218,8 +218,8 @@ internal sealed partial class TabContentSaver
     public void SaveTabContent(string id)
     {
         // Both steps run in this order for the same history entry id.
-        k(id);
-        l(id);
+        SaveActiveTabText(id);
+        SaveActiveTabConnection(id);
     }
 
     /// <summary>
@@ -277,8 +277,8 @@ internal sealed partial class TabContentSaver
         /// <summary>
         /// Sets the server name.
         /// </summary>
-        /// <param name="a">value</param>
-        public void SetServerName(string a) => serverName = a;
+        /// <param name="value">value</param>
+        public void SetServerName(string value) => serverName = value;
 
         /// <summary>
         /// Gets the connection info.
@@ -288,8 +288,8 @@ internal sealed partial class TabContentSaver
         /// <summary>
         /// Sets the connection info.
         /// </summary>
-        /// <param name="a">value</param>
-        public void SetConnectionInfo(UIConnectionInfo a) => connectionInfo = a;
+        /// <param name="value">value</param>
+        public void SetConnectionInfo(UIConnectionInfo value) => connectionInfo = value;
 
         /// <summary>
         /// Gets the display name.
@@ -299,8 +299,8 @@ internal sealed partial class TabContentSaver
         /// <summary>
         /// Sets the display name.
         /// </summary>
-        /// <param name="a">value</param>
-        public void SetDisplayName(string a) => displayName = a;
+        /// <param name="value">value</param>
+        public void SetDisplayName(string value) => displayName = value;
 
         /// <summary>
         /// Gets the enabled flag.
@@ -310,8 +310,8 @@ internal sealed partial class TabContentSaver
         /// <summary>
         /// Sets the enabled flag.
         /// </summary>
-        /// <param name="a">value</param>
-        public void SetIsEnabled(bool a) => isEnabled = a;
+        /// <param name="value">value</param>
+        public void SetIsEnabled(bool value) => isEnabled = value;
     }
 
     /// <summary>

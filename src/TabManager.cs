@@ -23,9 +23,9 @@ internal sealed partial class TabManager
 		{
 			// The switcher lists only windows whose Kind is not "Document"; selection is matched
 			// back by caption, so two windows with the same caption resolve to the first one.
-			List<Window> value = Host.Current.DTE.Windows.OfType<Window>().Where((Window window) => !window.Kind.Equals("Document", StringComparison.OrdinalIgnoreCase)).ToList();
+			List<Window> windows = Host.Current.DTE.Windows.OfType<Window>().Where((Window window) => !window.Kind.Equals("Document", StringComparison.OrdinalIgnoreCase)).ToList();
 			selectedCaption = Host.Current.DTE.ActiveWindow.Caption;
-			SearchForm2 switcher = new SearchForm2(value.Select((Window window) => window.Caption).ToList(), selectedCaption);
+			SearchForm2 switcher = new SearchForm2(windows.Select((Window window) => window.Caption).ToList(), selectedCaption);
 			try
 			{
 				// The dialog opens offset up and left of the mouse pointer so it appears near
@@ -44,7 +44,7 @@ internal sealed partial class TabManager
 					switcher.Dispose();
 				}
 			}
-			Window target = value.FirstOrDefault((Window window) => window.Caption == selectedCaption);
+			Window target = windows.FirstOrDefault((Window window) => window.Caption == selectedCaption);
 			if (target != null)
 			{
 				target.Activate();
@@ -63,7 +63,7 @@ internal sealed partial class TabManager
 		if (EdPlusSettings.Instance.Enabled)
 		{
 			Microsoft.VisualStudio.PlatformUI.Shell.View activeView = ViewManager.Instance.ActiveView;
-			List<TabEntry> value = new List<TabEntry>();
+			List<TabEntry> tabs = new List<TabEntry>();
 			IEnumerable<Window> enumerable = Host.Current.DTE.Windows.OfType<Window>();
 			foreach (Window window in enumerable.Where((Window candidate) => candidate.Kind.Equals(StringLookup.Get(117032), StringComparison.OrdinalIgnoreCase)).ToList())
 			{
@@ -76,11 +76,11 @@ internal sealed partial class TabManager
 						UIConnectionInfo connectionInfo = Host.Current.Helper.GetConnectionInfo(windowFrame);
 						if (windowFrame is global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame)
 						{
-							value.Add(new TabEntry
+							tabs.Add(new TabEntry
 							{
-								a = window.Caption,
-								b = connectionInfo,
-								c = (((object)windowFrame) as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame).FrameView
+								Caption = window.Caption,
+								Connection = connectionInfo,
+								FrameView = (windowFrame as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame).FrameView
 							});
 						}
 					}
@@ -95,15 +95,15 @@ internal sealed partial class TabManager
 			// Each setting item is cut at a separator character and only the part before it is
 			// kept as the key name.
 			List<string> sortKeys = sortItems.Select((string item) => item.Split(new char[] { (char)IntConstants.Get(354) }).First()).ToList();
-			value = SortEntries(value.AsQueryable(), sortKeys);
+			tabs = SortEntries(tabs.AsQueryable(), sortKeys);
 			// Moving each tab to index 0 in reverse order leaves the first sorted entry leftmost,
 			// since every later move pushes earlier ones right. Iterating forward would reverse
 			// the order.
-			for (int index = value.Count - 1; index >= 0; index--)
+			for (int index = tabs.Count - 1; index >= 0; index--)
 			{
 				// Only frames that are WindowManagement.WindowFrame instances were collected, so
 				// every entry here has a FrameView to move.
-				EditorHost.MoveDocumentTab(value[index].c, 0);
+				EditorHost.MoveDocumentTab(tabs[index].FrameView, 0);
 			}
 			((ViewElement)activeView).Parent.SelectedElement = (ViewElement)activeView;
 			result = true;
@@ -125,14 +125,14 @@ internal sealed partial class TabManager
 		{
 			// A tab without connection info sorts with an empty database name, which places it
 			// before any connected tab.
-			return (TabEntry entry) => entry.b == null ? "" : UIConnectionInfoUtil.GetDatabaseName(entry.b);
+			return (TabEntry entry) => entry.Connection == null ? "" : UIConnectionInfoUtil.GetDatabaseName(entry.Connection);
 		}
 		if (sortKey == StringLookup.Get(117075))
 		{
-			return (TabEntry entry) => entry.a;
+			return (TabEntry entry) => entry.Caption;
 		}
 		// Any key name not recognised above falls back to sorting by server name.
-		return (TabEntry entry) => entry.b == null ? "" : entry.b.ServerName;
+		return (TabEntry entry) => entry.Connection == null ? "" : entry.Connection.ServerName;
 	}
 	internal bool RenameActiveTab()
 	{
@@ -146,10 +146,10 @@ internal sealed partial class TabManager
 			}
 			// Captions of the other visible tabs in the same group are passed to the dialog; the
 			// active tab is excluded so its own title is not offered.
-			List<string> list = ((ViewElement)activeView).Parent.VisibleChildren.OfType<Microsoft.VisualStudio.PlatformUI.Shell.View>().Where((Microsoft.VisualStudio.PlatformUI.Shell.View view) => (object)view != (object)activeView).Select((Microsoft.VisualStudio.PlatformUI.Shell.View view) => ((object)view.Title).ToString()).ToList();
+			List<string> otherTitles = ((ViewElement)activeView).Parent.VisibleChildren.OfType<Microsoft.VisualStudio.PlatformUI.Shell.View>().Where((Microsoft.VisualStudio.PlatformUI.Shell.View view) => (object)view != (object)activeView).Select((Microsoft.VisualStudio.PlatformUI.Shell.View view) => view.Title.ToString()).ToList();
 			global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle frameTitle = activeView.Title as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle;
 			string currentTitle = frameTitle.Title;
-			ItemLookupDialog currentDialog = new ItemLookupDialog(currentTitle, list);
+			ItemLookupDialog currentDialog = new ItemLookupDialog(currentTitle, otherTitles);
 			try
 			{
 				currentDialog.Location = new Point(System.Windows.Forms.Cursor.Position.X - 71, System.Windows.Forms.Cursor.Position.Y - 186);
@@ -206,7 +206,7 @@ internal sealed partial class TabManager
 		global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle frameTitle = view.Title as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle;
 		global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame windowFrame = Host.Current.Helper.ActiveFrame as global::Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame;
 		string text = "";
-		string text2 = "";
+		string lineText = "";
 		EditPoint editPoint = textDocument.StartPoint.CreateEditPoint();
 		// A configured start line past the end of the document leaves the title unchanged rather
 		// than moving beyond it.
@@ -215,13 +215,13 @@ internal sealed partial class TabManager
 			return;
 		}
 		editPoint.MoveToLineAndOffset(EdPlusSettings.Instance.AutoRenameTabsToFirstNScriptCharsLineStart, 1);
-		text2 = editPoint.GetText(editPoint.LineLength);
-		if (!string.IsNullOrWhiteSpace(text2))
+		lineText = editPoint.GetText(editPoint.LineLength);
+		if (!string.IsNullOrWhiteSpace(lineText))
 		{
-			text2 = text2.Trim();
+			lineText = lineText.Trim();
 			// The title is the trimmed line cut to at most the configured character count, e.g.
 			// "SELECT * FROM Orders" with a limit of 6 gives "SELECT".
-			text = text2.Substring(0, Math.Min(text2.Length, EdPlusSettings.Instance.AutoRenameTabsTakeFirstNChars));
+			text = lineText.Substring(0, Math.Min(lineText.Length, EdPlusSettings.Instance.AutoRenameTabsTakeFirstNChars));
 			frameTitle.AnnotatedTitle = text;
 			frameTitle.Title = text;
 			EditorHost.SetWindowCaption(windowFrame, text);
@@ -244,15 +244,15 @@ internal sealed partial class TabManager
 		int lastLine = Math.Min(textDocument.EndPoint.Line, IntConstants.Get(68));
 		for (int line = firstLine; line <= lastLine; line++)
 		{
-			text2 = editPoint.GetText(editPoint.LineLength);
-			if (string.IsNullOrWhiteSpace(text2))
+			lineText = editPoint.GetText(editPoint.LineLength);
+			if (string.IsNullOrWhiteSpace(lineText))
 			{
 				editPoint.LineDown(1);
 			}
 			else
 			{
-				text2 = text2.Trim();
-				text = text2.Substring(0, Math.Min(text2.Length, EdPlusSettings.Instance.AutoRenameTabsTakeFirstNChars));
+				lineText = lineText.Trim();
+				text = lineText.Substring(0, Math.Min(lineText.Length, EdPlusSettings.Instance.AutoRenameTabsTakeFirstNChars));
 				frameTitle.Title = text;
 				frameTitle.AnnotatedTitle = text;
 				EditorHost.SetWindowCaption(windowFrame, text);
@@ -287,12 +287,12 @@ internal sealed partial class TabManager
 		// Singleline lets '.' match newlines, so a pattern can span several of the top lines.
 		Regex regex = new Regex(EdPlusSettings.Instance.AutoRenameTabsRegex, RegexOptions.Singleline);
 		EditPoint editPoint = textDocument.StartPoint.CreateEditPoint();
-		EditPoint editPoint2 = textDocument.StartPoint.CreateEditPoint();
+		EditPoint endPoint = textDocument.StartPoint.CreateEditPoint();
 		// The captured range runs from the document start to one line beyond the configured line
 		// count, so the last configured line is included in full.
-		editPoint2.LineDown(EdPlusSettings.Instance.AutoRenameTabsRegexTopLinesRange + 1);
-		string text2 = editPoint.GetText(editPoint2);
-		Match match = regex.Match(text2);
+		endPoint.LineDown(EdPlusSettings.Instance.AutoRenameTabsRegexTopLinesRange + 1);
+		string topText = editPoint.GetText(endPoint);
+		Match match = regex.Match(topText);
 		if (!match.Success)
 		{
 			return;
@@ -307,7 +307,6 @@ internal sealed partial class TabManager
 	}
 	internal bool ProcessAllWindows()
 	{
-		bool result = default(bool);
 		// The enumerator is disposed in finally when it supports IDisposable, mirroring what
 		// foreach would do.
 		IEnumerator enumerator = Host.Current.DTE.Windows.GetEnumerator();
@@ -315,8 +314,8 @@ internal sealed partial class TabManager
 		{
 			while (enumerator.MoveNext())
 			{
-				Window w = (Window)enumerator.Current;
-				this.ProcessWindow(w);
+				Window window = (Window)enumerator.Current;
+				this.ProcessWindow(window);
 			}
 		}
 		finally
@@ -327,15 +326,12 @@ internal sealed partial class TabManager
 				disposable.Dispose();
 			}
 		}
-		result = true;
-		return result;
+		return true;
 	}
 	internal bool ProcessActiveWindow()
 	{
-		bool result = false;
 		this.ProcessWindow(Host.Current.DTE.ActiveWindow);
-		result = true;
-		return result;
+		return true;
 	}
 
 	/// <summary>Renames a query window's tab automatically, as the settings say.</summary>
@@ -351,8 +347,8 @@ internal sealed partial class TabManager
 	/// <summary>A query window's tab, with what it is sorted by.</summary>
 	private sealed class TabEntry
 	{
-		public string a;
-		public UIConnectionInfo b;
-		public Microsoft.VisualStudio.PlatformUI.Shell.View c;
+		public string Caption;
+		public UIConnectionInfo Connection;
+		public Microsoft.VisualStudio.PlatformUI.Shell.View FrameView;
 	}
 }

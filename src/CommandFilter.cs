@@ -39,7 +39,7 @@ internal sealed partial class CommandFilter
 		{
 			IEnumerable<string> names = table.ColumnNames.Count > 0 || connection == null
 				? table.ColumnNames
-				: this.host.DbCache.GetColumns(connection, table.SourceName, table.SourceAlias).Select(this.QuoteName);
+				: this.host.DbCache.GetColumns(connection, table.SchemaName, table.ObjectName).Select(this.QuoteName);
 			if (!names.Any())
 			{
 				this.ShowUnknownTables(tables, connection?.ServerName ?? "", connection == null ? "" : UIConnectionInfoUtil.GetDatabaseName(connection));
@@ -216,37 +216,37 @@ internal sealed partial class CommandFilter
 		foreach (DerivedTableInfo table in tables)
 		{
 			text = string.Concat(text, index.ToString(), StringLookup.fi(119355));
-			if (table.OwnerName != "")
+			if (table.QuotedServer != "")
 			{
-				text = string.Concat(text, table.OwnerName, StringLookup.fi(119359));
+				text = string.Concat(text, table.QuotedServer, StringLookup.fi(119359));
 			}
 			else
 			{
 				text = string.Concat(text, defaultServer, StringLookup.fi(119359));
 			}
-			if (table.Prefix != "")
+			if (table.QuotedDatabase != "")
 			{
-				text = string.Concat(text, table.Prefix, StringLookup.fi(119359));
+				text = string.Concat(text, table.QuotedDatabase, StringLookup.fi(119359));
 			}
 			else
 			{
 				text = string.Concat(text, defaultDatabase, StringLookup.fi(119359));
 			}
-			if (table.Qualifier != "")
+			if (table.QuotedSchema != "")
 			{
-				text = string.Concat(text, table.Qualifier, StringLookup.fi(119359));
+				text = string.Concat(text, table.QuotedSchema, StringLookup.fi(119359));
 			}
 			else
 			{
 				text += StringLookup.fi(119357);
 			}
-			if (table.SourceSchema != "")
+			if (table.QuotedName != "")
 			{
-				text += table.SourceSchema;
+				text += table.QuotedName;
 			}
-			if (table.Tail != "")
+			if (table.VariableName != "")
 			{
-				text += table.Tail;
+				text += table.VariableName;
 			}
 			text += Environment.NewLine;
 			index += 1;

@@ -15,15 +15,15 @@ internal sealed class CteColumnVisitor : FragmentPositionVisitor
     return this.items;
   }
 
-  private void SetItems(List<DerivedTableInfo> a)
+  private void SetItems(List<DerivedTableInfo> value)
   {
-    this.items = a;
+    this.items = value;
   }
 
-  public CteColumnVisitor(List<DerivedTableInfo> a, int o, int c)
-    : base(o, c)
+  public CteColumnVisitor(List<DerivedTableInfo> items, int line, int column)
+    : base(line, column)
   {
-    this.SetItems(a);
+    this.SetItems(items);
   }
 
   public override void Visit(WithCtesAndXmlNamespaces @with)
@@ -31,34 +31,34 @@ internal sealed class CteColumnVisitor : FragmentPositionVisitor
     // With nothing to match, the WITH clause and its children are not traversed.
     if (this.GetItems().Count == 0)
       return;
-    using (IEnumerator<CommonTableExpression> enumerator1 = @with.CommonTableExpressions.GetEnumerator())
+    using (IEnumerator<CommonTableExpression> cteEnumerator = @with.CommonTableExpressions.GetEnumerator())
     {
-      while (enumerator1.MoveNext())
+      while (cteEnumerator.MoveNext())
       {
         CteBinding binding = new CteBinding();
-        binding.Cte = enumerator1.Current;
+        binding.Cte = cteEnumerator.Current;
         // Only the first item whose source matches the CTE name is filled; other items with the
         // same name stay untouched.
-        DerivedTableInfo dbValue = this.GetItems().FirstOrDefault<DerivedTableInfo>(binding.MatchesName);
-        if (dbValue != null)
+        DerivedTableInfo item = this.GetItems().FirstOrDefault<DerivedTableInfo>(binding.MatchesName);
+        if (item != null)
         {
           // This is set on any match, even when no column name can be derived.
-          dbValue.IsDistinct = true;
+          item.IsDistinct = true;
           // A declared list such as "WITH c (x, y)" takes precedence over the select list.
           if (binding.Cte.Columns != null && binding.Cte.Columns.Count > 0)
           {
-            using (IEnumerator<Identifier> enumerator2 = binding.Cte.Columns.GetEnumerator())
+            using (IEnumerator<Identifier> columnEnumerator = binding.Cte.Columns.GetEnumerator())
             {
-              while (enumerator2.MoveNext())
+              while (columnEnumerator.MoveNext())
               {
-                Identifier current = enumerator2.Current;
-                dbValue.ColumnNames.Add(this.Quote(current.Value, current.QuoteType));
+                Identifier current = columnEnumerator.Current;
+                item.ColumnNames.Add(this.Quote(current.Value, current.QuoteType));
               }
             }
           }
           else if (binding.Cte.QueryExpression != null)
           {
-            QuerySpecification expression = (QuerySpecification) null;
+            QuerySpecification expression = null;
             QueryExpression queryExpression = binding.Cte.QueryExpression;
             // Follows only the left operand of UNION, EXCEPT or INTERSECT and unwraps parentheses,
             // so "(SELECT a ...) UNION SELECT b ..." yields column a. Any other query kind stops
@@ -84,7 +84,7 @@ internal sealed class CteColumnVisitor : FragmentPositionVisitor
                   SelectElement current = enumerator.Current;
                   // A star is stored as the literal "*", not expanded.
                   if (current is SelectStarExpression)
-                    dbValue.ColumnNames.Add("*");
+                    item.ColumnNames.Add("*");
                   else if (current is SelectScalarExpression)
                   {
                     SelectScalarExpression scalarExpression = current as SelectScalarExpression;
@@ -93,7 +93,7 @@ internal sealed class CteColumnVisitor : FragmentPositionVisitor
                       if (scalarExpression.ColumnName.Identifier != null)
                       {
                         Identifier identifier = scalarExpression.ColumnName.Identifier;
-                        dbValue.ColumnNames.Add(this.Quote(identifier.Value, identifier.QuoteType));
+                        item.ColumnNames.Add(this.Quote(identifier.Value, identifier.QuoteType));
                       }
                       else if (scalarExpression.ColumnName.ValueExpression is StringLiteral)
                       {
@@ -101,26 +101,26 @@ internal sealed class CteColumnVisitor : FragmentPositionVisitor
                         // An alias written as 'name' is re-quoted with brackets, and any other
                         // literal alias is kept as written.
                         if (str.First<char>() == '\'' && str.Last<char>() == '\'')
-                          dbValue.ColumnNames.Add(this.Quote(scalarExpression.ColumnName.Value, QuoteType.SquareBracket));
+                          item.ColumnNames.Add(this.Quote(scalarExpression.ColumnName.Value, QuoteType.SquareBracket));
                         else
-                          dbValue.ColumnNames.Add(str);
+                          item.ColumnNames.Add(str);
                       }
                       else
-                        dbValue.ColumnNames.Add("select " + FragmentTextExtractor.GetText((TSqlFragment) scalarExpression.ColumnName) + " as ");
+                        item.ColumnNames.Add("select " + FragmentTextExtractor.GetText(scalarExpression.ColumnName) + " as ");
                     }
                     else if (scalarExpression.Expression is ColumnReferenceExpression)
                     {
-                      ColumnReferenceExpression expression1 = scalarExpression.Expression as ColumnReferenceExpression;
+                      ColumnReferenceExpression columnReference = scalarExpression.Expression as ColumnReferenceExpression;
                       // Takes the last part of a multipart name, so "t.dbo.col" gives "col".
-                      Identifier identifier = expression1.MultiPartIdentifier.Identifiers.LastOrDefault<Identifier>();
+                      Identifier identifier = columnReference.MultiPartIdentifier.Identifiers.LastOrDefault<Identifier>();
                       if (identifier != null)
-                        dbValue.ColumnNames.Add(this.Quote(identifier.Value, identifier.QuoteType));
+                        item.ColumnNames.Add(this.Quote(identifier.Value, identifier.QuoteType));
                     }
                     else
-                      dbValue.ColumnNames.Add("select " + FragmentTextExtractor.GetText((TSqlFragment) scalarExpression) + " as ");
+                      item.ColumnNames.Add("select " + FragmentTextExtractor.GetText(scalarExpression) + " as ");
                   }
                   else
-                    dbValue.ColumnNames.Add("select " + FragmentTextExtractor.GetText((TSqlFragment) current) + " as ");
+                    item.ColumnNames.Add("select " + FragmentTextExtractor.GetText(current) + " as ");
                 }
               }
             }
@@ -135,9 +135,9 @@ internal sealed class CteColumnVisitor : FragmentPositionVisitor
   {
     public CommonTableExpression Cte;
 
-    internal bool MatchesName(DerivedTableInfo a)
+    internal bool MatchesName(DerivedTableInfo item)
     {
-      return a.MatchesSource("", this.Cte.ExpressionName.Value);
+      return item.MatchesSource("", this.Cte.ExpressionName.Value);
     }
   }
 }

@@ -11,44 +11,44 @@ using PostSharp.Patterns.Diagnostics;
 internal sealed class DerivedTableCollector : FragmentPositionVisitor
 {
     #region Fields
-    private QueryDerivedTable CTE;
+    private QueryDerivedTable derivedTable;
     /// <summary>
     /// Set after the first query specification is processed, so nested specifications reached by
     /// the base visit are skipped.
     /// </summary>
-    private bool isColumnalias;
+    private bool collected;
     /// <summary>
     /// Set once the left branch of a set operation is collected, so the right branch never adds a
     /// second entry.
     /// </summary>
-    private bool once;
+    private bool firstBranchCollected;
 
-    private List<DerivedTableInfo> _queryFields;
+    private List<DerivedTableInfo> results;
     #endregion
 
     #region Public Methods
     public List<DerivedTableInfo> GetResults()
     {
-        return this._queryFields;
+        return this.results;
     }
     #endregion
 
     #region Private Methods
-    private void SetResults(List<DerivedTableInfo> QueryFields)
+    private void SetResults(List<DerivedTableInfo> value)
     {
-        this._queryFields = QueryFields;
+        this.results = value;
     }
     #endregion
 
     #region Constructor
-    public DerivedTableCollector(QueryDerivedTable CTE, int StartOffSet, int FragmentLength)
-        : base(StartOffSet, FragmentLength)
+    public DerivedTableCollector(QueryDerivedTable derivedTable, int line, int column)
+        : base(line, column)
     {
         SetResults(new List<DerivedTableInfo>());
 
-        this.CTE = CTE;
+        this.derivedTable = derivedTable;
 
-        this.isColumnalias = false;
+        this.collected = false;
     }
 
     public override void Visit(BinaryQueryExpression node)
@@ -58,7 +58,7 @@ internal sealed class DerivedTableCollector : FragmentPositionVisitor
             // The left operand is visited first; for UNION and similar queries the column names
             // come from the first SELECT only.
             Visit(node.FirstQueryExpression as QuerySpecification);
-            this.once = true;
+            this.firstBranchCollected = true;
         }
 
         base.Visit(node);
@@ -67,41 +67,41 @@ internal sealed class DerivedTableCollector : FragmentPositionVisitor
     public override void Visit(QuerySpecification node)
     {
         // only the first query specification is collected
-        if (this.once)
+        if (this.firstBranchCollected)
         {
             return;
         }
 
-        if (this.isColumnalias)
+        if (this.collected)
         {
             return;
         }
 
         // One entry is added per collected query, before its select elements are read.
-        DerivedTableInfo queryfield;
-        queryfield = new DerivedTableInfo();
-        queryfield.IsDistinct = false;
+        DerivedTableInfo entry;
+        entry = new DerivedTableInfo();
+        entry.IsDistinct = false;
 
-        if (this.CTE.Alias != null)
+        if (this.derivedTable.Alias != null)
         {
-            queryfield.QuotedAlias = string.Format("{0}{1}", this.Quote(this.CTE.Alias.Value, this.CTE.Alias.QuoteType), "");
+            entry.QuotedAlias = string.Format("{0}{1}", this.Quote(this.derivedTable.Alias.Value, this.derivedTable.Alias.QuoteType), "");
 
-            queryfield.PlainAlias = $"{this.CTE.Alias.Value}";
+            entry.PlainAlias = $"{this.derivedTable.Alias.Value}";
         }
 
         else
         {
-            queryfield.QuotedAlias = "";
-            queryfield.PlainAlias = "";
+            entry.QuotedAlias = "";
+            entry.PlainAlias = "";
         }
 
         // Explicit column renames, when given, are the columns; the SELECT names are read only
         // when there are none.
-        queryfield.ColumnNames = this.CTE.Columns.Select(this.Quote).ToList();
+        entry.ColumnNames = this.derivedTable.Columns.Select(this.Quote).ToList();
 
-        this.GetResults().Add(queryfield);
+        this.GetResults().Add(entry);
 
-        foreach (SelectElement selectElement in node.SelectElements.Where(element => this.CTE.Columns.Count == 0))
+        foreach (SelectElement selectElement in node.SelectElements.Where(element => this.derivedTable.Columns.Count == 0))
         {
             if (selectElement is SelectScalarExpression)
             {
@@ -112,7 +112,7 @@ internal sealed class DerivedTableCollector : FragmentPositionVisitor
                     if (scalarExpression.ColumnName.Identifier != null)
                     {
                         Identifier identifier = scalarExpression.ColumnName.Identifier;
-                        queryfield.ColumnNames.Add(this.Quote(identifier.Value, identifier.QuoteType));
+                        entry.ColumnNames.Add(this.Quote(identifier.Value, identifier.QuoteType));
                     }
                     
                     else if (scalarExpression.ColumnName.ValueExpression is StringLiteral)
@@ -124,12 +124,12 @@ internal sealed class DerivedTableCollector : FragmentPositionVisitor
                         // Quoted literal aliases are turned into bracketed names
                         if (literal.First() == '\'' && literal.Last() == '\'')
                         {
-                            queryfield.ColumnNames.Add(this.Quote(scalarExpression.ColumnName.Value, QuoteType.SquareBracket));
+                            entry.ColumnNames.Add(this.Quote(scalarExpression.ColumnName.Value, QuoteType.SquareBracket));
                         }
 
                         else
                         {
-                            queryfield.ColumnNames.Add(literal);
+                            entry.ColumnNames.Add(literal);
                         }
                     }
 
@@ -137,7 +137,7 @@ internal sealed class DerivedTableCollector : FragmentPositionVisitor
                     {
                         // Any other column alias is wrapped in brackets as written, without
                         // re-quoting.
-                        queryfield.ColumnNames.Add($"[{FragmentTextExtractor.GetText(scalarExpression.ColumnName)}]");
+                        entry.ColumnNames.Add($"[{FragmentTextExtractor.GetText(scalarExpression.ColumnName)}]");
                     }
 
                 }
@@ -146,29 +146,29 @@ internal sealed class DerivedTableCollector : FragmentPositionVisitor
                 {
                     // Only the last part of a multi-part name is kept, so t.Col becomes Col.
                     Identifier identifier = (scalarExpression.Expression as ColumnReferenceExpression).MultiPartIdentifier.Identifiers.Last();
-                    queryfield.ColumnNames.Add(this.Quote(identifier.Value, identifier.QuoteType));
+                    entry.ColumnNames.Add(this.Quote(identifier.Value, identifier.QuoteType));
                 }
                 else
                 {
                     // Unnamed expressions are named by their full source text in brackets, such as
                     // [a + b].
-                    queryfield.ColumnNames.Add(string.Format("[{0}]", FragmentTextExtractor.GetText(selectElement)));
+                    entry.ColumnNames.Add(string.Format("[{0}]", FragmentTextExtractor.GetText(selectElement)));
                 }
             }
 
             else if (selectElement is SelectStarExpression)
             {
                 // A star stays unquoted so later steps can treat it as all columns.
-                queryfield.ColumnNames.Add("*");
+                entry.ColumnNames.Add("*");
             }
 
             else
             {
-                queryfield.ColumnNames.Add(string.Format("[{0}]", FragmentTextExtractor.GetText(selectElement)));
+                entry.ColumnNames.Add(string.Format("[{0}]", FragmentTextExtractor.GetText(selectElement)));
             }
         }
 
-        this.isColumnalias = true;
+        this.collected = true;
 
         base.Visit(node);
     }

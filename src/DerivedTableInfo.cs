@@ -5,26 +5,26 @@ using PostSharp.Patterns.Diagnostics;
 [Log]
 internal sealed class DerivedTableInfo
 {
-    public string OwnerName;
+    public string QuotedServer;
+    public string ServerName;
+    public string QuotedDatabase;
+    public string DatabaseName;
+    public string QuotedSchema;
     public string SchemaName;
-    public string Prefix;
-    public string Suffix;
-    public string Qualifier;
-    public string SourceName;
-    public string SourceSchema;
-    public string SourceAlias;
+    public string QuotedName;
+    public string ObjectName;
     public string QuotedAlias;
     public string PlainAlias;
-    public string Tail;
+    public string VariableName;
     public List<string> ColumnNames;
     public bool IsDistinct;
 
     /// <summary>
     /// Both the source name and the alias must match; an empty alias matches only an empty alias.
     /// </summary>
-    public bool MatchesSource(string sourceName, string sourceAlias)
+    public bool MatchesSource(string schemaName, string objectName)
     {
-        return SourceName == sourceName ? SourceAlias == sourceAlias : false;
+        return SchemaName == schemaName ? ObjectName == objectName : false;
     }
 
     /// <summary>
@@ -32,38 +32,38 @@ internal sealed class DerivedTableInfo
     /// separator cannot be mistaken for a plain dot inside a name.
     /// </summary>
     public override string ToString() =>
-        this.Prefix + ".\u0332" + this.Qualifier + ".\u0332" + this.SourceSchema + ".\u0332" + this.QuotedAlias + ".\u0332" + string.Join(".\u0332", (IEnumerable<string>) this.ColumnNames) + ".\u0332" + this.Tail;
+        this.QuotedDatabase + ".\u0332" + this.QuotedSchema + ".\u0332" + this.QuotedName + ".\u0332" + this.QuotedAlias + ".\u0332" + string.Join(".\u0332", this.ColumnNames) + ".\u0332" + this.VariableName;
 
     public DerivedTableInfo Clone() => new DerivedTableInfo
     {
-        OwnerName = this.OwnerName,
+        QuotedServer = this.QuotedServer,
+        ServerName = this.ServerName,
+        QuotedDatabase = this.QuotedDatabase,
+        DatabaseName = this.DatabaseName,
+        QuotedSchema = this.QuotedSchema,
         SchemaName = this.SchemaName,
-        Prefix = this.Prefix,
-        Suffix = this.Suffix,
-        Qualifier = this.Qualifier,
-        SourceName = this.SourceName,
-        SourceSchema = this.SourceSchema,
-        SourceAlias = this.SourceAlias,
+        QuotedName = this.QuotedName,
+        ObjectName = this.ObjectName,
         QuotedAlias = this.QuotedAlias,
         PlainAlias = this.PlainAlias,
-        Tail = this.Tail,
+        VariableName = this.VariableName,
         IsDistinct = this.IsDistinct,
         ColumnNames = this.ColumnNames.ToList<string>()
     };
 
     public DerivedTableInfo()
     {
-        this.OwnerName = "";
+        this.QuotedServer = "";
+        this.ServerName = "";
+        this.QuotedDatabase = "";
+        this.DatabaseName = "";
+        this.QuotedSchema = "";
         this.SchemaName = "";
-        this.Prefix = "";
-        this.Suffix = "";
-        this.Qualifier = "";
-        this.SourceName = "";
-        this.SourceSchema = "";
-        this.SourceAlias = "";
+        this.QuotedName = "";
+        this.ObjectName = "";
         this.QuotedAlias = "";
         this.PlainAlias = "";
-        this.Tail = "";
+        this.VariableName = "";
         this.ColumnNames = new List<string>();
         // Defaults to true; the collector resets it to false for each entry it creates.
         this.IsDistinct = true;

@@ -3,16 +3,16 @@ using Microsoft.SqlServer.TransactSql.ScriptDom;
 internal class FragmentPositionVisitor : TSqlFragmentVisitor {
     private long targetPosition;
 
-    protected int StartOffset;
+    protected int TargetLine;
 
-    protected int EndOffset;
+    protected int TargetColumn;
 
     public FragmentPositionVisitor(int line, int column) {
         // The editor line and column are shifted by one to match the parser's one-based positions,
         // then packed into one number. Line 0, column 4 gives 1*388 + 5 = 393.
         this.targetPosition = (long)(line + 1) * 388L + ((long)column + 1);
-        this.StartOffset = line;
-        this.EndOffset = column;
+        this.TargetLine = line;
+        this.TargetColumn = column;
     }
 
     protected bool SpansTarget(TSqlFragment fragment) {

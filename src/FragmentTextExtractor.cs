@@ -11,13 +11,12 @@ public class FragmentTextExtractor {
         }
         else {
             System.Collections.Generic.IEnumerable<Microsoft.SqlServer.TransactSql.ScriptDom.TSqlParserToken> tokens;
-            string separator = "";
             // The count is inclusive of both ends. First index 3 and last index 5 take three
             // tokens.
-            tokens = System.Linq.Enumerable.Take<Microsoft.SqlServer.TransactSql.ScriptDom.TSqlParserToken>(System.Linq.Enumerable.Skip<Microsoft.SqlServer.TransactSql.ScriptDom.TSqlParserToken>((System.Collections.Generic.IEnumerable<Microsoft.SqlServer.TransactSql.ScriptDom.TSqlParserToken>)fragment.ScriptTokenStream, fragment.FirstTokenIndex), fragment.LastTokenIndex - fragment.FirstTokenIndex + 1);
+            tokens = System.Linq.Enumerable.Take<Microsoft.SqlServer.TransactSql.ScriptDom.TSqlParserToken>(System.Linq.Enumerable.Skip<Microsoft.SqlServer.TransactSql.ScriptDom.TSqlParserToken>(fragment.ScriptTokenStream, fragment.FirstTokenIndex), fragment.LastTokenIndex - fragment.FirstTokenIndex + 1);
             // Whitespace and comments are tokens too, so joining with no separator rebuilds the
             // source text exactly.
-            text = System.String.Join(separator, (System.Collections.Generic.IEnumerable<string>)tokens.Select(token => token.Text).ToList());
+            text = System.String.Join("", tokens.Select(token => token.Text).ToList());
         }
         return text;
     }

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 
 /// <summary>
-/// Collects table references from the first FROM clause it visits within the StartOffset..EndOffset
-/// range given to the base visitor.
+/// Collects table references from the first FROM clause it visits, passing on the TargetLine and
+/// TargetColumn given to the base visitor.
 /// </summary>
 internal sealed class FromClauseVisitor : FragmentPositionVisitor
 {
@@ -16,16 +16,16 @@ internal sealed class FromClauseVisitor : FragmentPositionVisitor
     return this.results;
   }
 
-  private void SetResults(List<DerivedTableInfo> a)
+  private void SetResults(List<DerivedTableInfo> value)
   {
-    this.results = a;
+    this.results = value;
   }
 
-  public FromClauseVisitor(int a, int o, List<DerivedTableInfo> c)
-    : base(a, o)
+  public FromClauseVisitor(int line, int column, List<DerivedTableInfo> variableEntries)
+    : base(line, column)
   {
     this.SetResults(new List<DerivedTableInfo>());
-    this.variableEntries = c;
+    this.variableEntries = variableEntries;
   }
 
   public override void Visit(FromClause @from)
@@ -34,12 +34,12 @@ internal sealed class FromClauseVisitor : FragmentPositionVisitor
     // children, so subqueries never add entries.
     if (this.visited)
       return;
-    TableReferenceCollector collector = new TableReferenceCollector(this.StartOffset, this.EndOffset);
+    TableReferenceCollector collector = new TableReferenceCollector(this.TargetLine, this.TargetColumn);
     // Variable entries are passed to the collector before it walks the clause, so that table
     // variables in it are found.
     collector.SetVariableEntries(this.variableEntries);
-    ((TSqlFragment) @from).Accept((TSqlFragmentVisitor) collector);
-    this.GetResults().AddRange((IEnumerable<DerivedTableInfo>) collector.GetEntries());
+    @from.Accept(collector);
+    this.GetResults().AddRange(collector.GetEntries());
     this.visited = true;
     base.Visit(@from);
   }

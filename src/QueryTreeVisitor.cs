@@ -15,8 +15,8 @@ internal sealed class QueryTreeVisitor : FragmentPositionVisitor
   //-------------------------------------
   // CONSTRUCTOR QueryTreeVisitor
   //-------------------------------------
-  public QueryTreeVisitor(int startPosition, int endPosition)
-    : base(startPosition, endPosition)
+  public QueryTreeVisitor(int line, int column)
+    : base(line, column)
   {
   }
 

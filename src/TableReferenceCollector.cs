@@ -12,8 +12,8 @@ internal sealed class TableReferenceCollector : FragmentPositionVisitor
     private List<DerivedTableInfo> variableEntries;
     private QueryDerivedTable currentDerivedTable;
 
-    public TableReferenceCollector(int startOffset, int endOffset)
-        : base(startOffset, endOffset)
+    public TableReferenceCollector(int line, int column)
+        : base(line, column)
     {
         SetEntries(new List<DerivedTableInfo>());
     }
@@ -47,7 +47,7 @@ internal sealed class TableReferenceCollector : FragmentPositionVisitor
         currentDerivedTable = node;
         // The same offsets as this visitor's are passed on, so the subquery's results cover the
         // same range.
-        DerivedTableCollector collector = new DerivedTableCollector(node, StartOffset, EndOffset);
+        DerivedTableCollector collector = new DerivedTableCollector(node, TargetLine, TargetColumn);
         node.AcceptChildren(collector);
         GetEntries().AddRange(collector.GetResults());
         base.Visit(node);
@@ -56,10 +56,10 @@ internal sealed class TableReferenceCollector : FragmentPositionVisitor
     public override void Visit(VariableTableReference node)
     {
         // With no variable list set, table variables are never recorded. Otherwise the first entry
-        // whose Tail equals the variable name wins.
+        // whose VariableName equals the variable name wins.
         DerivedTableInfo entry = variableEntries == null
             ? null
-            : variableEntries.FirstOrDefault(item => item.Tail == node.Variable.Name);
+            : variableEntries.FirstOrDefault(item => item.VariableName == node.Variable.Name);
 
         if (entry != null)
         {
@@ -93,27 +93,27 @@ internal sealed class TableReferenceCollector : FragmentPositionVisitor
         }
 
         DerivedTableInfo entry = new DerivedTableInfo();
-        entry.SourceAlias = node.SchemaObject.BaseIdentifier.Value;
-        entry.SourceSchema = Quote(node.SchemaObject.BaseIdentifier.Value, node.SchemaObject.BaseIdentifier.QuoteType);
+        entry.ObjectName = node.SchemaObject.BaseIdentifier.Value;
+        entry.QuotedName = Quote(node.SchemaObject.BaseIdentifier.Value, node.SchemaObject.BaseIdentifier.QuoteType);
 
         if (node.SchemaObject.ServerIdentifier != null)
         {
             string serverName = node.SchemaObject.ServerIdentifier.Value;
-            entry.OwnerName = Quote(serverName, node.SchemaObject.ServerIdentifier.QuoteType);
-            // SchemaName holds the unquoted server name, and OwnerName holds the quoted form.
-            entry.SchemaName = serverName;
+            entry.QuotedServer = Quote(serverName, node.SchemaObject.ServerIdentifier.QuoteType);
+            // ServerName holds the unquoted server name, and QuotedServer holds the quoted form.
+            entry.ServerName = serverName;
         }
 
         if (node.SchemaObject.DatabaseIdentifier != null)
         {
-            entry.Prefix = Quote(node.SchemaObject.DatabaseIdentifier.Value, node.SchemaObject.DatabaseIdentifier.QuoteType);
-            entry.Suffix = node.SchemaObject.DatabaseIdentifier.Value;
+            entry.QuotedDatabase = Quote(node.SchemaObject.DatabaseIdentifier.Value, node.SchemaObject.DatabaseIdentifier.QuoteType);
+            entry.DatabaseName = node.SchemaObject.DatabaseIdentifier.Value;
         }
 
         if (node.SchemaObject.SchemaIdentifier != null)
         {
-            entry.Qualifier = Quote(node.SchemaObject.SchemaIdentifier.Value, node.SchemaObject.SchemaIdentifier.QuoteType);
-            entry.SourceName = node.SchemaObject.SchemaIdentifier.Value;
+            entry.QuotedSchema = Quote(node.SchemaObject.SchemaIdentifier.Value, node.SchemaObject.SchemaIdentifier.QuoteType);
+            entry.SchemaName = node.SchemaObject.SchemaIdentifier.Value;
         }
 
         // Without an alias, the prefix is built from database, schema and object name. Each part
@@ -122,14 +122,14 @@ internal sealed class TableReferenceCollector : FragmentPositionVisitor
         if (node.Alias == null)
         {
             entry.QuotedAlias = string.Concat(
-                entry.Prefix == "" ? "" : string.Concat(entry.Prefix, StringLookup.fi(9641)),
-                entry.Qualifier == "" ? "" : string.Concat(entry.Qualifier, StringLookup.fi(9641)),
-                entry.SourceSchema,
+                entry.QuotedDatabase == "" ? "" : string.Concat(entry.QuotedDatabase, StringLookup.fi(9641)),
+                entry.QuotedSchema == "" ? "" : string.Concat(entry.QuotedSchema, StringLookup.fi(9641)),
+                entry.QuotedName,
                 StringLookup.fi(9641));
             entry.PlainAlias = string.Concat(
-                entry.Suffix == "" ? "" : string.Concat(entry.Suffix, StringLookup.fi(9641)),
-                entry.SourceName == "" ? "" : string.Concat(entry.SourceName, StringLookup.fi(9641)),
-                entry.SourceAlias,
+                entry.DatabaseName == "" ? "" : string.Concat(entry.DatabaseName, StringLookup.fi(9641)),
+                entry.SchemaName == "" ? "" : string.Concat(entry.SchemaName, StringLookup.fi(9641)),
+                entry.ObjectName,
                 StringLookup.fi(9641));
         }
         else
@@ -151,27 +151,27 @@ internal sealed class TableReferenceCollector : FragmentPositionVisitor
 
         DerivedTableInfo entry = new DerivedTableInfo();
         SchemaObjectName schemaObject = node.SchemaObject;
-        entry.SourceAlias = schemaObject.BaseIdentifier.Value;
-        entry.SourceSchema = Quote(schemaObject.BaseIdentifier.Value, schemaObject.BaseIdentifier.QuoteType);
+        entry.ObjectName = schemaObject.BaseIdentifier.Value;
+        entry.QuotedName = Quote(schemaObject.BaseIdentifier.Value, schemaObject.BaseIdentifier.QuoteType);
         entry.IsDistinct = IntConstants.fm(1) != 0;
 
         if (node.SchemaObject.ServerIdentifier != null)
         {
             string serverName = node.SchemaObject.ServerIdentifier.Value;
-            entry.OwnerName = Quote(serverName, node.SchemaObject.ServerIdentifier.QuoteType);
-            entry.SchemaName = serverName;
+            entry.QuotedServer = Quote(serverName, node.SchemaObject.ServerIdentifier.QuoteType);
+            entry.ServerName = serverName;
         }
 
         if (node.SchemaObject.DatabaseIdentifier != null)
         {
-            entry.Prefix = Quote(schemaObject.DatabaseIdentifier.Value, schemaObject.DatabaseIdentifier.QuoteType);
-            entry.Suffix = schemaObject.DatabaseIdentifier.Value;
+            entry.QuotedDatabase = Quote(schemaObject.DatabaseIdentifier.Value, schemaObject.DatabaseIdentifier.QuoteType);
+            entry.DatabaseName = schemaObject.DatabaseIdentifier.Value;
         }
 
         if (schemaObject.SchemaIdentifier != null)
         {
-            entry.Qualifier = Quote(schemaObject.SchemaIdentifier.Value, schemaObject.SchemaIdentifier.QuoteType);
-            entry.SourceName = schemaObject.SchemaIdentifier.Value;
+            entry.QuotedSchema = Quote(schemaObject.SchemaIdentifier.Value, schemaObject.SchemaIdentifier.QuoteType);
+            entry.SchemaName = schemaObject.SchemaIdentifier.Value;
         }
 
         // A function with no alias gets empty alias prefixes rather than its qualified name.

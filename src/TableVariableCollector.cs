@@ -9,35 +9,35 @@ sealed class TableVariableCollector : FragmentPositionVisitor
 {
     private bool visited;
     private bool everythingCreate;
-    private TSqlStatement ast;
-    private List<DerivedTableInfo> declareVariables;
+    private TSqlStatement statement;
+    private List<DerivedTableInfo> tableVariables;
 
     public TSqlStatement GetStatement()
     {
-        return ast;
+        return statement;
     }
 
     private void SetStatement(TSqlStatement value)
     {
-        ast = value;
+        statement = value;
     }
 
     public List<DerivedTableInfo> GetTableVariables()
     {
-        return declareVariables;
+        return tableVariables;
     }
 
     private void SetTableVariables(List<DerivedTableInfo> value)
     {
-        declareVariables = value;
+        tableVariables = value;
     }
 
-    public TableVariableCollector(int startLine, int endLine) : base(startLine, endLine)
+    public TableVariableCollector(int line, int column) : base(line, column)
     {
         SetTableVariables(new List<DerivedTableInfo>());
     }
     /// <summary>
-    /// Passes -1 for both lines, so the position range is not meant to select anything in this
+    /// Passes -1 for line and column, so the position is not meant to select anything in this
     /// mode.
     /// </summary>
     public TableVariableCollector(bool everythingCreate) : this(-1, -1)
@@ -74,15 +74,15 @@ sealed class TableVariableCollector : FragmentPositionVisitor
         DerivedTableInfo varDef = new DerivedTableInfo();
 
         varDef.IsDistinct = false;
-        varDef.SourceSchema = Quote(node.VariableName.Value, node.VariableName.QuoteType);
-        varDef.SourceAlias = node.VariableName.Value;
+        varDef.QuotedName = Quote(node.VariableName.Value, node.VariableName.QuoteType);
+        varDef.ObjectName = node.VariableName.Value;
 
         foreach (ColumnDefinition column in node.Definition.ColumnDefinitions)
         {
             varDef.ColumnNames.Add(column.ColumnIdentifier.Value);
         }
 
-        varDef.Tail = node.VariableName.Value;
+        varDef.VariableName = node.VariableName.Value;
 
         // Collected for every declaration in the script, not only within the kept statement.
         GetTableVariables().Add(varDef);
@@ -100,24 +100,24 @@ sealed class TableVariableCollector : FragmentPositionVisitor
             if (node.DataType.Name.ServerIdentifier != null)
             {
                 string serverName = node.DataType.Name.ServerIdentifier.Value;
-                varDef.OwnerName = Quote(serverName, node.DataType.Name.ServerIdentifier.QuoteType);
-                varDef.SchemaName = serverName;
+                varDef.QuotedServer = Quote(serverName, node.DataType.Name.ServerIdentifier.QuoteType);
+                varDef.ServerName = serverName;
             }
 
-            varDef.SourceAlias = node.DataType.Name.BaseIdentifier.Value;
-            varDef.SourceSchema = Quote(node.DataType.Name.BaseIdentifier.Value, node.DataType.Name.BaseIdentifier.QuoteType);
-            varDef.Tail = node.VariableName.Value;
+            varDef.ObjectName = node.DataType.Name.BaseIdentifier.Value;
+            varDef.QuotedName = Quote(node.DataType.Name.BaseIdentifier.Value, node.DataType.Name.BaseIdentifier.QuoteType);
+            varDef.VariableName = node.VariableName.Value;
 
             if (node.DataType.Name.DatabaseIdentifier != null)
             {
-                varDef.Prefix = Quote(node.DataType.Name.DatabaseIdentifier.Value, node.DataType.Name.DatabaseIdentifier.QuoteType);
-                varDef.Suffix = node.DataType.Name.DatabaseIdentifier.Value;
+                varDef.QuotedDatabase = Quote(node.DataType.Name.DatabaseIdentifier.Value, node.DataType.Name.DatabaseIdentifier.QuoteType);
+                varDef.DatabaseName = node.DataType.Name.DatabaseIdentifier.Value;
             }
 
             if (node.DataType.Name.SchemaIdentifier != null)
             {
-                varDef.Qualifier = Quote(node.DataType.Name.SchemaIdentifier.Value, node.DataType.Name.SchemaIdentifier.QuoteType);
-                varDef.SourceName = node.DataType.Name.SchemaIdentifier.Value;
+                varDef.QuotedSchema = Quote(node.DataType.Name.SchemaIdentifier.Value, node.DataType.Name.SchemaIdentifier.QuoteType);
+                varDef.SchemaName = node.DataType.Name.SchemaIdentifier.Value;
             }
 
             GetTableVariables().Add(varDef);

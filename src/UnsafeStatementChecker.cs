@@ -13,7 +13,7 @@ internal sealed class UnsafeStatementChecker : FragmentPositionVisitor
     private int _openTxCount;
     private TransactionStatement _firstTx;
 
-    public UnsafeStatementChecker(int startOffset, int endOffset) : base(startOffset, endOffset)
+    public UnsafeStatementChecker(int line, int column) : base(line, column)
     {
         _foundWarnStatements = new List<ExecutionTrackedRecord>();
     }
@@ -26,13 +26,13 @@ internal sealed class UnsafeStatementChecker : FragmentPositionVisitor
         {
             if (_firstTx != null)
             {
-                ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(_firstTx, StartOffset);
+                ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(_firstTx, TargetLine);
                 _foundWarnStatements.Add(warnStatement);
             }
         }
 
         // Level holds the statement's character offset, so warnings come back in script order.
-        return _foundWarnStatements.OrderBy(a => a.Level).ToList();
+        return _foundWarnStatements.OrderBy(warning => warning.Level).ToList();
     }
 
     public override void Visit(BeginTransactionStatement node)
@@ -87,7 +87,7 @@ internal sealed class UnsafeStatementChecker : FragmentPositionVisitor
         if (EdPlusSettings.Instance.CheckForTruncate &&
                 !(EdPlusSettings.Instance.IgnoreTempTables && node.TableName.BaseIdentifier.Value.StartsWith("#")))
         {
-            ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, StartOffset);
+            ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, TargetLine);
             _foundWarnStatements.Add(warnStatement);
         }
     }
@@ -96,31 +96,31 @@ internal sealed class UnsafeStatementChecker : FragmentPositionVisitor
         // Skipped when a WHERE clause exists, or when the FROM clause joins anything other than
         // plain named tables, because a join or derived source can act as the filter.
         if (!EdPlusSettings.Instance.CheckForUpdateNoWhere ||
-            (node.UpdateSpecification.FromClause != null && node.UpdateSpecification.FromClause.TableReferences.Any(a => !(a is NamedTableReference))) ||
+            (node.UpdateSpecification.FromClause != null && node.UpdateSpecification.FromClause.TableReferences.Any(reference => !(reference is NamedTableReference))) ||
             node.UpdateSpecification.WhereClause != null) return;
 
         if (EdPlusSettings.Instance.IgnoreTempTables && IsIgnorableTable(node.UpdateSpecification.Target)) return;
 
-        ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, StartOffset);
+        ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, TargetLine);
         _foundWarnStatements.Add(warnStatement);
     }
     public override void Visit(DeleteStatement node)
     {
         if (!EdPlusSettings.Instance.CheckForDeleteNoWhere ||
-            (node.DeleteSpecification.FromClause != null && node.DeleteSpecification.FromClause.TableReferences.Any(a => !(a is NamedTableReference))) ||
+            (node.DeleteSpecification.FromClause != null && node.DeleteSpecification.FromClause.TableReferences.Any(reference => !(reference is NamedTableReference))) ||
             node.DeleteSpecification.WhereClause != null) return;
 
         if (EdPlusSettings.Instance.IgnoreTempTables && IsIgnorableTable(node.DeleteSpecification.Target)) return;
 
-        ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, StartOffset);
+        ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, TargetLine);
         _foundWarnStatements.Add(warnStatement);
     }
     public override void Visit(DropTableStatement node)
     {
         if (EdPlusSettings.Instance.CheckForDropTable &&
-            !(EdPlusSettings.Instance.IgnoreTempTables && node.Objects.All(a => a.BaseIdentifier.Value.StartsWith("#"))
+            !(EdPlusSettings.Instance.IgnoreTempTables && node.Objects.All(table => table.BaseIdentifier.Value.StartsWith("#"))
             )) {
-            ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, StartOffset);
+            ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, TargetLine);
             _foundWarnStatements.Add(warnStatement);
         }
     }
@@ -129,7 +129,7 @@ internal sealed class UnsafeStatementChecker : FragmentPositionVisitor
         // Dropping a database shares the drop-table setting rather than having its own switch.
         if (EdPlusSettings.Instance.CheckForDropTable)
         {
-            ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, StartOffset);
+            ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, TargetLine);
             _foundWarnStatements.Add(warnStatement);
         }
     }
@@ -161,7 +161,7 @@ internal sealed class UnsafeStatementChecker : FragmentPositionVisitor
         foundWarnStatement.Name = StringLookup.fi(117522);
 
         var tokens = statement.ScriptTokenStream.Skip(statement.FirstTokenIndex).Take(statement.LastTokenIndex - statement.FirstTokenIndex + 1);
-        foundWarnStatement.Label = string.Join("", tokens.Select(a => a.Text.Replace((char)IntConstants.fm(52), (char)IntConstants.fm(43))).ToList());
+        foundWarnStatement.Label = string.Join("", tokens.Select(token => token.Text.Replace((char)IntConstants.fm(52), (char)IntConstants.fm(43))).ToList());
 
         // The reported line adds the given offset to the parser's line, so the position matches
         // the editor when only a selection was parsed; the column is not shifted.

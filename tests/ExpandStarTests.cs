@@ -65,8 +65,8 @@ public class ExpandStarTests
     public void TheTablesOfTheStarAreFoundWithTheirColumns()
     {
         List<DerivedTableInfo> named = Tables("select * from dbo.t1 a join t2 on a.id = t2.t1_id");
-        Assert.Equal(new[] { "t1", "t2" }, named.Select(table => table.SourceAlias));
-        Assert.Equal("dbo", named[0].SourceName);
+        Assert.Equal(new[] { "t1", "t2" }, named.Select(table => table.ObjectName));
+        Assert.Equal("dbo", named[0].SchemaName);
         Assert.StartsWith("a", named[0].QuotedAlias);
         Assert.StartsWith("t2", named[1].QuotedAlias);
 

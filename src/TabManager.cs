@@ -25,7 +25,7 @@ internal sealed partial class TabManager
 			// back by caption, so two windows with the same caption resolve to the first one.
 			List<Window> windows = Host.Current.DTE.Windows.OfType<Window>().Where((Window window) => !window.Kind.Equals("Document", StringComparison.OrdinalIgnoreCase)).ToList();
 			selectedCaption = Host.Current.DTE.ActiveWindow.Caption;
-			SearchForm2 switcher = new SearchForm2(windows.Select((Window window) => window.Caption).ToList(), selectedCaption);
+			WindowSwitcherForm switcher = new WindowSwitcherForm(windows.Select((Window window) => window.Caption).ToList(), selectedCaption);
 			try
 			{
 				// The dialog opens offset up and left of the mouse pointer so it appears near

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-internal sealed class SearchForm2 : Form
+internal sealed class WindowSwitcherForm : Form
 {
   private IList<string> items;
   private string currentValue;
@@ -19,14 +19,14 @@ internal sealed class SearchForm2 : Form
   private Panel searchInputPanel;
   private Button btnExport;
 
-  public SearchForm2(IList<string> items, string currentValue)
+  public WindowSwitcherForm(IList<string> items, string currentValue)
   {
     this.items = items;
     this.currentValue = currentValue;
     this.InitializeComponent();
     SizeF sizeF;
     using (Graphics graphics = this.CreateGraphics())
-      sizeF = graphics.MeasureString(this.items.Aggregate<string, string>("", (Func<string, string, string>) ((longest, value) => longest.Length > value.Length ? longest : value)), this.resultDataGrid.DefaultCellStyle.Font);
+      sizeF = graphics.MeasureString(this.items.Aggregate<string, string>("", (longest, value) => longest.Length > value.Length ? longest : value), this.resultDataGrid.DefaultCellStyle.Font);
     this.Width = Math.Min(Convert.ToInt32(sizeF.Width) + IntConstants.fm(35), IntConstants.fm(32));
     this.FillGrid(this.items);
   }
@@ -43,20 +43,20 @@ internal sealed class SearchForm2 : Form
 
   private void FillGrid(IList<string> values)
   {
-    DataGridViewCell dataGridViewCell = (DataGridViewCell) null;
+    DataGridViewCell dataGridViewCell = null;
     this.resultDataGrid.Rows.Clear();
     if (values.Count > 0)
     {
-      foreach (string str in (IEnumerable<string>) values)
+      foreach (string str in values)
       {
         dataGridViewCell = this.resultDataGrid.Rows[this.resultDataGrid.Rows.Add()].Cells[0];
-        dataGridViewCell.Value = (object) str;
+        dataGridViewCell.Value = str;
         if (str == this.currentValue)
           dataGridViewCell.Style.BackColor = Color.FromArgb(IntConstants.fm(409), IntConstants.fm(409), IntConstants.fm(409));
       }
       // Clearing the current cell leaves no row highlighted by default; only a single match is
       // preselected, so Enter can pick it right away.
-      this.resultDataGrid.CurrentCell = (DataGridViewCell) null;
+      this.resultDataGrid.CurrentCell = null;
       if (values.Count == 1)
         this.resultDataGrid.Rows[0].Selected = true;
     }
@@ -76,11 +76,11 @@ internal sealed class SearchForm2 : Form
 
   private void searchTextBox_TextChanged(object sender, EventArgs e)
   {
-    List<string> list = (List<string>) null;
+    List<string> list = null;
     // Filtering is case-insensitive: both the filter and each item are lowered before the
     // substring test.
     string filter = (sender as TextBox).Text.ToLower();
-    list = Enumerable.ToList<string>(Enumerable.Where<string>((IEnumerable<string>) this.items, (Func<string, bool>) (item => item.ToLower().Contains(filter))));
+    list = Enumerable.ToList<string>(Enumerable.Where<string>(this.items, item => item.ToLower().Contains(filter)));
     this.FillGrid(list);
   }
 
@@ -88,21 +88,21 @@ internal sealed class SearchForm2 : Form
   {
     if (e.KeyCode == Keys.Subtract || e.KeyCode == Keys.Add || e.KeyCode == Keys.Down || e.KeyCode == Keys.Up)
     {
-      string s = "";
+      string keys = "";
       if (e.KeyCode == Keys.Down)
-        s = "{DOWN}";
+        keys = "{DOWN}";
       else if (e.KeyCode == Keys.Up)
-        s = "{UP}";
+        keys = "{UP}";
       else if (e.KeyCode == Keys.Subtract)
-        s = "{SUBTRACT}";
+        keys = "{SUBTRACT}";
       else if (e.KeyCode == Keys.Add)
-        s = "{ADD}";
+        keys = "{ADD}";
       // Captured before Focus, because focusing the grid can make a cell current; with no current
       // cell the key is not forwarded, so the first arrow press only moves focus.
-      bool flag = this.resultDataGrid.CurrentCell == null;
+      bool noCurrentCell = this.resultDataGrid.CurrentCell == null;
       this.resultDataGrid.Focus();
-      if (!flag)
-        SendKeys.SendWait(s);
+      if (!noCurrentCell)
+        SendKeys.SendWait(keys);
       (sender as TextBox).Focus();
       e.Handled = true;
     }
@@ -126,13 +126,13 @@ internal sealed class SearchForm2 : Form
     }
   }
 
-  private void SearchForm2_Shown(object sender, EventArgs e)
+  private void WindowSwitcherForm_Shown(object sender, EventArgs e)
   {
-    this.resultDataGrid.CurrentCell = (DataGridViewCell) null;
+    this.resultDataGrid.CurrentCell = null;
     this.searchTextBox.Focus();
   }
 
-  private void SearchForm2_KeyUp(object sender, KeyEventArgs e)
+  private void WindowSwitcherForm_KeyUp(object sender, KeyEventArgs e)
   {
     // Handled at form level because KeyPreview is on, so Escape cancels from any child control.
     if (e.KeyCode != Keys.Escape)
@@ -177,18 +177,7 @@ internal sealed class SearchForm2 : Form
     this.searchInputPanel.SuspendLayout();
     this.SuspendLayout();
     this.searchPanel.BorderStyle = BorderStyle.FixedSingle;
-    Control.ControlCollection controls1 = this.searchPanel.Controls;
-    Control[] controls2 = new Control[3];
-    int index1 = 0;
-    DataGridView dataGridView = this.resultDataGrid;
-    controls2[index1] = (Control) dataGridView;
-    int index2 = 1;
-    Panel panel1 = this.searchInputPanel;
-    controls2[index2] = (Control) panel1;
-    int index3 = 2;
-    Panel panel2 = this.spacerPanel;
-    controls2[index3] = (Control) panel2;
-    controls1.AddRange(controls2);
+    this.searchPanel.Controls.AddRange(new Control[] { this.resultDataGrid, this.searchInputPanel, this.spacerPanel });
     this.searchPanel.Dock = DockStyle.Fill;
     this.searchPanel.Location = new Point(0, 0);
     this.searchPanel.Name = "searchPanel";
@@ -203,12 +192,7 @@ internal sealed class SearchForm2 : Form
     this.resultDataGrid.CellBorderStyle = DataGridViewCellBorderStyle.None;
     this.resultDataGrid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
     this.resultDataGrid.ColumnHeadersVisible = false;
-    DataGridViewColumnCollection columns = this.resultDataGrid.Columns;
-    DataGridViewColumn[] dataGridViewColumnArray = new DataGridViewColumn[1];
-    int index4 = 0;
-    DataGridViewTextBoxColumn textBoxColumn = this.valueColumn;
-    dataGridViewColumnArray[index4] = (DataGridViewColumn) textBoxColumn;
-    columns.AddRange(dataGridViewColumnArray);
+    this.resultDataGrid.Columns.AddRange(new DataGridViewColumn[] { this.valueColumn });
     this.resultDataGrid.Dock = DockStyle.Fill;
     this.resultDataGrid.GridColor = Color.White;
     this.resultDataGrid.Location = new Point(0, IntConstants.fm(56));
@@ -226,8 +210,8 @@ internal sealed class SearchForm2 : Form
     this.valueColumn.HeaderText = "Value";
     this.valueColumn.Name = "Value";
     this.valueColumn.ReadOnly = true;
-    this.searchInputPanel.Controls.Add((Control) this.searchTextBox);
-    this.searchInputPanel.Controls.Add((Control) this.btnExport);
+    this.searchInputPanel.Controls.Add(this.searchTextBox);
+    this.searchInputPanel.Controls.Add(this.btnExport);
     this.searchInputPanel.Dock = DockStyle.Top;
     this.searchInputPanel.Location = new Point(0, 0);
     this.searchInputPanel.Name = "searchInputPanel";
@@ -261,14 +245,14 @@ internal sealed class SearchForm2 : Form
     this.AutoScaleDimensions = new SizeF(IntConstants.fo(7), IntConstants.fo(8));
     this.AutoScaleMode = AutoScaleMode.Font;
     this.ClientSize = new Size(IntConstants.fm(583), IntConstants.fm(90));
-    this.Controls.Add((Control) this.searchPanel);
+    this.Controls.Add(this.searchPanel);
     this.FormBorderStyle = FormBorderStyle.None;
     this.KeyPreview = true;
-    this.Name = nameof (SearchForm2);
+    this.Name = nameof(WindowSwitcherForm);
     this.StartPosition = FormStartPosition.Manual;
     this.Text = "Gridview Search";
-    this.Shown += new EventHandler(this.SearchForm2_Shown);
-    this.KeyUp += new KeyEventHandler(this.SearchForm2_KeyUp);
+    this.Shown += new EventHandler(this.WindowSwitcherForm_Shown);
+    this.KeyUp += new KeyEventHandler(this.WindowSwitcherForm_KeyUp);
     this.MouseDown += new MouseEventHandler(this.DragForm_MouseDown);
     this.searchPanel.ResumeLayout(false);
     ((ISupportInitialize) this.resultDataGrid).EndInit();

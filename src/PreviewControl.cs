@@ -9,91 +9,91 @@ using System.Windows.Forms;
 /// </summary>
 internal sealed class PreviewControl : UserControl
 {
-   private event EventHandler onSrvListClicked;
-   private event EventHandler onCbBoxClicked;
-   private int iUnhidedServersFlag;
-   private string strNeededDbName;
+   private event EventHandler clicked;
+   private event EventHandler doubleClicked;
+   private int pageNumber;
+   private string caption;
    private System.ComponentModel.IContainer components;
-   private Label lbMessage;
-   private Panel pnlContent;
-   private PictureBox pbArrow;
-   private Panel pnlHideUnhide;
+   private Label warningLabel;
+   private Panel overlayPanel;
+   private PictureBox imageBox;
+   private Panel footerPanel;
    /// <summary>
    /// The number is stored once here and has no setter, so GetPageNumber returns the same value for
    /// the life of the tile.
    /// </summary>
-   public PreviewControl(int iSrvCntFlag)
+   public PreviewControl(int pageNumber)
    {
    InitializeComponent();
-   setSrvCntFlag(iSrvCntFlag);
+   SetPageNumber(pageNumber);
    }
 
-   public void AddClicked(EventHandler srvListClicked)
+   public void AddClicked(EventHandler handler)
      {
-     onSrvListClicked += srvListClicked;
+     clicked += handler;
      }
 
-   public void RemoveClicked(EventHandler srvListClicked)
+   public void RemoveClicked(EventHandler handler)
      {
-     onSrvListClicked -= srvListClicked;
+     clicked -= handler;
      }
 
-   public void AddDoubleClicked(EventHandler cbBoxClicked)
+   public void AddDoubleClicked(EventHandler handler)
      {
-     onCbBoxClicked += cbBoxClicked;
+     doubleClicked += handler;
      }
 
-   public void RemoveDoubleClicked(EventHandler cbBoxClicked)
+   public void RemoveDoubleClicked(EventHandler handler)
      {
-     onCbBoxClicked -= cbBoxClicked;
+     doubleClicked -= handler;
      }
 
    public int GetPageNumber()
      {
-     return iUnhidedServersFlag;
+     return pageNumber;
      }
 
-   private void setSrvCntFlag(int iSrvCntFlag)
+   private void SetPageNumber(int pageNumber)
      {
-     this.iUnhidedServersFlag = iSrvCntFlag;
+     this.pageNumber = pageNumber;
      }
 
-   public void SetImage(Bitmap bitmapArrow)
+   public void SetImage(Bitmap image)
      {
      // A null image only reveals the warning label. A previously set image stays in place, and a
      // later non-null image does not hide the label again.
-     if (bitmapArrow != null)
+     if (image != null)
        {
-       pbArrow.BackgroundImageLayout = ImageLayout.Zoom;
-       pbArrow.BackgroundImage = bitmapArrow;
+       imageBox.BackgroundImageLayout = ImageLayout.Zoom;
+       imageBox.BackgroundImage = image;
        }
      else
        {
-       lbMessage.Visible = true;
+       warningLabel.Visible = true;
        }
      }
 
    public bool IsOverlayVisible()
      {
-     return pnlContent.Visible;
+     return overlayPanel.Visible;
      }
 
    /// <summary>
    /// Toggles the small strip at the top right, which starts hidden.
    /// </summary>
-   public void SetOverlayVisible(bool pnlHideUnhideVisible)
+   public void SetOverlayVisible(bool visible)
      {
-     pnlContent.Visible = pnlHideUnhideVisible;
+     overlayPanel.Visible = visible;
      }
 
    public string GetCaption()
      {
-     return strNeededDbName;
+     return caption;
      }
 
-   public void SetCaption(string strNeededDbName)
+   public void SetCaption(string caption)
      {
-     this.strNeededDbName = strNeededDbName;
+     this.caption = caption;
      }
 
    /// <summary>
@@ -101,125 +101,125 @@ internal sealed class PreviewControl : UserControl
    /// </summary>
    public void HideFooter()
      {
-     pnlHideUnhide.Visible = false;
+     footerPanel.Visible = false;
      }
 
    public void ShowFooter()
      {
-     pnlHideUnhide.Visible = true;
+     footerPanel.Visible = true;
      }
 
    public bool IsFooterVisible()
      {
-     return pnlHideUnhide.Visible;
+     return footerPanel.Visible;
      }
 
-   private void pbArrowClick(object sender, System.EventArgs e)
+   private void imageBoxClick(object sender, System.EventArgs e)
      {
      // The null check skips the call when no listener is attached; invoking an empty event would
      // throw.
-     if (onSrvListClicked != null)
+     if (clicked != null)
        {
-       onSrvListClicked.Invoke(this, e);
+       clicked.Invoke(this, e);
        }
      }
 
    private void controlClick(object sender, System.EventArgs e)
      {
-     if (onSrvListClicked != null)
+     if (clicked != null)
        {
-       onSrvListClicked.Invoke(this, e);
+       clicked.Invoke(this, e);
        }
      }
 
-   private void pbArrowDoubleClick(object sender, System.EventArgs e)
+   private void imageBoxDoubleClick(object sender, System.EventArgs e)
      {
-     if (onCbBoxClicked != null)
+     if (doubleClicked != null)
        {
-       onCbBoxClicked.Invoke(this, e);
+       doubleClicked.Invoke(this, e);
        }
      }
 
-   private void lbMessageDoubleClick(object sender, System.EventArgs e)
+   private void warningLabelDoubleClick(object sender, System.EventArgs e)
      {
-     if (onCbBoxClicked != null)
+     if (doubleClicked != null)
        {
-       onCbBoxClicked.Invoke(this, e);
+       doubleClicked.Invoke(this, e);
        }
      }
 
-   private void lbMessageClick(object sender, System.EventArgs e)
+   private void warningLabelClick(object sender, System.EventArgs e)
      {
-     if (onSrvListClicked != null)
+     if (clicked != null)
        {
-       onSrvListClicked.Invoke(this, e);
+       clicked.Invoke(this, e);
        }
      }
 
    private void controlDoubleClick(object sender, System.EventArgs e)
      {
-     if (onCbBoxClicked != null)
+     if (doubleClicked != null)
        {
-       onCbBoxClicked.Invoke(this, e);
+       doubleClicked.Invoke(this, e);
        }
      }
 
    private void InitializeComponent()
      {
-     lbMessage = new Label();
-     pnlContent = new Panel();
-     pbArrow = new PictureBox();
-     pnlHideUnhide = new Panel();
-     ((System.ComponentModel.ISupportInitialize)pbArrow).BeginInit();
+     warningLabel = new Label();
+     overlayPanel = new Panel();
+     imageBox = new PictureBox();
+     footerPanel = new Panel();
+     ((System.ComponentModel.ISupportInitialize)imageBox).BeginInit();
      SuspendLayout();
-     lbMessage.BackColor = System.Drawing.Color.White;
-     lbMessage.Font = new System.Drawing.Font("Microsoft Sans Serif", (float)9, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
-     lbMessage.Location = new System.Drawing.Point(52, 52);
-     lbMessage.Name = "lbMessage";
-     lbMessage.Size = new System.Drawing.Size(105, 105);
-     lbMessage.TabIndex = 44;
-     lbMessage.Text = "SR";
-     lbMessage.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-     lbMessage.ForeColor = System.Drawing.Color.DarkRed;
-     lbMessage.Visible = false;
-     lbMessage.Click += new System.EventHandler(this.lbMessageClick);
-     lbMessage.DoubleClick += new System.EventHandler(this.lbMessageDoubleClick);
-     pnlContent.BackColor = System.Drawing.Color.DarkRed;
-     pnlContent.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-     pnlContent.Location = new System.Drawing.Point(178, 33);
-     pnlContent.Name = "pnlContent";
-     pnlContent.Size = new System.Drawing.Size(45, 22);
-     pnlContent.TabIndex = 47;
-     pnlContent.Visible = false;
-     pbArrow.Anchor = (System.Windows.Forms.AnchorStyles)7;
-     pbArrow.BackColor = System.Drawing.SystemColors.Window;
-     pbArrow.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-     pbArrow.Location = new System.Drawing.Point(33, 33);
-     pbArrow.Name = "pbArrow";
-     pbArrow.Size = new System.Drawing.Size(77, 77);
-     pbArrow.TabIndex = 46;
-     pbArrow.TabStop = false;
-     pbArrow.Click += new System.EventHandler(this.pbArrowClick);
-     pbArrow.DoubleClick += new System.EventHandler(this.pbArrowDoubleClick);
-     pnlHideUnhide.BackColor = System.Drawing.Color.FromArgb(0, 127, 128);
-     pnlHideUnhide.Dock = System.Windows.Forms.DockStyle.Left;
-     pnlHideUnhide.Location = new System.Drawing.Point(0, 101);
-     pnlHideUnhide.Name = "pnlHideUnhide";
-     pnlHideUnhide.Size = new System.Drawing.Size(66, 44);
-     pnlHideUnhide.TabIndex = 8;
-     pnlHideUnhide.Visible = false;
-     AutoScaleDimensions = new System.Drawing.SizeF((float)6, (float)13);
+     warningLabel.BackColor = System.Drawing.Color.White;
+     warningLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 9f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
+     warningLabel.Location = new System.Drawing.Point(52, 52);
+     warningLabel.Name = "lbMessage";
+     warningLabel.Size = new System.Drawing.Size(105, 105);
+     warningLabel.TabIndex = 44;
+     warningLabel.Text = "SR";
+     warningLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+     warningLabel.ForeColor = System.Drawing.Color.DarkRed;
+     warningLabel.Visible = false;
+     warningLabel.Click += new System.EventHandler(this.warningLabelClick);
+     warningLabel.DoubleClick += new System.EventHandler(this.warningLabelDoubleClick);
+     overlayPanel.BackColor = System.Drawing.Color.DarkRed;
+     overlayPanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+     overlayPanel.Location = new System.Drawing.Point(178, 33);
+     overlayPanel.Name = "pnlContent";
+     overlayPanel.Size = new System.Drawing.Size(45, 22);
+     overlayPanel.TabIndex = 47;
+     overlayPanel.Visible = false;
+     imageBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+     imageBox.BackColor = System.Drawing.SystemColors.Window;
+     imageBox.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+     imageBox.Location = new System.Drawing.Point(33, 33);
+     imageBox.Name = "pbArrow";
+     imageBox.Size = new System.Drawing.Size(77, 77);
+     imageBox.TabIndex = 46;
+     imageBox.TabStop = false;
+     imageBox.Click += new System.EventHandler(this.imageBoxClick);
+     imageBox.DoubleClick += new System.EventHandler(this.imageBoxDoubleClick);
+     footerPanel.BackColor = System.Drawing.Color.FromArgb(0, 127, 128);
+     footerPanel.Dock = System.Windows.Forms.DockStyle.Left;
+     footerPanel.Location = new System.Drawing.Point(0, 101);
+     footerPanel.Name = "pnlHideUnhide";
+     footerPanel.Size = new System.Drawing.Size(66, 44);
+     footerPanel.TabIndex = 8;
+     footerPanel.Visible = false;
+     AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
      AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
      BackColor = System.Drawing.Color.WhiteSmoke;
-     Controls.Add(lbMessage);
-     Controls.Add(pnlContent);
-     Controls.Add(pnlHideUnhide);
-     Controls.Add(pbArrow);
+     Controls.Add(warningLabel);
+     Controls.Add(overlayPanel);
+     Controls.Add(footerPanel);
+     Controls.Add(imageBox);
      Name = "PreviewControl";
      Size = new System.Drawing.Size(66, 66);
      Click += new System.EventHandler(this.controlClick);
      DoubleClick += new System.EventHandler(this.controlDoubleClick);
-     ((System.ComponentModel.ISupportInitialize)pbArrow).EndInit();
+     ((System.ComponentModel.ISupportInitialize)imageBox).EndInit();
      ResumeLayout(false);
      }
 

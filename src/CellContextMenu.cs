@@ -20,8 +20,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
 		string text = GetSelectedText();
 		Window window = Host.Current.Ide.OpenNewWindow();
 		// A null window means nothing opened, so the text is dropped.
-		bool flag = window != null;
-		if (flag)
+		if (window != null)
 		{
 			ReplaceDocumentText(text, window.Document);
 		}
@@ -30,8 +29,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
 	private void OnInsertAtStartClick(object sender, EventArgs e)
 	{
 		TextDocument textDocument = Host.Current.GetTextDocument(Host.Current.DTE.ActiveDocument);
-		bool flag = textDocument != null;
-		if (flag)
+		if (textDocument != null)
 		{
 			string text = GetSelectedText();
 			// The newline goes after the text so the existing first line stays on its own line; at
@@ -43,8 +41,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
 	private void OnInsertAtEndClick(object sender, EventArgs e)
 	{
 		TextDocument textDocument = Host.Current.GetTextDocument(Host.Current.DTE.ActiveDocument);
-		bool flag = textDocument != null;
-		if (flag)
+		if (textDocument != null)
 		{
 			string text = GetSelectedText();
 			textDocument.EndPoint.CreateEditPoint().Insert(Environment.NewLine + text);
@@ -54,8 +51,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
 	private void OnInsertAtCursorClick(object sender, EventArgs e)
 	{
 		TextDocument textDocument = Host.Current.GetTextDocument(Host.Current.DTE.ActiveDocument);
-		bool flag = textDocument != null;
-		if (flag)
+		if (textDocument != null)
 		{
 			string text = GetSelectedText();
 			EditPoint editPoint = textDocument.CreateEditPoint();
@@ -74,12 +70,10 @@ internal sealed class CellContextMenu : ContextMenuStrip
 
 	private void ReplaceDocumentText(string text, Document document)
 	{
-		bool flag = document != null;
-		if (flag)
+		if (document != null)
 		{
 			TextDocument textDocument = Host.Current.GetTextDocument(document);
-			bool flag2 = textDocument != null;
-			if (flag2)
+			if (textDocument != null)
 			{
 				// Replaces the span from start to end, so the document holds only the new text
 				// afterwards.
@@ -95,16 +89,14 @@ internal sealed class CellContextMenu : ContextMenuStrip
 	private string GetSelectedText()
 	{
 		string result = "";
-		bool flag = SourceControl is RichTextBox || SourceControl is TextBox;
-		if (flag)
+		if (SourceControl is RichTextBox || SourceControl is TextBox)
 		{
 			result = SourceControl.Text;
 		}
 		else
 		{
 			DataGridView grid = SourceControl as DataGridView;
-			bool flag2 = grid.SelectedCells.Count == 0;
-			if (flag2)
+			if (grid.SelectedCells.Count == 0)
 			{
 				result = StringLookup.Get(47500);
 			}

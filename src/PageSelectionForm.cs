@@ -203,10 +203,10 @@ sealed partial class PageSelectionForm : System.Windows.Forms.Form
     }
     private void CheckAllCheckBox_CheckedChanged(object sender, EventArgs e)
     {
-        bool is_checked = (sender as CheckBox).Checked;
-        for (int i = 0; i < flagListBox.Items.Count; i = unchecked(i + 1))
+        bool isChecked = (sender as CheckBox).Checked;
+        for (int i = 0; i < flagListBox.Items.Count; i++)
         {
-            flagListBox.SetItemChecked(i, is_checked);
+            flagListBox.SetItemChecked(i, isChecked);
         }
     }
     private void ResetButton_Click(object sender, EventArgs e)

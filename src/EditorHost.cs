@@ -112,7 +112,7 @@ public class EditorHost: Commander
             return;
         var checker = new UnsafeStatementChecker(start.Line - 1, 0);
         script.Accept(checker);
-        List<ExecutionTrackedRecord> warnings = checker.CollectEdits();
+        List<ExecutionTrackedRecord> warnings = checker.CollectWarnings();
         if (warnings.Count == 0)
             return;
         string message = string.Join(Environment.NewLine, warnings.Select(warning => warning.Name + " " + warning.Description + ": " + warning.Label))

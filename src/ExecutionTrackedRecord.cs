@@ -10,7 +10,7 @@ internal sealed class ExecutionTrackedRecord
     public string Label;
     public string Description;
     public bool IsActive;
-    public int Level;
+    public int Offset;
     public ExecutionTrackedRecord()
     {
         {

@@ -18,7 +18,7 @@ internal sealed class UnsafeStatementChecker : FragmentPositionVisitor
         _foundWarnStatements = new List<ExecutionTrackedRecord>();
     }
 
-    public List<ExecutionTrackedRecord> CollectEdits()
+    public List<ExecutionTrackedRecord> CollectWarnings()
     {
         // Open transactions are judged only after the whole script is visited; a positive balance
         // reports the first BEGIN or SAVE seen, not each one left open.
@@ -26,13 +26,12 @@ internal sealed class UnsafeStatementChecker : FragmentPositionVisitor
         {
             if (_firstTx != null)
             {
-                ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(_firstTx, TargetLine);
-                _foundWarnStatements.Add(warnStatement);
+                _foundWarnStatements.Add(CreateWarnStatementFromFragment(_firstTx, TargetLine));
             }
         }
 
-        // Level holds the statement's character offset, so warnings come back in script order.
-        return _foundWarnStatements.OrderBy(warning => warning.Level).ToList();
+        // Offset holds the statement's character offset, so warnings come back in script order.
+        return _foundWarnStatements.OrderBy(warning => warning.Offset).ToList();
     }
 
     public override void Visit(BeginTransactionStatement node)
@@ -87,8 +86,7 @@ internal sealed class UnsafeStatementChecker : FragmentPositionVisitor
         if (EdPlusSettings.Instance.CheckForTruncate &&
                 !(EdPlusSettings.Instance.IgnoreTempTables && node.TableName.BaseIdentifier.Value.StartsWith("#")))
         {
-            ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, TargetLine);
-            _foundWarnStatements.Add(warnStatement);
+            _foundWarnStatements.Add(CreateWarnStatementFromFragment(node, TargetLine));
         }
     }
     public override void Visit(UpdateStatement node)
@@ -101,8 +99,7 @@ internal sealed class UnsafeStatementChecker : FragmentPositionVisitor
 
         if (EdPlusSettings.Instance.IgnoreTempTables && IsIgnorableTable(node.UpdateSpecification.Target)) return;
 
-        ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, TargetLine);
-        _foundWarnStatements.Add(warnStatement);
+        _foundWarnStatements.Add(CreateWarnStatementFromFragment(node, TargetLine));
     }
     public override void Visit(DeleteStatement node)
     {
@@ -112,16 +109,14 @@ internal sealed class UnsafeStatementChecker : FragmentPositionVisitor
 
         if (EdPlusSettings.Instance.IgnoreTempTables && IsIgnorableTable(node.DeleteSpecification.Target)) return;
 
-        ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, TargetLine);
-        _foundWarnStatements.Add(warnStatement);
+        _foundWarnStatements.Add(CreateWarnStatementFromFragment(node, TargetLine));
     }
     public override void Visit(DropTableStatement node)
     {
         if (EdPlusSettings.Instance.CheckForDropTable &&
             !(EdPlusSettings.Instance.IgnoreTempTables && node.Objects.All(table => table.BaseIdentifier.Value.StartsWith("#"))
             )) {
-            ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, TargetLine);
-            _foundWarnStatements.Add(warnStatement);
+            _foundWarnStatements.Add(CreateWarnStatementFromFragment(node, TargetLine));
         }
     }
     public override void Visit(DropDatabaseStatement node)
@@ -129,8 +124,7 @@ internal sealed class UnsafeStatementChecker : FragmentPositionVisitor
         // Dropping a database shares the drop-table setting rather than having its own switch.
         if (EdPlusSettings.Instance.CheckForDropTable)
         {
-            ExecutionTrackedRecord warnStatement = CreateWarnStatementFromFragment(node, TargetLine);
-            _foundWarnStatements.Add(warnStatement);
+            _foundWarnStatements.Add(CreateWarnStatementFromFragment(node, TargetLine));
         }
     }
 
@@ -166,7 +160,7 @@ internal sealed class UnsafeStatementChecker : FragmentPositionVisitor
         // The reported line adds the given offset to the parser's line, so the position matches
         // the editor when only a selection was parsed; the column is not shifted.
         foundWarnStatement.Description = string.Format(StringLookup.fi(117525), statement.StartLine + line, statement.StartColumn);
-        foundWarnStatement.Level = statement.StartOffset;
+        foundWarnStatement.Offset = statement.StartOffset;
 
         if (statement is DeleteStatement)
         {

@@ -121,7 +121,7 @@ public class EditorHostTests
         var checker = new UnsafeStatementChecker(0, 0);
         script.Accept(checker);
         Assert.Empty(errors);
-        Assert.Equal(warnings, checker.CollectEdits().Count);
+        Assert.Equal(warnings, checker.CollectWarnings().Count);
     }
 
     [Fact]

@@ -35,7 +35,7 @@ internal sealed partial class TabManager
 				{
 					return false;
 				}
-				selectedCaption = switcher.GetFilterText();
+				selectedCaption = switcher.GetSelectedValue();
 			}
 			finally
 			{

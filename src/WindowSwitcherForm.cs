@@ -31,7 +31,7 @@ internal sealed class WindowSwitcherForm : Form
     this.FillGrid(this.items);
   }
 
-  public string GetFilterText()
+  public string GetSelectedValue()
   {
     return this.selectedValue;
   }

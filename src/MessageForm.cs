@@ -29,7 +29,7 @@ public class MessageForm : Form
 			// Capture is released first so the form's window, not the label, receives the drag
 			// started below.
 			NativeMethods.ReleaseCapture();
-			NativeMethods.SendMessage(Handle, 161, 2, 0);
+			NativeMethods.SendMessage(Handle, NativeMethods.WM_NCLBUTTONDOWN, NativeMethods.HTCAPTION, 0);
 		}
 	}
 

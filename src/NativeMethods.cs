@@ -9,8 +9,8 @@ using System.Windows.Forms;
 /// </summary>
 internal static class NativeMethods
 {
-    private const int WM_NCLBUTTONDOWN = 0xA1;
-    private const int HTCAPTION = 2;
+    internal const int WM_NCLBUTTONDOWN = 0xA1;
+    internal const int HTCAPTION = 2;
     private const uint WM_VSCROLL = 0x115;
 
     public static bool ReleaseCapture()

@@ -70,7 +70,7 @@ internal sealed class WindowSwitcherForm : Form
       // Releases mouse capture before sending the caption-hit message, so the system starts a
       // window drag.
       NativeMethods.ReleaseCapture();
-      NativeMethods.SendMessage(this.Handle, 0xA1, 2, 0);
+      NativeMethods.SendMessage(this.Handle, NativeMethods.WM_NCLBUTTONDOWN, NativeMethods.HTCAPTION, 0);
     }
   }
 

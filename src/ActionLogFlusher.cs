@@ -28,11 +28,11 @@ internal sealed partial class ActionLogFlusher
 
         History_QueryTextSaveTimer.Elapsed += OnTimedEvent;
 
-        if (ActionLoggerSettings.a().DbSaveEnabled)
+        if (ActionLoggerSettings.Default().DbSaveEnabled)
         {
             // The configured interval is scaled by a constant before use as the timer interval in
             // milliseconds.
-            History_QueryTextSaveTimer.Interval = ActionLoggerSettings.a().DbSaveInterval * IntConstants.fm(229);
+            History_QueryTextSaveTimer.Interval = ActionLoggerSettings.Default().DbSaveInterval * IntConstants.fm(229);
 
             History_QueryTextSaveTimer.Start();
         }
@@ -40,7 +40,7 @@ internal sealed partial class ActionLogFlusher
 
     public void Enqueue(ActionLogEntry info)
     {
-        if (ActionLoggerSettings.a().DbSaveEnabled)
+        if (ActionLoggerSettings.Default().DbSaveEnabled)
         {
             lock (queue_lock)
             {
@@ -49,9 +49,9 @@ internal sealed partial class ActionLogFlusher
 
             // The interval is compared first so an unchanged setting does not reassign it, and a
             // changed setting takes effect on the next enqueue.
-            if (History_QueryTextSaveTimer.Interval != ActionLoggerSettings.a().DbSaveInterval * IntConstants.fm(229))
+            if (History_QueryTextSaveTimer.Interval != ActionLoggerSettings.Default().DbSaveInterval * IntConstants.fm(229))
             {
-                History_QueryTextSaveTimer.Interval = ActionLoggerSettings.a().DbSaveInterval * IntConstants.fm(229);
+                History_QueryTextSaveTimer.Interval = ActionLoggerSettings.Default().DbSaveInterval * IntConstants.fm(229);
             }
 
             History_QueryTextSaveTimer.Enabled = true;
@@ -73,7 +73,7 @@ internal sealed partial class ActionLogFlusher
     {
         History_QueryTextSaveTimer.Enabled = false;
 
-        if (ActionLoggerSettings.a().DbSaveEnabled)
+        if (ActionLoggerSettings.Default().DbSaveEnabled)
         {
             FlushQueue();
         }
@@ -85,7 +85,7 @@ internal sealed partial class ActionLogFlusher
     /// </summary>
     private void OnTimedEvent(object unused_source, ElapsedEventArgs unused_e)
     {
-        if (ActionLoggerSettings.a().DbSaveEnabled)
+        if (ActionLoggerSettings.Default().DbSaveEnabled)
         {
             FlushQueue();
         }
@@ -103,10 +103,10 @@ internal sealed partial class ActionLogFlusher
                 return;
             var database = new UIConnectionInfo
             {
-                ServerName = ActionLoggerSettings.a().DbSaveServer,
-                DatabaseName = ActionLoggerSettings.a().DbSaveDatabase,
-                UserName = ActionLoggerSettings.a().DbSaveUser,
-                Password = ActionLoggerSettings.a().DbSavePassword,
+                ServerName = ActionLoggerSettings.Default().DbSaveServer,
+                DatabaseName = ActionLoggerSettings.Default().DbSaveDatabase,
+                UserName = ActionLoggerSettings.Default().DbSaveUser,
+                Password = ActionLoggerSettings.Default().DbSavePassword,
             };
             using (DbConnection connection = UIConnectionInfoUtil.GetConnection(database))
             using (DbCommand command = connection.CreateCommand())

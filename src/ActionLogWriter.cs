@@ -19,10 +19,10 @@ internal sealed class ActionLogWriter
         m_timer.AutoReset = true;
         m_timer.Elapsed += InnerTimerTick;
 
-        if (ActionLoggerSettings.a().FileSaveEnabled && ActionLoggerSettings.a().FileSaveInterval > 0)
+        if (ActionLoggerSettings.Default().FileSaveEnabled && ActionLoggerSettings.Default().FileSaveInterval > 0)
         {
             // The interval setting is in seconds; a value of 5 gives 5000 ms.
-            m_timer.Interval = ActionLoggerSettings.a().FileSaveInterval * 1000;
+            m_timer.Interval = ActionLoggerSettings.Default().FileSaveInterval * 1000;
             m_timer.Start();
         }
     }
@@ -31,7 +31,7 @@ internal sealed class ActionLogWriter
     {
         // With saving disabled, the timer stops and anything already queued is still flushed; the
         // new entry is dropped.
-        if (!ActionLoggerSettings.a().FileSaveEnabled)
+        if (!ActionLoggerSettings.Default().FileSaveEnabled)
         {
             m_timer.Enabled = false;
 
@@ -48,10 +48,10 @@ internal sealed class ActionLogWriter
             m_queue.Enqueue(entry);
         }
 
-        if (ActionLoggerSettings.a().FileSaveInterval > 0)
+        if (ActionLoggerSettings.Default().FileSaveInterval > 0)
         {
-            if (m_timer.Interval != ActionLoggerSettings.a().FileSaveInterval * 1000)
-                m_timer.Interval = ActionLoggerSettings.a().FileSaveInterval * 1000;
+            if (m_timer.Interval != ActionLoggerSettings.Default().FileSaveInterval * 1000)
+                m_timer.Interval = ActionLoggerSettings.Default().FileSaveInterval * 1000;
 
             m_timer.Enabled = true;
         }
@@ -99,7 +99,7 @@ internal sealed class ActionLogWriter
 
         try
         {
-            var mainPath = ActionLoggerSettings.a().FileSaveMainPath;
+            var mainPath = ActionLoggerSettings.Default().FileSaveMainPath;
 
             // One folder per day, named like 20240131, created if absent; the call returns the
             // existing folder otherwise.

@@ -35,7 +35,7 @@ internal sealed class HistoryViewerForm : Form
         var scanner = new FileScanner();
         var filter = new Regex(pattern.Text, RegexOptions.IgnoreCase);
         var worker = new Triple();
-        string folder = System.IO.Path.GetFullPath(ActionLoggerSettings.a().FileSaveMainPath);
+        string folder = System.IO.Path.GetFullPath(ActionLoggerSettings.Default().FileSaveMainPath);
         var files = scanner.FindFilesWithMatch(scanner.FindFilesBetween(from.Value.Date, to.Value.Date, folder, "*.xml"), filter, worker);
         results.DataSource = scanner.BuildReport(files, filter, 0, int.MaxValue, worker);
     }

@@ -21,7 +21,7 @@ internal sealed class HistoryWindowHost
         history_tool_window = (Window2)((Windows2)host.DTE.Windows).CreateToolWindow2(null, typeof(HistoryPane).Assembly.Location,
             typeof(HistoryPane).FullName, "Query History", "{5C6E8F9A-3B2D-4E1F-8A7C-9D0B1E2F3A4C}", ref pane);
         this_window_instance = pane;
-        show_window_on_first_text_view = ActionLoggerSettings.a().CurrentWindowHistoryStartUpVisibility;
+        show_window_on_first_text_view = ActionLoggerSettings.Default().CurrentWindowHistoryStartUpVisibility;
         host.Shell.TextViewCreated += textView => HandleTextViewInit(textView);
         host.Shell.TextViewClosed += textView => HandleOnClose(textView);
     }
@@ -63,7 +63,7 @@ internal sealed class HistoryWindowHost
     /// </summary>
     public void SaveStartupVisibility()
     {
-        ActionLoggerSettings.a().CurrentWindowHistoryStartUpVisibility = IsVisible();
+        ActionLoggerSettings.Default().CurrentWindowHistoryStartUpVisibility = IsVisible();
     }
 
     private bool HandleTextViewInit(IVsTextView pView)

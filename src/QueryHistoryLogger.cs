@@ -47,7 +47,7 @@ public partial class QueryHistoryLogger : Quadruple
             completion.DoWork += OnDoWork;
             completion.RunWorkerAsync();
         };
-        if ( ActionLoggerSettings.a().TabContentSaveEnabled )
+        if ( ActionLoggerSettings.Default().TabContentSaveEnabled )
             this.tabContentSaver.Start();
     }
 
@@ -67,7 +67,7 @@ public partial class QueryHistoryLogger : Quadruple
     {
         // Records this assembly's version in the shared settings context, keyed by the type's full
         // name.
-        ActionLoggerSettings.a().Context[typeof( QueryHistoryLogger ).FullName] = typeof( QueryHistoryLogger ).Assembly.GetName().Version.ToString();
+        ActionLoggerSettings.Default().Context[typeof( QueryHistoryLogger ).FullName] = typeof( QueryHistoryLogger ).Assembly.GetName().Version.ToString();
     }
 
     public static string EscapeBrackets( string text )
@@ -98,7 +98,7 @@ public partial class QueryHistoryLogger : Quadruple
         this.actionLogFlusher.Halt();
         this.tabContentSaver.Start();
         this.historyWindowHost.SaveStartupVisibility();
-        ActionLoggerSettings.a().Save();
+        ActionLoggerSettings.Default().Save();
     }
 
     private void OnDoWork( object sender, DoWorkEventArgs e )
@@ -110,7 +110,7 @@ public partial class QueryHistoryLogger : Quadruple
     {
         get
         {
-            return ActionLoggerSettings.a();
+            return ActionLoggerSettings.Default();
         }
     }
 
@@ -159,7 +159,7 @@ public partial class QueryHistoryLogger : Quadruple
         if ( activeWindow.Type != vsWindowType.vsWindowTypeDocument )
             return;
         // Nothing is captured when every destination is disabled.
-        if ( !ActionLoggerSettings.a().FileSaveEnabled && !ActionLoggerSettings.a().DbSaveEnabled && !ActionLoggerSettings.a().CurrentWindowHistoryEnabled )
+        if ( !ActionLoggerSettings.Default().FileSaveEnabled && !ActionLoggerSettings.Default().DbSaveEnabled && !ActionLoggerSettings.Default().CurrentWindowHistoryEnabled )
             return;
 
         TextDocument textDocument = this.Host.GetTextDocument( activeWindow );
@@ -177,7 +177,7 @@ public partial class QueryHistoryLogger : Quadruple
         }
         else
         {
-            if ( ActionLoggerSettings.a().EnableExclusions )
+            if ( ActionLoggerSettings.Default().EnableExclusions )
                 checkExclusion = true;
             startPoint = textDocument.Selection.TopPoint.CreateEditPoint();
             endPoint = textDocument.Selection.BottomPoint.CreateEditPoint();
@@ -185,7 +185,7 @@ public partial class QueryHistoryLogger : Quadruple
 
         // Skips logging when the span is larger than MaxLOC megabytes, counting two bytes per
         // character. For example, with MaxLOC 1, anything over 524288 characters is not logged.
-        if ( (decimal)( ( endPoint.AbsoluteCharOffset - startPoint.AbsoluteCharOffset ) * 2 ) > ActionLoggerSettings.a().MaxLOC * 1024m * 1024m )
+        if ( (decimal)( ( endPoint.AbsoluteCharOffset - startPoint.AbsoluteCharOffset ) * 2 ) > ActionLoggerSettings.Default().MaxLOC * 1024m * 1024m )
             return;
 
         // A non-empty selection is logged as selected. Otherwise the whole lines between the two
@@ -217,7 +217,7 @@ public partial class QueryHistoryLogger : Quadruple
         entry.ExecutingTime = DateTime.Now;
         // The per-window history gets the entry before the exclusion check, so excluded selections
         // still appear there but are not written to file or database.
-        if ( ActionLoggerSettings.a().CurrentWindowHistoryEnabled )
+        if ( ActionLoggerSettings.Default().CurrentWindowHistoryEnabled )
         {
             entry.WindowHandle = activeWindow.HWnd;
             this.historyWindowHost.AppendEntry( entry );
@@ -231,8 +231,8 @@ public partial class QueryHistoryLogger : Quadruple
             // Compares only as many characters as the identifier has, case-insensitively. A query
             // shorter than the identifier is compared in full and cannot match a longer
             // identifier.
-            str = str.Substring( 0, Math.Min( ActionLoggerSettings.a().ExclusionIdentifier.Length, str.Length ) ).ToLower();
-            if ( str == ActionLoggerSettings.a().ExclusionIdentifier.ToLower() )
+            str = str.Substring( 0, Math.Min( ActionLoggerSettings.Default().ExclusionIdentifier.Length, str.Length ) ).ToLower();
+            if ( str == ActionLoggerSettings.Default().ExclusionIdentifier.ToLower() )
                 return;
         }
 

@@ -22,7 +22,7 @@ internal sealed partial class TabContentSaver
     public TabContentSaver()
     {
         lockObject = new object();
-        timer = new System.Timers.Timer { AutoReset = true, Interval = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().TabContentSaveInterval * IntConstants.fm(229) };
+        timer = new System.Timers.Timer { AutoReset = true, Interval = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Default().TabContentSaveInterval * IntConstants.fm(229) };
         timer.Elapsed += OnTimerElapsed;
     }
 
@@ -30,7 +30,7 @@ internal sealed partial class TabContentSaver
     /// The folder of the day's saved tabs, beside the history files.
     /// </summary>
     private static string TabFolder() =>
-        Directory.CreateDirectory(Path.Combine(SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().FileSaveMainPath, DateTime.Today.ToString("yyyyMMdd"), "Tabs")).FullName;
+        Directory.CreateDirectory(Path.Combine(SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Default().FileSaveMainPath, DateTime.Today.ToString("yyyyMMdd"), "Tabs")).FullName;
 
     /// <summary>
     /// Saves the text of each open query tab whose text changed since it was saved, and starts the
@@ -112,7 +112,7 @@ internal sealed partial class TabContentSaver
     {
         // When saving is disabled this returns before touching the timer, so neither the interval
         // nor the content is updated until the setting is turned back on.
-        if (!SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().TabContentSaveEnabled)
+        if (!SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Default().TabContentSaveEnabled)
         {
             return;
         }
@@ -120,7 +120,7 @@ internal sealed partial class TabContentSaver
         // The interval setting is multiplied by a constant to get the timer's value in
         // milliseconds; it is reassigned only when it differs, so a setting change takes effect on
         // the next elapsed tick.
-        int interval = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().TabContentSaveInterval * IntConstants.fm(229);
+        int interval = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Default().TabContentSaveInterval * IntConstants.fm(229);
         if (timer.Interval != interval)
         {
             timer.Interval = interval;

@@ -12,7 +12,7 @@ using Xunit;
 public class QueryHistoryTests : IDisposable
 {
     private readonly string folder = Path.Combine(Path.GetTempPath(), "history" + Guid.NewGuid().ToString("N"));
-    private readonly ActionLoggerSettings settings = ActionLoggerSettings.a();
+    private readonly ActionLoggerSettings settings = ActionLoggerSettings.Default();
 
     public QueryHistoryTests()
     {

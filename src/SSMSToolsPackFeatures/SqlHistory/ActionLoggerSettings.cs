@@ -8,7 +8,7 @@ namespace SSMSToolsPackFeatures.SqlHistory
     {
         private static ActionLoggerSettings defaultInstance = ((ActionLoggerSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new ActionLoggerSettings())));
 
-        public static ActionLoggerSettings a()
+        public static ActionLoggerSettings Default()
         {
             return defaultInstance;
         }

@@ -54,7 +54,7 @@ public partial class QueryHistoryLogger : Quadruple
     /// <summary>
     /// Completes the entries of the queries that ran with the time they ended and their errors.
     /// </summary>
-    private void c()
+    private void CompleteExecutedEntries()
     {
         while ( this.executed.TryDequeue( out KeyValuePair<ActionLogEntry, string> entry ) )
         {
@@ -103,7 +103,7 @@ public partial class QueryHistoryLogger : Quadruple
 
     private void OnDoWork( object sender, DoWorkEventArgs e )
     {
-        this.c();
+        this.CompleteExecutedEntries();
     }
 
     public override ApplicationSettingsBase Settings
@@ -190,14 +190,14 @@ public partial class QueryHistoryLogger : Quadruple
 
         // A non-empty selection is logged as selected. Otherwise the whole lines between the two
         // points are taken.
-        string @string = !( textDocument.Selection.Text == string.Empty ) ? textDocument.Selection.Text : startPoint.GetLines( startPoint.Line, endPoint.Line + 1 );
-        if ( @string == string.Empty )
+        string queryText = !( textDocument.Selection.Text == string.Empty ) ? textDocument.Selection.Text : startPoint.GetLines( startPoint.Line, endPoint.Line + 1 );
+        if ( queryText == string.Empty )
             return;
 
         UIConnectionInfo currentConnectionInfo = this.Host.Ide.CurrentConnection;
         string cnxServer = "";
         UIConnectionGroupInfo connectionGroup = this.Host.Ide.CurrentConnectionGroup;
-        if ( currentConnectionInfo != (UIConnectionInfo)null )
+        if ( currentConnectionInfo != null )
         {
             cnxServer = currentConnectionInfo.ServerName + "/" + ( UIConnectionInfoUtil.GetDatabaseName( currentConnectionInfo ) ?? "" );
         }
@@ -209,7 +209,7 @@ public partial class QueryHistoryLogger : Quadruple
         ActionLogEntry entry = new ActionLogEntry()
         {
             Caption = caption.Replace( "\r\n-- =============================================", "" ).Replace( "\r\n-- Description:\t", "" ).Replace( "\r\n-- \r\n", "" ).Replace( "\r\n-- =============================================\r\n", "" ),
-            ActionQuery = @string,
+            ActionQuery = queryText,
             ActionLoggerIdentity = WindowsIdentity.GetCurrent().Name,
             ServerName = Environment.MachineName + "\\" + cnxServer,
             TabColor = WindowColorHelper.GetControlColor( this.Host.Helper.ActiveControl )
@@ -227,12 +227,12 @@ public partial class QueryHistoryLogger : Quadruple
         {
             // TrimStart with an empty array removes leading whitespace, so indentation before the
             // exclusion identifier still matches.
-            string str = @string.TrimStart( new char[0] );
+            string prefix = queryText.TrimStart( new char[0] );
             // Compares only as many characters as the identifier has, case-insensitively. A query
             // shorter than the identifier is compared in full and cannot match a longer
             // identifier.
-            str = str.Substring( 0, Math.Min( ActionLoggerSettings.Default().ExclusionIdentifier.Length, str.Length ) ).ToLower();
-            if ( str == ActionLoggerSettings.Default().ExclusionIdentifier.ToLower() )
+            prefix = prefix.Substring( 0, Math.Min( ActionLoggerSettings.Default().ExclusionIdentifier.Length, prefix.Length ) ).ToLower();
+            if ( prefix == ActionLoggerSettings.Default().ExclusionIdentifier.ToLower() )
                 return;
         }
 

@@ -9,58 +9,58 @@ using SSMSToolsPackFeatures.SqlHistory;
 
 internal sealed partial class ActionLogFlusher
 {
-    private Timer History_QueryTextSaveTimer;
+    private Timer saveTimer;
 
-    private Queue<ActionLogEntry> window_history_files_save_path_pair_queue;
+    private Queue<ActionLogEntry> pendingEntries;
 
-    private object queue_lock;
+    private object queueLock;
 
     public ActionLogFlusher()
     {
-        queue_lock = new object();
+        queueLock = new object();
 
         // The queue is created with an initial capacity; it still grows past it.
-        window_history_files_save_path_pair_queue = new Queue<ActionLogEntry>(IntConstants.fm(66));
+        pendingEntries = new Queue<ActionLogEntry>(IntConstants.fm(66));
 
-        History_QueryTextSaveTimer = new Timer();
+        saveTimer = new Timer();
 
-        History_QueryTextSaveTimer.AutoReset = true;
+        saveTimer.AutoReset = true;
 
-        History_QueryTextSaveTimer.Elapsed += OnTimedEvent;
+        saveTimer.Elapsed += OnTimedEvent;
 
         if (ActionLoggerSettings.Default().DbSaveEnabled)
         {
             // The configured interval is scaled by a constant before use as the timer interval in
             // milliseconds.
-            History_QueryTextSaveTimer.Interval = ActionLoggerSettings.Default().DbSaveInterval * IntConstants.fm(229);
+            saveTimer.Interval = ActionLoggerSettings.Default().DbSaveInterval * IntConstants.fm(229);
 
-            History_QueryTextSaveTimer.Start();
+            saveTimer.Start();
         }
     }
 
-    public void Enqueue(ActionLogEntry info)
+    public void Enqueue(ActionLogEntry entry)
     {
         if (ActionLoggerSettings.Default().DbSaveEnabled)
         {
-            lock (queue_lock)
+            lock (queueLock)
             {
-                window_history_files_save_path_pair_queue.Enqueue(info);
+                pendingEntries.Enqueue(entry);
             }
 
             // The interval is compared first so an unchanged setting does not reassign it, and a
             // changed setting takes effect on the next enqueue.
-            if (History_QueryTextSaveTimer.Interval != ActionLoggerSettings.Default().DbSaveInterval * IntConstants.fm(229))
+            if (saveTimer.Interval != ActionLoggerSettings.Default().DbSaveInterval * IntConstants.fm(229))
             {
-                History_QueryTextSaveTimer.Interval = ActionLoggerSettings.Default().DbSaveInterval * IntConstants.fm(229);
+                saveTimer.Interval = ActionLoggerSettings.Default().DbSaveInterval * IntConstants.fm(229);
             }
 
-            History_QueryTextSaveTimer.Enabled = true;
+            saveTimer.Enabled = true;
         }
         else
         {
             // With database saving off, the timer stops and anything already queued is flushed at
             // once.
-            History_QueryTextSaveTimer.Enabled = false;
+            saveTimer.Enabled = false;
 
             FlushQueue();
         }
@@ -71,7 +71,7 @@ internal sealed partial class ActionLogFlusher
     /// </summary>
     public void Halt()
     {
-        History_QueryTextSaveTimer.Enabled = false;
+        saveTimer.Enabled = false;
 
         if (ActionLoggerSettings.Default().DbSaveEnabled)
         {
@@ -83,7 +83,7 @@ internal sealed partial class ActionLogFlusher
     /// Runs on a thread-pool thread; the setting is rechecked because it may have changed since the
     /// timer started.
     /// </summary>
-    private void OnTimedEvent(object unused_source, ElapsedEventArgs unused_e)
+    private void OnTimedEvent(object sender, ElapsedEventArgs e)
     {
         if (ActionLoggerSettings.Default().DbSaveEnabled)
         {
@@ -97,9 +97,9 @@ internal sealed partial class ActionLogFlusher
     /// </summary>
     private void FlushQueue()
     {
-        lock (queue_lock)
+        lock (queueLock)
         {
-            if (window_history_files_save_path_pair_queue.Count == 0)
+            if (pendingEntries.Count == 0)
                 return;
             var database = new UIConnectionInfo
             {
@@ -122,9 +122,9 @@ internal sealed partial class ActionLogFlusher
                 }
                 command.CommandText = "insert into \"QueryHistory\" (\"ExecutingTime\", \"ExecutedTime\", \"UserName\", \"ServerName\", \"DatabaseName\", \"QueryText\", \"ErrorDescription\")"
                     + " values (@executing, @executed, @user, @server, @database, @query, @error)";
-                while (window_history_files_save_path_pair_queue.Count > 0)
+                while (pendingEntries.Count > 0)
                 {
-                    ActionLogEntry entry = window_history_files_save_path_pair_queue.Peek();
+                    ActionLogEntry entry = pendingEntries.Peek();
                     command.Parameters.Clear();
                     command.AddParameter("@executing", entry.ExecutingTime.ToString("yyyy-MM-dd HH:mm:ss.fffffff"));
                     command.AddParameter("@executed", entry.ExecutedTime.ToString("yyyy-MM-dd HH:mm:ss.fffffff"));
@@ -134,7 +134,7 @@ internal sealed partial class ActionLogFlusher
                     command.AddParameter("@query", entry.ActionQuery);
                     command.AddParameter("@error", entry.ErrorDescription);
                     command.ExecuteNonQuery();
-                    window_history_files_save_path_pair_queue.Dequeue();
+                    pendingEntries.Dequeue();
                 }
             }
         }

@@ -17,7 +17,7 @@ internal sealed class ActionLogWriter
         m_queue = new Queue<ActionLogEntry>();
         m_timer = new Timer();
         m_timer.AutoReset = true;
-        m_timer.Elapsed += InnerTimerTick;
+        m_timer.Elapsed += OnTimerElapsed;
 
         if (ActionLoggerSettings.Default().FileSaveEnabled && ActionLoggerSettings.Default().FileSaveInterval > 0)
         {
@@ -37,7 +37,7 @@ internal sealed class ActionLogWriter
 
             lock (m_lock)
             {
-                TimerTick();
+                FlushQueue();
             }
 
             return;
@@ -58,7 +58,7 @@ internal sealed class ActionLogWriter
         else
         {
             // An interval of zero or less means write at once instead of on the timer.
-            TimerTick();
+            FlushQueue();
             m_timer.Enabled = false;
         }
     }
@@ -66,18 +66,18 @@ internal sealed class ActionLogWriter
     public void StopAndFlush()
     {
         m_timer.Enabled = false;
-        TimerTick();
+        FlushQueue();
     }
 
-    private void InnerTimerTick(object sender, ElapsedEventArgs e)
+    private void OnTimerElapsed(object sender, ElapsedEventArgs e)
     {
         lock (m_lock)
         {
-            TimerTick();
+            FlushQueue();
         }
     }
 
-    private void TimerTick()
+    private void FlushQueue()
     {
         // Every flush drains the queue under the lock, whichever thread runs it.
         lock (m_lock)
@@ -103,9 +103,9 @@ internal sealed class ActionLogWriter
 
             // One folder per day, named like 20240131, created if absent; the call returns the
             // existing folder otherwise.
-            var allPath = Directory.CreateDirectory(Path.Combine(mainPath, DateTime.Today.ToString(@"yyyyMMdd")));
+            var dayFolder = Directory.CreateDirectory(Path.Combine(mainPath, DateTime.Today.ToString(@"yyyyMMdd")));
 
-            filePath = Path.Combine(allPath.FullName, $@"{entry.ActionLoggerIdentity}.xml");
+            filePath = Path.Combine(dayFolder.FullName, $@"{entry.ActionLoggerIdentity}.xml");
 
             lock (m_lock)
             {
@@ -115,7 +115,7 @@ internal sealed class ActionLogWriter
                 }
                 catch
                 {
-                    filePath = Path.Combine(allPath.FullName, $@"{entry.ActionLoggerIdentity}_{DateTime.Now:yyyyMMddHHmmssfff}.xml");
+                    filePath = Path.Combine(dayFolder.FullName, $@"{entry.ActionLoggerIdentity}_{DateTime.Now:yyyyMMddHHmmssfff}.xml");
 
                     SaveActionToFile(filePath, entry);
                 }

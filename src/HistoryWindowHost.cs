@@ -4,11 +4,11 @@ using SSMSToolsPackFeatures.SqlHistory;
 
 internal sealed class HistoryWindowHost
 {
-    private object this_window_instance;
+    private object historyPane;
 
-    private bool show_window_on_first_text_view;
+    private bool showOnFirstTextView;
 
-    private Window2 history_tool_window;
+    private Window2 toolWindow;
 
     /// <summary>
     /// Makes the history window, a tool window that holds a HistoryPane, and follows the query
@@ -18,39 +18,35 @@ internal sealed class HistoryWindowHost
     public HistoryWindowHost(Host host)
     {
         object pane = null;
-        history_tool_window = (Window2)((Windows2)host.DTE.Windows).CreateToolWindow2(null, typeof(HistoryPane).Assembly.Location,
+        toolWindow = (Window2)((Windows2)host.DTE.Windows).CreateToolWindow2(null, typeof(HistoryPane).Assembly.Location,
             typeof(HistoryPane).FullName, "Query History", "{5C6E8F9A-3B2D-4E1F-8A7C-9D0B1E2F3A4C}", ref pane);
-        this_window_instance = pane;
-        show_window_on_first_text_view = ActionLoggerSettings.Default().CurrentWindowHistoryStartUpVisibility;
+        historyPane = pane;
+        showOnFirstTextView = ActionLoggerSettings.Default().CurrentWindowHistoryStartUpVisibility;
         host.Shell.TextViewCreated += textView => HandleTextViewInit(textView);
         host.Shell.TextViewClosed += textView => HandleOnClose(textView);
     }
 
     private HistoryPane FindHistoryPane()
     {
-        return this_window_instance as HistoryPane;
+        return historyPane as HistoryPane;
     }
 
     public bool IsVisible()
     {
-        bool is_visible;
-
         // Reading Visible can throw; any failure is reported as not visible.
         try
         {
-            is_visible = history_tool_window.Visible;
+            return toolWindow.Visible;
         }
         catch
         {
-            is_visible = false;
+            return false;
         }
-
-        return is_visible;
     }
 
-    public void SetVisible(bool is_visible)
+    public void SetVisible(bool visible)
     {
-        history_tool_window.Visible = is_visible;
+        toolWindow.Visible = visible;
     }
 
     public void AppendEntry(ActionLogEntry item)
@@ -71,11 +67,11 @@ internal sealed class HistoryWindowHost
         FindHistoryPane().AttachTextView(pView);
 
         // Shows the window once, on the first text view, then clears the flag.
-        if (show_window_on_first_text_view)
+        if (showOnFirstTextView)
         {
             SetVisible(true);
 
-            show_window_on_first_text_view = false;
+            showOnFirstTextView = false;
         }
 
         return true;

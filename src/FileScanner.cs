@@ -17,36 +17,36 @@ internal sealed partial class FileScanner
     string[] directories = Directory.GetDirectories(folder);
     if (directories.Length != 0)
     {
-      string str1 = Path.Combine(folder, from.ToString("yyyyMMdd"));
-      string str2 = Path.Combine(folder, to.ToString("yyyyMMdd"));
-      List<string> stringList = new List<string>(directories.Length);
+      string startFolder = Path.Combine(folder, from.ToString("yyyyMMdd"));
+      string endFolder = Path.Combine(folder, to.ToString("yyyyMMdd"));
+      List<string> dayFolders = new List<string>(directories.Length);
       // Newest first, so the loop can stop at the first folder that sorts below the start day;
       // this relies on folder names being yyyyMMdd, where ordinal order matches date order.
-      foreach (string str3 in directories.OrderByDescending(directory => directory))
+      foreach (string dayFolder in directories.OrderByDescending(directory => directory))
       {
-        if (string.CompareOrdinal(str3, str1) < 0)
+        if (string.CompareOrdinal(dayFolder, startFolder) < 0)
           break;
         // The end bound is the folder for the end day itself, so it is included; a name longer
         // than that, such as a suffixed folder, sorts above it and is skipped.
-        if (string.CompareOrdinal(str3, str2) <= 0)
-          stringList.Add(str3);
+        if (string.CompareOrdinal(dayFolder, endFolder) <= 0)
+          dayFolders.Add(dayFolder);
       }
-      return stringList.SelectMany(directory => Directory.GetFiles(directory, pattern, SearchOption.TopDirectoryOnly), (directory, file) => file).ToList();
+      return dayFolders.SelectMany(directory => Directory.GetFiles(directory, pattern, SearchOption.TopDirectoryOnly), (directory, file) => file).ToList();
     }
     // With no subfolders, files are named by tick count, optionally followed by 'v' and more text;
     // the range is exclusive at both ends here, unlike the folder path.
-    List<string> stringList1 = new List<string>();
+    List<string> filesInRange = new List<string>();
     string fileNameWithoutExtension;
-    long result;
+    long ticks;
     foreach (string file in Directory.GetFiles(folder, pattern, SearchOption.TopDirectoryOnly))
     {
       fileNameWithoutExtension = Path.GetFileNameWithoutExtension(file);
       // A name whose part before the first 'v' is not a whole number is skipped rather than
       // failing.
-      if (long.TryParse(fileNameWithoutExtension.Split('v')[0], out result) && result > from.Ticks && result < to.Ticks)
-        stringList1.Add(file);
+      if (long.TryParse(fileNameWithoutExtension.Split('v')[0], out ticks) && ticks > from.Ticks && ticks < to.Ticks)
+        filesInRange.Add(file);
     }
-    return stringList1;
+    return filesInRange;
   }
 
   /// <summary>
@@ -64,7 +64,7 @@ internal sealed partial class FileScanner
     table.Columns.Add("VM", typeof (string));
     // An empty file list or a cancel before starting still returns the empty table with its
     // columns.
-    if (files.Count == 0 || ((BackgroundWorker) worker).CancellationPending)
+    if (files.Count == 0 || worker.CancellationPending)
       return table;
     foreach (string file in files)
     {
@@ -74,10 +74,10 @@ internal sealed partial class FileScanner
       foreach (object[] row in rows)
       {
         table.Rows.Add(row);
-        if (((BackgroundWorker) worker).CancellationPending)
+        if (worker.CancellationPending)
           break;
       }
-      if (((BackgroundWorker) worker).CancellationPending)
+      if (worker.CancellationPending)
         break;
     }
     table.Columns["VM"].SetOrdinal(0);
@@ -91,7 +91,7 @@ internal sealed partial class FileScanner
 
   public IList<string> FindFilesWithMatch(IList<string> files, Regex filter, Triple worker)
   {
-    List<string> stringList = new List<string>(files.Count);
+    List<string> matches = new List<string>(files.Count);
     foreach (string current in files)
     {
       try
@@ -100,11 +100,11 @@ internal sealed partial class FileScanner
         {
           while (streamReader.Peek() >= 0)
           {
-            if (((BackgroundWorker) worker).CancellationPending)
+            if (worker.CancellationPending)
               break;
             if (filter.IsMatch(streamReader.ReadLine()))
             {
-              stringList.Add(current);
+              matches.Add(current);
               break;
             }
           }
@@ -116,7 +116,7 @@ internal sealed partial class FileScanner
         // error.
         MessageBox.Show("For some reason, I can't read all " + files.Count.ToString() + " log files at once." + Environment.NewLine + "However, if you just scroll down the list,\nI will load more and more log files.", "Achtung!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         GC.Collect();
-        return stringList;
+        return matches;
       }
       catch (Exception ex)
       {
@@ -125,10 +125,10 @@ internal sealed partial class FileScanner
         // inner exception.
         throw new Exception("Filter failed. Possibly bad RegEx.", ex);
       }
-      if (((BackgroundWorker) worker).CancellationPending)
+      if (worker.CancellationPending)
         break;
     }
-    return stringList;
+    return matches;
   }
 
   public IList<string> MatchingNames(IList<string> names, IList<string> files, Triple worker)
@@ -154,7 +154,7 @@ internal sealed partial class FileScanner
     int sequence = 0;
     foreach (Dictionary<string, string> record in this.ReadRecords(file))
     {
-      if (((BackgroundWorker) worker).CancellationPending || sequence > endSeq)
+      if (worker.CancellationPending || sequence > endSeq)
         break;
       if (sequence++ < startSeq)
         continue;

@@ -22,22 +22,22 @@ partial class LabelBarControl
 
     private void InitializeComponent()
     {
-        this.label1 = new System.Windows.Forms.Label();
+        this.captionLabel = new System.Windows.Forms.Label();
         this.SuspendLayout();
         // 
         // label1
         // 
-        this.label1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-        this.label1.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-        this.label1.Location = new System.Drawing.Point(31, -1);
-        this.label1.Margin = new System.Windows.Forms.Padding(0);
-        this.label1.Name = "label1";
-        this.label1.Size = new System.Drawing.Size(32, 33);
-        this.label1.TabIndex = 0;
+        this.captionLabel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+        this.captionLabel.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+        this.captionLabel.Location = new System.Drawing.Point(31, -1);
+        this.captionLabel.Margin = new System.Windows.Forms.Padding(0);
+        this.captionLabel.Name = "label1";
+        this.captionLabel.Size = new System.Drawing.Size(32, 33);
+        this.captionLabel.TabIndex = 0;
         // 
         // LabelBarControl
         // 
-        this.Controls.Add(this.label1);
+        this.Controls.Add(this.captionLabel);
         this.DoubleBuffered = true;
         this.Name = "LabelBarControl";
         this.Size = new System.Drawing.Size(200, 33);
@@ -49,5 +49,5 @@ partial class LabelBarControl
     #endregion
 
 
-    private System.Windows.Forms.Label label1;
+    private System.Windows.Forms.Label captionLabel;
 }

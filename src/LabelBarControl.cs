@@ -9,26 +9,26 @@ using System.Windows.Forms;
 
 internal sealed partial class LabelBarControl : UserControl
 {
-	Color color;
+	Color defaultBackColor;
 	bool noBorder;
-	GroupControlTabItem item;
-	bool expanded;
+	GroupControlTabItem tabItem;
+	bool executing;
 	Color customColor;
 
-	public LabelBarControl(bool noborder)
+	public LabelBarControl(bool noBorder)
 	{
-		color = Color.Empty;
+		defaultBackColor = Color.Empty;
 
 		InitializeComponent();
 
 		int height;
-		height = label1.Height;
+		height = captionLabel.Height;
 
 		// A zero label height falls back to 20 so the starting font is 15 rather than zero.
 		if (height == 0)
 			height = 20;
 
-		label1.Font = new Font(label1.Font.Name, Convert.ToSingle(height * 0.75));
+		captionLabel.Font = new Font(captionLabel.Font.Name, Convert.ToSingle(height * 0.75));
 
 		this.SetStyle(ControlStyles.ResizeRedraw, true);
 
@@ -38,31 +38,31 @@ internal sealed partial class LabelBarControl : UserControl
 
 		this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
 
-		this.noBorder = noborder;
+		this.noBorder = noBorder;
 
 		// Runs before any colour is set, so the label starts with Color.Empty unless the colours
 		// are set later and a paint copies them over.
-		label1.BackColor = GetEffectiveBackColor();
+		captionLabel.BackColor = GetEffectiveBackColor();
 	}
 
-	public bool GetExpanded()
+	public bool IsExecuting()
 	{
-		return expanded;
+		return executing;
 	}
 
-	public void SetExpanded(bool state)
+	public void SetExecuting(bool state)
 	{
-		expanded = state;
+		executing = state;
 	}
 
 	public GroupControlTabItem GetTabItem()
 	{
-		return item;
+		return tabItem;
 	}
 
 	public void SetTabItem(GroupControlTabItem value)
 	{
-		item = value;
+		tabItem = value;
 	}
 
 	/// <summary>
@@ -74,12 +74,12 @@ internal sealed partial class LabelBarControl : UserControl
 		if (this.GetCustomBackColor() != Color.Empty)
 			return this.GetCustomBackColor();
 
-		return color;
+		return defaultBackColor;
 	}
 
 	public void SetDefaultBackColor(Color value)
 	{
-		color = value;
+		defaultBackColor = value;
 	}
 
 	public Color GetCustomBackColor()
@@ -96,27 +96,27 @@ internal sealed partial class LabelBarControl : UserControl
 	{
 		// Caption font is 0.75 of the label height in points, with the height floored at 20, so a
 		// 33-pixel label gives 24.75 and anything under 20 gives 15.
-		var height = Convert.ToSingle(Math.Max(20, label1.Height) * 0.75);
+		var height = Convert.ToSingle(Math.Max(20, captionLabel.Height) * 0.75);
 
 		// The font is rebuilt only when its unit or size differs, because setting Font on the
 		// label inside the paint handler would otherwise queue another repaint each time.
-		if (this.label1.Font.Unit != GraphicsUnit.Point ||
-			(this.label1.Font.Unit == GraphicsUnit.Point && this.label1.Font.Size != height))
+		if (this.captionLabel.Font.Unit != GraphicsUnit.Point ||
+			(this.captionLabel.Font.Unit == GraphicsUnit.Point && this.captionLabel.Font.Size != height))
 		{
-			this.label1.Font = new Font(label1.Font.Name, height, GraphicsUnit.Point);				
+			this.captionLabel.Font = new Font(captionLabel.Font.Name, height, GraphicsUnit.Point);				
 		}
 
 		// Copying the colour only on change keeps the label matched to a custom colour set after
 		// construction without invalidating it on every paint.
-		if (this.label1.BackColor != GetEffectiveBackColor())
-			this.label1.BackColor = GetEffectiveBackColor();
+		if (this.captionLabel.BackColor != GetEffectiveBackColor())
+			this.captionLabel.BackColor = GetEffectiveBackColor();
 
 		// Each dock side paints SystemColors.Control over the whole client area first, then the
 		// bar colour on an offset rectangle, so the control colour shows as a margin along the
 		// uncovered edges.
 		if (this.Dock == DockStyle.Top)
 		{
-			this.label1.Visible = true;
+			this.captionLabel.Visible = true;
 
 			Rectangle aboveRect;
 
@@ -159,7 +159,7 @@ internal sealed partial class LabelBarControl : UserControl
 		{
 			// The caption is hidden when docked to the bottom or left and shown for top and any
 			// other dock style.
-			this.label1.Visible = false;
+			this.captionLabel.Visible = false;
 
 			Rectangle aboveRect;
 
@@ -182,7 +182,7 @@ internal sealed partial class LabelBarControl : UserControl
 		}
 		else if (this.Dock == DockStyle.Left)
 		{
-			this.label1.Visible = false;
+			this.captionLabel.Visible = false;
 
 			Rectangle aboveRect;
 
@@ -205,7 +205,7 @@ internal sealed partial class LabelBarControl : UserControl
 		}
 		else
 		{
-			this.label1.Visible = true;
+			this.captionLabel.Visible = true;
 
 			using (var brush = new SolidBrush(GetEffectiveBackColor()))
 			{
@@ -214,17 +214,17 @@ internal sealed partial class LabelBarControl : UserControl
 		}
 	}
 
-	public void SetCaption(string text, Color c)
+	public void SetCaption(string text, Color foreColor)
 	{
-		label1.Text = text;
-		label1.ForeColor = c;
+		captionLabel.Text = text;
+		captionLabel.ForeColor = foreColor;
 	}
 
 	/// <summary>
 	/// Wired to the control's own SizeChanged, so a resize forces an immediate repaint and the font
 	/// is recomputed for the new height.
 	/// </summary>
-	private void label_Resize(Object o, EventArgs e)
+	private void label_Resize(object sender, EventArgs e)
 	{
 		this.Refresh();
 	}

@@ -122,7 +122,7 @@ public partial class WindowColoringHandler : Quadruple
             return;
 
         // Marks the tab as running so the next border update draws the animated border.
-        labelBar.SetExpanded(true);
+        labelBar.SetExecuting(true);
     }
 
     private void ShowAnimationOnTabComplexFunction(Microsoft.VisualStudio.TextManager.Interop.IVsTextView textView)
@@ -143,7 +143,7 @@ public partial class WindowColoringHandler : Quadruple
             return;
 
         // Ends the running state before the border is rescheduled, so it is drawn solid again.
-        labelBar.SetExpanded(false);
+        labelBar.SetExecuting(false);
         ScheduleSetBorder(labelBar, document);
     }
 
@@ -365,7 +365,7 @@ public partial class WindowColoringHandler : Quadruple
 
         // A running query draws a gradient whose first stop fades between the animation color and
         // the strip color forever; otherwise a solid strip-colored border is used.
-        if (WindowColoringSettings.Default.ShowExecAnimationOnTab && labelBar.GetExpanded())
+        if (WindowColoringSettings.Default.ShowExecAnimationOnTab && labelBar.IsExecuting())
         {
             System.Windows.Media.Color animationColor = System.Windows.Media.Color.FromRgb(
                 (byte)IntConstants.GetInt(36), (byte)IntConstants.GetInt(37), (byte)IntConstants.GetInt(38));

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Specialized;
 using System.Drawing;
 using System.Windows.Forms;
 using SSMSToolsPackFeatures.WindowColoring;
@@ -12,13 +11,13 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 
 	private TabColorContextMenu.StateChangedHandler stateChanged;
 
-	private ToolStripMenuItem aaa;
+	private ToolStripMenuItem dockTopItem;
 
-	private ToolStripMenuItem aab;
+	private ToolStripMenuItem dockBottomItem;
 
-	private ToolStripMenuItem aac;
+	private ToolStripMenuItem dockLeftItem;
 
-	private ToolStripMenuItem aad;
+	private ToolStripMenuItem dockRightItem;
 
 	/// <summary>
 	/// The strip's menu; stateChanged learns whether a custom colour is in effect after a change.
@@ -62,9 +61,7 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 		{
 			return;
 		}
-		StringCollection stripDock = WindowColoringSettings.Default.StripDock;
-		int dockValue = (int)dock;
-		stripDock[serverIndex] = dockValue.ToString();
+		WindowColoringSettings.Default.StripDock[serverIndex] = ((int)dock).ToString();
 		this.SaveSettings();
 	}
 
@@ -95,9 +92,7 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 			{
 				return;
 			}
-			StringCollection stripColor = WindowColoringSettings.Default.StripColor;
-			int argb = dialog.Color.ToArgb();
-			stripColor[serverIndex] = argb.ToString();
+			WindowColoringSettings.Default.StripColor[serverIndex] = dialog.Color.ToArgb().ToString();
 			this.SaveSettings();
 			(SourceControl as LabelBarControl).SetCustomBackColor(Color.Empty);
 			SourceControl.Refresh();
@@ -165,35 +160,35 @@ internal sealed partial class TabColorContextMenu : ContextMenuStrip
 		// each dock item, so each copy shows the band on its own side.
 		Bitmap image = this.CreateStripImage(color);
 		// The images of the last call are released before they are replaced.
-		foreach (ToolStripMenuItem item in new[] { aaa, aab, aac, aad })
+		foreach (ToolStripMenuItem item in new[] { dockTopItem, dockBottomItem, dockLeftItem, dockRightItem })
 		{
 			item.Image?.Dispose();
 		}
-		aaa.Image = image.Clone() as Bitmap;
+		dockTopItem.Image = image.Clone() as Bitmap;
 		// Each item gets its own clone so that rotating one copy leaves the others and the
 		// original untouched; the original is disposed at the end.
 		Bitmap rotated = image.Clone() as Bitmap;
 		rotated.RotateFlip(RotateFlipType.Rotate180FlipNone);
-		aab.Image = rotated;
+		dockBottomItem.Image = rotated;
 		rotated = image.Clone() as Bitmap;
 		rotated.RotateFlip(RotateFlipType.Rotate270FlipNone);
-		aac.Image = rotated;
+		dockLeftItem.Image = rotated;
 		rotated = image.Clone() as Bitmap;
 		rotated.RotateFlip(RotateFlipType.Rotate90FlipNone);
-		aad.Image = rotated;
+		dockRightItem.Image = rotated;
 		image.Dispose();
 	}
 
 	private void InitializeComponent()
 	{
 		this.SuspendLayout();
-		this.aaa = new ToolStripMenuItem("Dock top", null, DockTop_Click);
-		this.aab = new ToolStripMenuItem("Dock bottom", null, DockBottom_Click);
-		this.aac = new ToolStripMenuItem("Dock left", null, DockLeft_Click);
-		this.aad = new ToolStripMenuItem("Dock right", null, DockRight_Click);
+		this.dockTopItem = new ToolStripMenuItem("Dock top", null, DockTop_Click);
+		this.dockBottomItem = new ToolStripMenuItem("Dock bottom", null, DockBottom_Click);
+		this.dockLeftItem = new ToolStripMenuItem("Dock left", null, DockLeft_Click);
+		this.dockRightItem = new ToolStripMenuItem("Dock right", null, DockRight_Click);
 		this.Items.AddRange(new ToolStripItem[]
 		{
-			aaa, aab, aac, aad, new ToolStripSeparator(),
+			dockTopItem, dockBottomItem, dockLeftItem, dockRightItem, new ToolStripSeparator(),
 			new ToolStripMenuItem("Strip colour...", null, StripColor_Click),
 			new ToolStripMenuItem("Colour of this window...", null, CustomColor_Click),
 			new ToolStripMenuItem("Reset this window's colour", null, ResetColor_Click),

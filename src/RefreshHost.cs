@@ -5,7 +5,7 @@ using System.Windows.Forms;
 internal sealed partial class RefreshHost
 {
 		private static EventInfo treeViewEventInfo;
-		private TreePanel TreeScrollPanel;
+		private TreePanel treePanel;
 		private NativeRefreshWindow nativeWindow;
 
 		/// <summary>
@@ -14,46 +14,46 @@ internal sealed partial class RefreshHost
 		/// </summary>
 		public RefreshHost(WindowColoringHandler parent, TreeView tree)
 		{
-			TreeScrollPanel = new TreePanel(parent) { Tree = tree };
+			treePanel = new TreePanel(parent) { Tree = tree };
 			var holder = new Panel { Dock = DockStyle.Left, Width = 20 };
-			holder.Controls.Add(TreeScrollPanel);
+			holder.Controls.Add(treePanel);
 			tree.Parent.Controls.Add(holder);
 			tree.AfterExpand += TreeViewEvents;
 			tree.AfterCollapse += TreeViewChanged;
-			tree.SizeChanged += sizeChanged;
+			tree.SizeChanged += OnTreeSizeChanged;
 			treeViewEventInfo = typeof(TreeView).GetEvent(nameof(TreeView.AfterSelect));
 			treeViewEventInfo.AddEventHandler(tree, new TreeViewEventHandler(TreeViewEvents));
-			nativeWindow = new NativeRefreshWindow(tree.Handle, TreeScrollPanel);
+			nativeWindow = new NativeRefreshWindow(tree.Handle, treePanel);
 		}
 
 		public void Refresh()
 		{
-			TreeScrollPanel.Refresh();
+			treePanel.Refresh();
 		}
 		
 		private void TreeViewEvents(object sender, TreeViewEventArgs e)
 		{
-			TreeScrollPanel.Refresh();
+			treePanel.Refresh();
 		}
 		
 		private void TreeViewChanged(object sender, TreeViewEventArgs e)
 		{
-			TreeScrollPanel.Refresh();
+			treePanel.Refresh();
 		}
 		
-		private void sizeChanged(object sender, EventArgs e)
+		private void OnTreeSizeChanged(object sender, EventArgs e)
 		{
 			// Size events may come from another thread. Invoke blocks until the parameterless
 			// overload has refreshed the panel on its own thread.
-			if(TreeScrollPanel.InvokeRequired)
-				TreeScrollPanel.Invoke(new MethodInvoker(sizeChanged));
+			if(treePanel.InvokeRequired)
+				treePanel.Invoke(new MethodInvoker(OnTreeSizeChanged));
 			else
-				TreeScrollPanel.Refresh();
+				treePanel.Refresh();
 		}
 		
-		private void sizeChanged()
+		private void OnTreeSizeChanged()
 		{
-			TreeScrollPanel.Refresh();
+			treePanel.Refresh();
 		}
 		
 		private class NativeRefreshWindow : NativeWindow
@@ -99,16 +99,16 @@ internal sealed partial class RefreshHost
 				this.Dock = DockStyle.Fill;
 				this.Width = 20;
 				this._parent = parent;
-				this.Paint += panel_paint;
+				this.Paint += PaintServerMarks;
 			}
 			
 			// Returns the given node if it is unexpanded; otherwise returns
 			// the last visible descendant of the given node
-		    private TreeNode getLastVisibleNode(TreeNode tn)
+		    private TreeNode GetLastVisibleNode(TreeNode node)
 		    {
-			    if(! tn.IsExpanded) 
-				    return(tn);
-		        return(getLastVisibleNode(tn.LastNode));
+			    if(! node.IsExpanded) 
+				    return(node);
+		        return(GetLastVisibleNode(node.LastNode));
 		    }										
 		}
 
@@ -120,11 +120,11 @@ internal sealed partial class RefreshHost
 			/// <summary>
 			/// Marks each visible server node of the tree with the colour of its server's strip.
 			/// </summary>
-			private void panel_paint(object sender, PaintEventArgs e)
+			private void PaintServerMarks(object sender, PaintEventArgs e)
 			{
 				if (Tree == null || Tree.TopNode == null)
 					return;
-				TreeNode last = getLastVisibleNode(Tree.Nodes[Tree.Nodes.Count - 1]);
+				TreeNode last = GetLastVisibleNode(Tree.Nodes[Tree.Nodes.Count - 1]);
 				for (TreeNode node = Tree.TopNode; node != null; node = node == last ? null : node.NextVisibleNode)
 				{
 					if (node.Parent != null)

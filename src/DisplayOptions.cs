@@ -3,49 +3,49 @@ using System.Windows.Forms;
 
 sealed class DisplayOptions
 {
-	private readonly string code;
-	private readonly string label;
-	private readonly bool visible;
+	private readonly string serverPattern;
+	private readonly string databasePattern;
+	private readonly bool enabled;
 	private readonly DockStyle dock;
 	private readonly Color borderColor;
-	private readonly bool wrapped;
-	private readonly string source;
-	private readonly string caption;
-	private readonly Color background;
+	private readonly bool isRegex;
+	private readonly string serverName;
+	private readonly string customText;
+	private readonly Color customTextColor;
 
-	public DisplayOptions(string value, bool isWrapped, bool isVisible, int dockStyle, Color color, string name, Color backColor)
+	public DisplayOptions(string value, bool isRegex, bool isEnabled, int dockStyle, Color color, string customText, Color customTextColor)
 	{
-		source = value;
-		// Only the first two dash-separated parts are used; "ab-cd-ef" gives code "AB" and label
-		// "CD". A regular expression keeps its case, so that its escapes keep their meaning. A
-		// null value throws here.
+		serverName = value;
+		// Only the first two dash-separated parts are used; "ab-cd-ef" gives server pattern "AB"
+		// and database pattern "CD". A regular expression keeps its case, so that its escapes keep
+		// their meaning. A null value throws here.
 		var split = value.Split('-');
-		code = isWrapped ? split[0] : split[0].ToUpper();
-		// With no dash the label is empty rather than null.
-		label = split.Length > 1 ? (isWrapped ? split[1] : split[1].ToUpper()) : "";
+		serverPattern = isRegex ? split[0] : split[0].ToUpper();
+		// With no dash the database pattern is empty rather than null.
+		databasePattern = split.Length > 1 ? (isRegex ? split[1] : split[1].ToUpper()) : "";
 		borderColor = color;
-		wrapped = isWrapped;
-		visible = isVisible;
-		caption = name;
-		background = backColor;
+		this.isRegex = isRegex;
+		enabled = isEnabled;
+		this.customText = customText;
+		this.customTextColor = customTextColor;
 		// Any int is cast without a range check, so unknown values pass through as undefined
 		// DockStyle members.
 		dock = (DockStyle)dockStyle;
 	}
 
-	public string GetCode()
+	public string GetServerPattern()
 	{
-		return code;
+		return serverPattern;
 	}
 
-	public string GetLabel()
+	public string GetDatabasePattern()
 	{
-		return label;
+		return databasePattern;
 	}
 
-	public bool IsVisible()
+	public bool IsEnabled()
 	{
-		return visible;
+		return enabled;
 	}
 
 	public DockStyle GetDock()
@@ -67,23 +67,23 @@ sealed class DisplayOptions
 		return System.Windows.Media.Color.FromArgb(borderColor.A, borderColor.R, borderColor.G, borderColor.B);
 	}
 
-	public bool IsWrapped()
+	public bool IsRegex()
 	{
-		return wrapped;
+		return isRegex;
 	}
 
-	public string GetSource()
+	public string GetServerName()
 	{
-		return source;
+		return serverName;
 	}
 
-	public string GetCaption()
+	public string GetCustomText()
 	{
-		return caption;
+		return customText;
 	}
 
-	public Color GetBackground()
+	public Color GetCustomTextColor()
 	{
-		return background;
+		return customTextColor;
 	}
 }

@@ -17,21 +17,21 @@ internal sealed class WindowColorHelper
         return "";
     }
 
-    public static bool IsSupportedNode(TreeNode tvNode)
+    public static bool IsSupportedNode(TreeNode node)
     {
-        return tvNode is ExplorerNode;            
+        return node is ExplorerNode;            
     }
 
-    public static Color GetControlColor(Control ctrl)
+    public static Color GetControlColor(Control control)
     {
 
-        if (ctrl != null)
+        if (control != null)
         {
             // The last visible label bar in the collection wins; White means none is visible,
             // Empty means no control.
-            for (int i = ctrl.Controls.Count-1; i >= 0; i--)
-                if (ctrl.Controls[i] is LabelBarControl && ctrl.Controls[i].Visible)
-                    return ((LabelBarControl)ctrl.Controls[i]).GetEffectiveBackColor();
+            for (int i = control.Controls.Count-1; i >= 0; i--)
+                if (control.Controls[i] is LabelBarControl && control.Controls[i].Visible)
+                    return ((LabelBarControl)control.Controls[i]).GetEffectiveBackColor();
 
             return Color.White;
         }
@@ -39,24 +39,24 @@ internal sealed class WindowColorHelper
         return Color.Empty;
     }
 
-    public static Color GetConnectionColor(UIConnectionInfo uci)
+    public static Color GetConnectionColor(UIConnectionInfo connection)
     {
-        DisplayOptions rule = FindRule(uci);
+        DisplayOptions rule = FindRule(connection);
         return rule == null ? Color.Empty : rule.GetBorderColor();
     }
 
     /// <summary>
     /// The enabled rule that matches a connection's server and database, or null.
     /// </summary>
-    internal static DisplayOptions FindRule(UIConnectionInfo uci)
+    internal static DisplayOptions FindRule(UIConnectionInfo connection)
     {
-        DisplayOptions temp = null;
-        if (uci == null || !WindowColoringSettings.Default.Enabled)
+        DisplayOptions match = null;
+        if (connection == null || !WindowColoringSettings.Default.Enabled)
             return null;
 
-        string serverName = uci.ServerName.ToUpper();          
+        string serverName = connection.ServerName.ToUpper();          
 
-        var databaseName = UIConnectionInfoUtil.GetDatabaseName(uci).ToUpper();
+        var databaseName = UIConnectionInfoUtil.GetDatabaseName(connection).ToUpper();
 
         // The settings lists are read in parallel by index. A rule whose entries are not all in
         // the lists yet, as while the options dialog edits them, is left out.
@@ -64,49 +64,49 @@ internal sealed class WindowColorHelper
         int count = new[] { settings.ServerName.Count, settings.StripIsRegex.Count, settings.ColoringEnabled.Count, settings.StripColor.Count }.Min();
         for (int i = 0; i < count; i++)
         {
-            var rg = new DisplayOptions(WindowColoringSettings.Default.ServerName[i], Convert.ToBoolean(WindowColoringSettings.Default.StripIsRegex[i]),
+            var rule = new DisplayOptions(WindowColoringSettings.Default.ServerName[i], Convert.ToBoolean(WindowColoringSettings.Default.StripIsRegex[i]),
                     Convert.ToBoolean(WindowColoringSettings.Default.ColoringEnabled[i]),
                     0, Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default.StripColor[i])), "", Color.Empty);
 
-            if (!rg.IsVisible())
+            if (!rule.IsEnabled())
                 continue;
 
-            // A rule with an empty label matches any database and is only a fallback; a later
-            // match replaces it, and the first match with a label ends the search.
-            if (rg.IsWrapped())
+            // A rule with no database pattern matches any database and is only a fallback; a later
+            // match replaces it, and the first match with a database pattern ends the search.
+            if (rule.IsRegex())
             {
-                if (!Regex.IsMatch(serverName, rg.GetCode(), RegexOptions.IgnoreCase))
+                if (!Regex.IsMatch(serverName, rule.GetServerPattern(), RegexOptions.IgnoreCase))
                     continue;
 
-                if (!Regex.IsMatch(databaseName, rg.GetLabel(), RegexOptions.IgnoreCase))
-                    if (rg.GetLabel() != "")
+                if (!Regex.IsMatch(databaseName, rule.GetDatabasePattern(), RegexOptions.IgnoreCase))
+                    if (rule.GetDatabasePattern() != "")
                         continue;
 
-                temp = rg;
-                if (rg.GetLabel() != "")
+                match = rule;
+                if (rule.GetDatabasePattern() != "")
                     break;
             }
             else
             {
                 // Exact rules compare without regard to case, as the regex rules do.
-                if (!string.Equals(serverName, rg.GetCode(), StringComparison.OrdinalIgnoreCase))
+                if (!string.Equals(serverName, rule.GetServerPattern(), StringComparison.OrdinalIgnoreCase))
                     continue;
 
-                if (!string.Equals(databaseName, rg.GetLabel(), StringComparison.OrdinalIgnoreCase))
-                    if (rg.GetLabel() != "")
+                if (!string.Equals(databaseName, rule.GetDatabasePattern(), StringComparison.OrdinalIgnoreCase))
+                    if (rule.GetDatabasePattern() != "")
                         continue;
 
-                temp = rg;
-                if (rg.GetLabel() != "") break;    
+                match = rule;
+                if (rule.GetDatabasePattern() != "") break;    
             }
         }
 
-        return temp;
+        return match;
     }
 
-    public static void SetWindowTitle(WindowFrame wndFrame, string value)
+    public static void SetWindowTitle(WindowFrame frame, string value)
     {
-        EditorHost.SetWindowCaption(wndFrame, value);
+        EditorHost.SetWindowCaption(frame, value);
     }
 
     public static bool IsFormattingEnabled()

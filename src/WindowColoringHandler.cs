@@ -58,7 +58,7 @@ public partial class WindowColoringHandler : Quadruple
             LabelBarControl labelBar = GetLabelBar(control);
             DisplayOptions rule = WindowColorHelper.FindRule(base.Host.Shell.GetConnection(window));
             DisplayOptions strip = null;
-            if (rule == null || !_sortedStrips.TryGetValue(rule.GetSource().ToUpper(), out strip))
+            if (rule == null || !_sortedStrips.TryGetValue(rule.GetServerName().ToUpper(), out strip))
             {
                 if (labelBar != null)
                     labelBar.Visible = false;
@@ -74,10 +74,10 @@ public partial class WindowColoringHandler : Quadruple
                 });
                 control.Controls.Add(labelBar);
             }
-            ((TabColorContextMenu)labelBar.ContextMenuStrip).RememberServerIndex(rule.GetSource());
+            ((TabColorContextMenu)labelBar.ContextMenuStrip).RememberServerIndex(rule.GetServerName());
             labelBar.Dock = strip.GetDock();
             labelBar.SetDefaultBackColor(strip.GetBorderColor());
-            labelBar.SetCaption(strip.GetCaption(), strip.GetBackground());
+            labelBar.SetCaption(strip.GetCustomText(), strip.GetCustomTextColor());
             labelBar.Visible = true;
             labelBar.Refresh();
             ScheduleSetBorder(labelBar, window.Document);

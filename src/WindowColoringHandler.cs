@@ -19,13 +19,13 @@ public partial class WindowColoringHandler : Quadruple
     {
         _sortedStrips = new System.Collections.Generic.SortedList<string, DisplayOptions>();
         base.Host.Shell.TextViewCreated += textView => UpdateAllWindows(null);
-        base.Host.Shell.DatabaseListRefreshed += ModalFrameVisibleChanged;
+        base.Host.Shell.DatabaseListRefreshed += OnDatabaseListRefreshed;
         EnvDTE.Command execute = base.Host.DTE.Commands.Item("Query.Execute");
         _executeEvents = base.Host.DTE.Events.get_CommandEvents(execute.Guid, execute.ID);
-        _executeEvents.BeforeExecute += (string guid, int id, object customIn, object customOut, ref bool cancelDefault) => VisibleShowAnimationOnTabComplexFunction();
-        _executeEvents.AfterExecute += (guid, id, customIn, customOut) => ShowAnimationOnTabComplexFunction(base.Host.Helper.GetTextView(base.Host.DTE.ActiveWindow));
+        _executeEvents.BeforeExecute += (string guid, int id, object customIn, object customOut, ref bool cancelDefault) => StartTabAnimation();
+        _executeEvents.AfterExecute += (guid, id, customIn, customOut) => StopTabAnimation(base.Host.Helper.GetTextView(base.Host.DTE.ActiveWindow));
         _backgroundWorker = new System.ComponentModel.BackgroundWorker();
-        _backgroundWorker.DoWork += BackgroundWorker1DoWork;
+        _backgroundWorker.DoWork += OnBackgroundWork;
         _backgroundWorker.RunWorkerAsync();
     }
 
@@ -108,7 +108,7 @@ public partial class WindowColoringHandler : Quadruple
         WindowColoringSettings.Default.Context[StringLookup.Get(34137)] = StringLookup.Get(34135);
     }
 
-    private void VisibleShowAnimationOnTabComplexFunction()
+    private void StartTabAnimation()
     {
         if (!WindowColoringSettings.Default.ShowExecAnimationOnTab)
             return;
@@ -125,7 +125,7 @@ public partial class WindowColoringHandler : Quadruple
         labelBar.SetExecuting(true);
     }
 
-    private void ShowAnimationOnTabComplexFunction(Microsoft.VisualStudio.TextManager.Interop.IVsTextView textView)
+    private void StopTabAnimation(Microsoft.VisualStudio.TextManager.Interop.IVsTextView textView)
     {
         if (!WindowColoringSettings.Default.ShowExecAnimationOnTab)
             return;
@@ -147,17 +147,17 @@ public partial class WindowColoringHandler : Quadruple
         ScheduleSetBorder(labelBar, document);
     }
 
-    internal System.Collections.Generic.SortedList<string, DisplayOptions> GetPageEntries()
+    internal System.Collections.Generic.SortedList<string, DisplayOptions> GetStrips()
     {
         return _sortedStrips;
     }
 
-    private void ModalFrameVisibleChanged(string message, int result, ref object retry, ref object retryTimeout)
+    private void OnDatabaseListRefreshed(string cmbTxt, int cmbHash, ref object dbComboBox, ref object dbToolbarCombo)
     {
         UpdateAllWindows(null);
     }
 
-    private void BackgroundWorker1DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+    private void OnBackgroundWork(object sender, System.ComponentModel.DoWorkEventArgs e)
     {
         InitializeWindowColoring();
         RefreshStripsList();
@@ -310,7 +310,7 @@ public partial class WindowColoringHandler : Quadruple
             if (contentParent == null)
                 return;
 
-            System.Windows.Controls.Grid grid = FindParent(contentParent);
+            System.Windows.Controls.Grid grid = FindGrid(contentParent);
             if (grid == null)
                 return;
 
@@ -400,16 +400,16 @@ public partial class WindowColoringHandler : Quadruple
     /// Walks up the visual tree from the given element, which may itself be the Grid; returns null
     /// when the root is reached without a Grid.
     /// </summary>
-    private System.Windows.Controls.Grid FindParent(System.Windows.DependencyObject tab)
+    private System.Windows.Controls.Grid FindGrid(System.Windows.DependencyObject element)
     {
-        if (tab is System.Windows.Controls.Grid)
-            return tab as System.Windows.Controls.Grid;
+        if (element is System.Windows.Controls.Grid)
+            return element as System.Windows.Controls.Grid;
 
-        tab = System.Windows.Media.VisualTreeHelper.GetParent(tab);
-        if (tab == null)
+        element = System.Windows.Media.VisualTreeHelper.GetParent(element);
+        if (element == null)
             return null;
 
-        return FindParent(tab);
+        return FindGrid(element);
     }
 
     private bool ShowOptions()

@@ -7,7 +7,7 @@ internal sealed class ConfigEntry
 
 	private string code;
 
-	private bool isEnabled;
+	private bool ignoreCase;
 
 	private string author;
 
@@ -16,56 +16,56 @@ internal sealed class ConfigEntry
 	/// <summary>
 	/// This defaults the author to empty text and leaves the timestamp unset.
 	/// </summary>
-	public ConfigEntry(string name, string code, bool isEnabled)
-		: this(name, code, isEnabled, "", default(DateTime?))
+	public ConfigEntry(string name, string code, bool ignoreCase)
+		: this(name, code, ignoreCase, "", default(DateTime?))
 	{
 	}
 
-	public ConfigEntry(string name, string code, bool isEnabled, string author, DateTime? lastModification)
+	public ConfigEntry(string name, string code, bool ignoreCase, string author, DateTime? lastModification)
 	{
-		this.SetFirstValue(name);
-		this.SetSecondValue(code);
-		this.SetEnabled(isEnabled);
-		this.SetThirdValue(author);
+		this.SetName(name);
+		this.SetCode(code);
+		this.SetIgnoreCase(ignoreCase);
+		this.SetAuthor(author);
 		this.SetTimestamp(lastModification);
 	}
 
-	public string GetFirstValue()
+	public string GetName()
 	{
 		return this.name;
 	}
 
-	private void SetFirstValue(string value)
+	private void SetName(string value)
 	{
 		this.name = value;
 	}
 
-	public string GetSecondValue()
+	public string GetCode()
 	{
 		return this.code;
 	}
 
-	private void SetSecondValue(string value)
+	private void SetCode(string value)
 	{
 		this.code = value;
 	}
 
-	public bool GetEnabled()
+	public bool GetIgnoreCase()
 	{
-		return this.isEnabled;
+		return this.ignoreCase;
 	}
 
-	private void SetEnabled(bool value)
+	private void SetIgnoreCase(bool value)
 	{
-		this.isEnabled = value;
+		this.ignoreCase = value;
 	}
 
-	public string GetThirdValue()
+	public string GetAuthor()
 	{
 		return this.author;
 	}
 
-	private void SetThirdValue(string value)
+	private void SetAuthor(string value)
 	{
 		this.author = value;
 	}
@@ -92,21 +92,18 @@ internal sealed class ConfigEntry
 		}
 		else
 		{
-			lastModification = GetTimestamp();
-			DateTime value = lastModification.Value;
-			long ticks = value.Ticks;
-			ticksText = ticks.ToString();
+			ticksText = lastModification.Value.Ticks.ToString();
 		}
 		// A snippet element of the store: shortcut, text, ignorecase, creator and create_date, each
 		// text passed through SecurityElement.Escape, which replaces XML characters such as < and &
-		// and returns null for null, which string.Format writes as empty. Enabled, the snippet's
-		// ignore-case flag, is written as "True" or "False".
+		// and returns null for null, which string.Format writes as empty. The ignore-case flag is
+		// written as "True" or "False".
 		return string.Format("<snippet><shortcut>{0}</shortcut><text>{1}</text><ignorecase>{2}</ignorecase><creator>{3}</creator><create_date>{4}</create_date></snippet>", new object[]
 		{
-			SecurityElement.Escape(GetFirstValue()),
-			SecurityElement.Escape(GetSecondValue()),
-			GetEnabled(),
-			SecurityElement.Escape(GetThirdValue()),
+			SecurityElement.Escape(GetName()),
+			SecurityElement.Escape(GetCode()),
+			GetIgnoreCase(),
+			SecurityElement.Escape(GetAuthor()),
 			ticksText
 		});
 	}

@@ -31,13 +31,13 @@ internal sealed class SnippetDialog : Form
         snippets = XDocument.Parse(SqlSnippetSettings.Default().SqlSnippets).Root.Elements("snippet")
             .Select(snippet => new ConfigEntry(snippet.Element("shortcut").Value, snippet.Element("text").Value, bool.Parse(snippet.Element("ignorecase").Value)))
             .ToList();
-        list.Items.AddRange(snippets.Select(snippet => snippet.GetFirstValue()).ToArray());
+        list.Items.AddRange(snippets.Select(snippet => snippet.GetName()).ToArray());
         list.SelectedIndexChanged += (sender, e) =>
         {
             if (list.SelectedIndex < 0)
                 return;
-            shortcut.Text = snippets[list.SelectedIndex].GetFirstValue();
-            text.Text = snippets[list.SelectedIndex].GetSecondValue().Replace("\n", Environment.NewLine);
+            shortcut.Text = snippets[list.SelectedIndex].GetName();
+            text.Text = snippets[list.SelectedIndex].GetCode().Replace("\n", Environment.NewLine);
         };
         var insert = new Button { Text = "Insert", Dock = DockStyle.Right, DialogResult = DialogResult.OK };
         insert.Click += (sender, e) => Insert();
@@ -62,7 +62,7 @@ internal sealed class SnippetDialog : Form
     /// <summary>Chooses the snippet of a shortcut; false when there is none.</summary>
     public bool vfModificaByTextSelection(string name)
     {
-        int index = snippets.FindIndex(snippet => string.Compare(snippet.GetFirstValue(), name.Trim(), snippet.GetEnabled()) == 0);
+        int index = snippets.FindIndex(snippet => string.Compare(snippet.GetName(), name.Trim(), snippet.GetIgnoreCase()) == 0);
         list.SelectedIndex = index;
         return index >= 0;
     }
@@ -93,7 +93,7 @@ internal sealed class SnippetDialog : Form
     internal static void Keep(ConfigEntry entry)
     {
         XDocument store = XDocument.Parse(SqlSnippetSettings.Default().SqlSnippets);
-        store.Root.Elements("snippet").Where(snippet => snippet.Element("shortcut").Value == entry.GetFirstValue()).Remove();
+        store.Root.Elements("snippet").Where(snippet => snippet.Element("shortcut").Value == entry.GetName()).Remove();
         store.Root.Add(XElement.Parse(entry.Serialize()));
         SqlSnippetSettings.Default().SqlSnippets = store.ToString();
         SqlSnippetSettings.Default().Save();

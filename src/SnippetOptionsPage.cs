@@ -66,10 +66,10 @@ public class SnippetOptionsPage : Quadruple
             if (form.ShowDialog(base.Host.MainWindow) != DialogResult.OK)
                 return false;
             new XDocument(new XElement("snippets", form.GetSnippets().Select(snippet => new XElement("item",
-                new XElement("SnippetName", snippet.GetThirdValue()),
-                new XElement("SnippetCode", snippet.GetSecondValue()),
-                new XElement("IsActive", snippet.GetEnabled()),
-                new XElement("ShortKey", snippet.GetFirstValue()))))).Save(form.GetPath());
+                new XElement("SnippetName", snippet.GetAuthor()),
+                new XElement("SnippetCode", snippet.GetCode()),
+                new XElement("IsActive", snippet.GetIgnoreCase()),
+                new XElement("ShortKey", snippet.GetName()))))).Save(form.GetPath());
         }
         return true;
     }
@@ -148,7 +148,7 @@ public class SnippetOptionsPage : Quadruple
             }
 
             var x = XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippets);
-            var s = x.Root.Elements("snippet").FirstOrDefault(element => element.Element("shortcut").Value == m.GetFirstValue());
+            var s = x.Root.Elements("snippet").FirstOrDefault(element => element.Element("shortcut").Value == m.GetName());
             if (s != null)
             {
                 // Older snippets may lack create_date, so the element is added rather than

@@ -54,13 +54,13 @@ internal sealed class SnippetDialog : Form
         CancelButton = cancel;
         IVsTextView view = ActiveView;
         if (view != null)
-            vfModificaByTextSelection(host.TextLines.GetWordBeforeCaret(view));
+            SelectSnippet(host.TextLines.GetWordBeforeCaret(view));
     }
 
     private IVsTextView ActiveView => host.Helper.GetTextView(host.DTE.ActiveWindow);
 
     /// <summary>Chooses the snippet of a shortcut; false when there is none.</summary>
-    public bool vfModificaByTextSelection(string name)
+    public bool SelectSnippet(string name)
     {
         int index = snippets.FindIndex(snippet => string.Compare(snippet.GetName(), name.Trim(), snippet.GetIgnoreCase()) == 0);
         list.SelectedIndex = index;
@@ -68,7 +68,7 @@ internal sealed class SnippetDialog : Form
     }
 
     /// <summary>Starts a new snippet of a shortcut and a text.</summary>
-    public void vfModificaByTextSelection(string name, string code)
+    public void StartSnippet(string name, string code)
     {
         list.SelectedIndex = -1;
         shortcut.Text = name;

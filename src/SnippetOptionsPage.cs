@@ -14,7 +14,7 @@ using System.Xml.Linq;
 [ComVisible(false)]
 public class SnippetOptionsPage : Quadruple
 {
-   private Dictionary<string, ConfigEntry> dict;
+   private Dictionary<string, ConfigEntry> snippetsByShortcut;
     
     private ServiceHost serviceHost = new ServiceHost();
     static SnippetOptionsPage()
@@ -29,15 +29,11 @@ public class SnippetOptionsPage : Quadruple
         }
     }
     /// <summary>
-    /// Rebuilds dict from the stored XML, keyed by the upper-cased shortcut. Any parse error leaves
-    /// dict partly filled or empty.
-    /// </summary>
-    /// <summary>
     /// Moves the default snippets into the store once.
     /// </summary>
     public SnippetOptionsPage()
     {
-        SfSaveSnippet();
+        ConvertSnippetLists();
     }
 
     /// <summary>
@@ -52,7 +48,7 @@ public class SnippetOptionsPage : Quadruple
             foreach (ConfigEntry snippet in form.GetSelectedSnippets())
                 SnippetDialog.Keep(snippet);
         }
-        SfFormatSnippets();
+        IndexSnippets();
         return true;
     }
 
@@ -74,11 +70,15 @@ public class SnippetOptionsPage : Quadruple
         return true;
     }
 
-    private void SfFormatSnippets()
+    /// <summary>
+    /// Rebuilds snippetsByShortcut from the stored XML, keyed by the upper-cased shortcut. Any
+    /// parse error leaves snippetsByShortcut partly filled or empty.
+    /// </summary>
+    private void IndexSnippets()
     {
         try
         {
-            dict = new Dictionary<string, ConfigEntry>();
+            snippetsByShortcut = new Dictionary<string, ConfigEntry>();
             var xDocument = XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippets);
             var countId = 0;
             foreach (var item in xDocument.Root.Elements("snippet"))
@@ -96,31 +96,31 @@ public class SnippetOptionsPage : Quadruple
                 string creator = item.Element("creator").Value;
                 XElement xElement = item.Element("create_date");
 
-                DateTime? create_date = null;
+                DateTime? createDate = null;
                 if (xElement != null)
                 {
-                    long createticks = 0;
+                    long createTicks = 0;
                     // create_date holds DateTime ticks; a missing or non-numeric value leaves the
                     // date null.
-                    if (Int64.TryParse(xElement.Value, out createticks))
+                    if (Int64.TryParse(xElement.Value, out createTicks))
                     {
-                        create_date = new DateTime(createticks);
+                        createDate = new DateTime(createTicks);
                     }
 
                 }
 
-                var keyConvert = shortcut.ToUpper();
+                var key = shortcut.ToUpper();
 
                 // Shortcuts that differ only in case, or repeat, get a key with the running index
                 // appended. For example, a second "sel" at index 3 is stored under "SEL_3", so no
                 // entry is lost to a duplicate key.
-                if (dict.ContainsKey(keyConvert))
+                if (snippetsByShortcut.ContainsKey(key))
                 {
-                    dict.Add(keyConvert + "_" + countId.ToString(), new ConfigEntry(shortcut, text, ignorecase, creator, create_date));
+                    snippetsByShortcut.Add(key + "_" + countId.ToString(), new ConfigEntry(shortcut, text, ignorecase, creator, createDate));
                 }
                 else
                 {
-                    dict.Add(keyConvert, new ConfigEntry(shortcut, text, ignorecase, creator, create_date));
+                    snippetsByShortcut.Add(key, new ConfigEntry(shortcut, text, ignorecase, creator, createDate));
                 }
 
                 countId++;
@@ -138,31 +138,31 @@ public class SnippetOptionsPage : Quadruple
     /// case included. Entries without a timestamp are ignored, and nothing is saved when no snippet
     /// matches.
     /// </summary>
-    private void SfSave(ConfigEntry m)
+    private void SaveCreateDate(ConfigEntry entry)
     {
         try
         {
-            if (m == null || !m.GetTimestamp().HasValue)
+            if (entry == null || !entry.GetTimestamp().HasValue)
             {
                 return;
             }
 
-            var x = XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippets);
-            var s = x.Root.Elements("snippet").FirstOrDefault(element => element.Element("shortcut").Value == m.GetName());
-            if (s != null)
+            var store = XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippets);
+            var snippet = store.Root.Elements("snippet").FirstOrDefault(element => element.Element("shortcut").Value == entry.GetName());
+            if (snippet != null)
             {
                 // Older snippets may lack create_date, so the element is added rather than
                 // assumed.
-                if (s.Element("create_date") == null)
+                if (snippet.Element("create_date") == null)
                 {
-                    s.Add(new XElement("create_date", m.GetTimestamp().Value.Ticks.ToString()));
+                    snippet.Add(new XElement("create_date", entry.GetTimestamp().Value.Ticks.ToString()));
                 }
                 else
                 {
-                    s.Element("create_date").Value = m.GetTimestamp().Value.Ticks.ToString();
+                    snippet.Element("create_date").Value = entry.GetTimestamp().Value.Ticks.ToString();
                 }
 
-                SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippets = x.ToString();
+                SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippets = store.ToString();
                 SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().Save();
             }
         }
@@ -179,7 +179,7 @@ public class SnippetOptionsPage : Quadruple
             return SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default();
         }
     }
-    private bool SfDeleteTextActiveWindow(IVsTextView textView)
+    private bool DeleteTextActiveWindow(IVsTextView textView)
     {
        
         try
@@ -194,7 +194,7 @@ public class SnippetOptionsPage : Quadruple
 
         return false;
     }
-    private bool SfDeleteTextView(IVsTextView textView)
+    private bool DeleteTextView(IVsTextView textView)
     {
   
         try
@@ -215,7 +215,7 @@ public class SnippetOptionsPage : Quadruple
     /// prefix, each line break is followed by the prefix, and quotes become the char(10) join
     /// sequence.
     /// </summary>
-    private string SfFixTextFormatCsv(string text, string prefix)
+    private string FixTextFormatCsv(string text, string prefix)
     {
         string newText = string.Empty;
 
@@ -244,18 +244,18 @@ public class SnippetOptionsPage : Quadruple
     private bool vf_modifica()
     {
 
-        var asm = new SnippetDialog(base.Host, serviceHost);
+        var dialog = new SnippetDialog(base.Host, serviceHost);
         try
         {
-            if (asm.ShowDialog() != DialogResult.Cancel)
+            if (dialog.ShowDialog() != DialogResult.Cancel)
             {
                 // An empty XML setting after the dialog means only the lists hold data, so they
-                // are converted before dict is rebuilt.
+                // are converted before snippetsByShortcut is rebuilt.
                 if (SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippets == string.Empty)
                 {
-                    SfSaveSnippet();
+                    ConvertSnippetLists();
                 }
-                SfFormatSnippets();
+                IndexSnippets();
             }
         }
         catch (Exception exception)
@@ -264,9 +264,9 @@ public class SnippetOptionsPage : Quadruple
         }
         finally
         {
-            if (null != asm)
+            if (null != dialog)
             {
-                asm.Dispose();
+                dialog.Dispose();
             }
         }
 
@@ -283,25 +283,25 @@ public class SnippetOptionsPage : Quadruple
             {
                 return false;
             }
-            var asm = new SnippetDialog(base.Host, serviceHost);
+            var dialog = new SnippetDialog(base.Host, serviceHost);
             try
             {
-                if (!asm.vfModificaByTextSelection(document.Selection.Text))
+                if (!dialog.SelectSnippet(document.Selection.Text))
                 {
                     MessageBox.Show("Snippet doesn't exist", "Update Snippet", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return false;
                 }
 
-                if (asm.ShowDialog() != DialogResult.Cancel)
+                if (dialog.ShowDialog() != DialogResult.Cancel)
                 {
-                    SfFormatSnippets();
+                    IndexSnippets();
                 }
             }
             finally
             {
-                if (null != asm)
+                if (null != dialog)
                 {
-                    asm.Dispose();
+                    dialog.Dispose();
                 }
             }
 
@@ -331,9 +331,9 @@ public class SnippetOptionsPage : Quadruple
             // by asking up to the end line plus one.
             if (document.Selection.Text == string.Empty)
             {
-                var ep = document.StartPoint.CreateEditPoint();
-                var epEnd = document.EndPoint.CreateEditPoint();
-                textSelection = ep.GetLines(ep.Line, epEnd.Line + 1);
+                var startPoint = document.StartPoint.CreateEditPoint();
+                var endPoint = document.EndPoint.CreateEditPoint();
+                textSelection = startPoint.GetLines(startPoint.Line, endPoint.Line + 1);
 
             }
             else
@@ -344,22 +344,22 @@ public class SnippetOptionsPage : Quadruple
             {
                 return false;
             }
-            var asm = new SnippetDialog(base.Host, serviceHost);
+            var dialog = new SnippetDialog(base.Host, serviceHost);
             try
             {
                 // The text opens under the placeholder shortcut "SnippetText", so the dialog edits
                 // it as a new snippet.
-                asm.vfModificaByTextSelection("SnippetText", textSelection);
-                if (asm.ShowDialog() != DialogResult.Cancel)
+                dialog.StartSnippet("SnippetText", textSelection);
+                if (dialog.ShowDialog() != DialogResult.Cancel)
                 {
-                    SfFormatSnippets();
+                    IndexSnippets();
                 }
             }
             finally
             {
-                if (null != asm)
+                if (null != dialog)
                 {
-                    asm.Dispose();
+                    dialog.Dispose();
                 }
             }
 
@@ -374,7 +374,7 @@ public class SnippetOptionsPage : Quadruple
 
         return true;
     }
-    public void SfSaveSnippet()
+    public void ConvertSnippetLists()
     {
         
         try
@@ -407,14 +407,14 @@ public class SnippetOptionsPage : Quadruple
                         text = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippetText[i];
                     }
 
-                    var ignore_case = true;
+                    var ignoreCase = true;
                     if (SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippetIgnoreCase.Count > i)
                     {
                         // When the stored value is not "True" or "False", TryParse leaves
-                        // ignore_case false, not the default of true.
-                        Boolean.TryParse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippetIgnoreCase[i], out ignore_case);
+                        // ignoreCase false, not the default of true.
+                        Boolean.TryParse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippetIgnoreCase[i], out ignoreCase);
                     }
-                    var snippet = new ConfigEntry(shortcut, text, ignore_case);
+                    var snippet = new ConfigEntry(shortcut, text, ignoreCase);
 
                     sb.Append(snippet.Serialize());
                 }
@@ -444,10 +444,10 @@ public class SnippetOptionsPage : Quadruple
             // The order matters: the base import runs before the conversion call.
             base.LoadFromXml(node);
 
-            // Blanking the XML first makes SfSaveSnippet take its conversion branch, so the lists
-            // restored by the import are turned back into XML and then cleared.
+            // Blanking the XML first makes ConvertSnippetLists take its conversion branch, so the
+            // lists restored by the import are turned back into XML and then cleared.
             SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippets = string.Empty;
-            SfSaveSnippet();
+            ConvertSnippetLists();
             
            
         }
@@ -467,11 +467,11 @@ public class SnippetOptionsPage : Quadruple
         SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippetIgnoreCase.Clear();
         SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippetText.Clear();
         var document = XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippets);
-        foreach (XElement snip in document.Root.Elements("snippet"))
+        foreach (XElement snippet in document.Root.Elements("snippet"))
         {
-            string shortcut = snip.Element("shortcut").Value;
-            string text = snip.Element("text").Value;
-            bool ignorecase = Boolean.Parse(snip.Element("ignorecase").Value);
+            string shortcut = snippet.Element("shortcut").Value;
+            string text = snippet.Element("text").Value;
+            bool ignorecase = Boolean.Parse(snippet.Element("ignorecase").Value);
 
             SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippetShortCut.Add(shortcut);
             SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippetText.Add(text);
@@ -481,7 +481,7 @@ public class SnippetOptionsPage : Quadruple
         base.SaveToXml(writer);
 
         // Clearing after the write keeps the flattened lists from being picked up later by
-        // SfSaveSnippet, which would otherwise rebuild the XML from them.
+        // ConvertSnippetLists, which would otherwise rebuild the XML from them.
         SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippetShortCut.Clear();
         SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippetIgnoreCase.Clear();
         SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default().SqlSnippetText.Clear();

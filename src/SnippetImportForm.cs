@@ -41,29 +41,29 @@ public class SnippetImportForm : Form
 
         // Existing snippets come from the stored settings. Lowercased names and their code are
         // kept in two parallel lists so that one index links a name to its code.
-        var xDoc = XDocument.Parse(SqlSnippetSettings.Default().SqlSnippets);
+        var store = XDocument.Parse(SqlSnippetSettings.Default().SqlSnippets);
 
-        // The two lists stay index-aligned only while every settings item has both a SnippetName
-        // and a SnippetCode element.
-        var shortkeyFiles =
-            xDoc.Root.Elements("snippet")
+        // The two lists stay index-aligned only while every stored snippet has both a shortcut
+        // and a text element.
+        var storedShortcuts =
+            store.Root.Elements("snippet")
                 .Elements("shortcut").Select(a => a.Value.ToLower()).ToList();
 
-        var snippetPaths
-            = xDoc.Root.Elements("snippet")
+        var storedCodes
+            = store.Root.Elements("snippet")
                 .Elements("text").Select(a => a.Value).ToList();
 
-        var xDoc2 = XDocument.Load(txtSQLSnippetsPath.Text);
+        var importFile = XDocument.Load(txtSQLSnippetsPath.Text);
 
-        var snippets = xDoc2.Root.Elements("item");
+        var snippets = importFile.Root.Elements("item");
 
         // Every imported row starts ticked (true in column 0), which is why the counter is set to
         // n/n at the end.
-        foreach (var sqlSnippit in snippets)
+        foreach (var item in snippets)
         {
-            var snippetName = sqlSnippit.Element("SnippetName").Value;
+            var snippetName = item.Element("SnippetName").Value;
 
-            var snippetCode = sqlSnippit.Element("SnippetCode").Value;
+            var snippetCode = item.Element("SnippetCode").Value;
 
             // An empty code is shown as a placeholder text, so the preview box is never blank for
             // such an entry.
@@ -74,26 +74,26 @@ public class SnippetImportForm : Form
 
             // bool.Parse throws if IsActive is missing or is not "true" or "false" in any letter
             // case.
-            var isActive = bool.Parse(sqlSnippit.Element("IsActive").Value);
+            var isActive = bool.Parse(item.Element("IsActive").Value);
 
             var shortKey = "";
 
             // ShortKey is optional in the file. A missing element leaves an empty key.
-            if (sqlSnippit.Element("ShortKey") != null)
+            if (item.Element("ShortKey") != null)
             {
-                shortKey = sqlSnippit.Element("ShortKey").Value;
+                shortKey = item.Element("ShortKey").Value;
             }
 
             // Names are matched case-insensitively because both sides are lowercased. With
             // duplicate names, IndexOf returns the first stored match.
-            var index = shortkeyFiles.IndexOf(snippetName.ToLower());
+            var index = storedShortcuts.IndexOf(snippetName.ToLower());
 
             //shortkeyexists
             if (index >= 0)
             {
                 // SnippetPath holds the existing stored code for the same name. It feeds the
                 // read-only comparison box and the returned entries.
-                dt.Rows.Add(true, snippetName, isActive, snippetCode, snippetPaths[index], shortKey);
+                dt.Rows.Add(true, snippetName, isActive, snippetCode, storedCodes[index], shortKey);
             }
 
             else
@@ -148,9 +148,7 @@ public class SnippetImportForm : Form
         txtShortKeyCode.DataBindings.Add("Text", dt, "SnippetPath");
 
 
-        var count = dt.Rows.Count;
-
-        var countStr = count.ToString();
+        var countStr = dt.Rows.Count.ToString();
 
         // After sorting, grid row indices no longer follow dt row order. The handlers therefore
         // work on grid cells.
@@ -163,16 +161,13 @@ public class SnippetImportForm : Form
     {
         // This requires LoadSnippets to have run, since the DataSource is read as a DataTable.
         // Only ticked rows are returned. With none ticked, the list is empty.
-        var snipprefixes =
-            (from DataRow r in (dgvSnippets.DataSource as DataTable).Rows
+        return (from DataRow r in (dgvSnippets.DataSource as DataTable).Rows
              where Convert.ToBoolean(r["HasShortKey"])
              select new ConfigEntry(
                  r["ShortKey"].ToString(),
                  r["SnippetCode"].ToString(),
                  Convert.ToBoolean(r["IsActive"]), r["FileName"].ToString(),
                  default(DateTime?))).ToList();
-
-        return snipprefixes;
 
     }
 
@@ -191,9 +186,7 @@ public class SnippetImportForm : Form
 
             var dgv = sender as DataGridView;
             dgv[0, e.RowIndex].Value = !Convert.ToBoolean(dgv[0, e.RowIndex].Value);
-            var count = dgvSnippets.Rows.Count;
-
-            var countStr = count.ToString();
+            var countStr = dgvSnippets.Rows.Count.ToString();
             // This recounts the ticked rows from the grid. For example, 12 rows with 3 unticked
             // shows "9/12".
             var selectedstr = (from DataGridViewRow r in dgvSnippets.Rows
@@ -225,9 +218,7 @@ public class SnippetImportForm : Form
                 dgv[0, i].Value = !Convert.ToBoolean(dgv[0, i].Value);
             }
 
-            var count = dgvSnippets.Rows.Count;
-
-            var countStr = count.ToString();
+            var countStr = dgvSnippets.Rows.Count.ToString();
             var selectedstr = (from DataGridViewRow r in dgvSnippets.Rows
                                where Convert.ToBoolean(r.Cells["HasShortKey"].Value)
                                select r).Count().ToString();
@@ -255,9 +246,7 @@ public class SnippetImportForm : Form
             dgvSnippets[0, row.Index].Value = isChecked;
         }
 
-        var count = dgvSnippets.Rows.Count;
-
-        var countStr = count.ToString();
+        var countStr = dgvSnippets.Rows.Count.ToString();
         // Every row was just set to the same state, so the count is either n/n or 0/n without a
         // recount.
         if (isChecked)

@@ -89,18 +89,18 @@ public class SnippetsForm : Form
         dataTable.Columns["Shortcut"].DefaultValue = "";
         dataTable.Columns["Description"].DefaultValue = "";
 
-        // Each SqlSnippet element must have SqlCodeSnippet, Shortcut, Append and Description
-        // children. A missing child throws a NullReferenceException, and an Append value other
-        // than true or false makes bool.Parse throw.
+        // Each snippet element must have text, shortcut, ignorecase and creator children. A
+        // missing child throws a NullReferenceException, and an ignorecase value other than true
+        // or false makes bool.Parse throw.
         foreach (XElement xElement in XDocument.Parse(SqlSnippetSettings.Default().SqlSnippets).Root.Elements("snippet"))
         {
-            string data = xElement.Element("text").Value;
+            string code = xElement.Element("text").Value;
             string shortcut = xElement.Element("shortcut").Value;
-            bool append = bool.Parse(xElement.Element("ignorecase").Value);
+            bool ignoreCase = bool.Parse(xElement.Element("ignorecase").Value);
             string description = xElement.Element("creator").Value;
             // Every snippet starts checked, so the count label begins at full, for example "5 of
             // 5".
-            dataTable.Rows.Add(true, data, append, shortcut, description);
+            dataTable.Rows.Add(true, code, ignoreCase, shortcut, description);
         }
 
         dataGridView_Sql_Snippets.DataSource = dataTable;
@@ -121,8 +121,7 @@ public class SnippetsForm : Form
         richTextBox_Snippet.DataBindings.Add("Text", dataTable, "SqlSnippet");
         textBox_Description.DataBindings.Clear();
         textBox_Description.DataBindings.Add("Text", dataTable, "Description");
-        int count = dataTable.Rows.Count;
-        string text = count.ToString();
+        string text = dataTable.Rows.Count.ToString();
         label_Count.Text = text + " of " + text;
     }
 
@@ -167,12 +166,10 @@ public class SnippetsForm : Form
 
         DataGridView dataGridView = sender as DataGridView;
         dataGridView[0, e.RowIndex].Value = !Convert.ToBoolean(dataGridView[0, e.RowIndex].Value);
-        int num = dataGridView_Sql_Snippets.Rows.Count;
-        string total = num.ToString();
+        string total = dataGridView_Sql_Snippets.Rows.Count.ToString();
         // Recounts checked rows across the whole grid, for example "3 of 10".
-        num = dataGridView_Sql_Snippets.Rows.Cast<DataGridViewRow>()
-            .Count(r => Convert.ToBoolean(r.Cells["Execute"].Value));
-        string selected = num.ToString();
+        string selected = dataGridView_Sql_Snippets.Rows.Cast<DataGridViewRow>()
+            .Count(r => Convert.ToBoolean(r.Cells["Execute"].Value)).ToString();
         label_Count.Text = selected + " of " + total;
         // Clearing "Select all" raises CheckedChanged, which would set every row to false. The
         // flag must be raised before the change and lowered after it.
@@ -203,11 +200,9 @@ public class SnippetsForm : Form
             dataGridView[0, index].Value = !Convert.ToBoolean(dataGridView[0, index].Value);
         }
 
-        int num = dataGridView_Sql_Snippets.Rows.Count;
-        string total = num.ToString();
-        num = dataGridView_Sql_Snippets.Rows.Cast<DataGridViewRow>()
-            .Count(r => Convert.ToBoolean(r.Cells["Execute"].Value));
-        string selected = num.ToString();
+        string total = dataGridView_Sql_Snippets.Rows.Count.ToString();
+        string selected = dataGridView_Sql_Snippets.Rows.Cast<DataGridViewRow>()
+            .Count(r => Convert.ToBoolean(r.Cells["Execute"].Value)).ToString();
         label_Count.Text = selected + " of " + total;
         _ignoreMarks = true;
         checkBox_Execute.Checked = false;
@@ -226,16 +221,15 @@ public class SnippetsForm : Form
             return;
         }
 
-        bool @checked = checkBox_Execute.Checked;
+        bool isChecked = checkBox_Execute.Checked;
         // Writes through the grid, so the bound DataTable and GetSnippets see the same values.
         foreach (DataGridViewRow dataGridViewRow in dataGridView_Sql_Snippets.Rows)
         {
-            dataGridView_Sql_Snippets[0, dataGridViewRow.Index].Value = @checked;
+            dataGridView_Sql_Snippets[0, dataGridViewRow.Index].Value = isChecked;
         }
 
-        int num = dataGridView_Sql_Snippets.Rows.Count;
-        string text = num.ToString();
-        if (@checked)
+        string text = dataGridView_Sql_Snippets.Rows.Count.ToString();
+        if (isChecked)
         {
             label_Count.Text = text + " of " + text;
         }

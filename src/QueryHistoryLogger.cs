@@ -185,7 +185,7 @@ public partial class QueryHistoryLogger : Quadruple
 
         // Skips logging when the span is larger than MaxLOC megabytes, counting two bytes per
         // character. For example, with MaxLOC 1, anything over 524288 characters is not logged.
-        if ( (decimal)( ( endPoint.AbsoluteCharOffset - startPoint.AbsoluteCharOffset ) * 2 ) > ActionLoggerSettings.Default().MaxLOC * 1024m * 1024m )
+        if ( ( endPoint.AbsoluteCharOffset - startPoint.AbsoluteCharOffset ) * 2 > ActionLoggerSettings.Default().MaxLOC * 1024m * 1024m )
             return;
 
         // A non-empty selection is logged as selected. Otherwise the whole lines between the two

@@ -179,7 +179,7 @@ public class SnippetOptionsPage : Quadruple
             return SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Default();
         }
     }
-    private bool DeleteTextActiveWindow(IVsTextView textView)
+    private bool DeleteSelection(IVsTextView textView)
     {
        
         try
@@ -194,7 +194,7 @@ public class SnippetOptionsPage : Quadruple
 
         return false;
     }
-    private bool DeleteTextView(IVsTextView textView)
+    private bool DeleteWordBeforeCaret(IVsTextView textView)
     {
   
         try

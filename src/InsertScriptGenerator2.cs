@@ -20,7 +20,7 @@ internal sealed class InsertScriptGenerator2 : BatchScriptBase
 
     public override void RunInsertMode(int mode)
     {
-        if (!InsertStatementsSettings.a().Enabled)
+        if (!InsertStatementsSettings.Default().Enabled)
         {
             MessageBox.Show(StringLookup.fi(25808), StringLookup.fi(25781), MessageBoxButtons.OK, (MessageBoxIcon) IntConstants.fm(46));
         }

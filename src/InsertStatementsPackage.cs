@@ -15,7 +15,7 @@ public class InsertStatementsPackage : Quadruple
     /// </summary>
     static InsertStatementsPackage()
     {
-        InsertStatementsSettings.a().Context[StringLookup.Get(18258)] = StringLookup.Get(18216);
+        InsertStatementsSettings.Default().Context[StringLookup.Get(18258)] = StringLookup.Get(18216);
     }
 
     /// <summary>
@@ -26,7 +26,7 @@ public class InsertStatementsPackage : Quadruple
     {
         get
         {
-            return InsertStatementsSettings.a();
+            return InsertStatementsSettings.Default();
         }
     }
 

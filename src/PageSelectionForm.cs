@@ -227,7 +227,7 @@ sealed partial class PageSelectionForm : System.Windows.Forms.Form
     }
     private void OpenTraceFlagGuiButton_Click(object sender, EventArgs e)
     {
-        using (SettingsDialog dialog = new SettingsDialog(SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a()))
+        using (SettingsDialog dialog = new SettingsDialog(SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default()))
         {
             dialog.ShowDialog();
         }

@@ -37,7 +37,7 @@ internal class BatchScriptBase
     /// the dialog is confirmed.</summary>
     public void Run(int mode, bool withOptions)
     {
-        using (var dialog = new SettingsDialog(SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a()))
+        using (var dialog = new SettingsDialog(SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default()))
         {
             if (withOptions && dialog.ShowDialog(Host.MainWindow) != DialogResult.OK)
                 return;
@@ -268,23 +268,23 @@ internal class BatchScriptBase
             // The encoding name from settings is matched against the display names of the built-in
             // encodings. UTF-8 is the default when the setting matches none of them.
             encoding = System.Text.Encoding.UTF8;
-            if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().Encoding == System.Text.Encoding.ASCII.EncodingName)
+            if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default().Encoding == System.Text.Encoding.ASCII.EncodingName)
             {
                 encoding = System.Text.Encoding.ASCII;
             }
-            else if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().Encoding == System.Text.Encoding.BigEndianUnicode.EncodingName)
+            else if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default().Encoding == System.Text.Encoding.BigEndianUnicode.EncodingName)
             {
                 encoding = System.Text.Encoding.BigEndianUnicode;
             }
-            else if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().Encoding == System.Text.Encoding.Unicode.EncodingName)
+            else if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default().Encoding == System.Text.Encoding.Unicode.EncodingName)
             {
                 encoding = System.Text.Encoding.Unicode;
             }
-            else if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().Encoding == System.Text.Encoding.UTF32.EncodingName)
+            else if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default().Encoding == System.Text.Encoding.UTF32.EncodingName)
             {
                 encoding = System.Text.Encoding.UTF32;
             }
-            else if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().Encoding == System.Text.Encoding.UTF7.EncodingName)
+            else if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default().Encoding == System.Text.Encoding.UTF7.EncodingName)
             {
                 encoding = System.Text.Encoding.UTF7;
             }
@@ -347,7 +347,7 @@ internal sealed partial class InsertScriptGenerator :
             ConnectionInfo = this.Host.Shell.SelectionConnectionInfo,
         };
         context.CommandText = "select * from " + DbCommandExtensions.QuoteName(context.SchemaName) + "." + DbCommandExtensions.QuoteName(context.TableName);
-        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a();
+        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default();
         bool toFile = Mode != IntConstants.fm(8) && Mode != IntConstants.fm(7);
         TextWriter writer = toFile
             ? base.OpenWriter(Path.Combine(settings.ScriptFolder, context.SchemaName + "." + context.TableName + ".sql"))
@@ -513,7 +513,7 @@ internal sealed partial class InsertScriptGenerator :
         {
             // The transaction opening comes before the INSERT header, and its closing comes after
             // all rows and before any notify or batch terminator text.
-            if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().WrapInTransaction)
+            if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default().WrapInTransaction)
             {
                 base.WriteLine(StringLookup.fi(24888), writer);
             }
@@ -530,7 +530,7 @@ internal sealed partial class InsertScriptGenerator :
             // batch 3 starts the running count at 1000, so progress text shows a total across all
             // batches rather than per batch.
             written = rowsPerBatch * (batchNumber - 1);
-            if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().UseValuesInsteadOfUnionALL)
+            if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default().UseValuesInsteadOfUnionALL)
             {
                 base.WriteText(StringLookup.fi(24860), writer);
             }
@@ -539,7 +539,7 @@ internal sealed partial class InsertScriptGenerator :
             // runs, so only the header and footer are written.
             for (index = 0; index < rowsPerBatch; index += 1)
             {
-                if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().UseValuesInsteadOfUnionALL)
+                if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default().UseValuesInsteadOfUnionALL)
                 {
                     base.WriteText(StringLookup.fi(24856), writer);
                 }
@@ -561,7 +561,7 @@ internal sealed partial class InsertScriptGenerator :
                 // closed here, and the loop stops early with fewer rows than rowsPerBatch.
                 if (!reader.Read())
                 {
-                    if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().UseValuesInsteadOfUnionALL)
+                    if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default().UseValuesInsteadOfUnionALL)
                     {
                         base.WriteLine(StringLookup.fi(24862), writer);
                     }
@@ -574,7 +574,7 @@ internal sealed partial class InsertScriptGenerator :
                     reader.Close();
                     break;
                 }
-                if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().UseValuesInsteadOfUnionALL)
+                if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default().UseValuesInsteadOfUnionALL)
                 {
                     // Every row but the last in a full batch gets a separator that continues the
                     // list. The last row closes the list instead. When index is 0 and rowsPerBatch
@@ -592,11 +592,11 @@ internal sealed partial class InsertScriptGenerator :
                     return false;
                 }
             }
-            if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().WrapInTransaction)
+            if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default().WrapInTransaction)
             {
                 base.WriteLine(StringLookup.fi(25037), writer);
             }
-            if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().NotifyClientAfterBatchEnd)
+            if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default().NotifyClientAfterBatchEnd)
             {
                 string[] message = new string[IntConstants.fm(25)];
                 message[0] = StringLookup.fi(25029);
@@ -606,7 +606,7 @@ internal sealed partial class InsertScriptGenerator :
                 message[IntConstants.fm(7)] = StringLookup.fi(24998);
                 base.WriteLine(string.Concat(message), writer);
             }
-            if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().AddGO)
+            if (SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default().AddGO)
             {
                 base.WriteLine(StringLookup.fi(24965) + System.Environment.NewLine, writer);
             }

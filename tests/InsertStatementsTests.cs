@@ -18,7 +18,7 @@ public class InsertStatementsTests
     {
         StandIn.Sql("drop table if exists ins_t; create table ins_t(id int, name text, created date, amount numeric(10,2));"
             + " insert into ins_t values (1, 'O''Brien', '2024-01-02', 12.5), (2, null, null, null), (3, 'x', '2024-03-04', 0)");
-        InsertStatementsSettings settings = InsertStatementsSettings.a();
+        InsertStatementsSettings settings = InsertStatementsSettings.Default();
         try
         {
             using (var ssms = new StandIn())

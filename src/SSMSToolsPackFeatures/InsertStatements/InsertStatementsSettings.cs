@@ -8,7 +8,7 @@ namespace SSMSToolsPackFeatures.InsertStatements
     {
         private static InsertStatementsSettings defaultInstance = ((InsertStatementsSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new InsertStatementsSettings())));
 
-        public static InsertStatementsSettings a()
+        public static InsertStatementsSettings Default()
         {
             return defaultInstance;
         }

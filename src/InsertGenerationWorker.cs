@@ -16,12 +16,12 @@ internal sealed partial class InsertGenerationWorker : BatchScriptBase
         Host.ResultsPane.Refresh();
         if (Host.ResultsPane.Current == null)
             return;
-        beu = Host.ResultsPane.Current.Grids.GridControls.ToList();
-        new Triple(this.BuildScript, this.CompleteScript) { State = beu.Sum(grid => grid.GridStorage.NumRows()) }.RunWorkerAsync();
+        grids = Host.ResultsPane.Current.Grids.GridControls.ToList();
+        new Triple(this.BuildScript, this.CompleteScript) { State = grids.Sum(grid => grid.GridStorage.NumRows()) }.RunWorkerAsync();
     }
 
     /// <summary>
-    /// Runs on the background worker: walks every grid in beu into one script, passing the rows
+    /// Runs on the background worker: walks every grid in grids into one script, passing the rows
     /// already emitted before each grid so numbering continues across grids. Returns false if no
     /// row total is set or on cancel.
     /// </summary>
@@ -29,21 +29,22 @@ internal sealed partial class InsertGenerationWorker : BatchScriptBase
     {
         if (worker.State == null)
             return false;
-        var num = (long) worker.State;
+        var totalRows = (long) worker.State;
         var stringBuilder = new System.Text.StringBuilder();
-        long num1 = 0;
-        for (var index = 0; index < beu.Count; ++index)
+        long rowsDone = 0;
+        for (var index = 0; index < grids.Count; ++index)
         {
             // Checked per grid, so a cancel stops before the next grid, not mid-grid.
             if (worker.CancellationPending)
                 return false;
-            var row = beu[index];
-            c(row, index + 1, stringBuilder, worker, num1, num);
-            num1 += row.GridStorage.NumRows();
+            var grid = grids[index];
+            ScriptGridRows(grid, index + 1, stringBuilder, worker, rowsDone, totalRows);
+            rowsDone += grid.GridStorage.NumRows();
         }
 
         worker.ReportProgress(IntConstants.fm(66));
-        // The row total in f is replaced by the finished script, which CompleteScript then reads.
+        // The row total in State is replaced by the finished script, which CompleteScript then
+        // reads.
         worker.State = stringBuilder;
         return true;
     }
@@ -72,8 +73,7 @@ internal sealed partial class InsertGenerationWorker : BatchScriptBase
 
         // Resets the mode and grid list so a later run starts fresh.
         Mode = 0;
-        var flag = true;
-        beu.Clear();
-        return flag;
+        grids.Clear();
+        return true;
     }
 }

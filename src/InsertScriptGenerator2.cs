@@ -28,12 +28,12 @@ internal sealed class InsertScriptGenerator2 : BatchScriptBase
         {
             Mode = mode;
             Host.ResultsPane.Refresh();
-            beu = Host.ResultsPane.Current.Grids.GridControls.ToList();
-            GridControl gridControl = beu.Where(g => g.Focused).FirstOrDefault();
+            grids = Host.ResultsPane.Current.Grids.GridControls.ToList();
+            GridControl gridControl = grids.Where(g => g.Focused).FirstOrDefault();
             if (gridControl == null)
                 return;
             // Only the focused grid is scripted; with no focused grid nothing is output.
-            string script = a(gridControl);
+            string script = ScriptGrid(gridControl);
             OutputScript(script);
         }
     }
@@ -94,8 +94,8 @@ internal sealed class InsertScriptGenerator2 : BatchScriptBase
 
     private void OutputScript(string script)
     {
-        // Editor output is wrapped so the state switched off by e(false, false) is always switched
-        // back on, even if writing the script throws.
+        // Editor output is wrapped so the state switched off by EnableExtractText(false, false) is
+        // always switched back on, even if writing the script throws.
         if (Mode == IntConstants.fm(8))
         {
             try

@@ -26,7 +26,7 @@ internal class BatchScriptBase
     protected readonly Host Host;
 
     /// <summary>The result grids that are scripted.</summary>
-    protected List<GridControl> beu = new List<GridControl>();
+    protected List<GridControl> grids = new List<GridControl>();
 
     public BatchScriptBase(Host host)
     {
@@ -68,10 +68,10 @@ internal class BatchScriptBase
         value == null || value is DBNull ? "NULL" : this.FormatSqlValue(value.GetType(), value, false, typeName);
 
     /// <summary>The script of a grid's rows.</summary>
-    protected string a(GridControl grid)
+    protected string ScriptGrid(GridControl grid)
     {
         var script = new StringBuilder();
-        this.c(grid, 1, script, new Triple(), 0, grid.GridStorage.NumRows());
+        this.ScriptGridRows(grid, 1, script, new Triple(), 0, grid.GridStorage.NumRows());
         return script.ToString();
     }
 
@@ -79,7 +79,7 @@ internal class BatchScriptBase
     /// Scripts the rows of the index-th grid as INSERT statements into a table of its name,
     /// reporting the share of all rows done after each one.
     /// </summary>
-    protected void c(GridControl grid, int index, StringBuilder script, Triple worker, long done, long total)
+    protected void ScriptGridRows(GridControl grid, int index, StringBuilder script, Triple worker, long done, long total)
     {
         var storage = (StorageViewBase)grid.GridStorage;
         string columns = string.Join(", ", Enumerable.Range(0, storage.NumColumns()).Select(column => DbCommandExtensions.QuoteName(storage.GetColumnInfo(column).GetName())));
@@ -337,7 +337,7 @@ internal sealed partial class InsertScriptGenerator :
     /// result for the editor and the clipboard, or, in another mode, into a file named after the
     /// table in the settings' folder.
     /// </summary>
-    private void c(Triple worker)
+    private void ScriptTable(Triple worker)
     {
         var node = (INavigableItem)this.Host.Shell.ObjectExplorer.SelectedNode;
         var context = new InsertContext
@@ -377,7 +377,7 @@ internal sealed partial class InsertScriptGenerator :
     }
 
     /// <summary>Writes the values of the reader's current row, as SQL literals.</summary>
-    private void g(DbDataReader reader, TextWriter writer)
+    private void WriteRowValues(DbDataReader reader, TextWriter writer)
     {
         base.WriteText(string.Join(", ", Enumerable.Range(0, reader.FieldCount).Select(column => this.Literal(reader.GetValue(column), reader.GetDataTypeName(column)))), writer);
     }
@@ -402,7 +402,7 @@ internal sealed partial class InsertScriptGenerator :
             // before the main generation runs.
             worker.ReportProgress(1);
             worker.ReportProgress(IntConstants.fm(66));
-            this.c(worker);
+            this.ScriptTable(worker);
             // True is set only after the main step returns normally. If the aspect swallows an
             // exception, false is returned.
             result = true;
@@ -547,7 +547,7 @@ internal sealed partial class InsertScriptGenerator :
                 {
                     base.WriteText(StringLookup.fi(24852), writer);
                 }
-                this.g(reader, writer);
+                this.WriteRowValues(reader, writer);
                 written = written + 1;
                 // Progress is reported only every fixed number of rows, so the UI is not flooded
                 // on large results. The status text carries the running total.

@@ -87,13 +87,13 @@ public class InsertStatementsPackage : Quadruple
 
     private bool RunToolbarCommandPrimary()
     {
-        new InsertScriptGenerator2(this.Host).Execute(8);
+        new FocusedGridInsertScriptGenerator(this.Host).Execute(8);
         return true;
     }
 
     private bool RunToolbarCommandSecondary()
     {
-        new InsertScriptGenerator2(this.Host).Execute(7);
+        new FocusedGridInsertScriptGenerator(this.Host).Execute(7);
         return true;
     }
 
@@ -109,13 +109,13 @@ public class InsertStatementsPackage : Quadruple
 
     private bool RunSecondGeneratorPrimary()
     {
-        new InsertScriptGenerator2(this.Host).RunInsertMode(8);
+        new FocusedGridInsertScriptGenerator(this.Host).RunInsertMode(8);
         return true;
     }
 
     private bool RunSecondGeneratorSecondary()
     {
-        new InsertScriptGenerator2(this.Host).RunInsertMode(7);
+        new FocusedGridInsertScriptGenerator(this.Host).RunInsertMode(7);
         return true;
     }
 

@@ -68,8 +68,8 @@ public class InsertStatementsTests
     }
 
     private static string Literal(object value, string typeName = "") =>
-        (string)typeof(InsertScriptGenerator2).GetMethod("FormatSqlValue", BindingFlags.Instance | BindingFlags.NonPublic)
-            .Invoke(new InsertScriptGenerator2(null), new[] { value.GetType(), value, false, typeName });
+        (string)typeof(FocusedGridInsertScriptGenerator).GetMethod("FormatSqlValue", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(new FocusedGridInsertScriptGenerator(null), new[] { value.GetType(), value, false, typeName });
 
     [Fact]
     public void TheFocusedGridsValuesAreWrittenAsTheirTypesLiterals()

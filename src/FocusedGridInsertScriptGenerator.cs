@@ -6,9 +6,9 @@ using System.Windows.Forms;
 using Microsoft.SqlServer.Management.UI.Grid;
 using SSMSToolsPackFeatures.InsertStatements;
 
-internal sealed class InsertScriptGenerator2 : BatchScriptBase
+internal sealed class FocusedGridInsertScriptGenerator : BatchScriptBase
 {
-    public InsertScriptGenerator2(Host host) : base(host)
+    public FocusedGridInsertScriptGenerator(Host host) : base(host)
     {
     }
 

@@ -94,12 +94,12 @@ public class ExcelExportPackage : Quadruple
         {
             if (form.ShowDialog(this.Host.MainWindow) != DialogResult.OK)
                 return true;
-            ExportItemSource item = ExportItemSource.u;
+            ExportItemSource item = ExportItemSource.Selected;
             string sql = columns
-                ? "SELECT " + string.Join(", ", form.GetSelectedItems().Select(column => DbCommandExtensions.QuoteName(column.ToString()))) + " FROM " + DbCommandExtensions.QuoteName(item.v()) + "." + DbCommandExtensions.QuoteName(item.x())
+                ? "SELECT " + string.Join(", ", form.GetSelectedItems().Select(column => DbCommandExtensions.QuoteName(column.ToString()))) + " FROM " + DbCommandExtensions.QuoteName(item.GetSchema()) + "." + DbCommandExtensions.QuoteName(item.GetName())
                 : form.BodyText;
             UIConnectionInfo connection = columns ? this.Host.Shell.SelectionConnectionInfo : this.Host.Ide.CurrentConnection;
-            string fileName = (columns ? item.x() : "Query") + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss");
+            string fileName = (columns ? item.GetName() : "Query") + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss");
             var exporter = new ExcelExporter(form.FolderPath, 1);
             this.Run(exporter, (message, option) =>
             {
@@ -108,7 +108,7 @@ public class ExcelExportPackage : Quadruple
                 {
                     db.Open();
                     command.CommandText = "SELECT * FROM (" + sql + ") AS export_rows FETCH FIRST (@rows) ROWS ONLY";
-                    command.AddParameter("@rows", (long)form.PageNumber);
+                    command.AddParameter("@rows", (long)form.TopRows);
                     using (IDataReader reader = command.ExecuteReader())
                         exporter.ExportReader(reader, fileName);
                 }

@@ -2,7 +2,7 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 
 /// <summary>
 /// What the export options are about: the table selected in the Object Explorer, by its schema
-/// (v) and its name (x); both null when no table is selected.
+/// (GetSchema) and its name (GetName); both null when no table is selected.
 /// </summary>
 internal sealed class ExportItemSource
 {
@@ -13,9 +13,9 @@ internal sealed class ExportItemSource
         this.node = node;
     }
 
-    internal static ExportItemSource u => new ExportItemSource((Host.Current.Shell.ObjectExplorer.SelectedNode as INavigableItem)?.Context);
+    internal static ExportItemSource Selected => new ExportItemSource((Host.Current.Shell.ObjectExplorer.SelectedNode as INavigableItem)?.Context);
 
-    internal string v() => node?.Schema;
+    internal string GetSchema() => node?.Schema;
 
-    internal string x() => node?.Schema == null ? null : node.Name;
+    internal string GetName() => node?.Schema == null ? null : node.Name;
 }

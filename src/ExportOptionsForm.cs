@@ -22,12 +22,12 @@ public partial class ExportOptionsForm : Form
 	/// </summary>
 	private void LoadColumns()
 	{
-		ExportItemSource item = ExportItemSource.u;
-		if (item.x() == null)
+		ExportItemSource item = ExportItemSource.Selected;
+		if (item.GetName() == null)
 			return;
-		foreach (string name in Host.Current.DbCache.GetColumns(Host.Current.Shell.SelectionConnectionInfo, item.v(), item.x()))
+		foreach (string name in Host.Current.DbCache.GetColumns(Host.Current.Shell.SelectionConnectionInfo, item.GetSchema(), item.GetName()))
 		{
-			this.columnsListBox.Items.Add(new Column(false, item.v(), name));
+			this.columnsListBox.Items.Add(new Column(false, item.GetSchema(), name));
 		}
 	}
 
@@ -47,9 +47,9 @@ public partial class ExportOptionsForm : Form
 		}
 		else
 		{
-			string itemType = ExportItemSource.u.v();
-			string itemText = ExportItemSource.u.x();
-			this.selectedItems.Add(new Column(false, itemType, itemText));
+			string schema = ExportItemSource.Selected.GetSchema();
+			string tableName = ExportItemSource.Selected.GetName();
+			this.selectedItems.Add(new Column(false, schema, tableName));
 			this.UpdatePreview();
 		}
 		this.folderTextBox.Text = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Default().LastUsedFolder;
@@ -69,7 +69,7 @@ public partial class ExportOptionsForm : Form
 
 	private void NumberTextBox_KeyUp(object sender, KeyEventArgs e)
 	{
-		if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return)
+		if (e.KeyCode == Keys.Return)
 		{
 			// The box is checked as on leaving it, since the dialog may close without that.
 			this.NumberTextBox_Leave(sender, e);
@@ -115,7 +115,7 @@ public partial class ExportOptionsForm : Form
 		}
 	}
 
-	public ulong PageNumber
+	public ulong TopRows
 	{
 		get
 		{
@@ -145,13 +145,12 @@ public partial class ExportOptionsForm : Form
 			folderBrowserDialog.ShowNewFolderButton = true;
 			if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
 			{
-				bool canExport = true;
 				// The chosen folder is saved as soon as it is picked, even if the export is later
 				// cancelled.
 				SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Default().LastUsedFolder = folderBrowserDialog.SelectedPath;
 				SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Default().Save();
 				this.folderTextBox.Text = folderBrowserDialog.SelectedPath;
-				this.exportButton.Enabled = canExport;
+				this.exportButton.Enabled = true;
 			}
 		}
 	}

@@ -3,15 +3,15 @@ internal sealed partial class XmlExportForm : System.Windows.Forms.Form {
     private System.Windows.Forms.Button okButton;
 
     private System.Windows.Forms.Label twoColumnsLabel;
-    protected System.Windows.Forms.TextBox TitleTextBox;
+    protected System.Windows.Forms.TextBox FileSeparatorTextBox;
     private System.Windows.Forms.Label separatorCharLabel;
     private System.Windows.Forms.Label columnMapLabel;
-    protected System.Windows.Forms.DataGridView RecordsGrid;
+    protected System.Windows.Forms.DataGridView ColumnMapGrid;
     private System.Windows.Forms.DataGridViewCheckBoxColumn dataGridViewCheckBoxColumn1;
     private System.Windows.Forms.DataGridViewTextBoxColumn dataGridViewTextBoxColumn1;
     private System.Windows.Forms.DataGridViewTextBoxColumn dataGridViewTextBoxColumn2;
-    private System.Windows.Forms.RichTextBox resultsLog;
-    private System.Windows.Forms.Panel logPanel;
+    private System.Windows.Forms.RichTextBox separatorTextBox;
+    private System.Windows.Forms.Panel separatorPanel;
     private System.Windows.Forms.Panel bottomPanel;
 
     /// <summary>
@@ -35,18 +35,18 @@ internal sealed partial class XmlExportForm : System.Windows.Forms.Form {
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             okButton = new System.Windows.Forms.Button();
             twoColumnsLabel = new System.Windows.Forms.Label();
-            TitleTextBox = new System.Windows.Forms.TextBox();
+            FileSeparatorTextBox = new System.Windows.Forms.TextBox();
             separatorCharLabel = new System.Windows.Forms.Label();
             columnMapLabel = new System.Windows.Forms.Label();
-            RecordsGrid = new System.Windows.Forms.DataGridView();
+            ColumnMapGrid = new System.Windows.Forms.DataGridView();
             dataGridViewCheckBoxColumn1 = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             dataGridViewTextBoxColumn1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             dataGridViewTextBoxColumn2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            resultsLog = new System.Windows.Forms.RichTextBox();
-            logPanel = new System.Windows.Forms.Panel();
+            separatorTextBox = new System.Windows.Forms.RichTextBox();
+            separatorPanel = new System.Windows.Forms.Panel();
             this.bottomPanel = new System.Windows.Forms.Panel();
-            ((System.ComponentModel.ISupportInitialize)RecordsGrid).BeginInit();
-            logPanel.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)ColumnMapGrid).BeginInit();
+            separatorPanel.SuspendLayout();
             SuspendLayout();
             // 
             // okButton
@@ -80,19 +80,19 @@ internal sealed partial class XmlExportForm : System.Windows.Forms.Form {
             twoColumnsLabel.Text = "2 columns dataset";
             twoColumnsLabel.Click += new System.EventHandler(TwoColumnsLabelClicked);
             // 
-            // TitleTextBox
+            // FileSeparatorTextBox
             // 
-            TitleTextBox.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            TitleTextBox.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            TitleTextBox.Font = new System.Drawing.Font("Segoe UI semibold", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            TitleTextBox.Location = new System.Drawing.Point(47, 538);
-            TitleTextBox.Name = "separatorCharTextBox";
-            TitleTextBox.Size = new System.Drawing.Size(539, 42);
-            TitleTextBox.TabIndex = 1;
-             // 
-             // separatorCharLabel
-             // 
-             separatorCharLabel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            FileSeparatorTextBox.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            FileSeparatorTextBox.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            FileSeparatorTextBox.Font = new System.Drawing.Font("Segoe UI semibold", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            FileSeparatorTextBox.Location = new System.Drawing.Point(47, 538);
+            FileSeparatorTextBox.Name = "separatorCharTextBox";
+            FileSeparatorTextBox.Size = new System.Drawing.Size(539, 42);
+            FileSeparatorTextBox.TabIndex = 1;
+            // 
+            // separatorCharLabel
+            // 
+            separatorCharLabel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             separatorCharLabel.AutoSize = true;
             separatorCharLabel.BackColor = System.Drawing.Color.FromArgb(0, 127, 128);
             separatorCharLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
@@ -120,14 +120,14 @@ internal sealed partial class XmlExportForm : System.Windows.Forms.Form {
             columnMapLabel.Text = "Column Map";
             columnMapLabel.Click += new System.EventHandler(ColumnMapLabelClicked);
             // 
-            // RecordsGrid
+            // ColumnMapGrid
             // 
-            RecordsGrid.AllowUserToAddRows = false;
-            RecordsGrid.AllowUserToDeleteRows = false;
-            RecordsGrid.AllowUserToResizeRows = false;
-            RecordsGrid.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            RecordsGrid.BackgroundColor = System.Drawing.Color.White;
-            RecordsGrid.ColumnHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.Single;
+            ColumnMapGrid.AllowUserToAddRows = false;
+            ColumnMapGrid.AllowUserToDeleteRows = false;
+            ColumnMapGrid.AllowUserToResizeRows = false;
+            ColumnMapGrid.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            ColumnMapGrid.BackgroundColor = System.Drawing.Color.White;
+            ColumnMapGrid.ColumnHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.Single;
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Control;
             dataGridViewCellStyle1.Font = new System.Drawing.Font("Segoe UI semibold", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -135,18 +135,18 @@ internal sealed partial class XmlExportForm : System.Windows.Forms.Form {
             dataGridViewCellStyle1.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle1.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             dataGridViewCellStyle1.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
-            RecordsGrid.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle1;
-            RecordsGrid.ColumnHeadersHeight = 61;
-            RecordsGrid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
-            RecordsGrid.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { dataGridViewCheckBoxColumn1, dataGridViewTextBoxColumn1, dataGridViewTextBoxColumn2 });
-            RecordsGrid.EnableHeadersVisualStyles = false;
-            RecordsGrid.GridColor = System.Drawing.Color.White;
-            RecordsGrid.Location = new System.Drawing.Point(47, 43);
-            RecordsGrid.Name = "headersGridView";
-            RecordsGrid.RowHeadersVisible = false;
-            RecordsGrid.RowTemplate.Height = 61;
-            RecordsGrid.Size = new System.Drawing.Size(541, 292);
-            RecordsGrid.TabIndex = 146;
+            ColumnMapGrid.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle1;
+            ColumnMapGrid.ColumnHeadersHeight = 61;
+            ColumnMapGrid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            ColumnMapGrid.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { dataGridViewCheckBoxColumn1, dataGridViewTextBoxColumn1, dataGridViewTextBoxColumn2 });
+            ColumnMapGrid.EnableHeadersVisualStyles = false;
+            ColumnMapGrid.GridColor = System.Drawing.Color.White;
+            ColumnMapGrid.Location = new System.Drawing.Point(47, 43);
+            ColumnMapGrid.Name = "headersGridView";
+            ColumnMapGrid.RowHeadersVisible = false;
+            ColumnMapGrid.RowTemplate.Height = 61;
+            ColumnMapGrid.Size = new System.Drawing.Size(541, 292);
+            ColumnMapGrid.TabIndex = 146;
             // 
             // dataGridViewCheckBoxColumn1
             // 
@@ -173,28 +173,28 @@ internal sealed partial class XmlExportForm : System.Windows.Forms.Form {
             dataGridViewTextBoxColumn2.Name = "corresponding";
             dataGridViewTextBoxColumn2.ReadOnly = true;
             // 
-            // resultsLog
+            // separatorTextBox
             // 
-            resultsLog.BackColor = System.Drawing.Color.White;
-            resultsLog.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            resultsLog.Dock = System.Windows.Forms.DockStyle.Fill;
-            resultsLog.Font = new System.Drawing.Font("Segoe UI semibold", 13F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            resultsLog.Location = new System.Drawing.Point(0, 0);
-            resultsLog.Name = "resultsLog";
-            resultsLog.Size = new System.Drawing.Size(542, 543);
-            resultsLog.TabIndex = 0;
-            resultsLog.Text = "";
-            resultsLog.Enter += new System.EventHandler(CopiedTextPanelEntered);
+            separatorTextBox.BackColor = System.Drawing.Color.White;
+            separatorTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            separatorTextBox.Dock = System.Windows.Forms.DockStyle.Fill;
+            separatorTextBox.Font = new System.Drawing.Font("Segoe UI semibold", 13F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            separatorTextBox.Location = new System.Drawing.Point(0, 0);
+            separatorTextBox.Name = "resultsLog";
+            separatorTextBox.Size = new System.Drawing.Size(542, 543);
+            separatorTextBox.TabIndex = 0;
+            separatorTextBox.Text = "";
+            separatorTextBox.Enter += new System.EventHandler(SeparatorTextBoxEntered);
             // 
-            // logPanel
+            // separatorPanel
             // 
-            logPanel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            logPanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            logPanel.Controls.Add(resultsLog);
-            logPanel.Location = new System.Drawing.Point(47, 43);
-            logPanel.Name = "panel1";
-            logPanel.Size = new System.Drawing.Size(541, 292);
-            logPanel.TabIndex = 82;
+            separatorPanel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            separatorPanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            separatorPanel.Controls.Add(separatorTextBox);
+            separatorPanel.Location = new System.Drawing.Point(47, 43);
+            separatorPanel.Name = "panel1";
+            separatorPanel.Size = new System.Drawing.Size(541, 292);
+            separatorPanel.TabIndex = 82;
             // 
             // bottomPanel
             // 
@@ -214,11 +214,11 @@ internal sealed partial class XmlExportForm : System.Windows.Forms.Form {
             this.Controls.Add(this.bottomPanel);
             this.Controls.Add(okButton);
             this.Controls.Add(twoColumnsLabel);
-            this.Controls.Add(TitleTextBox);
+            this.Controls.Add(FileSeparatorTextBox);
             this.Controls.Add(separatorCharLabel);
             this.Controls.Add(columnMapLabel);
-            this.Controls.Add(logPanel);
-            this.Controls.Add(RecordsGrid);
+            this.Controls.Add(separatorPanel);
+            this.Controls.Add(ColumnMapGrid);
             KeyPreview = true;
             Name = "ColumnMapForm";
             ShowIcon = false;
@@ -226,8 +226,8 @@ internal sealed partial class XmlExportForm : System.Windows.Forms.Form {
             Text = "Import/Export CSV Column Map";
             Shown += new System.EventHandler(FormShown);
             KeyUp += new System.Windows.Forms.KeyEventHandler(ColumnMapFormKeyUp);
-            ((System.ComponentModel.ISupportInitialize)RecordsGrid).EndInit();
-            logPanel.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)ColumnMapGrid).EndInit();
+            separatorPanel.ResumeLayout(false);
             ResumeLayout(false);
             PerformLayout();
         }

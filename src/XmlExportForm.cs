@@ -14,7 +14,7 @@ internal sealed partial class XmlExportForm : Form {
     public XmlExportForm(IEnumerable<string> columnNames) {
         InitializeComponent();
         foreach (string name in columnNames) {
-            RecordsGrid.Rows.Add("0", name, name);
+            ColumnMapGrid.Rows.Add("0", name, name);
         }
     }
 
@@ -35,11 +35,11 @@ internal sealed partial class XmlExportForm : Form {
     /// Shows the two-column text in place of the grid.
     /// </summary>
     private void TwoColumnsLabelClicked(object sender, EventArgs e) {
-        logPanel.BringToFront();
+        separatorPanel.BringToFront();
     }
 
     private void ColumnMapLabelClicked(object sender, EventArgs e) {
-        RecordsGrid.BringToFront();
+        ColumnMapGrid.BringToFront();
     }
 
     private string BuildColumnMapXml() {
@@ -53,9 +53,9 @@ internal sealed partial class XmlExportForm : Form {
             writer.WriteStartElement("ColumnMap");
             writer.WriteElementString("CreationTime", DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss"));
             writer.WriteElementString("Created", Assembly.GetExecutingAssembly().FullName);
-            writer.WriteElementString("Separator", resultsLog.Text);
-            writer.WriteElementString("FileSeparator", TitleTextBox.Text);
-              this.WriteColumns(writer);
+            writer.WriteElementString("Separator", separatorTextBox.Text);
+            writer.WriteElementString("FileSeparator", FileSeparatorTextBox.Text);
+            this.WriteColumns(writer);
             writer.WriteEndElement();
         }
         return outputString.ToString();
@@ -63,7 +63,7 @@ internal sealed partial class XmlExportForm : Form {
 
     private void WriteColumns(System.Xml.XmlWriter writer) {
         writer.WriteStartElement("Columns");
-        foreach (DataGridViewRow row in RecordsGrid.Rows) {
+        foreach (DataGridViewRow row in ColumnMapGrid.Rows) {
             var columnName = row.Cells[1].Value.ToString().Replace(" ", "");// Valid Xml element names can't have spaces
             var columnValue = "";
             // Only rows whose Use cell holds "0" get the corresponding column; all others are
@@ -80,12 +80,12 @@ internal sealed partial class XmlExportForm : Form {
         var isValid = false;
         // A DarkRed background marks the box as showing the error message, so that text is never
         // accepted as input until the box is cleared.
-        if (resultsLog.Text.Trim() != "" && resultsLog.BackColor != Color.DarkRed) {
+        if (separatorTextBox.Text.Trim() != "" && separatorTextBox.BackColor != Color.DarkRed) {
             isValid = true;
         } else {
-            resultsLog.ForeColor = Color.White;
-            resultsLog.BackColor = Color.DarkRed;
-            resultsLog.Text = "Separator required!";
+            separatorTextBox.ForeColor = Color.White;
+            separatorTextBox.BackColor = Color.DarkRed;
+            separatorTextBox.Text = "Separator required!";
         }
         return isValid;
     }
@@ -105,7 +105,7 @@ internal sealed partial class XmlExportForm : Form {
     /// Entering the box in its error state wipes the message and restores normal colours, so the
     /// user types into an empty box.
     /// </summary>
-    private void CopiedTextPanelEntered(object sender, EventArgs e) {
+    private void SeparatorTextBoxEntered(object sender, EventArgs e) {
         RichTextBox log = sender as RichTextBox;
         if (log.BackColor == Color.DarkRed) {
             log.BackColor = Color.White;
@@ -115,7 +115,7 @@ internal sealed partial class XmlExportForm : Form {
     }
 
     private void FormShown(object sender, EventArgs e) {
-        resultsLog.Focus();
+        separatorTextBox.Focus();
     }
 
     private void ColumnMapFormKeyUp(object sender, KeyEventArgs e) {

@@ -14,7 +14,7 @@ using SSMSToolsPackFeatures.ExcelExport;
 public partial class ExcelExporter
 {
     private static IList<string> ColumnNames;
-    private ExcelExporter.ExportTable _ci;
+    private ExcelExporter.ExportTable _columnsInfo;
     private int _fileNumber = 1000;
     private string _folderPath;
     private bool _isExcelTable = ExcelExportSettings.Default().CreateExcelTable;
@@ -59,7 +59,7 @@ public partial class ExcelExporter
     public void ExportReader(IDataReader dataReader, string fileName)
     {
         this._totalRows = 0L;
-        this._ci = this.CreateColumnsInfo(dataReader);
+        this._columnsInfo = this.CreateColumnsInfo(dataReader);
         IEnumerable<ExcelExporter.ExportTable> rows = this.RowsFromReader(dataReader);
         this.WriteToExcelAsPackage(fileName, rows);
         this._worker = null;
@@ -67,7 +67,7 @@ public partial class ExcelExporter
 
     public void ExportAllGrids(IList<GridControl> gridControls, bool separateFiles)
     {
-        string str = DateTime.Now.ToString("yyyyMMdd_HHmmss");
+        string stamp = DateTime.Now.ToString("yyyyMMdd_HHmmss");
         // With separate files, each grid gets a numbered file such as Results_<stamp>_01.
         if (separateFiles)
         {
@@ -76,21 +76,21 @@ public partial class ExcelExporter
             {
                 this._gridRowCount = 0L;
                 IEnumerable<ExcelExporter.ExportTable> rows = this.CreateRowsFromGridControl(gridControl, true);
-                this.WriteToExcelAsPackage("Results_" + str + "_" + index.ToString("00"), rows);
+                this.WriteToExcelAsPackage("Results_" + stamp + "_" + index.ToString("00"), rows);
                 ++index;
             }
         }
         else
-            this.CreateExcelFile("Results_" + str, gridControls, true);
+            this.CreateExcelFile("Results_" + stamp, gridControls, true);
         this._worker = null;
     }
 
     public void ExportSelectedGrids(IList<GridControl> gridControls, bool separateFiles)
     {
-        string str = DateTime.Now.ToString("yyyyMMdd_HHmmss");
+        string stamp = DateTime.Now.ToString("yyyyMMdd_HHmmss");
         if (separateFiles)
         {
-            int num1 = 1;
+            int index = 1;
             foreach (GridControl gridControl in gridControls)
             {
                 this._gridRowCount = 0L;
@@ -98,13 +98,13 @@ public partial class ExcelExporter
                 if (gridControl.SelectedCells.Count != 0)
                 {
                     IEnumerable<ExcelExporter.ExportTable> rows = this.CreateRowsFromGridControl(gridControl, false);
-                    this.WriteToExcelAsPackage("Selection_" + str + "_" + num1.ToString("00"), rows);
-                    ++num1;
+                    this.WriteToExcelAsPackage("Selection_" + stamp + "_" + index.ToString("00"), rows);
+                    ++index;
                 }
             }
         }
         else
-            this.CreateExcelFile("Selection_" + str, gridControls, false);
+            this.CreateExcelFile("Selection_" + stamp, gridControls, false);
         this._worker = null;
     }
 
@@ -114,8 +114,8 @@ public partial class ExcelExporter
     /// </summary>
     private void CreateExcelFile(string filePath, IList<GridControl> gridControls, bool allCells)
     {
-        string str = filePath + ".xlsx";
-        string fileName = Path.Combine(this._folderPath, str);
+        string name = filePath + ".xlsx";
+        string fileName = Path.Combine(this._folderPath, name);
         using (Package package = Package.Open(fileName, FileMode.Create))
         {
             List<PackagePart> source = this.CreateFilesInPackage(package, gridControls.Count);
@@ -123,27 +123,27 @@ public partial class ExcelExporter
             {
                 GridControl gridControl = gridControls[index];
                 PackagePart sheetPart = source[index];
-                int num = index + 1;
+                int sheetNumber = index + 1;
                 IEnumerable<ExcelExporter.ExportTable> rows = this.CreateRowsFromGridControl(gridControl, allCells);
                 StreamWriter streamWriter;
                 this.CreateExcelSheetHeader(sheetPart, out streamWriter);
-                int num2 = 1;
-                // Row 1 is always the header. Data rows start at 2, so num2 ends as the last row
-                // number written.
-                this.InsertRow(streamWriter, this._ci, num2);
+                int rowNumber = 1;
+                // Row 1 is always the header. Data rows start at 2, so rowNumber ends as the last
+                // row number written.
+                this.InsertRow(streamWriter, this._columnsInfo, rowNumber);
                 foreach (ExcelExporter.ExportTable row in rows)
                 {
-                    ++num2;
-                    this.InsertRow(streamWriter, row, num2);
+                    ++rowNumber;
+                    this.InsertRow(streamWriter, row, rowNumber);
                     // The package is flushed every 128 rows so buffered part data does not build
                     // up across large grids.
-                    if (num2 % 128 == 0)
+                    if (rowNumber % 128 == 0)
                         package.Flush();
                 }
-                this.CloseSheetAndSaveRelationship(sheetPart, num, streamWriter);
+                this.CloseSheetAndSaveRelationship(sheetPart, sheetNumber, streamWriter);
                 // The table part must use the same table{n}.xml URI that
                 // CloseSheetAndSaveRelationship has already pointed this sheet at.
-                this.CreateTabelFiles(package, num, num2);
+                this.CreateTableFiles(package, sheetNumber, rowNumber);
             }
         }
         this.ExportedPaths.Add(fileName);
@@ -168,7 +168,7 @@ public partial class ExcelExporter
                     StreamWriter streamWriter;
                     this.CreateExcelSheetHeader(sheetPart, out streamWriter);
                     int rowNumber = 1;
-                    this.InsertRow(streamWriter, this._ci, rowNumber);
+                    this.InsertRow(streamWriter, this._columnsInfo, rowNumber);
                     for (; more && rowNumber <= maxRows; more = row.MoveNext())
                     {
                         this.InsertRow(streamWriter, row.Current, ++rowNumber);
@@ -176,7 +176,7 @@ public partial class ExcelExporter
                             package.Flush();
                     }
                     this.CloseSheetAndSaveRelationship(sheetPart, 1, streamWriter);
-                    this.CreateTabelFiles(package, 1, rowNumber);
+                    this.CreateTableFiles(package, 1, rowNumber);
                 }
                 this.ExportedPaths.Add(path);
             }
@@ -184,15 +184,15 @@ public partial class ExcelExporter
     }
 
     /// <summary>
-    /// Sets the header (_ci) at once, from all the grid's columns or from the columns of its
-    /// selected cells, and gives the rows lazily: all of them, or those of the selected cells.
+    /// Sets the header (_columnsInfo) at once, from all the grid's columns or from the columns of
+    /// its selected cells, and gives the rows lazily: all of them, or those of the selected cells.
     /// </summary>
     private IEnumerable<ExcelExporter.ExportTable> CreateRowsFromGridControl(GridControl gridControl, bool allCells)
     {
         StorageViewBase storageView = (StorageViewBase)gridControl.GridStorage;
         List<Union> selectedCells = gridControl.SelectedCells.Cast<System.Windows.Forms.DataGridViewCell>()
             .Select(cell => new Union { Row = cell.RowIndex, Column = cell.ColumnIndex + 1 }).ToList();
-        this._ci = allCells ? this.CreateColumnInfo(storageView) : this.CreateColumnInfo(storageView, selectedCells);
+        this._columnsInfo = allCells ? this.CreateColumnInfo(storageView) : this.CreateColumnInfo(storageView, selectedCells);
         List<int> columns = allCells ? Enumerable.Range(0, storageView.NumColumns()).ToList()
             : selectedCells.Select(cell => cell.Column - 1).Distinct().OrderBy(column => column).ToList();
         IEnumerable<long> rowIndexes = allCells ? Enumerable.Range(0, (int)storageView.NumRows()).Select(row => (long)row)
@@ -230,11 +230,11 @@ public partial class ExcelExporter
         Dictionary<string, int> dictionary = new Dictionary<string, int>();
         foreach (int column in columns)
         {
-            IColumnInfo columnInfo1 = storageView.GetColumnInfo(column);
+            IColumnInfo sourceColumn = storageView.GetColumnInfo(column);
             ExcelExporter.ExportColumn columnInfo = new ExcelExporter.ExportColumn();
             columnInfo.ExcelType = this.CreateFieldTypeString(typeof(string));
-            columnInfo.SourceType = columnInfo1.GetDataTypeName().ToLower();
-            string key = SecurityElement.Escape(columnInfo1.GetName());
+            columnInfo.SourceType = sourceColumn.GetDataTypeName().ToLower();
+            string key = SecurityElement.Escape(sourceColumn.GetName());
             // Excel tables need unique column names, so repeated names get a counter suffix
             // starting at 2. For example, Id, Id, Id becomes Id, Id2, Id3. The counting uses the
             // escaped name. A column without a name is named by its place, such as Column2.
@@ -246,13 +246,13 @@ public partial class ExcelExporter
                     dictionary[key] = dictionary[key] + 1;
                 else
                     dictionary[key] = 0;
-                int num1 = dictionary[key];
-                string str1;
-                if (num1 <= 0)
-                    str1 = key;
+                int repeats = dictionary[key];
+                string uniqueName;
+                if (repeats <= 0)
+                    uniqueName = key;
                 else
-                    str1 = key + (num1 + 1).ToString();
-                columnInfo.CellText = str1;
+                    uniqueName = key + (repeats + 1).ToString();
+                columnInfo.CellText = uniqueName;
             }
             else
                 columnInfo.CellText = key;
@@ -269,11 +269,11 @@ public partial class ExcelExporter
         Dictionary<string, int> dictionary = new Dictionary<string, int>();
         for (int index = 0; index < numColumns; ++index)
         {
-            IColumnInfo columnInfo1 = storageView.GetColumnInfo(index);
+            IColumnInfo sourceColumn = storageView.GetColumnInfo(index);
             ExcelExporter.ExportColumn columnInfo = new ExcelExporter.ExportColumn();
             columnInfo.ExcelType = this.CreateFieldTypeString(typeof(string));
-            columnInfo.SourceType = columnInfo1.GetDataTypeName().ToLower();
-            string key = SecurityElement.Escape(columnInfo1.GetName());
+            columnInfo.SourceType = sourceColumn.GetDataTypeName().ToLower();
+            string key = SecurityElement.Escape(sourceColumn.GetName());
             // Same naming and duplicate-name suffixing as the selected-cells overload, applied to
             // every storage column.
             if (ExcelExportSettings.Default().CreateExcelTable)
@@ -284,13 +284,13 @@ public partial class ExcelExporter
                     dictionary[key] = dictionary[key] + 1;
                 else
                     dictionary[key] = 0;
-                int num1 = dictionary[key];
-                string str1;
-                if (num1 <= 0)
-                    str1 = key;
+                int repeats = dictionary[key];
+                string uniqueName;
+                if (repeats <= 0)
+                    uniqueName = key;
                 else
-                    str1 = key + (num1 + 1).ToString();
-                columnInfo.CellText = str1;
+                    uniqueName = key + (repeats + 1).ToString();
+                columnInfo.CellText = uniqueName;
             }
             else
                 columnInfo.CellText = key;
@@ -308,7 +308,7 @@ public partial class ExcelExporter
         {
             ExcelExporter.ExportColumn columnInfo = new ExcelExporter.ExportColumn();
             // Header names are XML-escaped here. InsertRow then writes them as inline strings
-            // through EscapeText, and CreateTabelFiles writes them unchanged as table column
+            // through EscapeText, and CreateTableFiles writes them unchanged as table column
             // names.
             string key = SecurityElement.Escape(dataReader.GetName(i));
             columnInfo.SourceType = dataReader.GetDataTypeName(i).ToLower();
@@ -323,13 +323,13 @@ public partial class ExcelExporter
                     dictionary[key] = dictionary[key] + 1;
                 else
                     dictionary[key] = 0;
-                int num1 = dictionary[key];
-                string str1;
-                if (num1 <= 0)
-                    str1 = key;
+                int repeats = dictionary[key];
+                string uniqueName;
+                if (repeats <= 0)
+                    uniqueName = key;
                 else
-                    str1 = key + (num1 + 1).ToString();
-                columnInfo.CellText = str1;
+                    uniqueName = key + (repeats + 1).ToString();
+                columnInfo.CellText = uniqueName;
             }
             else
                 columnInfo.CellText = key;
@@ -371,7 +371,7 @@ public partial class ExcelExporter
         ((BackgroundWorker)this._worker).ReportProgress(this._worker.Percent);
     }
 
-    private void CellsFromObject(ExcelExporter.ExportColumn c, object value, Type t)
+    private void CellsFromObject(ExcelExporter.ExportColumn cell, object value, Type type)
     {
         // Null and DBNull give either the literal text NULL or an empty string. An empty string
         // means InsertRow writes no <c> element, so the cell stays blank.
@@ -379,40 +379,40 @@ public partial class ExcelExporter
         {
             if (ExcelExportSettings.Default().ReplaceNullWithNullText)
             {
-                c.CellText = "NULL";
-                c.ExcelType = "str";
+                cell.CellText = "NULL";
+                cell.ExcelType = "str";
             }
             else
-                c.CellText = "";
+                cell.CellText = "";
             return;
         }
-        if (c.ExcelType == "n" || c.ExcelType == "")
+        if (cell.ExcelType == "n" || cell.ExcelType == "")
         {
             // Values longer than 27 characters, ignoring CRLFs, are switched to a "str"
             // formula-string cell so Excel keeps them as text and does not round them as numbers.
             if (value.ToString().Replace("\r\n", "").Length > 27)
-                c.ExcelType = "str";
+                cell.ExcelType = "str";
             // Decimal, float and double use the invariant culture so the decimal separator is
             // always '.', as SpreadsheetML requires, whatever the current culture is.
-            if (t == typeof(Decimal))
-                c.CellText = Convert.ToDecimal(value).ToString(CultureInfo.InvariantCulture);
-            else if (t == typeof(float))
-                c.CellText = Convert.ToSingle(value).ToString(CultureInfo.InvariantCulture);
-            else if (t == typeof(double))
-                c.CellText = Convert.ToDouble(value).ToString(CultureInfo.InvariantCulture);
+            if (type == typeof(Decimal))
+                cell.CellText = Convert.ToDecimal(value).ToString(CultureInfo.InvariantCulture);
+            else if (type == typeof(float))
+                cell.CellText = Convert.ToSingle(value).ToString(CultureInfo.InvariantCulture);
+            else if (type == typeof(double))
+                cell.CellText = Convert.ToDouble(value).ToString(CultureInfo.InvariantCulture);
             else
-                c.CellText = value.ToString();
+                cell.CellText = value.ToString();
             return;
         }
         // Booleans are written as 0 or 1, as the "b" cell type expects.
-        if (c.ExcelType == "b")
-            c.CellText = Convert.ToInt16(value).ToString();
-        else if (c.SourceType.Contains("date"))
+        if (cell.ExcelType == "b")
+            cell.CellText = Convert.ToInt16(value).ToString();
+        else if (cell.SourceType.Contains("date"))
         {
             DateTime utcDateTime;
             // A datetimeoffset is converted to its UTC instant, so the offset is not kept in the
             // sheet.
-            if (c.SourceType == "datetimeoffset")
+            if (cell.SourceType == "datetimeoffset")
             {
                 DateTimeOffset dateTimeOffset = (DateTimeOffset)value;
                 utcDateTime = dateTimeOffset.UtcDateTime;
@@ -423,25 +423,25 @@ public partial class ExcelExporter
             // ISO-like text in an inline string cell.
             if (utcDateTime < new DateTime(1900, 1, 1))
             {
-                c.ExcelType = this.CreateFieldTypeString(typeof(string));
-                c.CellText = utcDateTime.ToString("yyyy-MM-ddTHH:mm:ss");
+                cell.ExcelType = this.CreateFieldTypeString(typeof(string));
+                cell.CellText = utcDateTime.ToString("yyyy-MM-ddTHH:mm:ss");
             }
             else if (utcDateTime.Ticks < new DateTime(1900, 3, 1).Ticks)
-                c.CellText = (utcDateTime.ToOADate() - 1.0).ToString(CultureInfo.InvariantCulture);
+                cell.CellText = (utcDateTime.ToOADate() - 1.0).ToString(CultureInfo.InvariantCulture);
             else
-                c.CellText = utcDateTime.ToOADate().ToString(CultureInfo.InvariantCulture);
+                cell.CellText = utcDateTime.ToOADate().ToString(CultureInfo.InvariantCulture);
         }
-        else if (c.SourceType == "time")
+        else if (cell.SourceType == "time")
         {
             // The time of day becomes a DateTime on day one and then an OA serial. InsertRow gives
             // "time" cells style 2, so only the time part is shown.
             TimeSpan timeSpan = (TimeSpan)value;
             DateTime dateTime = new DateTime(timeSpan.Ticks);
-            c.CellText = dateTime.ToOADate().ToString(CultureInfo.InvariantCulture);
+            cell.CellText = dateTime.ToOADate().ToString(CultureInfo.InvariantCulture);
         }
-        else if (t == typeof(byte[]))
+        else if (type == typeof(byte[]))
         {
-            c.CellText = this.ConvertBytes(value as byte[]);
+            cell.CellText = this.ConvertBytes(value as byte[]);
         }
         else
         {
@@ -450,8 +450,7 @@ public partial class ExcelExporter
             string str = value.ToString();
             if (str.Length > byte.MaxValue)
                 str = str.Substring(0, byte.MaxValue);
-            string v = SecurityElement.Escape(str);
-            c.CellText = v;
+            cell.CellText = SecurityElement.Escape(str);
         }
     }
 
@@ -464,12 +463,10 @@ public partial class ExcelExporter
     {
         if (value.Length > 256 || !ExcelExportSettings.Default().ExportBinaryData)
             return "";
-        byte[] numArray = value;
         StringBuilder stringBuilder = new StringBuilder(value.Length * 2);
-        for (int index = 0; index < numArray.Length; ++index)
+        for (int index = 0; index < value.Length; ++index)
         {
-            byte num = numArray[index];
-            stringBuilder.AppendFormat("{0:X2} ", num);
+            stringBuilder.AppendFormat("{0:X2} ", value[index]);
         }
         return "0X" + stringBuilder.ToString();
     }
@@ -510,16 +507,16 @@ public partial class ExcelExporter
         StringReader stringReader = new StringReader(value);
         try
         {
-            int num;
-            while ((num = stringReader.Read()) >= 0)
+            int code;
+            while ((code = stringReader.Read()) >= 0)
             {
-                char ch = (char)num;
-                if (num >= 32 || ch == '\t' || ch == '\n' || ch == '\r')
+                char ch = (char)code;
+                if (code >= 32 || ch == '\t' || ch == '\n' || ch == '\r')
                 {
                     writer.Write(ch);
                     continue;
                 }
-                writer.Write("_x" + num.ToString("X4") + "_");
+                writer.Write("_x" + code.ToString("X4") + "_");
             }
         }
         finally
@@ -540,10 +537,10 @@ public partial class ExcelExporter
         string worksheetRelationship = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/worksheet";
         string stylesRelationship = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/styles";
         List<PackagePart> packagePartList = new List<PackagePart>();
-        Uri uri1 = PackUriHelper.CreatePartUri(new Uri("/xl/workbook.xml", UriKind.Relative));
-        PackagePart part1 = package.CreatePart(uri1, workbookContentType, CompressionOption.Normal);
-        package.CreateRelationship(uri1, TargetMode.Internal, officeDocumentRelationship);
-        using (StreamWriter streamWriter = new StreamWriter(part1.GetStream(FileMode.Open, FileAccess.Write)))
+        Uri workbookUri = PackUriHelper.CreatePartUri(new Uri("/xl/workbook.xml", UriKind.Relative));
+        PackagePart workbookPart = package.CreatePart(workbookUri, workbookContentType, CompressionOption.Normal);
+        package.CreateRelationship(workbookUri, TargetMode.Internal, officeDocumentRelationship);
+        using (StreamWriter streamWriter = new StreamWriter(workbookPart.GetStream(FileMode.Open, FileAccess.Write)))
         {
             streamWriter.Write("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?><workbook xmlns=\"" + mainNamespace + "\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\">" + bookViews + "<sheets>");
             // Sheet parts, sheet names and sheetIds all use the same 1-based index.
@@ -552,7 +549,7 @@ public partial class ExcelExporter
             {
                 Uri uri = PackUriHelper.CreatePartUri(new Uri(string.Format("/xl/worksheets/sheet{0}.xml", index), UriKind.Relative));
                 PackagePart part = package.CreatePart(uri, worksheetContentType, CompressionOption.Normal);
-                PackageRelationship relationship = part1.CreateRelationship(uri, TargetMode.Internal, worksheetRelationship);
+                PackageRelationship relationship = workbookPart.CreateRelationship(uri, TargetMode.Internal, worksheetRelationship);
                 streamWriter.Write(string.Format("<sheet name=\"Sheet{0}\" sheetId=\"{1}\" r:id=\"{2}\"/>", index, index, relationship.Id));
                 packagePartList.Add(part);
             }
@@ -560,7 +557,7 @@ public partial class ExcelExporter
         }
         Uri stylesUri = PackUriHelper.CreatePartUri(new Uri("/xl/styles.xml", UriKind.Relative));
         PackagePart stylesPart = package.CreatePart(stylesUri, stylesContentType, CompressionOption.Normal);
-        part1.CreateRelationship(stylesUri, TargetMode.Internal, stylesRelationship);
+        workbookPart.CreateRelationship(stylesUri, TargetMode.Internal, stylesRelationship);
         using (StreamWriter writer = new StreamWriter(stylesPart.GetStream(FileMode.Open, FileAccess.Write)))
         {
             // The table style defaults are added only when Excel tables are requested.
@@ -574,33 +571,33 @@ public partial class ExcelExporter
 
     private void CreateExcelSheetHeader(PackagePart worksheetPart, out StreamWriter writer)
     {
-        string s = "<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?><worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\" xmlns:mc=\"http://schemas.openxmlformats.org/markup-compatibility/2006\" mc:Ignorable=\"x14ac\" xmlns:x14ac=\"http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac\"><sheetFormatPr defaultRowHeight=\"15\" x14ac:dyDescent=\"0.25\"/><cols><col min=\"1\" max=\"1\" width=\"10\" bestFit=\"1\" customWidth=\"1\"/></cols><sheetData>";
+        string header = "<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?><worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\" xmlns:mc=\"http://schemas.openxmlformats.org/markup-compatibility/2006\" mc:Ignorable=\"x14ac\" xmlns:x14ac=\"http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac\"><sheetFormatPr defaultRowHeight=\"15\" x14ac:dyDescent=\"0.25\"/><cols><col min=\"1\" max=\"1\" width=\"10\" bestFit=\"1\" customWidth=\"1\"/></cols><sheetData>";
         writer = new StreamWriter(worksheetPart.GetStream(FileMode.Open, FileAccess.Write));
-        writer.Write(s);
+        writer.Write(header);
     }
 
-    private void InsertRow(StreamWriter writer, ExcelExporter.ExportTable r, int rowNumber)
+    private void InsertRow(StreamWriter writer, ExcelExporter.ExportTable row, int rowNumber)
     {
         // Every row gets a fixed custom height of 18.
         writer.Write("<row r=\"" + rowNumber.ToString() + "\" customHeight=\"1\" ht=\"18\">");
-        for (int index = 0; index < r.Columns.Count; ++index)
+        for (int index = 0; index < row.Columns.Count; ++index)
         {
-            ExcelExporter.ExportColumn cell = r.Columns[index];
+            ExcelExporter.ExportColumn cell = row.Columns[index];
             // Empty cells are not written at all. Later cells in the row still use their own
             // column letters, taken from their index.
             if (cell.CellText == "")
                 continue;
             string columnName = ExcelExporter.ColumnNames[index];
-            string t = cell.ExcelType;
-            if (t == "")
+            string cellType = cell.ExcelType;
+            if (cellType == "")
                 writer.Write("<c r=\"" + columnName + rowNumber.ToString() + "\"><v>" + cell.CellText + "</v></c>");
-            else if (t == "inlineStr")
+            else if (cellType == "inlineStr")
             {
-                writer.Write("<c r=\"" + columnName + rowNumber.ToString() + "\" t=\"" + t + "\"><is><t>");
+                writer.Write("<c r=\"" + columnName + rowNumber.ToString() + "\" t=\"" + cellType + "\"><is><t>");
                 this.EscapeText(writer, cell.CellText);
                 writer.Write("</t></is></c>");
             }
-            else if (t == "d")
+            else if (cellType == "d")
             {
                 if (cell.SourceType == "time")
                     writer.Write("<c r=\"" + columnName + rowNumber.ToString() + "\" s=\"2\"><v>" + cell.CellText + "</v></c>");
@@ -608,14 +605,14 @@ public partial class ExcelExporter
                     writer.Write("<c r=\"" + columnName + rowNumber.ToString() + "\" s=\"1\"><v>" + cell.CellText + "</v></c>");
             }
             else
-                writer.Write("<c r=\"" + columnName + rowNumber.ToString() + "\" t=\"" + t + "\"><v>" + cell.CellText + "</v></c>");
+                writer.Write("<c r=\"" + columnName + rowNumber.ToString() + "\" t=\"" + cellType + "\"><v>" + cell.CellText + "</v></c>");
         }
         writer.Write("</row>");
     }
 
     /// <summary>
     /// When tables are on, this creates the sheet-to-table relationship before the table part
-    /// exists. CreateTabelFiles must later create a part at the same URI.
+    /// exists. CreateTableFiles must later create a part at the same URI.
     /// </summary>
     private void CloseSheetAndSaveRelationship(PackagePart worksheetPart, int sheetNumber, StreamWriter writer)
     {
@@ -633,7 +630,7 @@ public partial class ExcelExporter
         writer.Close();
     }
 
-    private void CreateTabelFiles(Package package, int sheetNumber, long lastRowInSheet)
+    private void CreateTableFiles(Package package, int sheetNumber, long lastRowInSheet)
     {
         if (!this._isExcelTable)
             return;
@@ -644,14 +641,14 @@ public partial class ExcelExporter
         string contentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.table+xml";
         Uri uri = PackUriHelper.CreatePartUri(new Uri(string.Format("/xl/tables/table{0}.xml", sheetNumber), UriKind.Relative));
         PackagePart part = package.CreatePart(uri, contentType, CompressionOption.Normal);
-        // The table range and column list come from _ci. The number of columns must match the
-        // header row written for this sheet.
-        string lastColumn = ExcelExporter.ColumnNames[this._ci.Columns.Count - 1];
+        // The table range and column list come from _columnsInfo. The number of columns must match
+        // the header row written for this sheet.
+        string lastColumn = ExcelExporter.ColumnNames[this._columnsInfo.Columns.Count - 1];
         using (StreamWriter writer = new StreamWriter(part.GetStream(FileMode.Open, FileAccess.Write)))
         {
-            writer.Write(string.Format("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?><table xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" id=\"{0}\" name=\"Table{1}\" displayName=\"Table{2}\" ref=\"A1:{3}{4}\" totalsRowShown=\"0\"><autoFilter ref=\"A1:{5}{6}\"/><tableColumns count=\"{7}\">", sheetNumber, sheetNumber, sheetNumber, lastColumn, lastRowInSheet, lastColumn, lastRowInSheet, this._ci.Columns.Count));
+            writer.Write(string.Format("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?><table xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" id=\"{0}\" name=\"Table{1}\" displayName=\"Table{2}\" ref=\"A1:{3}{4}\" totalsRowShown=\"0\"><autoFilter ref=\"A1:{5}{6}\"/><tableColumns count=\"{7}\">", sheetNumber, sheetNumber, sheetNumber, lastColumn, lastRowInSheet, lastColumn, lastRowInSheet, this._columnsInfo.Columns.Count));
             int index = 1;
-            foreach (ExcelExporter.ExportColumn column in this._ci.Columns)
+            foreach (ExcelExporter.ExportColumn column in this._columnsInfo.Columns)
             {
                 writer.Write(string.Format("<tableColumn id=\"{0}\" name=\"{1}\"/>", index, column.CellText));
                 ++index;

@@ -9,13 +9,13 @@ internal sealed partial class SearchForm
     private System.Windows.Forms.Label findWhatLabel;
     private System.Windows.Forms.Button buttonFindNext;
     private System.Windows.Forms.Panel panelForeground;
-    private System.Windows.Forms.Button lowTimesExC;
-    private System.Windows.Forms.Button highTimesExC;
-    private System.Windows.Forms.Label highCountLabel;
-    private System.Windows.Forms.Panel sdropDownPanel;
-    private System.Windows.Forms.Panel hdropDownPanel;
+    private System.Windows.Forms.Button nextButton;
+    private System.Windows.Forms.Button previousButton;
+    private System.Windows.Forms.Label matchLabel;
+    private System.Windows.Forms.Panel resultsPanel;
+    private System.Windows.Forms.Panel optionsPanel;
     private System.Windows.Forms.CheckBox searchObjectExplorerSyncCB;
-    private System.Windows.Forms.Label runSeacrhShortCutLabel;
+    private System.Windows.Forms.Label runSearchShortCutLabel;
     private System.Windows.Forms.LinkLabel runSearchShortCutLinkLabel;
     private System.Windows.Forms.Label sourceForEresultLabel;
     private System.Windows.Forms.ComboBox highLowCB;
@@ -49,19 +49,19 @@ internal sealed partial class SearchForm
         this.findWhatLabel = new System.Windows.Forms.Label();
         this.buttonFindNext = new System.Windows.Forms.Button();
         this.panelForeground = new System.Windows.Forms.Panel();
-        this.lowTimesExC = new System.Windows.Forms.Button();
-        this.highTimesExC = new System.Windows.Forms.Button();
-        this.highCountLabel = new System.Windows.Forms.Label();
-        this.sdropDownPanel = new System.Windows.Forms.Panel();
-        this.hdropDownPanel = new System.Windows.Forms.Panel();
+        this.nextButton = new System.Windows.Forms.Button();
+        this.previousButton = new System.Windows.Forms.Button();
+        this.matchLabel = new System.Windows.Forms.Label();
+        this.resultsPanel = new System.Windows.Forms.Panel();
+        this.optionsPanel = new System.Windows.Forms.Panel();
         this.searchObjectExplorerSyncCB = new System.Windows.Forms.CheckBox();
-        this.runSeacrhShortCutLabel = new System.Windows.Forms.Label();
+        this.runSearchShortCutLabel = new System.Windows.Forms.Label();
         this.runSearchShortCutLinkLabel = new System.Windows.Forms.LinkLabel();
         this.sourceForEresultLabel = new System.Windows.Forms.Label();
         this.highLowCB = new System.Windows.Forms.ComboBox();
         this.matchCaseCB = new System.Windows.Forms.CheckBox();
-        this.sdropDownPanel.SuspendLayout();
-        this.hdropDownPanel.SuspendLayout();
+        this.resultsPanel.SuspendLayout();
+        this.optionsPanel.SuspendLayout();
         this.SuspendLayout();
         // 
         // searchReplaceTextBox
@@ -140,62 +140,62 @@ internal sealed partial class SearchForm
         this.panelForeground.Size = new System.Drawing.Size(383, 25);
         this.panelForeground.TabIndex = 33;
         // 
-        // lowTimesExC
+        // nextButton
         // 
-        this.lowTimesExC.Location = new System.Drawing.Point(344, -1);
-        this.lowTimesExC.Margin = new System.Windows.Forms.Padding(2);
-        this.lowTimesExC.Name = "lowTimesExC";
-        this.lowTimesExC.Size = new System.Drawing.Size(260, 56);
-        this.lowTimesExC.TabIndex = 52;
-        this.lowTimesExC.Text = "{0} times";
-        this.lowTimesExC.UseVisualStyleBackColor = true;
-        this.lowTimesExC.Click += new System.EventHandler(this.lowTimesExC_Click);
-        this.lowTimesExC.KeyDown += new System.Windows.Forms.KeyEventHandler(this.lowTimesExC_KeyDown);
-        this.lowTimesExC.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.lowTimesExC_PreviewKeyDown);
+        this.nextButton.Location = new System.Drawing.Point(344, -1);
+        this.nextButton.Margin = new System.Windows.Forms.Padding(2);
+        this.nextButton.Name = "lowTimesExC";
+        this.nextButton.Size = new System.Drawing.Size(260, 56);
+        this.nextButton.TabIndex = 52;
+        this.nextButton.Text = "{0} times";
+        this.nextButton.UseVisualStyleBackColor = true;
+        this.nextButton.Click += new System.EventHandler(this.NextButton_Click);
+        this.nextButton.KeyDown += new System.Windows.Forms.KeyEventHandler(this.NextButton_KeyDown);
+        this.nextButton.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.NextButton_PreviewKeyDown);
         // 
-        // highTimesExC
+        // previousButton
         // 
-        this.highTimesExC.Location = new System.Drawing.Point(-1, -1);
-        this.highTimesExC.Margin = new System.Windows.Forms.Padding(2);
-        this.highTimesExC.Name = "highTimesExC";
-        this.highTimesExC.Size = new System.Drawing.Size(260, 56);
-        this.highTimesExC.TabIndex = 35;
-        this.highTimesExC.Text = "Executed {0} Times";
-        this.highTimesExC.UseVisualStyleBackColor = true;
-        this.highTimesExC.Click += new System.EventHandler(this.highTimesExC_Click);
-        this.highTimesExC.KeyDown += new System.Windows.Forms.KeyEventHandler(this.highTimesExC_KeyDown);
-        this.highTimesExC.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.highTimesExC_PreviewKeyDown);
+        this.previousButton.Location = new System.Drawing.Point(-1, -1);
+        this.previousButton.Margin = new System.Windows.Forms.Padding(2);
+        this.previousButton.Name = "highTimesExC";
+        this.previousButton.Size = new System.Drawing.Size(260, 56);
+        this.previousButton.TabIndex = 35;
+        this.previousButton.Text = "Executed {0} Times";
+        this.previousButton.UseVisualStyleBackColor = true;
+        this.previousButton.Click += new System.EventHandler(this.PreviousButton_Click);
+        this.previousButton.KeyDown += new System.Windows.Forms.KeyEventHandler(this.PreviousButton_KeyDown);
+        this.previousButton.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.PreviousButton_PreviewKeyDown);
         // 
-        // highCountLabel
+        // matchLabel
         // 
-        this.highCountLabel.AutoSize = true;
-        this.highCountLabel.Location = new System.Drawing.Point(339, 3);
-        this.highCountLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
-        this.highCountLabel.Name = "highCountLabel";
-        this.highCountLabel.Size = new System.Drawing.Size(63, 31);
-        this.highCountLabel.TabIndex = 47;
-        this.highCountLabel.Text = "{0} Times";
+        this.matchLabel.AutoSize = true;
+        this.matchLabel.Location = new System.Drawing.Point(339, 3);
+        this.matchLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+        this.matchLabel.Name = "highCountLabel";
+        this.matchLabel.Size = new System.Drawing.Size(63, 31);
+        this.matchLabel.TabIndex = 47;
+        this.matchLabel.Text = "{0} Times";
         // 
-        // sdropDownPanel
+        // resultsPanel
         // 
-        this.sdropDownPanel.Controls.Add(this.highTimesExC);
-        this.sdropDownPanel.Controls.Add(this.lowTimesExC);
-        this.sdropDownPanel.Controls.Add(this.highCountLabel);
-        this.sdropDownPanel.Location = new System.Drawing.Point(47, 68);
-        this.sdropDownPanel.Margin = new System.Windows.Forms.Padding(2);
-        this.sdropDownPanel.Name = "sdropDownPanel";
-        this.sdropDownPanel.Size = new System.Drawing.Size(384, 92);
-        this.sdropDownPanel.TabIndex = 13;
-        this.sdropDownPanel.Visible = false;
+        this.resultsPanel.Controls.Add(this.previousButton);
+        this.resultsPanel.Controls.Add(this.nextButton);
+        this.resultsPanel.Controls.Add(this.matchLabel);
+        this.resultsPanel.Location = new System.Drawing.Point(47, 68);
+        this.resultsPanel.Margin = new System.Windows.Forms.Padding(2);
+        this.resultsPanel.Name = "sdropDownPanel";
+        this.resultsPanel.Size = new System.Drawing.Size(384, 92);
+        this.resultsPanel.TabIndex = 13;
+        this.resultsPanel.Visible = false;
         // 
-        // hdropDownPanel
+        // optionsPanel
         // 
-        this.hdropDownPanel.Controls.Add(this.searchObjectExplorerSyncCB);
-        this.hdropDownPanel.Location = new System.Drawing.Point(47, 68);
-        this.hdropDownPanel.Margin = new System.Windows.Forms.Padding(2);
-        this.hdropDownPanel.Name = "hdropDownPanel";
-        this.hdropDownPanel.Size = new System.Drawing.Size(384, 92);
-        this.hdropDownPanel.TabIndex = 50;
+        this.optionsPanel.Controls.Add(this.searchObjectExplorerSyncCB);
+        this.optionsPanel.Location = new System.Drawing.Point(47, 68);
+        this.optionsPanel.Margin = new System.Windows.Forms.Padding(2);
+        this.optionsPanel.Name = "hdropDownPanel";
+        this.optionsPanel.Size = new System.Drawing.Size(384, 92);
+        this.optionsPanel.TabIndex = 50;
         // 
         // searchObjectExplorerSyncCB
         // 
@@ -214,16 +214,16 @@ internal sealed partial class SearchForm
         this.matchCaseCB.Location = new System.Drawing.Point(0, 40);
         this.matchCaseCB.Name = "matchCaseCB";
         this.matchCaseCB.Text = "Match case";
-        this.hdropDownPanel.Controls.Add(this.matchCaseCB);
+        this.optionsPanel.Controls.Add(this.matchCaseCB);
         // 
-        // runSeacrhShortCutLabel
+        // runSearchShortCutLabel
         // 
-        this.runSeacrhShortCutLabel.AutoSize = true;
-        this.runSeacrhShortCutLabel.Location = new System.Drawing.Point(35, 338);
-        this.runSeacrhShortCutLabel.Name = "runSeacrhShortCutLabel";
-        this.runSeacrhShortCutLabel.Size = new System.Drawing.Size(240, 31);
-        this.runSeacrhShortCutLabel.TabIndex = 209;
-        this.runSeacrhShortCutLabel.Text = "::To Run This try";
+        this.runSearchShortCutLabel.AutoSize = true;
+        this.runSearchShortCutLabel.Location = new System.Drawing.Point(35, 338);
+        this.runSearchShortCutLabel.Name = "runSeacrhShortCutLabel";
+        this.runSearchShortCutLabel.Size = new System.Drawing.Size(240, 31);
+        this.runSearchShortCutLabel.TabIndex = 209;
+        this.runSearchShortCutLabel.Text = "::To Run This try";
         // 
         // runSearchShortCutLinkLabel
         // 
@@ -280,16 +280,16 @@ internal sealed partial class SearchForm
         this.ClientSize = new System.Drawing.Size(383, 193);
         this.Controls.Add(this.highLowCB);
         this.Controls.Add(this.sourceForEresultLabel);
-        this.Controls.Add(this.runSeacrhShortCutLabel);
+        this.Controls.Add(this.runSearchShortCutLabel);
         this.Controls.Add(this.runSearchShortCutLinkLabel);
-        this.Controls.Add(this.hdropDownPanel);
+        this.Controls.Add(this.optionsPanel);
         this.Controls.Add(this.panelForeground);
         this.Controls.Add(this.buttonFindNext);
         this.Controls.Add(this.findWhatLabel);
         this.Controls.Add(this.searchTypeCB);
         this.Controls.Add(this.searchLabel);
         this.Controls.Add(this.searchReplaceTextBox);
-        this.Controls.Add(this.sdropDownPanel);
+        this.Controls.Add(this.resultsPanel);
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
         this.KeyPreview = true;
         this.Margin = new System.Windows.Forms.Padding(2);
@@ -303,10 +303,10 @@ internal sealed partial class SearchForm
         this.Load += new System.EventHandler(this.SearchAndReplacePatternForm_Load);
         this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SearchAndReplacePatternForm_FormClosing);
         this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SearchAndReplacePatternForm_KeyDown);
-        this.sdropDownPanel.ResumeLayout(false);
-        this.sdropDownPanel.PerformLayout();
-        this.hdropDownPanel.ResumeLayout(false);
-        this.hdropDownPanel.PerformLayout();
+        this.resultsPanel.ResumeLayout(false);
+        this.resultsPanel.PerformLayout();
+        this.optionsPanel.ResumeLayout(false);
+        this.optionsPanel.PerformLayout();
         this.ResumeLayout(false);
         this.PerformLayout();
 

@@ -7,10 +7,10 @@ internal sealed partial class SearchForm : Form
 
     private AutoCompleteStringCollection _stringCollection;
     private EventHandler _searchRequested;
-    private EventHandler _applyRequested;
-    private EventHandler _cancelRequested;
-    private long _totalPages;
-    private long _currentPage;
+    private EventHandler _nextRequested;
+    private EventHandler _previousRequested;
+    private long _matchCount;
+    private long _currentMatch;
 
     #region Delegates Events
 
@@ -47,51 +47,51 @@ internal sealed partial class SearchForm : Form
         } while (eventHandler2 != eventHandler);
     }
 
-    public void AddApplyRequested(EventHandler value)
+    public void AddNextRequested(EventHandler value)
     {
         EventHandler eventHandler;
-        EventHandler eventHandler2 = _applyRequested;
+        EventHandler eventHandler2 = _nextRequested;
         do
         {
             eventHandler = eventHandler2;
             EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler, value);
-            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _applyRequested, value2, eventHandler);
+            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _nextRequested, value2, eventHandler);
         } while (eventHandler2 != eventHandler);
     }
 
-    public void RemoveApplyRequested(EventHandler value)
+    public void RemoveNextRequested(EventHandler value)
     {
         EventHandler eventHandler;
-        EventHandler eventHandler2 = _applyRequested;
+        EventHandler eventHandler2 = _nextRequested;
         do
         {
             eventHandler = eventHandler2;
             EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler, value);
-            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _applyRequested, value2, eventHandler);
+            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _nextRequested, value2, eventHandler);
         } while (eventHandler2 != eventHandler);
     }
 
-    public void AddCancelRequested(EventHandler value)
+    public void AddPreviousRequested(EventHandler value)
     {
         EventHandler eventHandler;
-        EventHandler eventHandler2 = _cancelRequested;
+        EventHandler eventHandler2 = _previousRequested;
         do
         {
             eventHandler = eventHandler2;
             EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler, value);
-            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _cancelRequested, value2, eventHandler);
+            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _previousRequested, value2, eventHandler);
         } while (eventHandler2 != eventHandler);
     }
 
-    public void RemoveCancelRequested(EventHandler value)
+    public void RemovePreviousRequested(EventHandler value)
     {
         EventHandler eventHandler;
-        EventHandler eventHandler2 = _cancelRequested;
+        EventHandler eventHandler2 = _previousRequested;
         do
         {
             eventHandler = eventHandler2;
             EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler, value);
-            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _cancelRequested, value2, eventHandler);
+            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _previousRequested, value2, eventHandler);
         } while (eventHandler2 != eventHandler);
     }
 
@@ -126,27 +126,27 @@ internal sealed partial class SearchForm : Form
 
     /// <summary>
     /// The strings must match the designer's combo items exactly; the blank last item, or any
-    /// unmatched text, maps to Link.All.
+    /// unmatched text, maps to SearchType.All.
     /// </summary>
-    public Link GetSearchType()
+    public SearchType GetSearchType()
     {
         if (searchTypeCB.Text == @"Name")
         {
-            return Link.Name;
+            return SearchType.Name;
         }
         if (searchTypeCB.Text == @"Definition")
         {
-            return Link.Definition;
+            return SearchType.Definition;
         }
         if (searchTypeCB.Text == @"Row Data")
         {
-            return Link.RowData;
+            return SearchType.RowData;
         }
         if (searchTypeCB.Text == @"Regex")
         {
-            return Link.Regex;
+            return SearchType.Regex;
         }
-        return Link.All;
+        return SearchType.All;
     }
 
     public bool IsMatchCaseChecked()
@@ -162,7 +162,7 @@ internal sealed partial class SearchForm : Form
         SaveSearchWord();
     }
 
-    public bool IsOptionChecked()
+    public bool IsSynchronizeChecked()
     {
         return searchObjectExplorerSyncCB.Checked;
     }
@@ -172,16 +172,16 @@ internal sealed partial class SearchForm : Form
         buttonFindNext.Enabled = enabled;
     }
 
-    public void SetTotalPages(long totalPages)
+    public void SetMatchCount(long matchCount)
     {
-        _totalPages = totalPages;
+        _matchCount = matchCount;
     }
 
-    public void SetCurrentPage(long currentPage)
+    public void SetCurrentMatch(long currentMatch)
     {
-        _currentPage = currentPage;
-        // Page 3 of 12 reads "3/12"; SetTotalPages must run first or the previous total is shown.
-        highCountLabel.Text = string.Concat(_currentPage.ToString(), "/", _totalPages.ToString());
+        _currentMatch = currentMatch;
+        // Match 3 of 12 reads "3/12"; SetMatchCount must run first or the previous total is shown.
+        matchLabel.Text = string.Concat(_currentMatch.ToString(), "/", _matchCount.ToString());
     }
 
     public void FocusSearchBox()
@@ -208,9 +208,9 @@ internal sealed partial class SearchForm : Form
         if (_searchRequested != null)
         {
             _searchRequested(this, new EventArgs());
-            sdropDownPanel.Visible = true;
-            hdropDownPanel.Visible = false;
-            lowTimesExC.Focus();
+            resultsPanel.Visible = true;
+            optionsPanel.Visible = false;
+            nextButton.Focus();
         }
     }
 
@@ -234,8 +234,8 @@ internal sealed partial class SearchForm : Form
     /// </summary>
     private void SearchReplaceTextBox_KeyDown(object sender, KeyEventArgs e)
     {
-        sdropDownPanel.Visible = false;
-        hdropDownPanel.Visible = true;
+        resultsPanel.Visible = false;
+        optionsPanel.Visible = true;
         // Delete removes the current text from the suggestions only if it is an exact entry;
         // otherwise the key deletes characters as usual.
         if (e.KeyCode == Keys.Delete)
@@ -267,23 +267,23 @@ internal sealed partial class SearchForm : Form
         SearchTabPageSettings.GetSettings().Save();
     }
 
-    private void highTimesExC_Click(object sender, EventArgs e)
+    private void PreviousButton_Click(object sender, EventArgs e)
     {
-        _cancelRequested?.Invoke(this, new EventArgs());
+        _previousRequested?.Invoke(this, new EventArgs());
     }
 
-    private void lowTimesExC_Click(object sender, EventArgs e)
+    private void NextButton_Click(object sender, EventArgs e)
     {
-        _applyRequested?.Invoke(this, new EventArgs());
+        _nextRequested?.Invoke(this, new EventArgs());
     }
 
     /// <summary>
     /// Up and Down would normally move focus between buttons; marking them input keys lets the
     /// KeyDown handler act on them while results are shown.
     /// </summary>
-    private void highTimesExC_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+    private void PreviousButton_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
     {
-        if (sdropDownPanel.Visible)
+        if (resultsPanel.Visible)
         {
             if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
@@ -292,9 +292,9 @@ internal sealed partial class SearchForm : Form
         }
     }
 
-    private void lowTimesExC_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+    private void NextButton_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
     {
-        if (sdropDownPanel.Visible)
+        if (resultsPanel.Visible)
         {
             if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
@@ -306,13 +306,13 @@ internal sealed partial class SearchForm : Form
     /// <summary>
     /// Up or Down on this button raises the apply event, same as a click.
     /// </summary>
-    private void lowTimesExC_KeyDown(object sender, KeyEventArgs e)
+    private void NextButton_KeyDown(object sender, KeyEventArgs e)
     {
-        if (_applyRequested != null)
+        if (_nextRequested != null)
         {
             if ((e.KeyCode == Keys.Up || e.KeyCode == Keys.Down))
             {
-                _applyRequested(this, new EventArgs());
+                _nextRequested(this, new EventArgs());
             }
         }
     }
@@ -320,13 +320,13 @@ internal sealed partial class SearchForm : Form
     /// <summary>
     /// Up or Down on this button raises the cancel event, same as a click.
     /// </summary>
-    private void highTimesExC_KeyDown(object sender, KeyEventArgs e)
+    private void PreviousButton_KeyDown(object sender, KeyEventArgs e)
     {
-        if (_cancelRequested != null)
+        if (_previousRequested != null)
         {
             if ((e.KeyCode == Keys.Up || e.KeyCode == Keys.Down))
             {
-                _cancelRequested(this, new EventArgs());
+                _previousRequested(this, new EventArgs());
             }
         }
     }

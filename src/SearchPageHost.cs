@@ -11,7 +11,7 @@ using System.Windows.Forms;
 public partial class SearchPageHost : Quadruple
 {
     private CommandBarButton _commandButton_Search;
-    private IList<KeyValuePair<IntPtr, BlockOfCells>> _foundCellsA;
+    private IList<KeyValuePair<IntPtr, BlockOfCells>> _foundCells;
     private int _lastFoundCellsCount;
 
     static SearchPageHost()
@@ -29,8 +29,8 @@ public partial class SearchPageHost : Quadruple
             return false;
         var dlg = new SearchForm();
         dlg.AddSearchRequested(dlg_SearchClicked);
-        dlg.AddCancelRequested(dlg_CloseClicked);
-        dlg.AddApplyRequested(dlg_ApplyClicked);
+        dlg.AddPreviousRequested(dlg_PreviousClicked);
+        dlg.AddNextRequested(dlg_NextClicked);
         dlg.Show(Host.MainWindow);
         return true;
     }
@@ -40,7 +40,7 @@ public partial class SearchPageHost : Quadruple
         var filter = new GridFilter();
         // Earlier results are cleared before any early return, so a cancelled or grid-less search
         // never leaves old matches to page through.
-        _foundCellsA = null;
+        _foundCells = null;
         _lastFoundCellsCount = 0;
         Host.ResultsPane.Refresh();
         if (Host.ResultsPane.Current == null || Host.ResultsPane.Current.Grids == null)
@@ -63,15 +63,15 @@ public partial class SearchPageHost : Quadruple
         var form = sender as SearchForm;
         form.SetSearchButtonEnabled(false);
         form.FormClosed += dlg_FormClosed;
-        _foundCellsA = Host.ResultsPane.Current.Grids.FindCells(
-            form.GetSearchText(), form.GetSearchType(), form.IsMatchCaseChecked(), form.IsOptionChecked());
-        form.SetTotalPages(_foundCellsA.Count);
+        _foundCells = Host.ResultsPane.Current.Grids.FindCells(
+            form.GetSearchText(), form.GetSearchType(), form.IsMatchCaseChecked(), form.IsSynchronizeChecked());
+        form.SetMatchCount(_foundCells.Count);
         _currentCell = 0;
-        // Page 0 marks "no matches"; otherwise paging starts at the first match.
-        if (_foundCellsA.Count == 0)
-            form.SetCurrentPage(0);
+        // Match 0 marks "no matches"; otherwise the count starts at the first match.
+        if (_foundCells.Count == 0)
+            form.SetCurrentMatch(0);
         else
-            form.SetCurrentPage(1);
+            form.SetCurrentMatch(1);
         form.FocusSearchBox();
         form.SetSearchButtonEnabled(true);
         Cursor.Current = Cursors.Default;
@@ -81,21 +81,21 @@ public partial class SearchPageHost : Quadruple
     private int _currentCell;
 
     /// <summary>Goes to the next found cell, after the last to the first.</summary>
-    private void dlg_ApplyClicked(object sender, EventArgs e) => GoToCell((SearchForm)sender, _currentCell + 1);
+    private void dlg_NextClicked(object sender, EventArgs e) => GoToCell((SearchForm)sender, _currentCell + 1);
 
     /// <summary>Goes to the previous found cell, before the first to the last.</summary>
-    private void dlg_CloseClicked(object sender, EventArgs e) => GoToCell((SearchForm)sender, _currentCell - 1);
+    private void dlg_PreviousClicked(object sender, EventArgs e) => GoToCell((SearchForm)sender, _currentCell - 1);
 
     /// <summary>Selects a found cell in its grid and shows its number.</summary>
     private void GoToCell(SearchForm form, int index)
     {
-        if (_foundCellsA == null || _foundCellsA.Count == 0)
+        if (_foundCells == null || _foundCells.Count == 0)
             return;
-        _currentCell = (index + _foundCellsA.Count) % _foundCellsA.Count;
-        KeyValuePair<IntPtr, BlockOfCells> found = _foundCellsA[_currentCell];
+        _currentCell = (index + _foundCells.Count) % _foundCells.Count;
+        KeyValuePair<IntPtr, BlockOfCells> found = _foundCells[_currentCell];
         var grid = (GridControl)Control.FromHandle(found.Key);
         grid.CurrentCell = grid.Rows[(int)found.Value.Top].Cells[found.Value.Left];
-        form.SetCurrentPage(_currentCell + 1);
+        form.SetCurrentMatch(_currentCell + 1);
     }
 
     private void dlg_FormClosed(object sender, FormClosedEventArgs e)

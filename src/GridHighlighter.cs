@@ -35,7 +35,7 @@ public class GridHighlighter : UserControl
     }
 
     /// <summary>Shows the grid and the statistics of its current column as they are now.</summary>
-    public void DockingViewFocusResetChangeColor(int index, string caption, GridControl grid, Color color)
+    public void ShowGrid(int index, string caption, GridControl grid, Color color)
     {
         // The pane's caption already names the grid; the header names the query window, as the
         // focus record does.
@@ -45,11 +45,11 @@ public class GridHighlighter : UserControl
     }
 
     /// <summary>Shows the grid, and the statistics of each column that becomes its current one.</summary>
-    public void AddActiveGridContinue(int index, string caption, GridControl grid, Color color)
+    public void FollowGrid(int index, string caption, GridControl grid, Color color)
     {
         followed = grid;
         grid.CurrentCellChanged += OnCurrentCellChanged;
-        DockingViewFocusResetChangeColor(index, caption, grid, color);
+        ShowGrid(index, caption, grid, color);
     }
 
     private void OnCurrentCellChanged(object sender, EventArgs e)

@@ -16,12 +16,12 @@ public class GridStyler : UserControl
         Controls.Add(grids);
     }
 
-    public void SetActiveGridChanged(GridControl grid, string name, Color color)
+    public void AddGrid(GridControl grid, string name, Color color)
     {
         grids.Controls.Add(new Label { Text = name, BackColor = color, AutoSize = true, Padding = new Padding(4), Tag = grid });
     }
 
-    public void RemoveActiveGridFocus(GridControl grid)
+    public void RemoveGrid(GridControl grid)
     {
         grids.Controls.OfType<Label>().Where(label => label.Tag == grid).ToList().ForEach(label => label.Dispose());
     }

@@ -17,8 +17,8 @@ using SSMSToolsPackFeatures.GridDataOperations;
 [ComVisible(false)]
 public class GridWindowTracker : GridOperations
 {
-    private object _customPane;
-    private Window2 _windowForm;
+    private object _highlighterPane;
+    private Window2 _highlighterWindow;
     private object _recordPane;
     private Window2 _windowRecord;
     private List<int> _gridHash;
@@ -34,8 +34,8 @@ public class GridWindowTracker : GridOperations
     public GridWindowTracker()
     {
         _gridHash = new List<int>();
-        _windowForm = (Window2)((Windows2)Host.DTE.Windows).CreateToolWindow2(null, typeof(GridHighlighter).Assembly.Location,
-            typeof(GridHighlighter).FullName, Resources.MultyResetGridName, "{5C0E3A57-2B8D-4F61-9E47-A1D2C3B4E5F6}", ref _customPane);
+        _highlighterWindow = (Window2)((Windows2)Host.DTE.Windows).CreateToolWindow2(null, typeof(GridHighlighter).Assembly.Location,
+            typeof(GridHighlighter).FullName, Resources.MultyResetGridName, "{5C0E3A57-2B8D-4F61-9E47-A1D2C3B4E5F6}", ref _highlighterPane);
         _windowRecord = (Window2)((Windows2)Host.DTE.Windows).CreateToolWindow2(null, typeof(GridStyler).Assembly.Location,
             typeof(GridStyler).FullName, Resources.Menu, "{8D4F1B62-3C9E-4A70-B58F-C6E7D8A9B0C1}", ref _recordPane);
         Command execute = Host.DTE.Commands.Item("Query.Execute");
@@ -45,8 +45,8 @@ public class GridWindowTracker : GridOperations
             Host.ResultsPane.Refresh();
             foreach (Microsoft.SqlServer.Management.UI.Grid.GridControl grid in Host.ResultsPane.Current.Grids.GridControls)
             {
-                grid.GotFocus += MainLink_DockingViewGotFocus;
-                grid.Disposed += MainLink_DockingViewUpdated;
+                grid.GotFocus += Grid_GotFocus;
+                grid.Disposed += Grid_Disposed;
             }
         };
     }
@@ -56,60 +56,60 @@ public class GridWindowTracker : GridOperations
     }
     public static string FormatDecimal(double value)
     {
-        int NumberOfDecimalPlaces = GridDataOperationsSettings.GetInstance().NumberOfDecimalPlaces;
+        int decimalPlaces = GridDataOperationsSettings.GetInstance().NumberOfDecimalPlaces;
         // A setting of -1 means no fixed place count; the invariant culture keeps the point as the
         // decimal separator, so 3.14159 with 2 places gives "3.14".
-        return NumberOfDecimalPlaces != -1 ? value.ToString("F" + (object)NumberOfDecimalPlaces, (IFormatProvider)CultureInfo.InvariantCulture) : value.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+        return decimalPlaces != -1 ? value.ToString("F" + decimalPlaces, CultureInfo.InvariantCulture) : value.ToString(CultureInfo.InvariantCulture);
     }
     /// <summary>
     /// Method that Open Dialog form OptionsDialog
     /// </summary>
     private bool OpenNewForm()
     {
-        using (SettingsDialog mainOperationsForm = new SettingsDialog(Settings))
-            mainOperationsForm.ShowDialog();
+        using (SettingsDialog dialog = new SettingsDialog(Settings))
+            dialog.ShowDialog();
         return true;
     }
-    private void MainLink_DockingViewGotFocus(object Sender, EventArgs e)
+    private void Grid_GotFocus(object sender, EventArgs e)
     {
         // Focus changes are ignored while the record window is hidden.
         if (!_windowRecord.Visible)
             return;
-        var activeDocument = Sender as Microsoft.SqlServer.Management.UI.Grid.GridControl;
-        var gridHashCode = activeDocument.GetHashCode();
+        var grid = sender as Microsoft.SqlServer.Management.UI.Grid.GridControl;
+        var gridHashCode = grid.GetHashCode();
         // A grid whose hash is already recorded was handled on an earlier focus, so it is not sent
-        // to the record pane again until DockingViewUpdated removes it.
+        // to the record pane again until Grid_Disposed removes it.
         if (_gridHash.Contains(gridHashCode))
             return;
         // The grid number is 1-based among the GridControl siblings under the same parent, so the
         // first result grid is named 1, not 0.
         var indexOfCurrentGrid =
-            activeDocument.Parent.Controls.OfType<Microsoft.SqlServer.Management.UI.Grid.GridControl>().ToList()
-                .IndexOf(activeDocument) + 1;
-        Control parentset = activeDocument.Parent;
+            grid.Parent.Controls.OfType<Microsoft.SqlServer.Management.UI.Grid.GridControl>().ToList()
+                .IndexOf(grid) + 1;
+        Control topControl = grid.Parent;
         // The loop stops at the outermost control, the top-level form, which is what
         // GetQueryWindowFrom receives; a grid's direct parent is not the query window itself.
-        while (parentset.Parent != null)
+        while (topControl.Parent != null)
         {
-            parentset = parentset.Parent;
+            topControl = topControl.Parent;
         }
-        var currentQueryDTE = Host.Helper.GetQueryWindowFrom(parentset);
+        var queryWindow = Host.Helper.GetQueryWindowFrom(topControl);
         // When no query window matches the top-level form, the grid is not recorded, so a later
         // focus will try it again.
-        if (currentQueryDTE == null)
+        if (queryWindow == null)
             return;
-        var activeDocumentColor = WindowColorHelper.GetControlColor(parentset);
+        var windowColor = WindowColorHelper.GetControlColor(topControl);
         // The hash is added only after a query window is found and before the pane is updated.
         _gridHash.Add(gridHashCode);
-        var gridName = string.Format(Resources.GridName, indexOfCurrentGrid, currentQueryDTE.ActiveWindow.Caption);
+        var gridName = string.Format(Resources.GridName, indexOfCurrentGrid, queryWindow.ActiveWindow.Caption);
         _windowRecord.Caption = Resources.Menu;
-        (_recordPane as GridStyler).SetActiveGridChanged(activeDocument, gridName, activeDocumentColor);
+        (_recordPane as GridStyler).AddGrid(grid, gridName, windowColor);
     }
-    private void MainLink_DockingViewUpdated(object Sender, EventArgs e)
+    private void Grid_Disposed(object sender, EventArgs e)
     {
-        var activeDocumentFocus = Sender as Microsoft.SqlServer.Management.UI.Grid.GridControl;
-        (_recordPane as GridStyler).RemoveActiveGridFocus(activeDocumentFocus);
-        _gridHash.Remove(activeDocumentFocus.GetHashCode());
+        var grid = sender as Microsoft.SqlServer.Management.UI.Grid.GridControl;
+        (_recordPane as GridStyler).RemoveGrid(grid);
+        _gridHash.Remove(grid.GetHashCode());
     }
     /// <summary>
     /// Method that toggles the visibility of the window
@@ -149,26 +149,26 @@ public class GridWindowTracker : GridOperations
         // grids.
         Host.ResultsPane.Refresh();
         var gridIndex = 1;
-        foreach (Microsoft.SqlServer.Management.UI.Grid.GridControl activeDocument in Host.ResultsPane.Current.Grids.GridControls)
+        foreach (Microsoft.SqlServer.Management.UI.Grid.GridControl grid in Host.ResultsPane.Current.Grids.GridControls)
         {
             // gridIndex counts every grid up to the focused one, so it matches the 1-based
             // position in GridElements; when no grid has focus, nothing changes but true is still
             // returned.
-            if (!activeDocument.Focused)
+            if (!grid.Focused)
             {
                 gridIndex++;
                 continue;
             }
-            var backColorReset = WindowColorHelper.GetControlColor(Host.Helper.ActiveControl);
-            var resetGridName = Host.DTE.ActiveWindow.Caption;
-            var gridName = Resources.MultyResetGridName + resetGridName;
-            _windowForm.Caption = gridName;
-            var highlighter = _customPane as GridHighlighter;
+            var windowColor = WindowColorHelper.GetControlColor(Host.Helper.ActiveControl);
+            var windowCaption = Host.DTE.ActiveWindow.Caption;
+            var gridName = Resources.MultyResetGridName + windowCaption;
+            _highlighterWindow.Caption = gridName;
+            var highlighter = _highlighterPane as GridHighlighter;
             // Earlier grids are cleared before the focused grid is added, so the pane shows one
             // grid at a time.
             highlighter.ResetGrids();
-            highlighter.DockingViewFocusResetChangeColor(gridIndex, _windowForm.Caption, activeDocument, backColorReset);
-            _windowForm.Visible = true;
+            highlighter.ShowGrid(gridIndex, _highlighterWindow.Caption, grid, windowColor);
+            _highlighterWindow.Visible = true;
             break;
         }
         return true;
@@ -179,21 +179,21 @@ public class GridWindowTracker : GridOperations
             return false;
         Host.ResultsPane.Refresh();
         var gridIndex = 1;
-        foreach (Microsoft.SqlServer.Management.UI.Grid.GridControl activeDocument in Host.ResultsPane.Current.Grids.GridControls)
+        foreach (Microsoft.SqlServer.Management.UI.Grid.GridControl grid in Host.ResultsPane.Current.Grids.GridControls)
         {
-            if (!activeDocument.Focused)
+            if (!grid.Focused)
             {
                 gridIndex++;
                 continue;
             }
-            var activeDocumentColor = WindowColorHelper.GetControlColor(Host.Helper.ActiveControl);
-            var resetGridName = Host.DTE.ActiveWindow.Caption;
-            var gridName = Resources.GridContinue + resetGridName;
-            _windowForm.Caption = gridName;
-            var highlighter = _customPane as GridHighlighter;
+            var windowColor = WindowColorHelper.GetControlColor(Host.Helper.ActiveControl);
+            var windowCaption = Host.DTE.ActiveWindow.Caption;
+            var gridName = Resources.GridContinue + windowCaption;
+            _highlighterWindow.Caption = gridName;
+            var highlighter = _highlighterPane as GridHighlighter;
             highlighter.ResetGrids();
-            highlighter.AddActiveGridContinue(gridIndex, _windowForm.Caption, activeDocument, activeDocumentColor);
-            _windowForm.Visible = true;
+            highlighter.FollowGrid(gridIndex, _highlighterWindow.Caption, grid, windowColor);
+            _highlighterWindow.Visible = true;
             break;
         }
         return true;

@@ -3,14 +3,14 @@ using System.Linq;
 using System.Text;
 
 /// <summary>
-/// The summary of a column's values of one kind: the lowest (First) and the highest (Second),
+/// The summary of a column's values of one kind: the lowest (Min) and the highest (Max),
 /// and how often each value occurs.
 /// </summary>
 public abstract class FrequencyTracker<T> : Interval
 {
-    public T First { get; set; }
+    public T Min { get; set; }
 
-    public T Second { get; set; }
+    public T Max { get; set; }
 
     public Dictionary<T, long> Counts { get; } = new Dictionary<T, long>();
 
@@ -25,8 +25,8 @@ public abstract class FrequencyTracker<T> : Interval
     public string DescribeFrequencies()
     {
         var text = new StringBuilder();
-        text.AppendLine("min " + this.FormatValue(this.First));
-        text.AppendLine("max " + this.FormatValue(this.Second));
+        text.AppendLine("min " + this.FormatValue(this.Min));
+        text.AppendLine("max " + this.FormatValue(this.Max));
         foreach (KeyValuePair<T, long> pair in this.Counts.OrderByDescending(pair => pair.Value))
             text.AppendLine(this.FormatValue(pair.Key) + ": " + pair.Value);
         return text.ToString();

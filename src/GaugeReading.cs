@@ -13,7 +13,7 @@ public class GaugeReading : FrequencyTracker<double>
     public double Median { get; set; }
 
     /// <summary>The mean of the values that are not NULL.</summary>
-    public double Mean => this.TotalSum / this.End;
+    public double Mean => this.TotalSum / this.ValueCount;
 
     public override string Describe()
     {

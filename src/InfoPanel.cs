@@ -22,14 +22,13 @@ public class InfoPanel : UserControl
 
     public void SetDetails<T>(SummaryStatistics<T> statistics)
     {
-        label1.Text = string.Concat(StringLookup.fi(32535), ((Interval)statistics).End);
+        label1.Text = string.Concat(StringLookup.fi(32535), statistics.ValueCount);
         // Runs after the text is set, because the auto-sized label's width changes with its text.
         // Centring uses the control's current width.
         label1.Left = (Width - label1.Width) / 2;
         panel1.BackColor = Color.FromArgb(IntConstants.fm(505));
-        // The statistics object must also be a FrequencyTracker<T>, or this cast throws.
-        lbStatus.Text = string.Concat(StringLookup.fi(32737), statistics.FormatValue(((FrequencyTracker<T>)statistics).First));
-        lbTime.Text = string.Concat(StringLookup.fi(32763), statistics.FormatValue(statistics.Second));
+        lbStatus.Text = string.Concat(StringLookup.fi(32737), statistics.FormatValue(statistics.Min));
+        lbTime.Text = string.Concat(StringLookup.fi(32763), statistics.FormatValue(statistics.Max));
         lbTime.Left = plStatus.Width - lbTime.Width - IntConstants.fm(7);
     }
 

@@ -1,32 +1,30 @@
-using system = System;
-
 public abstract class Interval
 {
- private long _start;
- private long _end;
- private long _offset;
+ private long _nullCount;
+ private long _valueCount;
+ private long _distinctCount;
  
- public long Start
+ public long NullCount
  {
   get
   {
-   return this._start;
+   return this._nullCount;
   }
   set
   {
-   this._start = value;
+   this._nullCount = value;
   }
  }
  
- public long End
+ public long ValueCount
  {
   get
   {
-   return this._end;
+   return this._valueCount;
   }
   set
   {
-   this._end = value;
+   this._valueCount = value;
   }
  }
  
@@ -34,19 +32,19 @@ public abstract class Interval
  {
   get
   {
-   return this.End - this.Start;
+   return this.ValueCount - this.NullCount;
   }
  }
  
- public long Offset
+ public long DistinctCount
  {
   get
   {
-   return this._offset;
+   return this._distinctCount;
   }
   set
   {
-   this._offset = value;
+   this._distinctCount = value;
   }
  }
  
@@ -58,7 +56,7 @@ public abstract class Interval
  {
   // Each label differs from its property name, so parsers must read these labels; every line, the
   // last included, ends with Environment.NewLine.
-  return "ticks " + this.Start.ToString() + system::Environment.NewLine + "max_ticks " + this.End.ToString() + system::Environment.NewLine + "bytes " + this.Offset.ToString() + system::Environment.NewLine + "delta_ticks " + this.Difference.ToString() + system::Environment.NewLine;
+  return "ticks " + this.NullCount.ToString() + System.Environment.NewLine + "max_ticks " + this.ValueCount.ToString() + System.Environment.NewLine + "bytes " + this.DistinctCount.ToString() + System.Environment.NewLine + "delta_ticks " + this.Difference.ToString() + System.Environment.NewLine;
  }
  
  /// <summary>

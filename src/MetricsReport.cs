@@ -9,16 +9,16 @@ using System.Web;
     /// </summary>
     public class MetricsReport : FrequencyTracker<string>
     {
-        public KeyValuePair<long, long> Span { get; set; }
-        public KeyValuePair<long, long> Window { get; set; }
-        public KeyValuePair<long, long> Limit { get; set; }
-        public KeyValuePair<long, long> Bounds { get; set; }
+        public KeyValuePair<long, long> MostWords { get; set; }
+        public KeyValuePair<long, long> FewestWords { get; set; }
+        public KeyValuePair<long, long> Longest { get; set; }
+        public KeyValuePair<long, long> Shortest { get; set; }
 
 
-        public double Average { get; set; }
-        public double Spread { get; set; }
-        public double Peak { get; set; }
-        public double Floor { get; set; }
+        public double AverageLength { get; set; }
+        public double LowerQuartileLength { get; set; }
+        public double AverageWords { get; set; }
+        public double LowerQuartileWords { get; set; }
 
         public MetricsReport() { }
 
@@ -29,31 +29,31 @@ using System.Web;
             // Keys are fixed names; renaming one changes what every consumer of this dictionary
             // sees.
             return new Dictionary<string, object>() {
-                          {"stmtQ",Start},
-                          {"queryHash",End },
+                          {"stmtQ",NullCount},
+                          {"queryHash",ValueCount },
                           {"queryPlanHash",Difference },
-                          {"compileTime",Offset },
-                          {"compileCpu",Second},
-                          {"compileMemory",First},
+                          {"compileTime",DistinctCount },
+                          {"compileCpu",Max},
+                          {"compileMemory",Min},
                  {
-                  "cpu", string.Format("{0} @{1}", Span.Value,Span.Key)
+                  "cpu", string.Format("{0} @{1}", MostWords.Value,MostWords.Key)
 
                   },
-            {"duration", string.Format("{0} @{1}", Window.Value,Window.Key)
+            {"duration", string.Format("{0} @{1}", FewestWords.Value,FewestWords.Key)
 
             },
 
-               {"logical_reads", GridWindowTracker.FormatDecimal(Peak)
+               {"logical_reads", GridWindowTracker.FormatDecimal(AverageWords)
 
               },
 
 
-            {"phys_reads",GridWindowTracker.FormatDecimal(Floor)},
+            {"phys_reads",GridWindowTracker.FormatDecimal(LowerQuartileWords)},
 
-            {"writes",string.Format("{0} @{1}", Limit.Value,Limit.Key)},
-            {"log_write",string.Format("{0} @{1}", Bounds.Value,Bounds.Key)},
-            {"memoryGrant",GridWindowTracker.FormatDecimal(Average)},
-            {"usedMemory",GridWindowTracker.FormatDecimal(Spread)},
+            {"writes",string.Format("{0} @{1}", Longest.Value,Longest.Key)},
+            {"log_write",string.Format("{0} @{1}", Shortest.Value,Shortest.Key)},
+            {"memoryGrant",GridWindowTracker.FormatDecimal(AverageLength)},
+            {"usedMemory",GridWindowTracker.FormatDecimal(LowerQuartileLength)},
 
            
 };
@@ -69,15 +69,15 @@ using System.Web;
         {
             return base.Describe() +
 
-string.Format(StringLookup.fi(31555), Average)    + Environment.NewLine +
-string.Format(StringLookup.fi(31575), Spread)    + Environment.NewLine +
-   string.Format(StringLookup.fi(31524),  Peak)    + Environment.NewLine +
-            string.Format(StringLookup.fi(31490), Floor)    + Environment.NewLine +
+string.Format(StringLookup.fi(31555), AverageLength)    + Environment.NewLine +
+string.Format(StringLookup.fi(31575), LowerQuartileLength)    + Environment.NewLine +
+   string.Format(StringLookup.fi(31524),  AverageWords)    + Environment.NewLine +
+            string.Format(StringLookup.fi(31490), LowerQuartileWords)    + Environment.NewLine +
 
-              string.Format(StringLookup.fi(31721), Bounds.Key, Bounds.Value)    + Environment.NewLine +
-string.Format(StringLookup.fi(31733), Limit.Key, Limit.Value)    + Environment.NewLine +
-              string.Format(StringLookup.fi(31697), Window.Key, Window.Value)    + Environment.NewLine +
-                string.Format(StringLookup.fi(31678), Span.Key, Span.Value)    + Environment.NewLine +
+              string.Format(StringLookup.fi(31721), Shortest.Key, Shortest.Value)    + Environment.NewLine +
+string.Format(StringLookup.fi(31733), Longest.Key, Longest.Value)    + Environment.NewLine +
+              string.Format(StringLookup.fi(31697), FewestWords.Key, FewestWords.Value)    + Environment.NewLine +
+                string.Format(StringLookup.fi(31678), MostWords.Key, MostWords.Value)    + Environment.NewLine +
              DescribeFrequencies();
 
         }

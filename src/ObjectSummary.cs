@@ -20,12 +20,12 @@ public class ObjectSummary : FrequencyTracker<object>
     {
         var result = new Dictionary<string, object>
         {
-            {"DataPopulation", Start},
-            {StringLookup.Get(30126), End},
+            {"DataPopulation", NullCount},
+            {StringLookup.Get(30126), ValueCount},
             {StringLookup.Get(30143), Difference},
-            {"GroupSize", Offset},
-            {"MaxValue", Second},
-            {"MinValue", base.First},
+            {"GroupSize", DistinctCount},
+            {"MaxValue", Max},
+            {"MinValue", base.Min},
         };
         return result;
     }

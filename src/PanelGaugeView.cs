@@ -96,10 +96,10 @@ public class PanelGaugeView : UserControl
             this.lblActionDate.Text = StringLookup.fi(30794) + Tl.SampleStandardDeviation.ToString(StringLookup.fi(30816));
 
             this.lblProjectStartDate.Text = StringLookup.fi(30830)
-                + ((FrequencyTracker<double>)Tl).First.ToString(StringLookup.fi(30816));
+                + Tl.Min.ToString(StringLookup.fi(30816));
 
             this.lblTimeCounter.Text = StringLookup.fi(30789)
-                + ((FrequencyTracker<double>)Tl).Second.ToString(StringLookup.fi(30816));
+                + Tl.Max.ToString(StringLookup.fi(30816));
 
             this.lblProjectEndDate.Text = StringLookup.fi(30832) + Tl.Mean.ToString(StringLookup.fi(30816));
 
@@ -110,11 +110,11 @@ public class PanelGaugeView : UserControl
             this.lblTimeCounter.Left = pnlBackground.Width
                 - lblTimeCounter.Width - IntConstants.fm(7);
 
-            // Fraction of the way from First to Second. For example, First 10, Second 20 and mean 15
+            // Fraction of the way from Min to Max. For example, Min 10, Max 20 and mean 15
             // give 0.5, and on a 522-pixel track that is an offset of 261.
-            iLeft = (Tl.Mean - ((FrequencyTracker<double>)Tl).First)
-                / (((FrequencyTracker<double>)Tl).Second - ((FrequencyTracker<double>)Tl).First);
-            // When First equals Second the division gives NaN or infinity. A fallback fraction
+            iLeft = (Tl.Mean - Tl.Min)
+                / (Tl.Max - Tl.Min);
+            // When Min equals Max the division gives NaN or infinity. A fallback fraction
             // replaces it because Convert.ToInt32 throws OverflowException on those values.
             if (double.IsNaN(iLeft) || double.IsInfinity(iLeft))
             {
@@ -143,8 +143,8 @@ public class PanelGaugeView : UserControl
 
             // Same proportion for the second marker. It uses the same divisor, so the same
             // fallback applies.
-            iRight = (Tl.Median - ((FrequencyTracker<double>)Tl).First)
-                / (((FrequencyTracker<double>)Tl).Second - ((FrequencyTracker<double>)Tl).First);
+            iRight = (Tl.Median - Tl.Min)
+                / (Tl.Max - Tl.Min);
             if (double.IsNaN(iRight) || double.IsInfinity(iRight))
             {
                 iRight = IntConstants.fp(2);

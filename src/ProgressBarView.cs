@@ -31,20 +31,21 @@ public class ProgressBarView : UserControl
         pnlBar.BackColor = Color.FromArgb(191, 219, 255);
         // Cuts both strings to at most 223 characters and never slices past a shorter string's
         // end.
-        string query = ((FrequencyTracker<string>)reading).First.Substring(0, Math.Min(((FrequencyTracker<string>)reading).First.Length, 223));
-        string plan = ((FrequencyTracker<string>)reading).Second.Substring(0, Math.Min(((FrequencyTracker<string>)reading).Second.Length, 223));
+        string query = reading.Min.Substring(0, Math.Min(reading.Min.Length, 223));
+        string plan = reading.Max.Substring(0, Math.Min(reading.Max.Length, 223));
         lblQuery.Text = "Query Length: " + query;
         lblPlan.Text = "Plan Length: " + plan;
-        lblMax.Text = "Avg MS: " + reading.Offset.ToString("N0");
-        lblMin.Text = "Avg Reads: " + reading.Weight.ToString("N0");
-        lblMaxLabel.Text = string.Format("Exec Count: {0}({1})", reading.Counts.Value, reading.Counts.Key);
-        lblExecCount.Text = string.Format("Exec Count: {0}({1})", reading.Second.Value, reading.Second.Key);
+        lblMax.Text = "Avg MS: " + reading.AverageLength.ToString("N0");
+        lblMin.Text = "Avg Reads: " + reading.MedianLength.ToString("N0");
+        lblMaxLabel.Text = string.Format("Exec Count: {0}({1})", reading.Shortest.Value, reading.Shortest.Key);
+        lblExecCount.Text = string.Format("Exec Count: {0}({1})", reading.Longest.Value, reading.Longest.Key);
         lblExecCount.Left = pnl.Width - lblExecCount.Width - 7;
 
-        // num is the fraction along the Counts-to-Second span. Example: Offset 50, Counts.Value 0,
-        // Second.Value 100 gives 50 / 100 = 0.5, putting the marker halfway along pnlBar.
-        double num = ((double)reading.Offset - reading.Counts.Value) / (reading.Second.Value - reading.Counts.Value);
-        // Equal Counts and Second values divide by zero and give NaN or Infinity, which
+        // num is the fraction along the Shortest-to-Longest span. Example: AverageLength 50,
+        // Shortest.Value 0, Longest.Value 100 gives 50 / 100 = 0.5, putting the marker halfway
+        // along pnlBar.
+        double num = (reading.AverageLength - reading.Shortest.Value) / (reading.Longest.Value - reading.Shortest.Value);
+        // Equal Shortest and Longest values divide by zero and give NaN or Infinity, which
         // Convert.ToInt32 cannot take, so num falls back to 2.0.
         if (double.IsNaN(num) || double.IsInfinity(num))
         {
@@ -66,8 +67,8 @@ public class ProgressBarView : UserControl
             lblMax.Left = pnlMaxDivider.Right;
         }
 
-        // Same scaling and fallback as for Offset, applied to Weight.
-        double num2 = ((double)reading.Weight - reading.Counts.Value) / (reading.Second.Value - reading.Counts.Value);
+        // Same scaling and fallback as for AverageLength, applied to MedianLength.
+        double num2 = (reading.MedianLength - reading.Shortest.Value) / (reading.Longest.Value - reading.Shortest.Value);
         if (double.IsNaN(num2) || double.IsInfinity(num2))
         {
             num2 = 2.0;

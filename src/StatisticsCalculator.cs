@@ -16,7 +16,7 @@ public class StatisticsCalculator
         int count = 0;
         double prevMean = 0.0;
 
-        result.Start = nullCount;
+        result.NullCount = nullCount;
 
         // Empty input returns only the null count; min, max, sum and median keep their defaults.
         if (values.Count == 0)
@@ -26,9 +26,9 @@ public class StatisticsCalculator
 
         var sorted = values.OrderBy(x => x).ToList();
 
-        result.End = values.Count;
-        result.First = sorted[0];
-        result.Second = sorted[sorted.Count - 1];
+        result.ValueCount = values.Count;
+        result.Min = sorted[0];
+        result.Max = sorted[sorted.Count - 1];
 
         foreach (var value in sorted)
         {
@@ -48,7 +48,7 @@ public class StatisticsCalculator
             M2 += (value - prevMean) * (value - mean);
         }
 
-        result.Offset = result.Counts.Count;
+        result.DistinctCount = result.Counts.Count;
 
         // The sample's: divides by count-1, so 2 and 4 give sqrt(2/1).
         result.SampleStandardDeviation = System.Math.Sqrt(M2 / (count - 1));

@@ -17,20 +17,20 @@ public class StringSummarizer
         string minString = "";
         string maxString = "";
 
-        result.Start = nullCount;
-        result.First = "";
-        result.Second = "";
+        result.NullCount = nullCount;
+        result.Min = "";
+        result.Max = "";
 
         if (values.Count == 0)
         {
             return result;
         }
 
-        result.End = values.Count;
-        result.First = values[0];
-        result.Second = values[0];
-        minString = result.First.ToString();
-        maxString = result.Second.ToString();
+        result.ValueCount = values.Count;
+        result.Min = values[0];
+        result.Max = values[0];
+        minString = result.Min.ToString();
+        maxString = result.Max.ToString();
 
 
         var comparer = Comparer<string>.Default;
@@ -58,10 +58,10 @@ public class StringSummarizer
         }
 
         // Min and max are reported as strings, replacing the seed objects.
-        result.First = minString;
-        result.Second = maxString;
+        result.Min = minString;
+        result.Max = maxString;
 
-        result.Offset = result.Counts.Count;
+        result.DistinctCount = result.Counts.Count;
 
         return result;
     }

@@ -10,38 +10,37 @@ public class SummaryStatistics<T> : FrequencyTracker<T>
         // and FormatValue then always falls back to the base formatting.
         if (typeof(T) == typeof(DateTime))
         {
-            End = StringLookup.Get(30109);
+            Format = StringLookup.Get(30109);
         }
         else if (typeof(T) == typeof(DateTimeOffset))
         {
-            End = StringLookup.Get(29817);
+            Format = StringLookup.Get(29817);
         }
         else if (typeof(T) == typeof(TimeSpan))
         {
-            End = StringLookup.Get(29786);
+            Format = StringLookup.Get(29786);
         }
         else
         {
-            End = "";
+            Format = "";
         }
     }
 
     /// <summary>
-    /// Hides the base End, so code typed as this class reads the format string, while the base End,
-    /// set through an Interval cast, still holds the position value.
+    /// The format string of the values, or an empty string for a T without one.
     /// </summary>
-    public new string End { get; private set; }
+    public string Format { get; private set; }
 
     public override Dictionary<string, object> ToDictionary()
     {
         return new Dictionary<string, object>
         {
-            { StringLookup.Get(29737), base.Start },
-            { StringLookup.Get(29735), base.End },
+            { StringLookup.Get(29737), base.NullCount },
+            { StringLookup.Get(29735), base.ValueCount },
             { StringLookup.Get(29744), this.Difference },
-            { StringLookup.Get(29709), this.Offset + Math.Sign(this.Difference) },
-            { StringLookup.Get(29726), this.FormatValue(this.Second) },
-            { StringLookup.Get(29714), this.FormatValue(base.First) }
+            { StringLookup.Get(29709), this.DistinctCount + Math.Sign(this.Difference) },
+            { StringLookup.Get(29726), this.FormatValue(this.Max) },
+            { StringLookup.Get(29714), this.FormatValue(base.Min) }
         };
     }
 
@@ -52,14 +51,14 @@ public class SummaryStatistics<T> : FrequencyTracker<T>
 
     public override string FormatValue(T value)
     {
-        if (this.End != "")
+        if (this.Format != "")
         {
             IFormattable formattable = (object)value as IFormattable;
             // TimeSpan values always take the base formatting, even though a format string is set
             // for them.
             if (formattable != null && !((object)value is TimeSpan))
             {
-                return formattable.ToString(this.End, CultureInfo.InvariantCulture);
+                return formattable.ToString(this.Format, CultureInfo.InvariantCulture);
             }
         }
         return base.FormatValue(value);

@@ -2,32 +2,32 @@ using System.Collections.Generic;
 
 public class SummaryStatisticsBuilder<T>
 {
-    public Interval Build(IList<T> items, long start)
+    public Interval Build(IList<T> items, long nullCount)
     {
         SummaryStatistics<T> statistics = new SummaryStatistics<T>();
-        statistics.Start = start;
+        statistics.NullCount = nullCount;
 
         if (items.Count == 0)
         {
             return statistics;
         }
 
-        ((Interval)statistics).End = items.Count;
-        statistics.First = items[0];
-        statistics.Second = items[0];
+        statistics.ValueCount = items.Count;
+        statistics.Min = items[0];
+        statistics.Max = items[0];
 
-        // The loop also covers items[0], so First and Second start there and every value, repeats
+        // The loop also covers items[0], so Min and Max start there and every value, repeats
         // included, is counted once per occurrence.
         for (int index = 0; index < items.Count; index++)
         {
             T value = items[index];
-            if (Comparer<T>.Default.Compare(value, statistics.First) < 0)
+            if (Comparer<T>.Default.Compare(value, statistics.Min) < 0)
             {
-                statistics.First = value;
+                statistics.Min = value;
             }
-            if (Comparer<T>.Default.Compare(value, statistics.Second) > 0)
+            if (Comparer<T>.Default.Compare(value, statistics.Max) > 0)
             {
-                statistics.Second = value;
+                statistics.Max = value;
             }
             if (!statistics.Counts.ContainsKey(value))
             {
@@ -36,9 +36,9 @@ public class SummaryStatisticsBuilder<T>
             statistics.Counts[value] = statistics.Counts[value] + 1;
         }
 
-        // Offset ends up as the number of distinct values; an empty list returns before this and
-        // leaves Offset, First and Second unset.
-        statistics.Offset = statistics.Counts.Count;
+        // DistinctCount ends up as the number of distinct values; an empty list returns before this
+        // and leaves DistinctCount, Min and Max unset.
+        statistics.DistinctCount = statistics.Counts.Count;
         return statistics;
     }
 }

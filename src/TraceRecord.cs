@@ -49,7 +49,7 @@ public class TraceRecord
     /// </summary>
     public long Timestamp
     {
-        get { return interval.Start; }
+        get { return interval.NullCount; }
     }
 
     public Dictionary<string, object> Properties

@@ -79,12 +79,12 @@ public class ValueReadoutView : UserControl
         {
             this.pnlGaugeBackground.BackColor = Color.FromArgb(IntConstants.fm(507));
 
-            // Uses ToString with no format, so the text follows the runtime type of First. If
-            // First is null this throws, and the aspect hook decides the outcome.
+            // Uses ToString with no format, so the text follows the runtime type of Min. If
+            // Min is null this throws, and the aspect hook decides the outcome.
             this.lblGainTime.Text = StringLookup.fi(32620)
-                + ((FrequencyTracker<object>)Tpg).First.ToString();
+                + Tpg.Min.ToString();
 
-            this.lblHoursSaved.Text = StringLookup.fi(32618) + Tpg.Second.ToString();
+            this.lblHoursSaved.Text = StringLookup.fi(32618) + Tpg.Max.ToString();
 
             // Applies the same 7-pixel right margin as the counter label on the gauge panel. It
             // must run after the text is set.

@@ -69,44 +69,44 @@ public class GridOperationsTests
     public void NumbersGiveTheirRangeCountsMedianAndSampleDeviation()
     {
         var numbers = (GaugeReading)new StatisticsCalculator().ComputeStatistics(new List<double> { 5, 2, 1, 2 }, 1);
-        Assert.Equal(new object[] { 1L, 4L, 3L, 1.0, 5.0, 10.0, 2.0, 2L }, new object[] { numbers.Start, numbers.End, numbers.Offset, numbers.First, numbers.Second, numbers.TotalSum, numbers.Median, numbers.Counts[2] });
+        Assert.Equal(new object[] { 1L, 4L, 3L, 1.0, 5.0, 10.0, 2.0, 2L }, new object[] { numbers.NullCount, numbers.ValueCount, numbers.DistinctCount, numbers.Min, numbers.Max, numbers.TotalSum, numbers.Median, numbers.Counts[2] });
         Assert.Equal(Math.Sqrt(3), numbers.SampleStandardDeviation, 10);
         Assert.Equal(3.0, ((GaugeReading)new StatisticsCalculator().ComputeStatistics(new List<double> { 3, 1, 9 }, 0)).Median);
-        Assert.Equal(4L, new StatisticsCalculator().ComputeStatistics(new List<double>(), 4).Start);
+        Assert.Equal(4L, new StatisticsCalculator().ComputeStatistics(new List<double>(), 4).NullCount);
     }
 
     [Fact]
     public void TextsGiveTheirLengthsAndWords()
     {
         var texts = (MetricsReport)new TextStatistics().Analyze(new List<string> { "one two", "X", "three" }, 2);
-        Assert.Equal(new object[] { 2L, 3L, 3L, "one two", "X" }, new object[] { texts.Start, texts.End, texts.Offset, texts.First, texts.Second });
+        Assert.Equal(new object[] { 2L, 3L, 3L, "one two", "X" }, new object[] { texts.NullCount, texts.ValueCount, texts.DistinctCount, texts.Min, texts.Max });
         Assert.Equal(new[] { new KeyValuePair<long, long>(2, 1), new KeyValuePair<long, long>(1, 7), new KeyValuePair<long, long>(2, 1), new KeyValuePair<long, long>(1, 2) },
-            new[] { texts.Bounds, texts.Limit, texts.Window, texts.Span });
-        Assert.Equal(13 / 3.0, texts.Average, 10);
-        Assert.Equal(1.0, texts.Spread);
-        Assert.Equal(texts.Offset, texts.ToDictionary()["compileTime"]);
+            new[] { texts.Shortest, texts.Longest, texts.FewestWords, texts.MostWords });
+        Assert.Equal(13 / 3.0, texts.AverageLength, 10);
+        Assert.Equal(1.0, texts.LowerQuartileLength);
+        Assert.Equal(texts.DistinctCount, texts.ToDictionary()["compileTime"]);
 
         var objects = (ObjectSummary)new StringSummarizer().Summarize(new List<object> { 10, 9, true, 10 }, 0);
-        Assert.Equal(new object[] { "10", "True", 3L, 2L }, new object[] { objects.First, objects.Second, objects.Offset, objects.Counts["10"] });
-        Assert.Equal(objects.Offset, objects.ToDictionary()["GroupSize"]);
+        Assert.Equal(new object[] { "10", "True", 3L, 2L }, new object[] { objects.Min, objects.Max, objects.DistinctCount, objects.Counts["10"] });
+        Assert.Equal(objects.DistinctCount, objects.ToDictionary()["GroupSize"]);
     }
 
     [Fact]
     public void BytesAndComparableValuesGiveTheirRangeAndCounts()
     {
         var chunks = (Reading)new ChunkAnalyzer().Analyze(new List<byte[]> { new byte[] { 1, 2 }, new byte[] { 1 }, new byte[] { 1, 2 } }, 0);
-        Assert.Equal(new object[] { 3L, 2L, new KeyValuePair<long, long>(1, 2) }, new object[] { chunks.End, ((Interval)chunks).Offset, chunks.Second });
+        Assert.Equal(new object[] { 3L, 2L, new KeyValuePair<long, long>(1, 2) }, new object[] { chunks.ValueCount, ((Interval)chunks).DistinctCount, chunks.Longest });
 
         var dates = (SummaryStatistics<DateTime>)new SummaryStatisticsBuilder<DateTime>().Build(new List<DateTime> { new DateTime(2024, 3, 1), new DateTime(2023, 1, 1), new DateTime(2024, 3, 1) }, 1);
-        Assert.Equal(new object[] { new DateTime(2023, 1, 1), new DateTime(2024, 3, 1), 2L, 3L }, new object[] { dates.First, dates.Second, dates.Offset, ((Interval)dates).End });
+        Assert.Equal(new object[] { new DateTime(2023, 1, 1), new DateTime(2024, 3, 1), 2L, 3L }, new object[] { dates.Min, dates.Max, dates.DistinctCount, ((Interval)dates).ValueCount });
     }
 
     [Fact]
     public void TheBytesViewPutsItsMarkersAtTheirFractionOfTheSpan()
     {
-        var reading = new Reading { Offset = 50, Weight = 25, Second = new KeyValuePair<long, long>(2, 100), Counts = new KeyValuePair<long, long>(1, 0) };
-        ((FrequencyTracker<string>)reading).First = "";
-        ((FrequencyTracker<string>)reading).Second = "";
+        var reading = new Reading { AverageLength = 50, MedianLength = 25, Longest = new KeyValuePair<long, long>(2, 100), Shortest = new KeyValuePair<long, long>(1, 0) };
+        ((FrequencyTracker<string>)reading).Min = "";
+        ((FrequencyTracker<string>)reading).Max = "";
         var view = new ProgressBarView();
         view.UpdateDisplay(reading);
         Control bar = StandIn.All(view).Single(control => control.Name == "pnlBar");

@@ -5,11 +5,11 @@ using System.Windows.Forms;
 public class InfoPanel : UserControl
 {
     private IContainer components;
-    private Panel plStatus;
-    private Panel panel1;
-    private Label lbStatus;
-    private Label lbTime;
-    private Label label1;
+    private Panel plBackground;
+    private Panel plTrack;
+    private Label lbMin;
+    private Label lbMax;
+    private Label lbCount;
 
     public InfoPanel()
     {
@@ -22,14 +22,14 @@ public class InfoPanel : UserControl
 
     public void SetDetails<T>(SummaryStatistics<T> statistics)
     {
-        label1.Text = string.Concat(StringLookup.fi(32535), statistics.ValueCount);
+        lbCount.Text = string.Concat(StringLookup.fi(32535), statistics.ValueCount);
         // Runs after the text is set, because the auto-sized label's width changes with its text.
         // Centring uses the control's current width.
-        label1.Left = (Width - label1.Width) / 2;
-        panel1.BackColor = Color.FromArgb(IntConstants.fm(505));
-        lbStatus.Text = string.Concat(StringLookup.fi(32737), statistics.FormatValue(statistics.Min));
-        lbTime.Text = string.Concat(StringLookup.fi(32763), statistics.FormatValue(statistics.Max));
-        lbTime.Left = plStatus.Width - lbTime.Width - IntConstants.fm(7);
+        lbCount.Left = (Width - lbCount.Width) / 2;
+        plTrack.BackColor = Color.FromArgb(IntConstants.fm(505));
+        lbMin.Text = string.Concat(StringLookup.fi(32737), statistics.FormatValue(statistics.Min));
+        lbMax.Text = string.Concat(StringLookup.fi(32763), statistics.FormatValue(statistics.Max));
+        lbMax.Left = plBackground.Width - lbMax.Width - IntConstants.fm(7);
     }
 
     protected override void Dispose(bool disposing)
@@ -43,69 +43,69 @@ public class InfoPanel : UserControl
 
     private void InitializeComponent()
     {
-        plStatus = new Panel();
-        label1 = new Label();
-        panel1 = new Panel();
-        lbStatus = new Label();
-        lbTime = new Label();
-        plStatus.SuspendLayout();
+        plBackground = new Panel();
+        lbCount = new Label();
+        plTrack = new Panel();
+        lbMin = new Label();
+        lbMax = new Label();
+        plBackground.SuspendLayout();
         SuspendLayout();
 
-        plStatus.BackColor = SystemColors.Control;
-        plStatus.BorderStyle = (BorderStyle)IntConstants.fm(1);
-        plStatus.Controls.Add(label1);
-        plStatus.Controls.Add(panel1);
-        plStatus.Controls.Add(lbStatus);
-        plStatus.Controls.Add(lbTime);
-        plStatus.Dock = (DockStyle)IntConstants.fm(25);
-        plStatus.Location = new Point(0, 0);
-        plStatus.Name = StringLookup.fi(32379);
-        plStatus.Size = new Size(IntConstants.fm(449), IntConstants.fm(148));
-        plStatus.TabIndex = IntConstants.fm(499);
+        plBackground.BackColor = SystemColors.Control;
+        plBackground.BorderStyle = (BorderStyle)IntConstants.fm(1);
+        plBackground.Controls.Add(lbCount);
+        plBackground.Controls.Add(plTrack);
+        plBackground.Controls.Add(lbMin);
+        plBackground.Controls.Add(lbMax);
+        plBackground.Dock = (DockStyle)IntConstants.fm(25);
+        plBackground.Location = new Point(0, 0);
+        plBackground.Name = StringLookup.fi(32379);
+        plBackground.Size = new Size(IntConstants.fm(449), IntConstants.fm(148));
+        plBackground.TabIndex = IntConstants.fm(499);
 
-        label1.Anchor = (AnchorStyles)IntConstants.fm(8);
-        label1.AutoSize = IntConstants.fm(1) != 0;
-        label1.ForeColor = Color.Black;
-        label1.Location = new Point(IntConstants.fm(75), IntConstants.fm(133));
-        label1.Name = StringLookup.fi(32656);
-        label1.Size = new Size(IntConstants.fm(329), IntConstants.fm(31));
-        label1.TabIndex = IntConstants.fm(168);
-        label1.Text = StringLookup.fi(32719);
-        label1.TextAlign = (ContentAlignment)IntConstants.fm(43);
+        lbCount.Anchor = (AnchorStyles)IntConstants.fm(8);
+        lbCount.AutoSize = IntConstants.fm(1) != 0;
+        lbCount.ForeColor = Color.Black;
+        lbCount.Location = new Point(IntConstants.fm(75), IntConstants.fm(133));
+        lbCount.Name = StringLookup.fi(32656);
+        lbCount.Size = new Size(IntConstants.fm(329), IntConstants.fm(31));
+        lbCount.TabIndex = IntConstants.fm(168);
+        lbCount.Text = StringLookup.fi(32719);
+        lbCount.TextAlign = (ContentAlignment)IntConstants.fm(43);
 
-        panel1.Anchor = (AnchorStyles)IntConstants.fm(31);
-        panel1.BackColor = SystemColors.Control;
-        panel1.BorderStyle = (BorderStyle)IntConstants.fm(1);
-        panel1.Location = new Point(IntConstants.fm(45), IntConstants.fm(113));
-        panel1.Name = StringLookup.fi(32699);
-        panel1.Size = new Size(IntConstants.fm(522), IntConstants.fm(7));
-        panel1.TabIndex = IntConstants.fm(1);
+        plTrack.Anchor = (AnchorStyles)IntConstants.fm(31);
+        plTrack.BackColor = SystemColors.Control;
+        plTrack.BorderStyle = (BorderStyle)IntConstants.fm(1);
+        plTrack.Location = new Point(IntConstants.fm(45), IntConstants.fm(113));
+        plTrack.Name = StringLookup.fi(32699);
+        plTrack.Size = new Size(IntConstants.fm(522), IntConstants.fm(7));
+        plTrack.TabIndex = IntConstants.fm(1);
 
-        lbStatus.AutoSize = IntConstants.fm(1) != 0;
-        lbStatus.ForeColor = Color.Black;
-        lbStatus.Location = new Point(IntConstants.fm(8), IntConstants.fm(45));
-        lbStatus.Name = StringLookup.fi(32765);
-        lbStatus.Size = new Size(IntConstants.fm(107), IntConstants.fm(31));
-        lbStatus.TabIndex = 2;
-        lbStatus.Text = StringLookup.fi(32354);
+        lbMin.AutoSize = IntConstants.fm(1) != 0;
+        lbMin.ForeColor = Color.Black;
+        lbMin.Location = new Point(IntConstants.fm(8), IntConstants.fm(45));
+        lbMin.Name = StringLookup.fi(32765);
+        lbMin.Size = new Size(IntConstants.fm(107), IntConstants.fm(31));
+        lbMin.TabIndex = 2;
+        lbMin.Text = StringLookup.fi(32354);
 
-        lbTime.Anchor = (AnchorStyles)IntConstants.fm(52);
-        lbTime.ForeColor = Color.Black;
-        lbTime.Location = new Point(IntConstants.fm(256), IntConstants.fm(45));
-        lbTime.Name = StringLookup.fi(32674);
-        lbTime.Size = new Size(IntConstants.fm(500), IntConstants.fm(31));
-        lbTime.TabIndex = IntConstants.fm(7);
-        lbTime.Text = StringLookup.fi(32758);
-        lbTime.TextAlign = (ContentAlignment)IntConstants.fm(7);
+        lbMax.Anchor = (AnchorStyles)IntConstants.fm(52);
+        lbMax.ForeColor = Color.Black;
+        lbMax.Location = new Point(IntConstants.fm(256), IntConstants.fm(45));
+        lbMax.Name = StringLookup.fi(32674);
+        lbMax.Size = new Size(IntConstants.fm(500), IntConstants.fm(31));
+        lbMax.TabIndex = IntConstants.fm(7);
+        lbMax.Text = StringLookup.fi(32758);
+        lbMax.TextAlign = (ContentAlignment)IntConstants.fm(7);
 
         AutoScaleDimensions = new SizeF(IntConstants.fo(7), IntConstants.fo(8));
         AutoScaleMode = (AutoScaleMode)IntConstants.fm(1);
-        Controls.Add(plStatus);
+        Controls.Add(plBackground);
         ForeColor = Color.Black;
         Name = StringLookup.fi(32694);
         Size = new Size(IntConstants.fm(449), IntConstants.fm(148));
-        plStatus.ResumeLayout(false);
-        plStatus.PerformLayout();
+        plBackground.ResumeLayout(false);
+        plBackground.PerformLayout();
         ResumeLayout(false);
     }
 }

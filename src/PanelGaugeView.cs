@@ -15,15 +15,15 @@ public class PanelGaugeView : UserControl
     #region Definitions
     private System.ComponentModel.IContainer components = null;
     private System.Windows.Forms.Panel pnlBackground;
-    private System.Windows.Forms.Panel pnlBackgroundTimePassed;
-    private System.Windows.Forms.Panel pnlGauge;
-    private System.Windows.Forms.Panel pnlGaugeBackground;
-    private System.Windows.Forms.Label lblProjectStartDate;
-    private System.Windows.Forms.Label lblDateActionNow;
-    private System.Windows.Forms.Label lblActionDate;
-    private System.Windows.Forms.Label lblProjectEndDate;
-    private System.Windows.Forms.Label lblRestingTime;
-    private System.Windows.Forms.Label lblTimeCounter;
+    private System.Windows.Forms.Panel pnlMedianMarker;
+    private System.Windows.Forms.Panel pnlMeanMarker;
+    private System.Windows.Forms.Panel pnlTrack;
+    private System.Windows.Forms.Label lblMin;
+    private System.Windows.Forms.Label lblSum;
+    private System.Windows.Forms.Label lblStandardDeviation;
+    private System.Windows.Forms.Label lblMean;
+    private System.Windows.Forms.Label lblMedian;
+    private System.Windows.Forms.Label lblMax;
     #endregion
 
     #region Constructor
@@ -77,93 +77,93 @@ public class PanelGaugeView : UserControl
     /// Refreshes every label from the reading, then repositions both markers. The labels must get
     /// their text first, because the right-edge checks below read their widths.
     /// </summary>
-    public void UpdateRange(GaugeReading Tl)
+    public void UpdateRange(GaugeReading reading)
     {
-        double iLeft;
-        double iRight;
+        double meanFraction;
+        double medianFraction;
         var args = new PostSharp.Aspects.Internals.Arguments<GaugeReading>();
-        args.Arg0 = Tl;
+        args.Arg0 = reading;
         var ctx
         = new MethodExecutionArgs(null, args);
         PanelAspects.d.OnEntry(ctx);
         try
         {
-            this.pnlGaugeBackground.BackColor = Color.FromArgb(IntConstants.fm(503));
+            this.pnlTrack.BackColor = Color.FromArgb(IntConstants.fm(503));
 
             // Every value uses the same format string, so all the labels read alike.
-            this.lblDateActionNow.Text = StringLookup.fi(30843) + Tl.TotalSum.ToString(StringLookup.fi(30816));
+            this.lblSum.Text = StringLookup.fi(30843) + reading.TotalSum.ToString(StringLookup.fi(30816));
 
-            this.lblActionDate.Text = StringLookup.fi(30794) + Tl.SampleStandardDeviation.ToString(StringLookup.fi(30816));
+            this.lblStandardDeviation.Text = StringLookup.fi(30794) + reading.SampleStandardDeviation.ToString(StringLookup.fi(30816));
 
-            this.lblProjectStartDate.Text = StringLookup.fi(30830)
-                + Tl.Min.ToString(StringLookup.fi(30816));
+            this.lblMin.Text = StringLookup.fi(30830)
+                + reading.Min.ToString(StringLookup.fi(30816));
 
-            this.lblTimeCounter.Text = StringLookup.fi(30789)
-                + Tl.Max.ToString(StringLookup.fi(30816));
+            this.lblMax.Text = StringLookup.fi(30789)
+                + reading.Max.ToString(StringLookup.fi(30816));
 
-            this.lblProjectEndDate.Text = StringLookup.fi(30832) + Tl.Mean.ToString(StringLookup.fi(30816));
+            this.lblMean.Text = StringLookup.fi(30832) + reading.Mean.ToString(StringLookup.fi(30816));
 
-            this.lblRestingTime.Text = StringLookup.fi(30815) + Tl.Median.ToString(StringLookup.fi(30816));
+            this.lblMedian.Text = StringLookup.fi(30815) + reading.Median.ToString(StringLookup.fi(30816));
 
             // Keeps the counter label 7 pixels in from the right edge of the panel. This uses the
             // panel's current width, so it must run again after a resize.
-            this.lblTimeCounter.Left = pnlBackground.Width
-                - lblTimeCounter.Width - IntConstants.fm(7);
+            this.lblMax.Left = pnlBackground.Width
+                - lblMax.Width - IntConstants.fm(7);
 
             // Fraction of the way from Min to Max. For example, Min 10, Max 20 and mean 15
             // give 0.5, and on a 522-pixel track that is an offset of 261.
-            iLeft = (Tl.Mean - Tl.Min)
-                / (Tl.Max - Tl.Min);
+            meanFraction = (reading.Mean - reading.Min)
+                / (reading.Max - reading.Min);
             // When Min equals Max the division gives NaN or infinity. A fallback fraction
             // replaces it because Convert.ToInt32 throws OverflowException on those values.
-            if (double.IsNaN(iLeft) || double.IsInfinity(iLeft))
+            if (double.IsNaN(meanFraction) || double.IsInfinity(meanFraction))
             {
-                iLeft = IntConstants.fp(2);
+                meanFraction = IntConstants.fp(2);
             }
-            this.pnlGauge.Left = this.pnlGaugeBackground.Left
-                + Convert.ToInt32(iLeft * this.pnlGaugeBackground.Width);
+            this.pnlMeanMarker.Left = this.pnlTrack.Left
+                + Convert.ToInt32(meanFraction * this.pnlTrack.Width);
             // Above this threshold the track's own left offset is taken back out of the marker
             // position.
-            if (iLeft > IntConstants.fp(14))
+            if (meanFraction > IntConstants.fp(14))
             {
-                this.pnlGauge.Left -= this.pnlGaugeBackground.Left;
+                this.pnlMeanMarker.Left -= this.pnlTrack.Left;
             }
             // Near the right edge the label goes to the left of the marker so it stays inside the
             // panel. Otherwise it sits just right of the marker.
-            if (this.pnlGauge.Left > this.pnlBackground.Width
-                - this.lblProjectEndDate.Width)
+            if (this.pnlMeanMarker.Left > this.pnlBackground.Width
+                - this.lblMean.Width)
             {
-                this.lblProjectEndDate.Left = this.pnlGauge.Left
-                    - this.lblProjectEndDate.Width;
+                this.lblMean.Left = this.pnlMeanMarker.Left
+                    - this.lblMean.Width;
             }
             else
             {
-                this.lblProjectEndDate.Left = this.pnlGauge.Right;
+                this.lblMean.Left = this.pnlMeanMarker.Right;
             }
 
             // Same proportion for the second marker. It uses the same divisor, so the same
             // fallback applies.
-            iRight = (Tl.Median - Tl.Min)
-                / (Tl.Max - Tl.Min);
-            if (double.IsNaN(iRight) || double.IsInfinity(iRight))
+            medianFraction = (reading.Median - reading.Min)
+                / (reading.Max - reading.Min);
+            if (double.IsNaN(medianFraction) || double.IsInfinity(medianFraction))
             {
-                iRight = IntConstants.fp(2);
+                medianFraction = IntConstants.fp(2);
             }
-            this.pnlBackgroundTimePassed.Left = this.pnlGaugeBackground.Left +
-                Convert.ToInt32(iRight * this.pnlGaugeBackground.Width);
-            if (iRight > IntConstants.fp(14))
+            this.pnlMedianMarker.Left = this.pnlTrack.Left +
+                Convert.ToInt32(medianFraction * this.pnlTrack.Width);
+            if (medianFraction > IntConstants.fp(14))
             {
-                this.pnlBackgroundTimePassed.Left -= this.pnlGaugeBackground.Left;
+                this.pnlMedianMarker.Left -= this.pnlTrack.Left;
             }
-            if (this.pnlBackgroundTimePassed.Left > this.pnlBackground.Width
-                - this.lblRestingTime.Width)
+            if (this.pnlMedianMarker.Left > this.pnlBackground.Width
+                - this.lblMedian.Width)
             {
-                this.lblRestingTime.Left = this.pnlBackgroundTimePassed.Left
-                    - this.lblRestingTime.Width;
+                this.lblMedian.Left = this.pnlMedianMarker.Left
+                    - this.lblMedian.Width;
             }
             else
             {
-                this.lblRestingTime.Left = this.pnlBackgroundTimePassed.Right;
+                this.lblMedian.Left = this.pnlMedianMarker.Right;
             }
         }
         catch (Exception e)
@@ -211,99 +211,99 @@ public class PanelGaugeView : UserControl
         try
         {
             this.pnlBackground = new System.Windows.Forms.Panel();
-            this.pnlGauge = new System.Windows.Forms.Panel();
-            this.pnlBackgroundTimePassed = new System.Windows.Forms.Panel();
-            this.pnlGaugeBackground = new System.Windows.Forms.Panel();
-            this.lblProjectStartDate = new System.Windows.Forms.Label();
-            this.lblDateActionNow = new System.Windows.Forms.Label();
-            this.lblActionDate = new System.Windows.Forms.Label();
-            this.lblTimeCounter = new System.Windows.Forms.Label();
-            this.lblProjectEndDate = new System.Windows.Forms.Label();
-            this.lblRestingTime = new System.Windows.Forms.Label();
+            this.pnlMeanMarker = new System.Windows.Forms.Panel();
+            this.pnlMedianMarker = new System.Windows.Forms.Panel();
+            this.pnlTrack = new System.Windows.Forms.Panel();
+            this.lblMin = new System.Windows.Forms.Label();
+            this.lblSum = new System.Windows.Forms.Label();
+            this.lblStandardDeviation = new System.Windows.Forms.Label();
+            this.lblMax = new System.Windows.Forms.Label();
+            this.lblMean = new System.Windows.Forms.Label();
+            this.lblMedian = new System.Windows.Forms.Label();
             this.pnlBackground.SuspendLayout();
             this.SuspendLayout();
             this.pnlBackground.BackColor = System.Drawing.SystemColors.Control;
             this.pnlBackground.BorderStyle = (System.Windows.Forms.BorderStyle)IntConstants.fm(1);
-            this.pnlBackground.Controls.Add(this.pnlGauge);
-            this.pnlBackground.Controls.Add(this.pnlBackgroundTimePassed);
-            this.pnlBackground.Controls.Add(this.pnlGaugeBackground);
-            this.pnlBackground.Controls.Add(this.lblProjectStartDate);
-            this.pnlBackground.Controls.Add(this.lblDateActionNow);
-            this.pnlBackground.Controls.Add(this.lblActionDate);
-            this.pnlBackground.Controls.Add(this.lblTimeCounter);
-            this.pnlBackground.Controls.Add(this.lblProjectEndDate);
-            this.pnlBackground.Controls.Add(this.lblRestingTime);
+            this.pnlBackground.Controls.Add(this.pnlMeanMarker);
+            this.pnlBackground.Controls.Add(this.pnlMedianMarker);
+            this.pnlBackground.Controls.Add(this.pnlTrack);
+            this.pnlBackground.Controls.Add(this.lblMin);
+            this.pnlBackground.Controls.Add(this.lblSum);
+            this.pnlBackground.Controls.Add(this.lblStandardDeviation);
+            this.pnlBackground.Controls.Add(this.lblMax);
+            this.pnlBackground.Controls.Add(this.lblMean);
+            this.pnlBackground.Controls.Add(this.lblMedian);
             this.pnlBackground.Dock = (System.Windows.Forms.DockStyle)IntConstants.fm(25);
             this.pnlBackground.Location = new System.Drawing.Point(IntConstants.fm(0), IntConstants.fm(0));
             this.pnlBackground.Name = StringLookup.fi(30806);
             this.pnlBackground.Size = new System.Drawing.Size(IntConstants.fm(449), IntConstants.fm(284));
             this.pnlBackground.TabIndex = IntConstants.fm(128);
-            this.pnlGauge.BackColor = System.Drawing.Color.Green;
-            this.pnlGauge.Location = new System.Drawing.Point(IntConstants.fm(372), IntConstants.fm(261));
-            this.pnlGauge.Name = StringLookup.fi(30765);
-            this.pnlGauge.Size = new System.Drawing.Size(IntConstants.fm(4), IntConstants.fm(27));
-            this.pnlGauge.TabIndex = IntConstants.fm(510);
-            this.pnlBackgroundTimePassed.BackColor = System.Drawing.Color.FromArgb(
+            this.pnlMeanMarker.BackColor = System.Drawing.Color.Green;
+            this.pnlMeanMarker.Location = new System.Drawing.Point(IntConstants.fm(372), IntConstants.fm(261));
+            this.pnlMeanMarker.Name = StringLookup.fi(30765);
+            this.pnlMeanMarker.Size = new System.Drawing.Size(IntConstants.fm(4), IntConstants.fm(27));
+            this.pnlMeanMarker.TabIndex = IntConstants.fm(510);
+            this.pnlMedianMarker.BackColor = System.Drawing.Color.FromArgb(
                 IntConstants.fm(0), IntConstants.fm(127), IntConstants.fm(128));
-            this.pnlBackgroundTimePassed.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.pnlBackgroundTimePassed.Location = new System.Drawing.Point(IntConstants.fm(372), IntConstants.fm(264));
-            this.pnlBackgroundTimePassed.Name = StringLookup.fi(30780);
-            this.pnlBackgroundTimePassed.Size = new System.Drawing.Size(IntConstants.fm(4), IntConstants.fm(27));
-            this.pnlBackgroundTimePassed.TabIndex = IntConstants.fm(118);
-            this.pnlGaugeBackground.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(31);
-            this.pnlGaugeBackground.BackColor = System.Drawing.SystemColors.Control;
-            this.pnlGaugeBackground.BorderStyle = (System.Windows.Forms.BorderStyle)IntConstants.fm(1);
-            this.pnlGaugeBackground.Location = new System.Drawing.Point(IntConstants.fm(45), IntConstants.fm(199));
-            this.pnlGaugeBackground.Name = StringLookup.fi(30732);
-            this.pnlGaugeBackground.Size = new System.Drawing.Size(IntConstants.fm(522), IntConstants.fm(7));
-            this.pnlGaugeBackground.TabIndex = IntConstants.fm(1);
-            this.lblProjectStartDate.AutoSize = IntConstants.fm(1) != 0;
-            this.lblProjectStartDate.ForeColor = System.Drawing.Color.Black;
-            this.lblProjectStartDate.Location = new System.Drawing.Point(IntConstants.fm(8), IntConstants.fm(45));
-            this.lblProjectStartDate.Name = StringLookup.fi(30751);
-            this.lblProjectStartDate.Size = new System.Drawing.Size(IntConstants.fm(107), IntConstants.fm(31));
-            this.lblProjectStartDate.TabIndex = IntConstants.fm(4);
-            this.lblProjectStartDate.Text = StringLookup.fi(30736);
-            this.lblDateActionNow.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(31);
-            this.lblDateActionNow.AutoEllipsis = IntConstants.fm(1) != 0;
-            this.lblDateActionNow.ForeColor = System.Drawing.Color.Black;
-            this.lblDateActionNow.Location = new System.Drawing.Point(IntConstants.fm(8), IntConstants.fm(98));
-            this.lblDateActionNow.Name = StringLookup.fi(30953);
-            this.lblDateActionNow.Size = new System.Drawing.Size(IntConstants.fm(523), IntConstants.fm(31));
-            this.lblDateActionNow.TabIndex = IntConstants.fm(169);
-            this.lblDateActionNow.Text = StringLookup.fi(30946);
-            this.lblActionDate.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(31);
-            this.lblActionDate.AutoEllipsis = IntConstants.fm(1) != 0;
-            this.lblActionDate.ForeColor = System.Drawing.Color.Black;
-            this.lblActionDate.Location = new System.Drawing.Point(IntConstants.fm(8), IntConstants.fm(109));
-            this.lblActionDate.Name = StringLookup.fi(30974);
-            this.lblActionDate.Size = new System.Drawing.Size(IntConstants.fm(523), IntConstants.fm(31));
-            this.lblActionDate.TabIndex = IntConstants.fm(165);
-            this.lblActionDate.Text = StringLookup.fi(30965);
-            this.lblTimeCounter.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(52);
-            this.lblTimeCounter.ForeColor = System.Drawing.Color.Black;
-            this.lblTimeCounter.Location = new System.Drawing.Point(IntConstants.fm(256), IntConstants.fm(45));
-            this.lblTimeCounter.Name = StringLookup.fi(30919);
-            this.lblTimeCounter.Size = new System.Drawing.Size(IntConstants.fm(500), IntConstants.fm(31));
-            this.lblTimeCounter.TabIndex = IntConstants.fm(7);
-            this.lblTimeCounter.Text = StringLookup.fi(30936);
-            this.lblTimeCounter.TextAlign = (System.Drawing.ContentAlignment)IntConstants.fm(7);
-            this.lblProjectEndDate.AutoSize = IntConstants.fm(1) != 0;
-            this.lblProjectEndDate.BackColor = System.Drawing.SystemColors.Control;
-            this.lblProjectEndDate.ForeColor = System.Drawing.Color.Green;
-            this.lblProjectEndDate.Location = new System.Drawing.Point(IntConstants.fm(8), IntConstants.fm(240));
-            this.lblProjectEndDate.Name = StringLookup.fi(30929);
-            this.lblProjectEndDate.Size = new System.Drawing.Size(IntConstants.fm(243), IntConstants.fm(31));
-            this.lblProjectEndDate.TabIndex = IntConstants.fm(44);
-            this.lblProjectEndDate.Text = StringLookup.fi(30894);
-            this.lblRestingTime.AutoSize = IntConstants.fm(1) != 0;
-            this.lblRestingTime.ForeColor = System.Drawing.Color.FromArgb(
+            this.pnlMedianMarker.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.pnlMedianMarker.Location = new System.Drawing.Point(IntConstants.fm(372), IntConstants.fm(264));
+            this.pnlMedianMarker.Name = StringLookup.fi(30780);
+            this.pnlMedianMarker.Size = new System.Drawing.Size(IntConstants.fm(4), IntConstants.fm(27));
+            this.pnlMedianMarker.TabIndex = IntConstants.fm(118);
+            this.pnlTrack.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(31);
+            this.pnlTrack.BackColor = System.Drawing.SystemColors.Control;
+            this.pnlTrack.BorderStyle = (System.Windows.Forms.BorderStyle)IntConstants.fm(1);
+            this.pnlTrack.Location = new System.Drawing.Point(IntConstants.fm(45), IntConstants.fm(199));
+            this.pnlTrack.Name = StringLookup.fi(30732);
+            this.pnlTrack.Size = new System.Drawing.Size(IntConstants.fm(522), IntConstants.fm(7));
+            this.pnlTrack.TabIndex = IntConstants.fm(1);
+            this.lblMin.AutoSize = IntConstants.fm(1) != 0;
+            this.lblMin.ForeColor = System.Drawing.Color.Black;
+            this.lblMin.Location = new System.Drawing.Point(IntConstants.fm(8), IntConstants.fm(45));
+            this.lblMin.Name = StringLookup.fi(30751);
+            this.lblMin.Size = new System.Drawing.Size(IntConstants.fm(107), IntConstants.fm(31));
+            this.lblMin.TabIndex = IntConstants.fm(4);
+            this.lblMin.Text = StringLookup.fi(30736);
+            this.lblSum.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(31);
+            this.lblSum.AutoEllipsis = IntConstants.fm(1) != 0;
+            this.lblSum.ForeColor = System.Drawing.Color.Black;
+            this.lblSum.Location = new System.Drawing.Point(IntConstants.fm(8), IntConstants.fm(98));
+            this.lblSum.Name = StringLookup.fi(30953);
+            this.lblSum.Size = new System.Drawing.Size(IntConstants.fm(523), IntConstants.fm(31));
+            this.lblSum.TabIndex = IntConstants.fm(169);
+            this.lblSum.Text = StringLookup.fi(30946);
+            this.lblStandardDeviation.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(31);
+            this.lblStandardDeviation.AutoEllipsis = IntConstants.fm(1) != 0;
+            this.lblStandardDeviation.ForeColor = System.Drawing.Color.Black;
+            this.lblStandardDeviation.Location = new System.Drawing.Point(IntConstants.fm(8), IntConstants.fm(109));
+            this.lblStandardDeviation.Name = StringLookup.fi(30974);
+            this.lblStandardDeviation.Size = new System.Drawing.Size(IntConstants.fm(523), IntConstants.fm(31));
+            this.lblStandardDeviation.TabIndex = IntConstants.fm(165);
+            this.lblStandardDeviation.Text = StringLookup.fi(30965);
+            this.lblMax.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(52);
+            this.lblMax.ForeColor = System.Drawing.Color.Black;
+            this.lblMax.Location = new System.Drawing.Point(IntConstants.fm(256), IntConstants.fm(45));
+            this.lblMax.Name = StringLookup.fi(30919);
+            this.lblMax.Size = new System.Drawing.Size(IntConstants.fm(500), IntConstants.fm(31));
+            this.lblMax.TabIndex = IntConstants.fm(7);
+            this.lblMax.Text = StringLookup.fi(30936);
+            this.lblMax.TextAlign = (System.Drawing.ContentAlignment)IntConstants.fm(7);
+            this.lblMean.AutoSize = IntConstants.fm(1) != 0;
+            this.lblMean.BackColor = System.Drawing.SystemColors.Control;
+            this.lblMean.ForeColor = System.Drawing.Color.Green;
+            this.lblMean.Location = new System.Drawing.Point(IntConstants.fm(8), IntConstants.fm(240));
+            this.lblMean.Name = StringLookup.fi(30929);
+            this.lblMean.Size = new System.Drawing.Size(IntConstants.fm(243), IntConstants.fm(31));
+            this.lblMean.TabIndex = IntConstants.fm(44);
+            this.lblMean.Text = StringLookup.fi(30894);
+            this.lblMedian.AutoSize = IntConstants.fm(1) != 0;
+            this.lblMedian.ForeColor = System.Drawing.Color.FromArgb(
                 IntConstants.fm(0), IntConstants.fm(127), IntConstants.fm(128));
-            this.lblRestingTime.Location = new System.Drawing.Point(IntConstants.fm(8), IntConstants.fm(264));
-            this.lblRestingTime.Name = StringLookup.fi(30907);
-            this.lblRestingTime.Size = new System.Drawing.Size(IntConstants.fm(294), IntConstants.fm(31));
-            this.lblRestingTime.TabIndex = IntConstants.fm(33);
-            this.lblRestingTime.Text = StringLookup.fi(30897);
+            this.lblMedian.Location = new System.Drawing.Point(IntConstants.fm(8), IntConstants.fm(264));
+            this.lblMedian.Name = StringLookup.fi(30907);
+            this.lblMedian.Size = new System.Drawing.Size(IntConstants.fm(294), IntConstants.fm(31));
+            this.lblMedian.TabIndex = IntConstants.fm(33);
+            this.lblMedian.Text = StringLookup.fi(30897);
             this.AutoScaleDimensions = new System.Drawing.SizeF(IntConstants.fo(7), IntConstants.fo(8));
             this.AutoScaleMode = (System.Windows.Forms.AutoScaleMode)IntConstants.fm(1);
             this.Controls.Add(this.pnlBackground);

@@ -13,10 +13,10 @@ public class ValueReadoutView : UserControl
     #region Definitions
     private System.ComponentModel.IContainer components = null;
     private System.Windows.Forms.Panel pnlBackground;
-    private System.Windows.Forms.Panel pnlGaugeBackground;
-    private System.Windows.Forms.Label lblHoursSaved;
+    private System.Windows.Forms.Panel pnlTrack;
+    private System.Windows.Forms.Label lblMax;
     private System.Windows.Forms.Label lblRestingTime;
-    private System.Windows.Forms.Label lblGainTime;
+    private System.Windows.Forms.Label lblMin;
     #endregion
 
     #region Constructor
@@ -68,28 +68,28 @@ public class ValueReadoutView : UserControl
     /// Writes both values into their labels, then right-aligns the second label against the current
     /// panel width.
     /// </summary>
-    public void UpdateReadout(ObjectSummary Tpg)
+    public void UpdateReadout(ObjectSummary summary)
     {
         var args = new PostSharp.Aspects.Internals.Arguments<ObjectSummary>();
-        args.Arg0 = Tpg;
+        args.Arg0 = summary;
         var ctx
         = new MethodExecutionArgs(null, args);
         ReadoutAspects.d.OnEntry(ctx);
         try
         {
-            this.pnlGaugeBackground.BackColor = Color.FromArgb(IntConstants.fm(507));
+            this.pnlTrack.BackColor = Color.FromArgb(IntConstants.fm(507));
 
             // Uses ToString with no format, so the text follows the runtime type of Min. If
             // Min is null this throws, and the aspect hook decides the outcome.
-            this.lblGainTime.Text = StringLookup.fi(32620)
-                + Tpg.Min.ToString();
+            this.lblMin.Text = StringLookup.fi(32620)
+                + summary.Min.ToString();
 
-            this.lblHoursSaved.Text = StringLookup.fi(32618) + Tpg.Max.ToString();
+            this.lblMax.Text = StringLookup.fi(32618) + summary.Max.ToString();
 
             // Applies the same 7-pixel right margin as the counter label on the gauge panel. It
             // must run after the text is set.
-            this.lblHoursSaved.Left = this.pnlBackground.Width
-                - this.lblHoursSaved.Width - IntConstants.fm(7);
+            this.lblMax.Left = this.pnlBackground.Width
+                - this.lblMax.Width - IntConstants.fm(7);
         }
         catch (Exception e)
         {
@@ -137,17 +137,17 @@ public class ValueReadoutView : UserControl
         {
             this.pnlBackground = new System.Windows.Forms.Panel();
             this.lblRestingTime = new System.Windows.Forms.Label();
-            this.pnlGaugeBackground = new System.Windows.Forms.Panel();
-            this.lblGainTime = new System.Windows.Forms.Label();
-            this.lblHoursSaved = new System.Windows.Forms.Label();
+            this.pnlTrack = new System.Windows.Forms.Panel();
+            this.lblMin = new System.Windows.Forms.Label();
+            this.lblMax = new System.Windows.Forms.Label();
             this.pnlBackground.SuspendLayout();
             this.SuspendLayout();
             this.pnlBackground.BackColor = System.Drawing.SystemColors.Control;
             this.pnlBackground.BorderStyle = (System.Windows.Forms.BorderStyle)IntConstants.fm(1);
             this.pnlBackground.Controls.Add(this.lblRestingTime);
-            this.pnlBackground.Controls.Add(this.pnlGaugeBackground);
-            this.pnlBackground.Controls.Add(this.lblGainTime);
-            this.pnlBackground.Controls.Add(this.lblHoursSaved);
+            this.pnlBackground.Controls.Add(this.pnlTrack);
+            this.pnlBackground.Controls.Add(this.lblMin);
+            this.pnlBackground.Controls.Add(this.lblMax);
             this.pnlBackground.Dock = (System.Windows.Forms.DockStyle)IntConstants.fm(25);
             this.pnlBackground.Location = new System.Drawing.Point(IntConstants.fm(0), IntConstants.fm(0));
             this.pnlBackground.Name = StringLookup.fi(32591);
@@ -162,28 +162,28 @@ public class ValueReadoutView : UserControl
             this.lblRestingTime.TabIndex = IntConstants.fm(375);
             this.lblRestingTime.Text = StringLookup.fi(32567);
             this.lblRestingTime.TextAlign = (System.Drawing.ContentAlignment)IntConstants.fm(43);
-            this.pnlGaugeBackground.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(31);
-            this.pnlGaugeBackground.BackColor = System.Drawing.SystemColors.Control;
-            this.pnlGaugeBackground.BorderStyle = (System.Windows.Forms.BorderStyle)IntConstants.fm(1);
-            this.pnlGaugeBackground.Location = new System.Drawing.Point(IntConstants.fm(45), IntConstants.fm(113));
-            this.pnlGaugeBackground.Name = StringLookup.fi(32607);
-            this.pnlGaugeBackground.Size = new System.Drawing.Size(IntConstants.fm(522), IntConstants.fm(7));
-            this.pnlGaugeBackground.TabIndex = IntConstants.fm(1);
-            this.lblGainTime.AutoSize = IntConstants.fm(1) != 0;
-            this.lblGainTime.ForeColor = System.Drawing.Color.Black;
-            this.lblGainTime.Location = new System.Drawing.Point(IntConstants.fm(8), IntConstants.fm(45));
-            this.lblGainTime.Name = StringLookup.fi(32517);
-            this.lblGainTime.Size = new System.Drawing.Size(IntConstants.fm(107), IntConstants.fm(31));
-            this.lblGainTime.TabIndex = IntConstants.fm(4);
-            this.lblGainTime.Text = StringLookup.fi(32614);
-            this.lblHoursSaved.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(52);
-            this.lblHoursSaved.ForeColor = System.Drawing.Color.Black;
-            this.lblHoursSaved.Location = new System.Drawing.Point(IntConstants.fm(256), IntConstants.fm(45));
-            this.lblHoursSaved.Name = StringLookup.fi(32542);
-            this.lblHoursSaved.Size = new System.Drawing.Size(IntConstants.fm(500), IntConstants.fm(31));
-            this.lblHoursSaved.TabIndex = IntConstants.fm(7);
-            this.lblHoursSaved.Text = StringLookup.fi(32582);
-            this.lblHoursSaved.TextAlign = (System.Drawing.ContentAlignment)IntConstants.fm(7);
+            this.pnlTrack.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(31);
+            this.pnlTrack.BackColor = System.Drawing.SystemColors.Control;
+            this.pnlTrack.BorderStyle = (System.Windows.Forms.BorderStyle)IntConstants.fm(1);
+            this.pnlTrack.Location = new System.Drawing.Point(IntConstants.fm(45), IntConstants.fm(113));
+            this.pnlTrack.Name = StringLookup.fi(32607);
+            this.pnlTrack.Size = new System.Drawing.Size(IntConstants.fm(522), IntConstants.fm(7));
+            this.pnlTrack.TabIndex = IntConstants.fm(1);
+            this.lblMin.AutoSize = IntConstants.fm(1) != 0;
+            this.lblMin.ForeColor = System.Drawing.Color.Black;
+            this.lblMin.Location = new System.Drawing.Point(IntConstants.fm(8), IntConstants.fm(45));
+            this.lblMin.Name = StringLookup.fi(32517);
+            this.lblMin.Size = new System.Drawing.Size(IntConstants.fm(107), IntConstants.fm(31));
+            this.lblMin.TabIndex = IntConstants.fm(4);
+            this.lblMin.Text = StringLookup.fi(32614);
+            this.lblMax.Anchor = (System.Windows.Forms.AnchorStyles)IntConstants.fm(52);
+            this.lblMax.ForeColor = System.Drawing.Color.Black;
+            this.lblMax.Location = new System.Drawing.Point(IntConstants.fm(256), IntConstants.fm(45));
+            this.lblMax.Name = StringLookup.fi(32542);
+            this.lblMax.Size = new System.Drawing.Size(IntConstants.fm(500), IntConstants.fm(31));
+            this.lblMax.TabIndex = IntConstants.fm(7);
+            this.lblMax.Text = StringLookup.fi(32582);
+            this.lblMax.TextAlign = (System.Drawing.ContentAlignment)IntConstants.fm(7);
             this.AutoScaleDimensions = new System.Drawing.SizeF(IntConstants.fo(7), IntConstants.fo(8));
             this.AutoScaleMode = (System.Windows.Forms.AutoScaleMode)IntConstants.fm(1);
             this.Controls.Add(this.pnlBackground);

@@ -112,11 +112,11 @@ public partial class ExcelExporter
     /// Writes every grid as its own sheet in a single workbook. FileMode.Create replaces any
     /// existing file with the same name.
     /// </summary>
-    private void CreateExcelFile(string filePath, IList<GridControl> gridControls, bool allCells)
+    private void CreateExcelFile(string fileName, IList<GridControl> gridControls, bool allCells)
     {
-        string name = filePath + ".xlsx";
-        string fileName = Path.Combine(this._folderPath, name);
-        using (Package package = Package.Open(fileName, FileMode.Create))
+        string name = fileName + ".xlsx";
+        string path = Path.Combine(this._folderPath, name);
+        using (Package package = Package.Open(path, FileMode.Create))
         {
             List<PackagePart> source = this.CreateFilesInPackage(package, gridControls.Count);
             for (int index = 0; index < source.Count; ++index)
@@ -146,7 +146,7 @@ public partial class ExcelExporter
                 this.CreateTableFiles(package, sheetNumber, rowNumber);
             }
         }
-        this.ExportedPaths.Add(fileName);
+        this.ExportedPaths.Add(path);
     }
 
     /// <summary>

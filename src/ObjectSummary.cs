@@ -10,9 +10,7 @@ public class ObjectSummary : FrequencyTracker<object>
 
     public override string Describe()
     {
-        string summary = base.Describe();
-
-        return summary + DescribeFrequencies();
+        return base.Describe() + DescribeFrequencies();
     }
 
 

@@ -3,11 +3,11 @@ using System;
 internal sealed partial class SearchForm
 {
     private System.ComponentModel.IContainer components = null;
-    private System.Windows.Forms.TextBox searchReplaceTextBox;
+    private System.Windows.Forms.TextBox searchTextBox;
     private System.Windows.Forms.Label searchLabel;
     private System.Windows.Forms.ComboBox searchTypeCB;
     private System.Windows.Forms.Label findWhatLabel;
-    private System.Windows.Forms.Button buttonFindNext;
+    private System.Windows.Forms.Button buttonFindAll;
     private System.Windows.Forms.Panel panelForeground;
     private System.Windows.Forms.Button nextButton;
     private System.Windows.Forms.Button previousButton;
@@ -43,11 +43,11 @@ internal sealed partial class SearchForm
     /// </summary>
     private void InitializeComponent()
     {
-        this.searchReplaceTextBox = new System.Windows.Forms.TextBox();
+        this.searchTextBox = new System.Windows.Forms.TextBox();
         this.searchLabel = new System.Windows.Forms.Label();
         this.searchTypeCB = new System.Windows.Forms.ComboBox();
         this.findWhatLabel = new System.Windows.Forms.Label();
-        this.buttonFindNext = new System.Windows.Forms.Button();
+        this.buttonFindAll = new System.Windows.Forms.Button();
         this.panelForeground = new System.Windows.Forms.Panel();
         this.nextButton = new System.Windows.Forms.Button();
         this.previousButton = new System.Windows.Forms.Button();
@@ -64,16 +64,16 @@ internal sealed partial class SearchForm
         this.optionsPanel.SuspendLayout();
         this.SuspendLayout();
         // 
-        // searchReplaceTextBox
+        // searchTextBox
         // 
-        this.searchReplaceTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+        this.searchTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
         | System.Windows.Forms.AnchorStyles.Right))));
-        this.searchReplaceTextBox.Location = new System.Drawing.Point(47, 264);
-        this.searchReplaceTextBox.Margin = new System.Windows.Forms.Padding(2);
-        this.searchReplaceTextBox.Name = "searchReplaceTextBox";
-        this.searchReplaceTextBox.Size = new System.Drawing.Size(380, 22);
-        this.searchReplaceTextBox.TabIndex = 0;
-        this.searchReplaceTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SearchReplaceTextBox_KeyDown);
+        this.searchTextBox.Location = new System.Drawing.Point(47, 264);
+        this.searchTextBox.Margin = new System.Windows.Forms.Padding(2);
+        this.searchTextBox.Name = "searchReplaceTextBox";
+        this.searchTextBox.Size = new System.Drawing.Size(380, 22);
+        this.searchTextBox.TabIndex = 0;
+        this.searchTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SearchTextBox_KeyDown);
         // 
         // searchLabel
         // 
@@ -117,18 +117,18 @@ internal sealed partial class SearchForm
         this.findWhatLabel.TabIndex = 5;
         this.findWhatLabel.Text = "Search Type";
         // 
-        // buttonFindNext
+        // buttonFindAll
         // 
-        this.buttonFindNext.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right) 
+        this.buttonFindAll.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right) 
         | System.Windows.Forms.AnchorStyles.Left)));
-        this.buttonFindNext.Location = new System.Drawing.Point(312, 63);
-        this.buttonFindNext.Margin = new System.Windows.Forms.Padding(2);
-        this.buttonFindNext.Name = "buttonFindNext";
-        this.buttonFindNext.Size = new System.Drawing.Size(382, 69);
-        this.buttonFindNext.TabIndex = 33;
-        this.buttonFindNext.Text = "Find All";
-        this.buttonFindNext.UseVisualStyleBackColor = true;
-        this.buttonFindNext.Click += new System.EventHandler(this.SearchReplaceResultButton_Click);
+        this.buttonFindAll.Location = new System.Drawing.Point(312, 63);
+        this.buttonFindAll.Margin = new System.Windows.Forms.Padding(2);
+        this.buttonFindAll.Name = "buttonFindNext";
+        this.buttonFindAll.Size = new System.Drawing.Size(382, 69);
+        this.buttonFindAll.TabIndex = 33;
+        this.buttonFindAll.Text = "Find All";
+        this.buttonFindAll.UseVisualStyleBackColor = true;
+        this.buttonFindAll.Click += new System.EventHandler(this.ButtonFindAll_Click);
         // 
         // panelForeground
         // 
@@ -284,11 +284,11 @@ internal sealed partial class SearchForm
         this.Controls.Add(this.runSearchShortCutLinkLabel);
         this.Controls.Add(this.optionsPanel);
         this.Controls.Add(this.panelForeground);
-        this.Controls.Add(this.buttonFindNext);
+        this.Controls.Add(this.buttonFindAll);
         this.Controls.Add(this.findWhatLabel);
         this.Controls.Add(this.searchTypeCB);
         this.Controls.Add(this.searchLabel);
-        this.Controls.Add(this.searchReplaceTextBox);
+        this.Controls.Add(this.searchTextBox);
         this.Controls.Add(this.resultsPanel);
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
         this.KeyPreview = true;

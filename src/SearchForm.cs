@@ -108,7 +108,7 @@ internal sealed partial class SearchForm : Form
         {
             _stringCollection.Add(str);
         }
-        searchReplaceTextBox.AutoCompleteCustomSource = _stringCollection;
+        searchTextBox.AutoCompleteCustomSource = _stringCollection;
 
         // A blank or whitespace-only shortcut setting keeps the designer's default link text.
         if (SearchTabPageSettings.GetSettings().RunSearchShortCut.Trim() != "")
@@ -121,7 +121,7 @@ internal sealed partial class SearchForm : Form
 
     public string GetSearchText()
     {
-        return searchReplaceTextBox.Text;
+        return searchTextBox.Text;
     }
 
     /// <summary>
@@ -169,7 +169,7 @@ internal sealed partial class SearchForm : Form
 
     public void SetSearchButtonEnabled(bool enabled)
     {
-        buttonFindNext.Enabled = enabled;
+        buttonFindAll.Enabled = enabled;
     }
 
     public void SetMatchCount(long matchCount)
@@ -187,7 +187,7 @@ internal sealed partial class SearchForm : Form
     public void FocusSearchBox()
     {
         Focus();
-        searchReplaceTextBox.Focus();
+        searchTextBox.Focus();
     }
 
     /// <summary>
@@ -197,8 +197,8 @@ internal sealed partial class SearchForm : Form
     /// </summary>
     private void SaveSearchWord()
     {
-        if (!_stringCollection.Contains(searchReplaceTextBox.Text))
-            _stringCollection.Add(searchReplaceTextBox.Text);
+        if (!_stringCollection.Contains(searchTextBox.Text))
+            _stringCollection.Add(searchTextBox.Text);
         DialogResult = DialogResult.OK;
 
         SearchTabPageSettings.GetSettings().LastSearchTypeIndex = searchTypeCB.SelectedIndex;
@@ -216,14 +216,14 @@ internal sealed partial class SearchForm : Form
 
     private void SearchAndReplacePatternForm_Load(object sender, EventArgs e)
     {
-        searchReplaceTextBox.Focus();
+        searchTextBox.Focus();
         // Restores the last chosen type; the stored index must be valid for the five combo items
         // or assignment throws.
         searchTypeCB.SelectedIndex = SearchTabPageSettings.GetSettings().LastSearchTypeIndex;
         highLowCB.SelectedIndex = 0;
     }
 
-    private void SearchReplaceResultButton_Click(object sender, EventArgs e)
+    private void ButtonFindAll_Click(object sender, EventArgs e)
     {
         SaveSearchWord();
     }
@@ -232,7 +232,7 @@ internal sealed partial class SearchForm : Form
     /// Any key in the box swaps back to the input panel, so results shown from an earlier search
     /// are hidden as soon as the user edits the text.
     /// </summary>
-    private void SearchReplaceTextBox_KeyDown(object sender, KeyEventArgs e)
+    private void SearchTextBox_KeyDown(object sender, KeyEventArgs e)
     {
         resultsPanel.Visible = false;
         optionsPanel.Visible = true;

@@ -94,7 +94,7 @@ internal sealed class FocusedGridInsertScriptGenerator : BatchScriptBase
 
     private void OutputScript(string script)
     {
-        // Editor output is wrapped so the state switched off by EnableExtractText(false, false) is
+        // Editor output is wrapped so the state switched off by EnableFormatCommand(false, false) is
         // always switched back on, even if writing the script throws.
         if (Mode == IntConstants.fm(8))
         {

@@ -177,12 +177,12 @@ public sealed class Host
         /// The cells of the grids that the text finds, grid by grid and row by row, each keyed by
         /// its grid's handle; they are highlighted until Reset.
         /// </summary>
-        public IList<KeyValuePair<IntPtr, BlockOfCells>> FindCells(string text, SSMSToolsPackFeatures.Search.SearchType link, bool matchCase, bool synchronizeObjectExplorer)
+        public IList<KeyValuePair<IntPtr, BlockOfCells>> FindCells(string text, SSMSToolsPackFeatures.Search.Link link, bool matchCase, bool synchronizeObjectExplorer)
         {
             Reset();
             var found = new List<KeyValuePair<IntPtr, BlockOfCells>>();
             var comparison = matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
-            var expression = link == SSMSToolsPackFeatures.Search.SearchType.Regex
+            var expression = link == SSMSToolsPackFeatures.Search.Link.Regex
                 ? new System.Text.RegularExpressions.Regex(text, matchCase ? System.Text.RegularExpressions.RegexOptions.None : System.Text.RegularExpressions.RegexOptions.IgnoreCase)
                 : null;
             foreach (GridControl grid in GridControls)
@@ -194,7 +194,7 @@ public sealed class Host
                     {
                         string cell = Convert.ToString(storage.GetCellData(row, column));
                         bool match = expression != null ? expression.IsMatch(cell)
-                            : link == SSMSToolsPackFeatures.Search.SearchType.Name ? string.Equals(cell, text, comparison)
+                            : link == SSMSToolsPackFeatures.Search.Link.Name ? string.Equals(cell, text, comparison)
                             : cell.IndexOf(text, comparison) >= 0;
                         if (!match)
                             continue;

@@ -842,9 +842,9 @@ public partial class ReportBuilder : Quadruple
     /// Escapes the value with two replacements, then wraps it by position: 5 adds the wildcard on
     /// both sides, 3 after, and 4 before. Any other position returns only the escaped value.
     /// </summary>
-    private string MakeSearchPattern(string value, SearchType position)
+    private string MakeSearchPattern(string value, Link position)
     {
-        var __aspect_args = new global::PostSharp.Aspects.Internals.Arguments<string, SearchType>();
+        var __aspect_args = new global::PostSharp.Aspects.Internals.Arguments<string, Link>();
         __aspect_args.Arg0 = value;
         __aspect_args.Arg1 = position;
         var __aspect_meargs = new global::PostSharp.Aspects.MethodExecutionArgs(null, __aspect_args);

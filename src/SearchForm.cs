@@ -126,27 +126,27 @@ internal sealed partial class SearchForm : Form
 
     /// <summary>
     /// The strings must match the designer's combo items exactly; the blank last item, or any
-    /// unmatched text, maps to SearchType.All.
+    /// unmatched text, maps to Link.All.
     /// </summary>
-    public SearchType GetSearchType()
+    public Link GetSearchType()
     {
         if (searchTypeCB.Text == @"Name")
         {
-            return SearchType.Name;
+            return Link.Name;
         }
         if (searchTypeCB.Text == @"Definition")
         {
-            return SearchType.Definition;
+            return Link.Definition;
         }
         if (searchTypeCB.Text == @"Row Data")
         {
-            return SearchType.RowData;
+            return Link.RowData;
         }
         if (searchTypeCB.Text == @"Regex")
         {
-            return SearchType.Regex;
+            return Link.Regex;
         }
-        return SearchType.All;
+        return Link.All;
     }
 
     public bool IsMatchCaseChecked()

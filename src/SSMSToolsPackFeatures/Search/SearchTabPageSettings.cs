@@ -1,7 +1,7 @@
 namespace SSMSToolsPackFeatures.Search
 {
     /// <summary>How a search in the results matches a cell.</summary>
-    public enum SearchType
+    public enum Link
     {
         /// <summary>The cell's whole text is the text searched for.</summary>
         Name,

@@ -45,7 +45,7 @@ public class TraceRecord
         private set { source = value; }
     }
     /// <summary>
-    /// This is the interval's start value.
+    /// The interval's first figure, its NullCount.
     /// </summary>
     public long Timestamp
     {

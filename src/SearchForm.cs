@@ -21,14 +21,14 @@ internal sealed partial class SearchForm : Form
     /// </summary>
     public void AddSearchRequested(EventHandler value)
     {
-        EventHandler eventHandler;
-        EventHandler eventHandler2 = _searchRequested;
+        EventHandler expected;
+        EventHandler current = _searchRequested;
         do
         {
-            eventHandler = eventHandler2;
-            EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler, value);
-            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _searchRequested, value2, eventHandler);
-        } while (eventHandler2 != eventHandler);
+            expected = current;
+            EventHandler updated = (EventHandler)Delegate.Combine(expected, value);
+            current = System.Threading.Interlocked.CompareExchange(ref _searchRequested, updated, expected);
+        } while (current != expected);
     }
 
     /// <summary>
@@ -37,62 +37,62 @@ internal sealed partial class SearchForm : Form
     /// </summary>
     public void RemoveSearchRequested(EventHandler value)
     {
-        EventHandler eventHandler;
-        EventHandler eventHandler2 = _searchRequested;
+        EventHandler expected;
+        EventHandler current = _searchRequested;
         do
         {
-            eventHandler = eventHandler2;
-            EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler, value);
-            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _searchRequested, value2, eventHandler);
-        } while (eventHandler2 != eventHandler);
+            expected = current;
+            EventHandler updated = (EventHandler)Delegate.Remove(expected, value);
+            current = System.Threading.Interlocked.CompareExchange(ref _searchRequested, updated, expected);
+        } while (current != expected);
     }
 
     public void AddNextRequested(EventHandler value)
     {
-        EventHandler eventHandler;
-        EventHandler eventHandler2 = _nextRequested;
+        EventHandler expected;
+        EventHandler current = _nextRequested;
         do
         {
-            eventHandler = eventHandler2;
-            EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler, value);
-            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _nextRequested, value2, eventHandler);
-        } while (eventHandler2 != eventHandler);
+            expected = current;
+            EventHandler updated = (EventHandler)Delegate.Combine(expected, value);
+            current = System.Threading.Interlocked.CompareExchange(ref _nextRequested, updated, expected);
+        } while (current != expected);
     }
 
     public void RemoveNextRequested(EventHandler value)
     {
-        EventHandler eventHandler;
-        EventHandler eventHandler2 = _nextRequested;
+        EventHandler expected;
+        EventHandler current = _nextRequested;
         do
         {
-            eventHandler = eventHandler2;
-            EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler, value);
-            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _nextRequested, value2, eventHandler);
-        } while (eventHandler2 != eventHandler);
+            expected = current;
+            EventHandler updated = (EventHandler)Delegate.Remove(expected, value);
+            current = System.Threading.Interlocked.CompareExchange(ref _nextRequested, updated, expected);
+        } while (current != expected);
     }
 
     public void AddPreviousRequested(EventHandler value)
     {
-        EventHandler eventHandler;
-        EventHandler eventHandler2 = _previousRequested;
+        EventHandler expected;
+        EventHandler current = _previousRequested;
         do
         {
-            eventHandler = eventHandler2;
-            EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler, value);
-            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _previousRequested, value2, eventHandler);
-        } while (eventHandler2 != eventHandler);
+            expected = current;
+            EventHandler updated = (EventHandler)Delegate.Combine(expected, value);
+            current = System.Threading.Interlocked.CompareExchange(ref _previousRequested, updated, expected);
+        } while (current != expected);
     }
 
     public void RemovePreviousRequested(EventHandler value)
     {
-        EventHandler eventHandler;
-        EventHandler eventHandler2 = _previousRequested;
+        EventHandler expected;
+        EventHandler current = _previousRequested;
         do
         {
-            eventHandler = eventHandler2;
-            EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler, value);
-            eventHandler2 = System.Threading.Interlocked.CompareExchange(ref _previousRequested, value2, eventHandler);
-        } while (eventHandler2 != eventHandler);
+            expected = current;
+            EventHandler updated = (EventHandler)Delegate.Remove(expected, value);
+            current = System.Threading.Interlocked.CompareExchange(ref _previousRequested, updated, expected);
+        } while (current != expected);
     }
 
     #endregion
